@@ -1,0 +1,12 @@
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Tracking;
+
+namespace RENNONOR.App.TB.Android.Platform
+{
+	/// <summary>
+	/// Adds nothing; all behaviour comes from LifecycleEventPropagatorBase.
+	/// </summary>
+	public class LifecycleEventPropagator : LifecycleEventPropagatorBase
+	{
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows;
+using Xamarin.Forms.Platform.WPF;
+
+namespace RENNONOR.App.WPF.Renderers
+{
+    public class RENNONORWinButtonRenderer : ButtonRenderer
+    {
+        protected override void OnElementChanged(
+            Xamarin.Forms.Platform.WPF.ElementChangedEventArgs<Xamarin.Forms.Button>
+                e)
+        {
+            base.OnElementChanged(e);
+
+            if (Control == null)
+            {
+                return;
+            }
+
+            if (e.OldElement != null || e.NewElement == null)
+            {
+                return;
+            }
+
+            // Replaces the native style with the "RENNONORButton" application resource.
+            var style = (Style)Application.Current.Resources["RENNONORButton"];
+            Control.Style = style;
+        }
+    }
+}

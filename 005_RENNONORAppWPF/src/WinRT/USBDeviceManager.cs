@@ -1,0 +1,9 @@
+namespace RENNONOR.App.WPF.WinRT
+{
+    /// <summary>
+    /// Adds nothing; all behaviour comes from the base class.
+    /// </summary>
+    public class USBDeviceManager : Platform.WinRT.DependencyService.Platform.USBDeviceManager
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace RENNONOR.Core.Analytics
+{
+	/// <summary>
+	/// Numeric values may be sent with analytics events, so keep existing values fixed and append
+	/// new statuses at the end.
+	/// </summary>
+	public enum FW_UPDATE_STATUS
+	{
+		FW_START = 0,
+		FW_FAILED = 1,
+		FW_SUCCESSFULLY_COMPLETED = 2,
+		FW_INTERNET_CONNECTION_FAILED = 3,
+		FW_RECONNECTION_PRODUCT = 4,
+		FW_BOOTING_HEADSET = 5
+	}
+}

@@ -1,0 +1,16 @@
+namespace RENNONOR.Core.Platform {
+/// <summary>
+/// Values 1 to 4 and 6 to 8 are explicit or implicit; 5 is unused, and 255 is the catch-all for any
+/// other failure.
+/// </summary>
+public enum AW_OTA_ERROR {
+    FAILED_TO_PARSE_IMAGE = 1,
+    FAILED_TO_INIT_UPDATER,
+    CRC_MISMATCH,
+    CANT_GET_CRC,
+    FAILED_GRS_DISCONNECT = 6,
+    FAILED_TO_MAC_ADDRESS_SCAN,
+    FAILED_TO_MAX_RETRIES_WATCHDOG,
+    FAILED_OTHER_REASON = 255
+};
+}

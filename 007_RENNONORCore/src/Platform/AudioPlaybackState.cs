@@ -1,0 +1,10 @@
+namespace RENNONOR.Core.Platform {
+/// <summary>
+/// Values are implicit from 0.
+/// </summary>
+public enum AudioPlaybackState {
+    Stopped,
+    Playing,
+    Paused
+}
+}

@@ -1,0 +1,7 @@
+namespace RENNONOR.Core.Platform
+{
+	public interface IDeviceUtilities
+	{
+		void SetBackground();
+	}
+}

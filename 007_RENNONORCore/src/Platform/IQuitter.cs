@@ -1,0 +1,10 @@
+namespace RENNONOR.Core.Platform
+{
+	/// <summary>
+	/// Ends the application.
+	/// </summary>
+	public interface IQuitter
+	{
+		void Quit();
+	}
+}

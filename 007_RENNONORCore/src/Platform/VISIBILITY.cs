@@ -1,0 +1,11 @@
+namespace RENNONOR.Core.Platform
+{
+    /// <summary>
+    /// Foreground or background state of the app.
+    /// </summary>
+    public enum VISIBILITY
+    {
+        FOREGROUND,
+        BACKGROUND
+    }
+}

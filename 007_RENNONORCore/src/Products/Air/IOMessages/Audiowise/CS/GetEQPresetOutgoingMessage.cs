@@ -1,0 +1,37 @@
+using System;
+using RENNONOR.Core.Products.IOMessages;
+using RENNONOR.Tools;
+
+namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.CS
+{
+    /// <summary>
+    /// A <see cref="OutgoingAWCSMessage" /> sub-type defining Audiowise get EQ preset messages to the device.
+    /// </summary>
+    public class GetEQPresetOutgoingMessage : OutgoingAWCSMessage
+    {
+        /// <summary>
+        /// See <seealso cref="OutgoingAWCSMessage.SetCMD_Mask"/>.
+        /// </summary>
+        public override byte SetCMD_Mask { get { return 0x00; } }
+
+        /// <summary>
+        /// See <seealso cref="OutgoingAWCSMessage.CommandGroup_Mask"/>.
+        /// </summary>
+        public override byte CommandGroup_Mask { get { return 0x01; } }
+
+        /// <summary>
+        /// See <seealso cref="OutgoingAWCSMessage.CommandID"/>.
+        /// </summary>
+        public override byte CommandID { get { return 0x00; } }
+
+        /// <summary>
+        /// See <seealso cref="OutgoingAWCSMessage.PayloadLength"/>.
+        /// </summary>
+        public override byte PayloadLength { get { return 0x00; } }
+
+        /// <summary>
+        /// See <seealso cref="OutgoingIOMessage.ResponseMessageType"/>.
+        /// </summary>
+        public override Type ResponseMessageType { get { return typeof(GetEQPresetIncomingMessage); } }
+    }
+}

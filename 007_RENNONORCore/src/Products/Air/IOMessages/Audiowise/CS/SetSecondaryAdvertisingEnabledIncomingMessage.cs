@@ -1,0 +1,11 @@
+using RENNONOR.Core.Products.IOMessages;
+using RENNONOR.Tools;
+
+namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.CS
+{
+    /// <summary>
+    /// A <see cref="IncomingAWCSMessage" /> sub-type defining incoming set secondary advertising enabled messages.
+    /// </summary>
+    public class SetSecondaryAdvertisingEnabledIncomingMessage : IncomingAWCSMessage {
+    }
+}

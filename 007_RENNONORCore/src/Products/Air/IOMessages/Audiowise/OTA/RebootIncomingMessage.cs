@@ -1,0 +1,10 @@
+using RENNONOR.Core.Products.IOMessages;
+using RENNONOR.Tools;
+
+namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.OTA
+{
+    /// <summary>
+    /// A <see cref="IncomingVELROVIOMessage" /> sub-type defining incoming Reboot Messages.
+    /// </summary>
+    public class RebootIncomingMessage : IncomingVELROVIOMessage {}
+}

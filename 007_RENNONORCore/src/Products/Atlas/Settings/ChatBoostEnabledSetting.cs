@@ -1,0 +1,54 @@
+using RENNONOR.Core.Products.Settings;
+
+namespace RENNONOR.Core.Products.Atlas.Settings
+{
+    /// <summary>
+    /// Chat boost on/off flag.
+    /// </summary>
+    internal class ChatBoostEnabledSetting : ProductSetting
+    {
+        public bool Enabled { get; private set; }
+        public ChatBoostEnabledSetting(bool enabled)
+        {
+            Enabled = enabled;
+        }
+
+        public override bool Equals(object another)
+        {
+            if (another is ChatBoostEnabledSetting)
+            {
+                return Enabled == ((ChatBoostEnabledSetting)another).Enabled;
+            }
+            else
+            {
+                return base.Equals(another);
+            }
+        }
+
+        /// <summary>
+        /// The hash matches equality: it depends only on Enabled.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Enabled ? 1 : 0;
+        }
+
+        public override string ToString()
+        {
+            return $"<{GetType().Name}>: Enabled: {Enabled}";
+        }
+
+        /// <summary>
+        /// Throws NullReferenceException when the left side is null.
+        /// </summary>
+        public static bool operator ==(ChatBoostEnabledSetting lhs, ChatBoostEnabledSetting rhs)
+        {
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(ChatBoostEnabledSetting lhs, ChatBoostEnabledSetting rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using RENNONOR.Core.Products.Settings;
+
+namespace RENNONOR.Core.Products.Atlas.Settings
+{
+    /// <summary>
+    /// Game spatializer on/off flag.
+    /// </summary>
+    internal class GameSpatializerEnabledSetting : ProductSetting
+    {
+        public bool Enabled { get; private set; }
+
+        public GameSpatializerEnabledSetting(bool enabled)
+        {
+            Enabled = enabled;
+        }
+
+        public override bool Equals(object another)
+        {
+            if (another is GameSpatializerEnabledSetting)
+            {
+                return Enabled == ((GameSpatializerEnabledSetting)another).Enabled;
+            }
+            else
+            {
+                return base.Equals(another);
+            }
+        }
+
+        /// <summary>
+        /// The hash matches equality: it depends only on Enabled.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Enabled ? 1 : 0;
+        }
+
+        public override string ToString()
+        {
+            return $"<{GetType().Name}>: Enabled: {Enabled}";
+        }
+
+        /// <summary>
+        /// Throws NullReferenceException when the left side is null.
+        /// </summary>
+        public static bool operator ==(GameSpatializerEnabledSetting lhs, GameSpatializerEnabledSetting rhs)
+        {
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(GameSpatializerEnabledSetting lhs, GameSpatializerEnabledSetting rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+    }
+}

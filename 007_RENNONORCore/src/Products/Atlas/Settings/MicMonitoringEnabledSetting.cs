@@ -1,0 +1,54 @@
+using System;
+using RENNONOR.Core.Products.Settings;
+
+namespace RENNONOR.Core.Products.Atlas.Settings
+{
+    /// <summary>
+    /// Records whether mic monitoring is on. Equality depends on that flag alone.
+    /// </summary>
+    class MicMonitoringEnabledSetting : ProductSetting
+    {
+        public bool Enabled { get; private set; }
+
+        public MicMonitoringEnabledSetting(bool enabled)
+        {
+            Enabled = enabled;
+        }
+
+        /// <summary>
+        /// Any other type falls back to the base comparison.
+        /// </summary>
+        public override bool Equals(object another)
+        {
+            if (another is MicMonitoringEnabledSetting)
+            {
+                return Enabled == ((MicMonitoringEnabledSetting)another).Enabled;
+            }
+            return base.Equals(another);
+        }
+
+        public override int GetHashCode()
+        {
+            // Returns 1 or 0, in step with Equals.
+            return Enabled ? 1 : 0;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("<{0}>: Enabled: {1}", this.GetType().Name, Enabled);
+        }
+
+        /// <summary>
+        /// Both operators forward to Equals on the left operand.
+        /// </summary>
+        public static bool operator ==(MicMonitoringEnabledSetting lhs, MicMonitoringEnabledSetting rhs)
+        {
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(MicMonitoringEnabledSetting lhs, MicMonitoringEnabledSetting rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using RENNONOR.Core.Products.Settings;
+using RENNONOR.Core.Products.Workflows.Tasks;
+
+namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
+{
+    /// <summary>
+    /// Requires a connected product and outputs an empty MaxxAudio set.
+    /// </summary>
+    public class GetAllMaxxAudioSettingsTask : RENNONOR.Core.Products.Workflows.Tasks.WorkflowTask
+    {
+        protected override void StartExecution()
+        {
+            Logger.D();
+            
+            var input = this.Input;
+
+            // The cast throws if the "product" input holds something other than a
+            // Wolverine.Product. A missing input yields null, handled below.
+            Wolverine.Product product = (Wolverine.Product)this.FirstInputMatchingKey("product");
+
+            if(product != null)
+            {
+                if(product.IsConnected)
+                {
+                    // The set is freshly created on every run. The workflows merge other settings
+                    // into it, so they never share one across runs.
+                    this.Output["maxxSettings"] = new HashSet<ProductSetting>();
+                    this.OnFinished();                                                                
+                }
+                else
+                {
+                    // Product not connected.
+                    Error err = new Error(this.GetType().Name, Error.CODE.GENERAL, "Product not connected.");
+                    // Both failure paths pass true to OnFailed, unlike the single-argument call
+                    // used elsewhere.
+                    this.OnFailed(err, true);
+                }
+            }
+            else
+            {
+                // Must provide product as an input! 
+                Error err = new Error(this.GetType().Name, Error.CODE.GENERAL, "No 'product' input.");
+                this.OnFailed(err, true);
+            }
+        }
+
+        protected override bool CancelExecution()
+        {
+            return false;
+        }
+    }
+}

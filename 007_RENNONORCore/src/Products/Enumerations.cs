@@ -1,0 +1,185 @@
+namespace RENNONOR.Core.Products
+{
+	/// <summary>
+	/// USB vendor IDs. The enum is ushort so every value fits the 16-bit vendor field a device
+	/// reports.
+	/// </summary>
+	public enum USB_VID : ushort
+	{
+		SELRIMEX = 0x10F5,
+		EVVEZO = 0x1E7D,
+	}
+
+	/// <summary>
+	/// USB product IDs, matched against the 16-bit value a device reports. Changing a value stops
+	/// that device from being recognised.
+	/// </summary>
+	public enum USB_PID : ushort
+	{
+		S700v1X_RX_APP = 0x216C,
+		S700v1X_RX_BOOTLOADER = 0x216B,
+
+		S700v1P_RX_APP = 0x216E,
+		S700v1P_RX_BOOTLOADER = 0x216D,
+
+		S700v1P_TX_APP = 0x2172,
+
+		VIPERX_XBOX_APP = 0X217B,
+		VIPERX_PC_APP = 0X217C,
+		VIPERX_BOOTLOADER = 0X217A,
+
+		VIPERP_APP = 0x2179,
+		VIPERP_BOOTLOADER = 0x2176,
+
+		S700v2X_RX_APP = 0x2189,
+		S700v2X_RX_BOOTLOADER = 0,
+
+		S700v2P_RX_APP = 0x218E,
+		S700v2P_RX_BOOTLOADER = 0,
+
+		S700v2P_TX_APP = 0x218C,
+
+		QUIK7P_RX_APP = 0x21A1,
+
+		QUIK7MXP_RX_BLACK_APP = 0x21F4,
+		QUIK7MXP_W_RX_BLACK_APP = 0x2225,
+		QUIK7MXP_RX_BLACK_BOOTLOADER = 0x21F3,
+
+		QUIK7MXP_RX_BLUE_APP = 0x2214,
+		QUIK7MXP_W_RX_BLUE_APP = 0x2227,
+		QUIK7MXP_RX_BLUE_BOOTLOADER = 0x2213,
+
+		QUIK7MPP_RX_APP = 0x21FB,
+		QUIK7MPP_RX_BOOTLOADER = 0,
+
+		LONGBOW_TX_APP = 0x2180,
+		LONGBOW_TX_BOOTLOADER = 0xFFF0,
+
+		LONGBOW_RX_APP = 0x2182,
+		LONGBOW_RX_BOOTLOADER = 0xFFF1,
+
+		DAGGER_APP = 0x2183,
+		DAGGER_BOOTLOADER = 0xFFF2,
+
+		AIR_PEARL_TB = 0x21ae,
+		SYN_BUDS = 0x21af,
+		AIR_CHATTY = 0x21b0,
+
+		FLAGSHIP_TX_APP = 0x3A3F,
+		FLAGSHIP_TX_BOOTLOADER = 0x3A3E,
+
+		FLAGSHIP_RX_APP = 0x3A41,
+		FLAGSHIP_RX_BOOTLOADER = 0x3A40,
+
+		HALOX_TX_PC_APP = 0x2199,
+		HALOX_TX_GIP_APP = 0x2220,
+		HALOX_TX_PC_BOOTLOADER = 0x219D,
+		HALOX_TX_GIP_BOOTLOADER = 0x2219,
+
+		HALOX_RX_PC_APP = 0x2197,
+		HALOX_RX_GIP_APP = 0x2216,
+		HALOX_RX_PC_BOOTLOADER = 0x219B,
+		HALOX_RX_GIP_BOOTLOADER = 0x2215,
+
+		HALOP_TX_PC_APP = 0x2198,
+		HALOP_TX_PS_APP = 0x2218,
+		HALOP_TX_PC_BOOTLOADER = 0x219C,
+		HALOP_TX_PS_BOOTLOADER = 0x2217,
+
+		HALOP_RX_APP = 0x2196,
+		HALOP_RX_BOOTLOADER = 0x219A,
+
+		QUICK_7MXP_WORKS_RX = 0x2225,
+		QUICK_7MXP_WORKS_BLUE_RX = 0x2227,
+
+		JAGUAR_RX = 0x2171,
+		JAGUAR_TX = 0x2170,
+		JETTA_RX = 0x2169,
+
+		STEALTH_420_X_RX = 0x2152,
+		STEALTH_420_X_TX = 0x2147,
+
+		STEALTH_520_RX = 0x2160,
+		STEALTH_520_TX = 0x2159,
+
+		GTO_RX = 0x2132,
+		GTO_TX = 0x2131,
+
+		Z300_TX = 0x2110,
+
+		PX51_RX = 0x1978,
+
+		XP510_RX = 0x1979,
+
+		Phantom_RX = 0x2113,
+
+		Elite_800_P_RX = 0x2125,
+		Elite_800_P_TX = 0x2122,
+
+		Elite_800_X_RX = 0x2145,
+		Elite_800_X_TX = 0x2142,
+
+		STEALTH_500_X_RX = 0x2139,
+		STEALTH_500_X_TX = 0x2137,
+
+		TAC_TX = 0x213c,
+
+		BOOMSTICK_TX = 0x2157,
+
+		LUGERX = 0x214D,
+
+		LASER_RX = 0x2162,
+
+		S600v2P_RX_APP = 0x2187,
+		S600v2P_TX_APP = 0x2186,
+		S600v2X = 0x2185,
+
+		S600DDv2P_RX_APP = 0x21A3,
+		S600Gv2P_TX_APP = 0x21A5,
+
+		RES600v2P_RX_APP = 0x2191,
+		RES600v2X = 0x2190,
+
+		QUICK7X = 0x219F,
+
+		QUIK7MPP_TX_APP = 0x21B1,
+		QUIK7MPP_TX_PS_APP = 0x21B2,
+
+		QUIK7MXP_TX_APP = 0x21F2,
+		QUIK7MXP_TX_BLUE_APP = 0x2211,
+
+		S700Gv2P_TX_APP = 0x21AD,
+
+		S6Plus_X_RX = 0x0042,
+		S6Plus_X_TX = 0x0141,
+
+		S6Minus_P_RX = 0x220F,
+		S6Minus_P_TX = 0x220D,
+
+		S6Plus_P_RX = 0x220B,
+		S6Plus_P_TX = 0x2209,
+		S6Plus_P_TX_PS = 0x2208,
+
+		S6Minus_X_RX = 0x0044,
+		S6Minus_X_RX_WHITE = 0x0049,
+		S6Minus_X_TX = 0x0142,
+		S6Minus_X_TX_WHITE = 0x004B,
+
+		S6Plus_X_RX_CAMO = 0x0046,
+		S6Plus_X_RX_RED = 0x004D,
+
+		S6Plus_X_TX_CAMO = 0x0047,
+		S6Plus_X_TX_RED = 0x004E,
+
+		S6Plus_X_RX_TEAL = 0x2221,
+		S6Plus_X_TX_TEAL = 0x2223,
+
+		S6Plus_X_RX_PEACH = 0x221B,
+		S6Plus_X_TX_PEACH = 0x221D,
+
+		/// <summary>
+		/// UNKNOWN takes 0xFFFF, the largest ushort, which is above every other ID listed here.
+		/// </summary>
+		UNKNOWN = 0xFFFF
+	}
+}

@@ -1,0 +1,13 @@
+namespace RENNONOR.Core.Products
+{
+	/// <summary>
+	/// Ordered from NONE at 0 up to CRITICAL at 3, so a higher value means a more urgent release.
+	/// </summary>
+	public enum FW_RELEASE_PRIORITY : int
+	{
+		NONE = 0,
+		LOW,
+		NORMAL,
+		CRITICAL
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using RENNONOR.Core.Analytics;
+
+namespace RENNONOR.Core.Products.Halo.Settings
+{
+	/// <summary>
+	/// Setting to define whether Mic Monitor is active or not.
+	/// </summary>
+	public class MicMonitorEnabledSetting : Settings.ProductSetting, IBoolAnalyticSetting
+	{
+		/// <summary>
+		/// Read-only after construction, so the hash stays stable.
+		/// </summary>
+		public bool Enabled { get; private set; }
+
+		public MicMonitorEnabledSetting(bool enabled)
+		{
+            Enabled = enabled;
+		}
+
+		/// <summary>
+		/// Another instance compares by Enabled; any other type goes to the base comparison.
+		/// </summary>
+		public override bool Equals(object another)
+		{
+			var setting = another as MicMonitorEnabledSetting;
+			if ((object)setting != null)
+				return Enabled == setting.Enabled;
+			return base.Equals(another);
+		}
+
+		/// <summary>
+		/// Maps true to 1 and false to 0.
+		/// </summary>
+		public override int GetHashCode() => Enabled ? 1 : 0;
+
+		public override string ToString()
+		{
+			return string.Format("<{0}>: Enabled: {1}",
+				GetType().Name,
+				Enabled);
+		}
+
+		/// <summary>
+		/// Calls Equals on the left operand, so the left side must not be null.
+		/// </summary>
+		public static bool operator ==(MicMonitorEnabledSetting lhs, MicMonitorEnabledSetting rhs) => lhs.Equals(rhs);
+
+		public static bool operator !=(MicMonitorEnabledSetting lhs, MicMonitorEnabledSetting rhs) => !lhs.Equals(rhs);
+
+		public string AnalyticLogValue => Enabled.ToString();
+		
+		public object AnalyticValue => Enabled;
+
+		public virtual bool BroadcastAnalyticValue => true;
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+
+namespace RENNONOR.Core.Products.Halo.Settings
+{
+	public class MicMonitorLevelSetting : FloatLevelSetting
+	{
+
+		/// <summary>
+		/// Scales the fraction to a byte. For example, 0.8 is stored as 80.
+		/// </summary>
+		public MicMonitorLevelSetting(float level)
+		{
+			Level = level;
+		}
+
+		public MicMonitorLevelSetting(byte serializedLevel)
+		{
+			SerializedLevel = serializedLevel;
+		}
+
+		/// <summary>
+		/// Needs the same runtime type; then either the float or the byte level matching is enough.
+		/// </summary>
+		public override bool Equals(object another)
+		{
+			if (another == null || !GetType().Equals(another.GetType()))
+				return false;
+			return ((MicMonitorLevelSetting)another).Level == Level || ((MicMonitorLevelSetting)another).SerializedLevel == SerializedLevel;
+		}
+
+		/// <summary>
+		/// The hash uses only the byte level.
+		/// </summary>
+		public override int GetHashCode() => (int)SerializedLevel;
+
+		public override string ToString()
+		{
+			return string.Format("<{0}>: Level: {1}",
+				GetType().Name,
+				Level);
+		}
+
+		/// <summary>
+		/// Calls Equals on the left operand, so the left side must not be null.
+		/// </summary>
+		public static bool operator ==(MicMonitorLevelSetting lhs, MicMonitorLevelSetting rhs) => lhs.Equals(rhs);
+
+		public static bool operator !=(MicMonitorLevelSetting lhs, MicMonitorLevelSetting rhs) => !lhs.Equals(rhs);		
+	}
+}

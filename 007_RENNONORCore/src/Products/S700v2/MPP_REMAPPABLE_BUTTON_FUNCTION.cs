@@ -1,0 +1,14 @@
+namespace RENNONOR.Core.Products.S700v2
+{
+    /// <summary>
+    /// Value 3 is MULTI_FUNCTION here, where the S700V2 button enum has CHAT_BOOST_ENABLED_TOGGLE.
+    /// </summary>
+    public enum MPP_REMAPPABLE_BUTTON_FUNCTION : byte
+    {
+        SSH_ENABLED_TOGGLE = 0,
+        GAME_PRESET_CYCLE = 1,
+        MIC_NOISE_GATE_ENABLED_TOGGLE = 2,
+        MULTI_FUNCTION = 3,
+    }
+
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace RENNONOR.Core.Products.S700v2.Settings {
+    /// <summary>
+    /// 700v2 mic monitor level has 16 steps; scaling and equality come from the base class.
+    /// </summary>
+    public class MicMonitorLevelSetting : Core.Products.Settings.MicMonitorLevelSetting {
+        public override byte MaxLevel {
+            get {
+                return 16;
+            }
+        }
+
+        public MicMonitorLevelSetting(float normalizedLevel) : base(normalizedLevel) { }
+        public MicMonitorLevelSetting(byte serializedLevel) : base(serializedLevel) { }
+
+        #region Overrides
+
+        public override bool Equals(object another) {
+            return base.Equals(another);
+        }
+
+        public override int GetHashCode() {
+            return base.GetHashCode();
+        }
+
+        #endregion
+
+        #region Equals and Comparators
+
+        /// <summary>
+        /// A null lhs throws here.
+        /// </summary>
+        public static bool operator ==(MicMonitorLevelSetting lhs, MicMonitorLevelSetting rhs) {
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(MicMonitorLevelSetting lhs, MicMonitorLevelSetting rhs) {
+            return !lhs.Equals(rhs);
+        }
+
+        #endregion
+    }
+}

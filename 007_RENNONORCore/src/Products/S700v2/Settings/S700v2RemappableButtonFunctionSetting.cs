@@ -1,0 +1,64 @@
+using System;
+
+using RENNONOR.Core.Products.Settings;
+
+namespace RENNONOR.Core.Products.S700v2.Settings {
+    /// <summary>
+    /// 700v2 remappable button function; equality is on the enum value only.
+    /// </summary>
+    public class S700v2RemappableButtonFunctionSetting : ProductSetting, Analytics.IAnalyticSetting {
+        public S700V2_REMAPPABLE_BUTTON_FUNCTION Function { get; private set; }
+
+        public S700v2RemappableButtonFunctionSetting( S700V2_REMAPPABLE_BUTTON_FUNCTION funtion ) {
+            Function = funtion;
+        }
+
+        #region Overrides
+
+        public override bool Equals( object another ) {
+            if( another is S700v2RemappableButtonFunctionSetting ) {
+                return Function == ((S700v2RemappableButtonFunctionSetting)another).Function;
+            }
+            return base.Equals( another );
+        }
+
+        public override int GetHashCode() {
+            return (byte)Function;
+        }
+
+        public override String ToString() {
+            return String.Format( "<{0}>: Function: {1}", GetType().Name, Function );
+        }
+
+        #endregion
+
+        #region Equals and Comparators
+
+        /// <summary>
+        /// A null lhs throws here.
+        /// </summary>
+        public static bool operator ==( S700v2RemappableButtonFunctionSetting lhs, S700v2RemappableButtonFunctionSetting rhs ) {
+            return lhs.Equals( rhs );
+        }
+
+        public static bool operator !=( S700v2RemappableButtonFunctionSetting lhs, S700v2RemappableButtonFunctionSetting rhs ) {
+            return !lhs.Equals( rhs );
+        }
+
+        #endregion
+
+        #region IAnalyticSettings members
+        public string AnalyticLogValue {
+            get {
+                return Function.ToString();
+            }
+        }
+
+        public virtual bool BroadcastAnalyticValue {
+            get {
+                return true;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,56 @@
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+using RENNONOR.Core.Products.Settings;
+
+namespace RENNONOR.Core.Products.S700v2.Settings
+{
+    /// <summary>
+    /// The product TX state
+    /// </summary>
+    public class TXStateSetting : ProductSetting, IAnalyticSetting
+    {
+        public TX_STATE State { get; private set; }
+
+        /// <param name="state">A TX state</param>
+        public TXStateSetting(TX_STATE state)
+        {
+            State = state;
+        }
+
+
+        public override bool Equals(object another)
+        {
+            if (another is TXStateSetting setting)
+            {
+                // Only the enum value is compared; a subclass with the same state counts as equal.
+                return State == setting.State;
+            }
+
+            return false;
+        }
+
+        public override int GetHashCode()
+        {
+            // The cast assumes TX_STATE values fit in a byte; a larger value would wrap when it is
+            // cast.
+            return (byte)State;
+        }
+
+
+        public override string ToString()
+        {
+            return $@"<{GetType().Name}>: State: {State}";
+        }
+
+
+        //
+        // IAnalyticSetting Implementation
+        //
+        public string AnalyticLogValue => State.ToString();
+
+        /// <summary>
+        /// Virtual so that subclasses can hold this setting back from analytics broadcast.
+        /// </summary>
+        public virtual bool BroadcastAnalyticValue => true;
+    }
+}

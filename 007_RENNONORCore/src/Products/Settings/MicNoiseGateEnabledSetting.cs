@@ -1,0 +1,56 @@
+using System;
+using RENNONOR.Core.Analytics;
+
+namespace RENNONOR.Core.Products.Settings
+{
+    public class MicNoiseGateEnabledSetting : ProductSetting, IBoolAnalyticSetting
+    {
+        /// <summary>
+        /// Immutable once constructed, so equality and hashing stay stable.
+        /// </summary>
+        public bool Enabled { get; private set; }
+
+        public MicNoiseGateEnabledSetting(bool enabled)
+        {
+            Enabled = enabled;
+        }
+
+        public override bool Equals(object another)
+        {
+            if (another is MicNoiseGateEnabledSetting)
+            {
+                return Enabled == ((MicNoiseGateEnabledSetting)another).Enabled;
+            }
+
+            return base.Equals(another);
+        }
+
+        public override int GetHashCode()
+        {
+            if (!Enabled) { return 0; }
+            return 1;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("<{0}>: Enabled: {1}", GetType().Name, Enabled);
+        }
+
+        public static bool operator ==(MicNoiseGateEnabledSetting lhs, MicNoiseGateEnabledSetting rhs)
+        {
+            // A null left operand throws, because Equals is called on lhs.
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(MicNoiseGateEnabledSetting lhs, MicNoiseGateEnabledSetting rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+
+        #region IAnalyticSetting
+        public string AnalyticLogValue { get { return Enabled.ToString(); } }
+        public object AnalyticValue { get { return Enabled; } }
+        public virtual bool BroadcastAnalyticValue { get { return true; } }
+        #endregion
+    }
+}

@@ -1,0 +1,24 @@
+using RENNONOR.Core.Managers;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products.Endpoints;
+
+namespace RENNONOR.Core.Products.UnsupportedProducts.Quick7
+{
+    /// <summary>
+    /// Product stub for an unsupported receiver. It logs that and exposes an endpoint for reaching
+    /// the device.
+    /// </summary>
+    public class Quick7MXPWRXBlackProduct : UnsupportedProduct
+    {
+        public override USB_PID ProductIdentifier => USB_PID.QUIK7MXP_W_RX_BLACK_APP;
+
+        public Quick7MXPWRXBlackProduct()
+        {
+            Logger.T("Not supported!");
+            ApplicationEndpoint = new Endpoints.Quick7MXPWRXBlackApplicationEndpoint();
+            // Handlers are registered only after the endpoint is assigned, so they bind to this
+            // device's endpoint.
+            RegisterEndpointActionHandlers();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using RENNONOR.Core.Managers;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products.Endpoints;
+
+namespace RENNONOR.Core.Products.UnsupportedProducts.Quick7
+{
+    /// <summary>
+    /// Product stub for an unsupported receiver. It logs that and exposes an endpoint for reaching
+    /// the device.
+    /// </summary>
+    public class Quick7PRXProduct : UnsupportedProduct
+    {
+        public override USB_PID ProductIdentifier => USB_PID.QUIK7P_RX_APP;
+
+        public Quick7PRXProduct()
+        {
+            Logger.T("Not supported!");
+            ApplicationEndpoint = new Endpoints.Quick7PRXApplicationEndpoint();
+            // Handlers are registered only after the endpoint is assigned, so they bind to this
+            // device's endpoint.
+            RegisterEndpointActionHandlers();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace RENNONOR.Core.Services.ConnectStatus
+{
+    /// <summary>
+    /// Holds the app-wide connection and lifecycle status.
+    /// </summary>
+    public interface IConnectStatusService
+    {
+        AppConnectStatus ConnectedStatus { get; set; }
+
+        public enum AppConnectStatus
+        {
+            TryToPair = 0,
+            HeadSetConnected = 1,
+            HeadSetDisconnected = 2,
+            ApplicationInBackground = 3,
+            ApplicationInForeground = 4,
+            ApplicationGetBackFromPairingGuide = 5,
+            /// <summary>
+            /// There is no value 6. Stored or compared integers must not assume the values are
+            /// contiguous.
+            /// </summary>
+            ApplicationIsAndroidAndBackgroundUpdating = 7,
+            HeadsetUpdated = 8,
+            Unknown = 9
+        }
+    }
+}

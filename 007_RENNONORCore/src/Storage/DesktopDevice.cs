@@ -1,0 +1,14 @@
+namespace RENNONOR.Core.Storage
+{
+    /// <summary>
+    /// Stores information about the PC that the hotkeys are going to be saved.
+    /// </summary>
+    public enum DesktopDevice
+    {
+        /// <summary>
+        /// Selects which desktop device the hotkeys apply to.
+        /// </summary>
+        Dagger,
+        Longbow
+    }
+}

@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+
+namespace RENNONOR.Platform.Android {
+	
+	
+	public partial class Resource {
+		
+			public partial class Style {
+				
+				private Style() {
+				}
+			}
+	}
+}
+#pragma warning restore 1591
