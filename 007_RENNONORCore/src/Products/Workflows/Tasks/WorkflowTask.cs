@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
-using RENNONOR.Products.Settings;
+using RENNONOR.Core.Products.Settings;
 
-namespace RENNONOR.Products.Workflows.Tasks {
+namespace RENNONOR.Core.Products.Workflows.Tasks {
 	/// <summary>
 	/// Base of a task tree: a task takes its children's outputs as inputs, runs on a worker thread,
-	/// and reports each state change to its Workflow.
+	/// and reports each state change through the callbacks its runner (a Workflow, or the parent
+	/// task of a subtask) attaches before Start.
 	/// </summary>
 	public abstract class WorkflowTask {
 		public enum STATE {
@@ -16,7 +18,6 @@ namespace RENNONOR.Products.Workflows.Tasks {
 			CANCELED,
 			FAILED
 		};
-		public Workflow workflow;
 
 		public virtual int MaxAttempts { // How many times should this task be repeated if it fails.
 			get {
@@ -29,6 +30,28 @@ namespace RENNONOR.Products.Workflows.Tasks {
 				return 1.0f;
 			}
 		}
+
+		/// <summary>
+		/// Milliseconds the task may run before it fails with TIMEOUT (not critical, so the
+		/// Workflow retries it while attempts remain); 0 or less runs it without a limit.
+		/// </summary>
+		protected virtual double TimeoutInterval {
+			get {
+				return 10000;
+			}
+		}
+
+		/// <summary>
+		/// Milliseconds a retry waits before it executes again.
+		/// </summary>
+		protected int RetryDelay { get; set; } = 250;
+
+		/// <summary>
+		/// Runs while an attempt is under way; null before Start and once the attempt has ended.
+		/// </summary>
+		protected System.Timers.Timer TimeoutTimer { get; private set; }
+
+		readonly object LOCK_TimeoutTimer = new object();
 
 		public bool Required { get; set; } // Are child WorkflowTasks relying on the outputs from the this WorkflowTask.
 
@@ -74,21 +97,25 @@ namespace RENNONOR.Products.Workflows.Tasks {
 		public STATE State { get; private set; }
 		public int AttemptCount { get; private set; }
 
-		public float Progress { get; private set; }
+		/// <summary>
+		/// The last progress reported through OnProgress, from 0 to 1.
+		/// </summary>
+		public float CurrentProgress { get; private set; }
 
 		public WorkflowTask Parent { get; set; }
+
+		// Set by the runner before Start; each is invoked once per state change and may be null.
+		public Action<WorkflowTask> Started { get; set; }
 		/// <summary>
-		/// Only the root's own field counts; a task with a parent always takes the parent's
-		/// Workflow.
+		/// Arguments: this task, its progress (0 to 1), its ProgressWeight and optional details.
 		/// </summary>
-		public Workflow Workflow {
-			get {
-				if (Parent != null) {
-					return Parent.Workflow;
-				}
-				return this.workflow;
-			}
-		}
+		public Action<WorkflowTask, float, float, Dictionary<string, object>> Progress { get; set; }
+		public Action<WorkflowTask, Dictionary<string, object>> Finished { get; set; }
+		public Action<WorkflowTask> Canceled { get; set; }
+		/// <summary>
+		/// Arguments: this task, the error, and whether it is critical (no retry).
+		/// </summary>
+		public Action<WorkflowTask, Error, bool> Failed { get; set; }
 
 		protected WorkflowTask() {
 			// Setup empty values.
@@ -99,7 +126,7 @@ namespace RENNONOR.Products.Workflows.Tasks {
 			// Setup default values.
 			State = STATE.IDLE;
 			AttemptCount = 0;
-			Progress = 0.0f;
+			CurrentProgress = 0.0f;
 			Required = true;
 		}
 
@@ -136,13 +163,18 @@ namespace RENNONOR.Products.Workflows.Tasks {
 
 		/// <summary>
 		/// Runs on the thread pool and returns at once. Any exception from start-up or execution
-		/// becomes an UNEXPECTED_ERROR failure reported to the workflow.
+		/// becomes an UNEXPECTED_ERROR failure reported to the workflow. A retry first waits
+		/// RetryDelay; each attempt gets its own timeout of TimeoutInterval.
 		/// </summary>
 		public void Start() {
 			Task.Run(() => {
 				Logger.D("");
 				try {
+					if (AttemptCount > 0 && RetryDelay > 0) {
+						Thread.Sleep(RetryDelay);
+					}
 					OnStarted();
+					StartTimeoutTimer();
 					StartExecution();
 				}
 				catch (Exception e) {
@@ -161,6 +193,7 @@ namespace RENNONOR.Products.Workflows.Tasks {
 			try {
 				var success = CancelExecution();
 				if(success) {
+					StopTimeoutTimer();
 					State = STATE.CANCELED;
 				}
 				return success;
@@ -190,68 +223,112 @@ namespace RENNONOR.Products.Workflows.Tasks {
 			throw new NotImplementedException("Override in subclass.");
 		}
 
+		/// <summary>
+		/// Starts another task outside the tree on behalf of this one: its outcome comes back
+		/// through OnSubtaskFinished or OnSubtaskFailed, not through this task's runner. It gets
+		/// only its own StaticInput, and is not retried.
+		/// </summary>
+		protected void RunSubtask(WorkflowTask task) {
+			Logger.T($"{GetType().Name} runs {task.GetType().Name}");
+			task.Started = null;
+			task.Progress = null;
+			task.Canceled = null;
+			task.Finished = OnSubtaskFinished;
+			task.Failed = OnSubtaskFailed;
+			task.Start();
+		}
+
+		protected virtual void OnSubtaskFinished(WorkflowTask task, Dictionary<string, object> output) {
+			Logger.T($"{GetType().Name}: subtask {task.GetType().Name} finished");
+			task.Finished = null;
+			task.Failed = null;
+		}
+
+		protected virtual void OnSubtaskFailed(WorkflowTask task, Error error, bool isCritical) {
+			Logger.W($"{GetType().Name}: subtask {task.GetType().Name} failed: {error}, critical: {isCritical}");
+			task.Finished = null;
+			task.Failed = null;
+		}
+
 		protected void OnStarted() {
-			Logger.T(Workflow.GetType().Name);
+			Logger.T(GetType().Name);
 			State = STATE.RUNNING;
 			// AttemptCount is raised after this check, so the first retry logs as #1 and a task
 			// run three times ends with a count of 3.
 			if(AttemptCount > 0) {
-				Logger.W($"[{Workflow.GetType().Name}/{GetType().Name}] Retry #{this.AttemptCount}");
+				Logger.W($"[{GetType().Name}] Retry #{this.AttemptCount}");
 			}
 			AttemptCount++;
-			if (Workflow != null) {
-				// Progress is reset to zero before the workflow is told the task started.
-				OnProgress(0.0f);
-				Workflow.OnTaskStarted(this, StaticInput, ChildInputs);
-			}
-			else {
-				throw new Exception("Task not attached to any Workflow.");
-			}
+			// Progress is reset to zero before the runner is told the task started.
+			OnProgress(0.0f);
+			Started?.Invoke(this);
 		}
 
-		protected void OnProgress(float progress) {
-			Logger.T(Workflow.GetType().Name);
-			Progress = progress;
-			if(Workflow != null) {
-				Workflow.OnTaskProgress(this, progress, ProgressWeight);
-			} else {
-				throw new Exception("Task not attached to any Workflow.");
-			}
+		protected void OnProgress(float progress, Dictionary<string, object> info = null) {
+			Logger.T(GetType().Name);
+			CurrentProgress = progress;
+			Progress?.Invoke(this, progress, ProgressWeight, info);
 		}
 
-		protected void OnFinished() {
-			Logger.T(Workflow.GetType().Name);
+		protected virtual void OnFinished() {
+			Logger.T(GetType().Name);
+			StopTimeoutTimer();
 			State = STATE.FINISHED;
-			if (Workflow != null) {
-				// Progress is set to 1 before OnTaskFinished, so the workflow sees full progress
-				// before the output.
-				OnProgress(1.0f);
-				Workflow.OnTaskFinished(this, Output);
-			}
-			else {
-				throw new Exception("Task not attached to any Workflow.");
-			}
+			// Progress is set to 1 before Finished, so the runner sees full progress before the
+			// output.
+			OnProgress(1.0f);
+			Finished?.Invoke(this, Output);
 		}
 
 		protected void OnCanceled() {
-			Logger.T(Workflow.GetType().Name);
+			Logger.T(GetType().Name);
+			StopTimeoutTimer();
 			State = STATE.CANCELED;
-			if (Workflow != null) {
-				Workflow.OnTaskCanceled(this);
+			Canceled?.Invoke(this);
+		}
+
+		/// <summary>
+		/// A critical failure fails the whole Workflow at once; otherwise the Workflow retries the
+		/// task while MaxAttempts allows.
+		/// </summary>
+		protected virtual void OnFailed(Error error, bool isCritical = false) {
+			Logger.T($"[{GetType().Name}] OnFailed(): {error}, critical: {isCritical}");
+			StopTimeoutTimer();
+			State = STATE.FAILED;
+			Failed?.Invoke(this, error, isCritical);
+		}
+
+		void StartTimeoutTimer() {
+			StopTimeoutTimer();
+			if (TimeoutInterval <= 0) {
+				return;
 			}
-			else {
-				throw new Exception("Task not attached to any Workflow.");
+			lock (LOCK_TimeoutTimer) {
+				var timer = new System.Timers.Timer(TimeoutInterval);
+				// Fires once, on a thread-pool thread. An attempt that has already ended has
+				// removed the timer, so a late tick does nothing.
+				timer.AutoReset = false;
+				timer.Elapsed += (sender, e) => {
+					lock (LOCK_TimeoutTimer) {
+						if (TimeoutTimer != timer || State != STATE.RUNNING) {
+							return;
+						}
+					}
+					Logger.W($"Timeout: {GetType().Name} after {TimeoutInterval}ms");
+					OnFailed(new Error(GetType().Name, Error.CODE.TIMEOUT, $"Task timed out after {TimeoutInterval}ms."));
+				};
+				TimeoutTimer = timer;
+				timer.Enabled = true;
 			}
 		}
 
-		protected void OnFailed(Error error) {
-			Logger.T($"[{Workflow.GetType().Name}] OnFailed(): {error}");
-			State = STATE.FAILED;
-			if (Workflow != null) {
-				Workflow.OnTaskFailed(this, error);
-			}
-			else {
-				throw new Exception("Task not attached to any Workflow.");
+		void StopTimeoutTimer() {
+			lock (LOCK_TimeoutTimer) {
+				if (TimeoutTimer != null) {
+					TimeoutTimer.Enabled = false;
+					TimeoutTimer.Dispose();
+				}
+				TimeoutTimer = null;
 			}
 		}
 
@@ -286,6 +363,18 @@ namespace RENNONOR.Products.Workflows.Tasks {
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// True when any input holds the key, even with a null value.
+		/// </summary>
+		protected bool InputContainsKey(string key) {
+			foreach (var input in Input) {
+				if (input.ContainsKey(key)) {
+					return true;
+				}
+			}
+			return false;
 		}
 	}
 }

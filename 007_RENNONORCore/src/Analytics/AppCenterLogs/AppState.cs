@@ -4,7 +4,7 @@ using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 
-namespace RENNONOR.HSAnalytics.AppCenterLogs
+namespace RENNONOR.Core.Analytics.AppCenterLogs
 {
     public class AppState : IAppState
     {
@@ -29,7 +29,7 @@ namespace RENNONOR.HSAnalytics.AppCenterLogs
                 // Without internet access both checks are skipped and the result stays true.
                 if (Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet)
                 {
-                    var analytics = await Analytics.IsEnabledAsync();
+                    var analytics = await Microsoft.AppCenter.Analytics.Analytics.IsEnabledAsync();
                     if (!analytics)
                     {
                         Logger.W($"{this.GetType()} Warning: AppCenter Analytics is NOT enabled.");
@@ -58,7 +58,7 @@ namespace RENNONOR.HSAnalytics.AppCenterLogs
             // both services being started.
             AppCenter.Start("android=<android-app-secret>;" +
                             "ios=<ios-app-secret>;",
-                typeof(Analytics), typeof(Crashes));
+                typeof(Microsoft.AppCenter.Analytics.Analytics), typeof(Crashes));
 
             var appCenterStarted = await CheckAppCenter();
 

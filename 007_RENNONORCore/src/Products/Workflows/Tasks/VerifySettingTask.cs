@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using RENNONOR.Products.Settings;
+using RENNONOR.Core.Products.Settings;
 
-namespace RENNONOR.Products.Workflows.Tasks {
+namespace RENNONOR.Core.Products.Workflows.Tasks {
 	public class VerifySettingTask : WorkflowTask {
 		public override int MaxAttempts {
 			// Allow multiple attempts at verifying applied settings.
@@ -27,9 +27,19 @@ namespace RENNONOR.Products.Workflows.Tasks {
 
 		protected override void StartExecution() {
 			ProductSetting appliedSetting = FirstInputMatchingKey("appliedSetting"); // From static input.
+			// Handed on with the read-back one, for the workflow's output.
+			Output["appliedSetting"] = appliedSetting;
 			// Filled from a child task's output, so a child that fills "settings" must finish
 			// before this task starts.
 			HashSet<ProductSetting> settings = FirstInputMatchingKey("settings"); // From child.
+			// A reread task hands on the single setting it read as "setting" instead.
+			if (settings == null && InputContainsKey("setting")) {
+				settings = new HashSet<ProductSetting>();
+				ProductSetting readSetting = FirstInputMatchingKey("setting");
+				if (readSetting != null) {
+					settings.Add(readSetting);
+				}
+			}
 			bool foundSetting = false;
 			// A matching type reports finished or failed for every match, so two settings of the
 			// same type report twice.
@@ -40,7 +50,7 @@ namespace RENNONOR.Products.Workflows.Tasks {
 					foundSetting = true;
 					// Set before verifying, so the read-back value is handed on even when
 					// verification fails.
-					Output["returnedSetting"] = setting;
+					Output["readbackSetting"] = setting;
 
 					if (VerifySetting(appliedSetting, setting)) {
 						OnFinished();

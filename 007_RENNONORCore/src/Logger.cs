@@ -7,14 +7,14 @@ using System.Threading.Tasks;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
-using RENNONOR.Diagnostic;
-using RENNONOR.HSAnalytics;
-using RENNONOR.Locator;
-using RENNONOR.Platform;
-using RENNONOR.Services.Navigation;
-using RENNONOR.Utilities;
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Diagnostic;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Services.Dialog;
+using RENNONOR.Core.Utilities;
 
-namespace RENNONOR
+namespace RENNONOR.Core
 {
     /// <summary>
     /// Process-wide logger; messages logged before Initialize runs are dropped without error.
@@ -39,8 +39,18 @@ namespace RENNONOR
         public LoggerLevel Level { get; set; }
         public Boolean LogToFile { get; set; }
         public Boolean IsShakeToLogEnabled { get; set; }
-        bool Initialized { get; set; }
+        public bool Initialized { get; private set; }
         public string Filename { get; set; }
+        /// <summary>
+        /// The persistent log: the file every message at or above Level is appended to while
+        /// LogToFile is on.
+        /// </summary>
+        public string OutFilename => Filename;
+        /// <summary>
+        /// Holds the persistent log of the previous session (see the Initialize overload that takes
+        /// it); crash reports attach this file. Null when no backup is kept.
+        /// </summary>
+        public string OutBackupFilename { get; private set; }
         public IAppCenterCrashes AnalyticsCrashes { get; private set; }
         public IFilesystemManager FilesystemManager { get; private set; }
 
@@ -77,6 +87,23 @@ namespace RENNONOR
             Logger.D($"{Instance}");
         }
 
+        /// <summary>
+        /// As above, and keeps a backup of the persistent log: the log the previous session left
+        /// in logFilename is copied to logBackupFilename and logFilename starts empty, so a crash
+        /// report sent on this launch carries the log of the session that crashed.
+        /// </summary>
+        public static void Initialize(INativeLogger nativeLogger, IFilesystemManager filesystemManager, LoggerLevel level, Boolean logToFile, String logFilename, String logBackupFilename)
+        {
+            Instance.FilesystemManager = filesystemManager;
+            Instance.OutBackupFilename = logBackupFilename;
+            if (logToFile && logFilename != null && logBackupFilename != null)
+            {
+                ReplacePersistantLog(logBackupFilename, logFilename);
+                filesystemManager.WriteUTF8LocalFile(logFilename, "");
+            }
+            Initialize(nativeLogger, filesystemManager, level, logToFile, logFilename);
+        }
+
         public static void Initialize(INativeLogger nativeLogger, IFilesystemManager filesystemManager, LoggerLevel level)
         {
             // File logging stays off, so Save and Restore do nothing and Filename is null.
@@ -99,9 +126,9 @@ namespace RENNONOR
             if (Instance.AnalyticsCrashes == null)
             { return; }
 
-			// The attachment tuple is built at the moment of this call from the buffer contents so
-			// far.
-			Instance.AnalyticsCrashes.GetErrorAttachments(GetLogFileStructure());
+			// The attachment is built when a report is prepared, from the persisted backup log
+			// (GetPersistantLog(OutBackupFilename)).
+			Instance.AnalyticsCrashes.GetErrorAttachments();
         }
 
         static StackTrace CallerStackTrace()
@@ -129,7 +156,7 @@ namespace RENNONOR
 			String jsonStr = JsonConvert.SerializeObject(_root, Newtonsoft.Json.Formatting.Indented);
 			// This message is logged after the snapshot was taken, so the saved JSON does not
 			// contain it.
-			RENNONOR.Logger.T($"Write to disk circular buffer log");
+			Logger.T($"Write to disk circular buffer log");
 			Instance.FilesystemManager.WriteUTF8LocalFile(Instance.Filename, jsonStr);
 		}
 
@@ -149,7 +176,7 @@ namespace RENNONOR
 					Dictionary<String, Object> rootDict = JsonConvert.DeserializeObject<Dictionary<String, Object>>(data);
 					if(rootDict == null)
 					{
-						RENNONOR.Logger.I($"Logger Root is null");
+						Logger.I($"Logger Root is null");
 						return;
 					}
 
@@ -161,7 +188,7 @@ namespace RENNONOR
 					}
 					else
 					{
-						RENNONOR.Logger.I($"Key '{Logger.BUFFER_KEY}' does not exist.");
+						Logger.I($"Key '{Logger.BUFFER_KEY}' does not exist.");
 					}
 				}
 			}
@@ -235,12 +262,12 @@ namespace RENNONOR
 
         public static void T(String message = "",
             [CallerFilePath] string filePathStr = null,
-            [CallerMemberName] string methodStr = null,
-            [CallerLineNumber] int line = 0)
+            [CallerMemberName] string MemberName = null,
+            [CallerLineNumber] int LineNumber = 0)
         {
             // Frame 1 is the method that called this wrapper, giving its declaring class name.
             String className = new StackFrame(1).GetMethod().DeclaringType.Name;
-            Trace(MessageString(message, filePathStr, className, methodStr, line));
+            Trace(MessageString(message, filePathStr, className, MemberName, LineNumber));
         }
 
         public static void Trace(String contentMessage)
@@ -250,11 +277,11 @@ namespace RENNONOR
 
         public static void D(String message = "",
             [CallerFilePath] string filePathStr = null,
-            [CallerMemberName] string methodStr = null,
-            [CallerLineNumber] int line = 0)
+            [CallerMemberName] string MemberName = null,
+            [CallerLineNumber] int LineNumber = 0)
         {
             String className = new StackFrame(1).GetMethod().DeclaringType.Name;
-            Debug(MessageString(message, filePathStr, className, methodStr, line));
+            Debug(MessageString(message, filePathStr, className, MemberName, LineNumber));
         }
 
         public static void Debug(String contentMessage)
@@ -264,11 +291,11 @@ namespace RENNONOR
 
         public static void I(String message = "",
             [CallerFilePath] string filePathStr = null,
-            [CallerMemberName] string methodStr = null,
-            [CallerLineNumber] int line = 0)
+            [CallerMemberName] string MemberName = null,
+            [CallerLineNumber] int LineNumber = 0)
         {
             String className = new StackFrame(1).GetMethod().DeclaringType.Name;
-            Info(MessageString(message, filePathStr, className, methodStr, line));
+            Info(MessageString(message, filePathStr, className, MemberName, LineNumber));
         }
 
         public static void Info(String contentMessage)
@@ -278,11 +305,11 @@ namespace RENNONOR
 
         public static void W(String message = "",
             [CallerFilePath] string filePathStr = null,
-            [CallerMemberName] string methodStr = null,
-            [CallerLineNumber] int line = 0)
+            [CallerMemberName] string MemberName = null,
+            [CallerLineNumber] int LineNumber = 0)
         {
             String className = new StackFrame(1).GetMethod().DeclaringType.Name;
-            Warn(MessageString(message, filePathStr, className, methodStr, line));
+            Warn(MessageString(message, filePathStr, className, MemberName, LineNumber));
         }
 
         public static void Warn(String contentMessage)
@@ -292,11 +319,11 @@ namespace RENNONOR
 
         public static void E(String message = "",
             [CallerFilePath] string filePathStr = null,
-            [CallerMemberName] string methodStr = null,
-            [CallerLineNumber] int line = 0)
+            [CallerMemberName] string MemberName = null,
+            [CallerLineNumber] int LineNumber = 0)
         {
             String className = new StackFrame(1).GetMethod().DeclaringType.Name;
-            Error(MessageString(message, filePathStr, className, methodStr, line));
+            Error(MessageString(message, filePathStr, className, MemberName, LineNumber));
         }
 
         public static void Error(String contentMessage)
@@ -306,11 +333,11 @@ namespace RENNONOR
 
         public static void C(String message = "",
             [CallerFilePath] string filePathStr = null,
-            [CallerMemberName] string methodStr = null,
-            [CallerLineNumber] int line = 0)
+            [CallerMemberName] string MemberName = null,
+            [CallerLineNumber] int LineNumber = 0)
         {
             String className = new StackFrame(1).GetMethod().DeclaringType.Name;
-            Critical(MessageString(message, filePathStr, className, methodStr, line));
+            Critical(MessageString(message, filePathStr, className, MemberName, LineNumber));
         }
 
         public static void Critical(String contentMessage)
@@ -352,7 +379,9 @@ namespace RENNONOR
 
         public static async Task AskSendLog()
         {
-            bool sendLog = await RENNONORLocator.Instance.Resolve<INavigationService>().DisplayAlertAsync("Send Diagnostics", $"Would you like to send diagnostic information to Contoso Audio?", "Send", "No");
+            // This report carries no comment, so the text the user may type in the dialog is not
+            // used here (IAppCenterLogging.AskSendLog sends it).
+            bool sendLog = await RENNONORLocator.Instance.Resolve<INativeDialog>().SendLog("Send Diagnostics", $"Would you like to send diagnostic information to Contoso Audio?", "Send", "No", comment => { });
             if (sendLog) {
 
                 // Builds and sends the log on a thread-pool thread instead of the caller's thread.
@@ -372,13 +401,13 @@ namespace RENNONOR
 
 			Tuple<String, String, String> logFileTuple = GetLogFileStructure();
 			Instance.AnalyticsCrashes.TrackError(logFileTuple);
-            RENNONOR.Logger.I($"Log sent.");
+            Logger.I($"Log sent.");
         }
 
         static Tuple<String, String, String> GetLogFileStructure()
         {
 			DateTime currentDateTime = DateTime.Now;
-			String platformName = RENNONOR.Platform.Utilities.String(GlobalState.Instance.PlatformInfo.Platform);
+			String platformName = Platform.Utilities.String(GlobalState.Instance.PlatformInfo.Platform);
 			String logHeaderStr = GetAttachmentHeaderString(currentDateTime, platformName);
 			// Header, a blank line, then the buffered messages.
 			String completeLogStr = string.Format("{0}\n\n {1}", logHeaderStr, GetAttachmentLogString());
@@ -423,9 +452,49 @@ namespace RENNONOR
         }
 
 
+        /// <summary>
+        /// Text of a persistent log file (OutFilename or OutBackupFilename); empty when the file
+        /// cannot be read or the logger has no filesystem manager.
+        /// </summary>
+        public static string GetPersistantLog(string filename)
+        {
+            if (Instance.FilesystemManager == null || filename == null)
+            {
+                return "";
+            }
+
+            String text;
+            // Same lock as Output, so the file is not read half-way through an append.
+            lock (Instance.LOCK_Output)
+            {
+                if (Instance.FilesystemManager.ReadUTF8LocalFile(filename, out text) != null)
+                {
+                    return "";
+                }
+            }
+            return text ?? "";
+        }
+
+        /// <summary>
+        /// Replaces the contents of the persistent log file replacedFilename with those of
+        /// sourceFilename, which stays as it is. A missing source leaves replacedFilename empty.
+        /// </summary>
+        public static void ReplacePersistantLog(string replacedFilename, string sourceFilename)
+        {
+            if (Instance.FilesystemManager == null || replacedFilename == null || sourceFilename == null)
+            {
+                return;
+            }
+
+            lock (Instance.LOCK_Output)
+            {
+                Instance.FilesystemManager.WriteUTF8LocalFile(replacedFilename, GetPersistantLog(sourceFilename));
+            }
+        }
+
         public override string ToString()
         {
-            return $"<{GetType().Name}> Level: {String(Level)}, LogToFile: {LogToFile}, Filename: {Filename}";
+            return $"<{GetType().Name}> Level: {String(Level)}, LogToFile: {LogToFile}, Filename: {Filename}, OutBackupFilename: {OutBackupFilename}";
         }
 
         public static List<LoggerLevel> AllLogLevels

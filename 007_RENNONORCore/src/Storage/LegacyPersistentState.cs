@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using RENNONOR.Diagnostic;
-using RENNONOR.Platform;
-using RENNONOR.Products;
-using RENNONOR.Products.Viper;
+using RENNONOR.Core.Diagnostic;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Viper;
 
-namespace RENNONOR
+namespace RENNONOR.Core.Storage
 {
-    public class PersistentState
+    /// <summary>
+    /// The state file of the older app generation, read once and never written: PersistentStateManager
+    /// copies its values into the per-feature stores. Every property is read-only.
+    /// </summary>
+    public class LegacyPersistentState
     {
         /// <summary>
         /// Reading and writing both use this name. Changing it leaves any existing file unread, and
@@ -27,24 +31,40 @@ namespace RENNONOR
         private const string S700v2_GAME_CUSTOM_EQ_KEY = "S700v2GameCustomEQNames";
 
         private string _lastUsedHeadsetString;
-        private static PersistentState instance;
+        private static LegacyPersistentState instance;
 
-        public string LastUsedVersionString { get; set; }
-        public string LastUsedBuildString { get; set; }
-        public bool IsShakeToLogEnabled { get; set; }
-        public bool ShowE800AlertDialog { get; set; }
-        public int SuccessViperPConnections { get; set; }
-        public int SuccessViperXConnections { get; set; }
-        public int SuccessS700V2PConnections { get; set; }
-        public int SuccessS700V2XConnections { get; set; }
-        public int SuccessS700V1PConnections { get; set; }
-        public int SuccessS700V1XConnections { get; set; }
-        public int UnSuccessViperPConnections { get; set; }
-        public int UnSuccessViperXConnections { get; set; }
-        public int UnSuccessS700V2PConnections { get; set; }
-        public int UnSuccessS700V2XConnections { get; set; }
-        public int UnSuccessS700V1PConnections { get; set; }
-        public int UnSuccessS700V1XConnections { get; set; }
+        public string LastUsedVersionString { get; private set; }
+        public string LastUsedBuildString { get; private set; }
+        public bool IsShakeToLogEnabled { get; private set; }
+        public bool ShowE800AlertDialog { get; private set; }
+        public int SuccessViperPConnections { get; private set; }
+        public int SuccessViperXConnections { get; private set; }
+        public int SuccessS700V2PConnections { get; private set; }
+        public int SuccessS700V2XConnections { get; private set; }
+        public int SuccessS700V1PConnections { get; private set; }
+        public int SuccessS700V1XConnections { get; private set; }
+        public int UnSuccessViperPConnections { get; private set; }
+        public int UnSuccessViperXConnections { get; private set; }
+        public int UnSuccessS700V2PConnections { get; private set; }
+        public int UnSuccessS700V2XConnections { get; private set; }
+        public int UnSuccessS700V1PConnections { get; private set; }
+        public int UnSuccessS700V1XConnections { get; private set; }
+        // The older app wrote no counters for these products; they read 0 unless the file holds
+        // the key.
+        public int SuccessQuick7MXPConnections { get; private set; }
+        public int SuccessQuick7MPPConnections { get; private set; }
+        public int SuccessAirPearlConnections { get; private set; }
+        public int SuccessSynBudsConnections { get; private set; }
+        public int SuccessAirChattyConnections { get; private set; }
+        public int SuccessHaloXConnections { get; private set; }
+        public int SuccessHaloPConnections { get; private set; }
+        public int UnSuccessQuick7MXPConnections { get; private set; }
+        public int UnSuccessQuick7MPPConnections { get; private set; }
+        public int UnSuccessAirPearlConnections { get; private set; }
+        public int UnSuccessSynBudsConnections { get; private set; }
+        public int UnSuccessAirChattyConnections { get; private set; }
+        public int UnSuccessHaloXConnections { get; private set; }
+        public int UnSuccessHaloPConnections { get; private set; }
 
 
         public string LastUsedHeadsetString
@@ -54,7 +74,7 @@ namespace RENNONOR
                 return _lastUsedHeadsetString;
             }
 
-            set
+            private set
             {
                 if (value == _lastUsedHeadsetString)
                 {
@@ -65,17 +85,17 @@ namespace RENNONOR
             }
         }
 
-        public RUN_MODE RunMode { get; set; }
-        public LoggerLevel LogLevel { get; set; } = LoggerLevel.INFO;
+        public RUN_MODE RunMode { get; private set; }
+        public LoggerLevel LogLevel { get; private set; } = LoggerLevel.INFO;
 
-        public List<CustomEQ> ViperGameCustomEQs { get; set; }
-        public List<CustomEQ> ViperStreamCustomEQs { get; set; }
-        public List<LEDColor> ViperLEDColors { get; set; }
+        public List<CustomEQ> ViperGameCustomEQs { get; private set; }
+        public List<CustomEQ> ViperStreamCustomEQs { get; private set; }
+        public List<LEDColor> ViperLEDColors { get; private set; }
         /// <summary>
         /// Each pair is stored in JSON as an object with Key and Value members and read back with
         /// ToObject.
         /// </summary>
-        public List<KeyValuePair<Byte, string>> S700v2GameCustomEQNames { get; set; }
+        public List<KeyValuePair<Byte, string>> S700v2GameCustomEQNames { get; private set; }
 
         IFilesystemManager FilesystemManager { get; set;}
 
@@ -83,13 +103,13 @@ namespace RENNONOR
         /// <summary>
         /// Created on first access. The constructor is private, so this is the only instance.
         /// </summary>
-        public static PersistentState Instance
+        public static LegacyPersistentState Instance
         {
             get
             {
                 if (instance == null)
                 {
-                    instance = new PersistentState();
+                    instance = new LegacyPersistentState();
                 }
 
                 return instance;
@@ -100,7 +120,7 @@ namespace RENNONOR
         /// Starts the lists empty so that missing keys in the file still leave usable, non-null
         /// lists.
         /// </summary>
-        PersistentState()
+        LegacyPersistentState()
         {
             this.ViperGameCustomEQs = new List<CustomEQ>();
             this.ViperStreamCustomEQs = new List<CustomEQ>();
@@ -111,18 +131,13 @@ namespace RENNONOR
 
 
         /// <summary>
-        /// Must run before Save, because it supplies the filesystem manager used by both the read
-        /// and the write. Reading happens once, here.
+        /// Supplies the filesystem manager and reads the file, once, here. Until it runs every
+        /// property keeps its constructor or initializer value.
         /// </summary>
         public static void Initialize(IFilesystemManager filesystemManager)
         {
             Instance.FilesystemManager = filesystemManager;
             Instance.ReadFromDisk();
-        }
-
-        public void Save()
-        {
-            this.WriteToDisk();
         }
 
 
@@ -135,12 +150,12 @@ namespace RENNONOR
             Error e = null;
             string fileString;
 
-            e = PersistentState.Instance.FilesystemManager.ReadUTF8LocalFile(FILENAME, out fileString);
+            e = LegacyPersistentState.Instance.FilesystemManager.ReadUTF8LocalFile(FILENAME, out fileString);
             Logger.E($"Error reading persistent state file: {e}");
 
             if (e == null && fileString != null)
             {
-                Logger.T($"PersistentState.ReadFromDisk: {fileString}");
+                Logger.T($"LegacyPersistentState.ReadFromDisk: {fileString}");
                 Dictionary<string, dynamic> root = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(fileString);
 
                 // Reached when the file's JSON deserializes to null. The values already set are
@@ -171,8 +186,24 @@ namespace RENNONOR
                 this.UnSuccessS700V1PConnections = this.ValidateKey<int>(root, "UNSUCCESS_S700V1_P_CONNECTIONS");
                 this.UnSuccessS700V1XConnections = this.ValidateKey<int>(root, "UNSUCCESS_S700V1_X_CONNECTIONS");
 
-                // The JSON key differs from the property name. The same value is written under it
-                // in WriteToDisk, so both sides must change together.
+                this.SuccessQuick7MXPConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_QUICK7_MXP_CONNECTIONS_KEY);
+                this.SuccessQuick7MPPConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_QUICK7_MPP_CONNECTIONS_KEY);
+                this.SuccessAirPearlConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_AIR_PEARL_CONNECTIONS_KEY);
+                this.SuccessSynBudsConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_SYN_BUDS_CONNECTIONS_KEY);
+                this.SuccessAirChattyConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_AIR_CHATTY_CONNECTIONS_KEY);
+                this.SuccessHaloXConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_HALO_X_CONNECTIONS_KEY);
+                this.SuccessHaloPConnections = this.ValidateKey<int>(root, StorageKeys.SUCCESS_HALO_P_CONNECTIONS_KEY);
+
+                this.UnSuccessQuick7MXPConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_QUICK7_MXP_CONNECTIONS_KEY);
+                this.UnSuccessQuick7MPPConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_QUICK7_MPP_CONNECTIONS_KEY);
+                this.UnSuccessAirPearlConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_AIR_PEARL_CONNECTIONS_KEY);
+                this.UnSuccessSynBudsConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_SYN_BUDS_CONNECTIONS_KEY);
+                this.UnSuccessAirChattyConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_AIR_CHATTY_CONNECTIONS_KEY);
+                this.UnSuccessHaloXConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_HALO_X_CONNECTIONS_KEY);
+                this.UnSuccessHaloPConnections = this.ValidateKey<int>(root, StorageKeys.UNSUCCESS_HALO_P_CONNECTIONS_KEY);
+
+                // The JSON key differs from the property name; the older app wrote the value under
+                // this key.
                 this.ShowE800AlertDialog = this.ValidateKey<bool>(root, "DontShowE800AlertDialogAgain");
 
                 this.RunMode = this.ValidateKey<RUN_MODE>(root, RUNMODE_KEY);
@@ -220,49 +251,6 @@ namespace RENNONOR
                 Logger.I($"Key '{key}' does not exist.");
 
             return default(T);
-        }
-
-
-
-        void WriteToDisk()
-        {
-            // The anonymous member names become the JSON keys that ReadFromDisk looks up. Renaming
-            // one here without changing the read side makes that value load as its default.
-            string data = JsonConvert.SerializeObject(new
-            {
-                LastUsedVersionString = LastUsedVersionString,
-                LastUsedBuildString = LastUsedBuildString,
-
-                HeadsetCodeNameString = LastUsedHeadsetString,
-                SUCCESS_VIPER_P_CONNECTIONS = SuccessViperPConnections,
-                SUCCESS_VIPER_X_CONNECTIONS = SuccessViperXConnections,
-                SUCCESS_S700V2_P_CONNECTIONS = SuccessS700V2PConnections,
-                SUCCESS_S700V2_X_CONNECTIONS = SuccessS700V2XConnections,
-                SUCCESS_S700V1_P_CONNECTIONS = SuccessS700V1PConnections,
-                SUCCESS_S700V1_X_CONNECTIONS = SuccessS700V1XConnections,
-                UNSUCCESS_VIPER_P_CONNECTIONS = UnSuccessViperPConnections,
-                UNSUCCESS_VIPER_X_CONNECTIONS = UnSuccessViperXConnections,
-                UNSUCCESS_S700V2_P_CONNECTIONS = UnSuccessS700V2PConnections,
-                UNSUCCESS_S700V2_X_CONNECTIONS = UnSuccessS700V2XConnections,
-                UNSUCCESS_S700V1_P_CONNECTIONS = UnSuccessS700V1PConnections,
-                UNSUCCESS_S700V1_X_CONNECTIONS = UnSuccessS700V1XConnections,
-                DontShowE800AlertDialogAgain = ShowE800AlertDialog,
-
-                IsShakeToLogEnabled = IsShakeToLogEnabled,
-                RunMode = RunMode,
-                LogLevel = LogLevel,
-                ViperGameCustomEQs = ViperGameCustomEQs,
-                ViperStreamCustomEQs = ViperStreamCustomEQs,
-                ViperLEDColors = ViperLEDColors,
-                S700v2GameCustomEQNames = S700v2GameCustomEQNames,
-
-            }, Formatting.Indented);
-
-            Logger.T($"PersistentState.WriteToDisk: {data}");
-
-            // Uses the manager set in Initialize, so Save before Initialize has no manager to
-            // write with.
-            PersistentState.Instance.FilesystemManager.WriteUTF8LocalFile(FILENAME, data);
         }
 
         public override string ToString()

@@ -1,0 +1,88 @@
+// Enabled once the Core compiles Workflow, WorkflowManager and WorkflowTask (they need types from
+// other parts of issue 3): build with -p:DefineConstants=WORKFLOW_READY until then.
+#if WORKFLOW_READY
+using System;
+using System.Threading.Tasks;
+using RENNONOR.Core.Products.Workflows;
+using RENNONOR.Core.Products.Workflows.EventArgs;
+using RENNONOR.Core.Products.Workflows.InputOutputs;
+using RENNONOR.Core.Products.Workflows.Tasks;
+using Xunit;
+
+namespace RENNONOR.Tests
+{
+    public class WorkflowTests
+    {
+        class DoubleTask : WorkflowTask
+        {
+            protected override void StartExecution()
+            {
+                Output["value"] = (int)FirstInputMatchingKey("seed") * 2;
+                OnFinished();
+            }
+        }
+
+        class AddOneTask : WorkflowTask
+        {
+            protected override void StartExecution()
+            {
+                // "value" comes from the child task's output.
+                Output["result"] = (int)FirstInputMatchingKey("value") + 1;
+                OnFinished();
+            }
+        }
+
+        class SumInput : WorkflowInput
+        {
+            public int Seed;
+        }
+
+        class SumOutput : WorkflowOutput
+        {
+            public int Result;
+        }
+
+        class SumWorkflow : Workflow
+        {
+            DoubleTask _double;
+            AddOneTask _addOne;
+
+            public SumWorkflow(SumInput input) : base(input) { }
+
+            protected override void CreateTasks()
+            {
+                _double = new DoubleTask();
+                _addOne = new AddOneTask();
+            }
+
+            protected override void ConfigureTasks() => _double.StaticInput["seed"] = ((SumInput)Input).Seed;
+
+            protected override void CreateGraph()
+            {
+                RootTask.AddChild(_addOne);
+                _addOne.AddChild(_double);
+            }
+
+            protected override WorkflowOutput FinalOutput() => new SumOutput { Result = (int)_addOne.Output["result"] };
+        }
+
+        [Fact]
+        public async Task WorkflowManagerRunsTaskTreeAndReportsFinalOutput()
+        {
+            var manager = new WorkflowManager();
+            var done = new TaskCompletionSource<WorkflowFinishedEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
+            manager.Finished += (s, e) => done.TrySetResult(e);
+            manager.Failed += (s, e) => done.TrySetException(new Exception($"{e.FailedTask?.GetType().Name}: {e.Error}"));
+            var workflow = new SumWorkflow(new SumInput { Seed = 20 });
+
+            Assert.True(manager.Run(workflow));
+            var finished = await done.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+            Assert.Same(workflow, finished.Workflow);
+            Assert.Equal(41, ((SumOutput)finished.Output).Result);
+            Assert.Equal(Workflow.STATE.FINISHED, workflow.State);
+            Assert.Equal(1f, workflow.Progress);
+        }
+    }
+}
+#endif
