@@ -13,5 +13,10 @@ namespace RENNONOR.Core.Utilities
         /// Preference key for the flag that hides the E800 alert dialog.
         /// </summary>
         public const string DONT_SHOW_E800_PREFERENCE_KEY = "DontShowE800AlertDialogAgain";
+
+        /// <summary>
+        /// Index of the first byte of a message buffer (the command or event id).
+        /// </summary>
+        public const int BUF_INDEX_0 = 0;
     }
 }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GenericConstants = RENNONOR.Core.Constants;
+using GenericConstants = RENNONOR.Core.Utilities.Constants;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Utilities;
 using IOMessages = RENNONOR.Core.Products.IOMessages;

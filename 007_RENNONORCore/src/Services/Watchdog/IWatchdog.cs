@@ -24,7 +24,7 @@ namespace RENNONOR.Core.Services.Watchdog
         /// timeout is in the units used by the implementation. Feed must be called before it
         /// elapses.
         /// </summary>
-        void Start(int timeout);
+        void Start(int timeout = 60000);
         void Feed();
     }
 }

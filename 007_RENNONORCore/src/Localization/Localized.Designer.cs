@@ -1,0 +1,401 @@
+namespace RENNONOR.Core.Localization {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc. The neutral
+    ///   (English) strings are in Localized.resx beside this file.
+    /// </summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Localized {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RENNONOR.Core.Localization.Localized", typeof(Localized).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Active noise cancellation level.
+        /// </summary>
+        public static string ActiveNoiseCancellationLevel {
+            get {
+                return ResourceManager.GetString("ActiveNoiseCancellationLevel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Active noise cancellation on/off.
+        /// </summary>
+        public static string ActiveNoiseCancellationOnOff {
+            get {
+                return ResourceManager.GetString("ActiveNoiseCancellationOnOff", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bass and treble boost.
+        /// </summary>
+        public static string BassAndTrebleBoost {
+            get {
+                return ResourceManager.GetString("BassAndTrebleBoost", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bass boost.
+        /// </summary>
+        public static string BassBoost {
+            get {
+                return ResourceManager.GetString("BassBoost", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bass boost levels.
+        /// </summary>
+        public static string BassBoostLevels {
+            get {
+                return ResourceManager.GetString("BassBoostLevels", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bass boost volume.
+        /// </summary>
+        public static string BassBoostVolume {
+            get {
+                return ResourceManager.GetString("BassBoostVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to https://www.example.com/blog.
+        /// </summary>
+        public static string BlogLink {
+            get {
+                return ResourceManager.GetString("BlogLink", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bluetooth volume.
+        /// </summary>
+        public static string BluetoothVolume {
+            get {
+                return ResourceManager.GetString("BluetoothVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Chat boost on/off.
+        /// </summary>
+        public static string ChatBoostOnOff {
+            get {
+                return ResourceManager.GetString("ChatBoostOnOff", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Clarity.
+        /// </summary>
+        public static string Clarity {
+            get {
+                return ResourceManager.GetString("Clarity", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Critical.
+        /// </summary>
+        public static string Critical {
+            get {
+                return ResourceManager.GetString("Critical", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Custom.
+        /// </summary>
+        public static string Custom {
+            get {
+                return ResourceManager.GetString("Custom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cycle game presets.
+        /// </summary>
+        public static string CycleGamePresets {
+            get {
+                return ResourceManager.GetString("CycleGamePresets", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Debug.
+        /// </summary>
+        public static string Debug {
+            get {
+                return ResourceManager.GetString("Debug", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error.
+        /// </summary>
+        public static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Footsteps.
+        /// </summary>
+        public static string Footsteps {
+            get {
+                return ResourceManager.GetString("Footsteps", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Full.
+        /// </summary>
+        public static string Full {
+            get {
+                return ResourceManager.GetString("Full", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Game and chat mix.
+        /// </summary>
+        public static string GameAndChatMix {
+            get {
+                return ResourceManager.GetString("GameAndChatMix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gunshots.
+        /// </summary>
+        public static string Gunshots {
+            get {
+                return ResourceManager.GetString("Gunshots", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Info.
+        /// </summary>
+        public static string Info {
+            get {
+                return ResourceManager.GetString("Info", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Legacy.
+        /// </summary>
+        public static string Legacy {
+            get {
+                return ResourceManager.GetString("Legacy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mic monitor volume.
+        /// </summary>
+        public static string MicMonitorVolume {
+            get {
+                return ResourceManager.GetString("MicMonitorVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mic sensitivity.
+        /// </summary>
+        public static string MicSensitivity {
+            get {
+                return ResourceManager.GetString("MicSensitivity", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Multi-function.
+        /// </summary>
+        public static string MultiFunction {
+            get {
+                return ResourceManager.GetString("MultiFunction", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No camera.
+        /// </summary>
+        public static string NoCamera {
+            get {
+                return ResourceManager.GetString("NoCamera", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Noise gate on/off.
+        /// </summary>
+        public static string NoiseGateOnOff {
+            get {
+                return ResourceManager.GetString("NoiseGateOnOff", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Noise gate volume.
+        /// </summary>
+        public static string NoiseGateVolume {
+            get {
+                return ResourceManager.GetString("NoiseGateVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Off.
+        /// </summary>
+        public static string Off {
+            get {
+                return ResourceManager.GetString("Off", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Signature sound.
+        /// </summary>
+        public static string SignatureSound {
+            get {
+                return ResourceManager.GetString("SignatureSound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Smooth.
+        /// </summary>
+        public static string Smooth {
+            get {
+                return ResourceManager.GetString("Smooth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Superhuman hearing volume.
+        /// </summary>
+        public static string SuperhumanHearingVolume {
+            get {
+                return ResourceManager.GetString("SuperhumanHearingVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Trace.
+        /// </summary>
+        public static string Trace {
+            get {
+                return ResourceManager.GetString("Trace", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Treble boost level.
+        /// </summary>
+        public static string TrebleBoostLevel {
+            get {
+                return ResourceManager.GetString("TrebleBoostLevel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unsaved.
+        /// </summary>
+        public static string Unsaved {
+            get {
+                return ResourceManager.GetString("Unsaved", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vocal boost.
+        /// </summary>
+        public static string VocalBoost {
+            get {
+                return ResourceManager.GetString("VocalBoost", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Warning.
+        /// </summary>
+        public static string Warning {
+            get {
+                return ResourceManager.GetString("Warning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 10 minutes.
+        /// </summary>
+        public static string s10Minutes {
+            get {
+                return ResourceManager.GetString("s10Minutes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 20 minutes.
+        /// </summary>
+        public static string s20Minutes {
+            get {
+                return ResourceManager.GetString("s20Minutes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 30 minutes.
+        /// </summary>
+        public static string s30Minutes {
+            get {
+                return ResourceManager.GetString("s30Minutes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 5 minutes.
+        /// </summary>
+        public static string s5Minutes {
+            get {
+                return ResourceManager.GetString("s5Minutes", resourceCulture);
+            }
+        }
+    }
+}
