@@ -11,8 +11,9 @@ namespace RENNONOR.Core
         /// <summary>
         /// Every member except UNKNOWN is a single distinct bit, so codes can be combined or tested
         /// with bitwise operations.
+        /// Stored as long: the codes after FAILED_OPENING_USB_CONNECTION take bits 27 and up.
         /// </summary>
-        public enum CODE
+        public enum CODE : long
         {
             NONE                            = 1 << 0,
             TIMEOUT                         = 1 << 1,
@@ -42,6 +43,35 @@ namespace RENNONOR.Core
             BAD_IO_MISMATCHED_RESPOND       = 1 << 25,
 
             FAILED_OPENING_USB_CONNECTION   = 1 << 26,
+
+            GENERAL                         = 1L << 27,
+            GENERIC                         = 1L << 28,
+            DEVICE                          = 1L << 29,
+            BAD_STATE                       = 1L << 30,
+            HARDWARE_UNAVAILABLE            = 1L << 31,
+            INIT_FAILED                     = 1L << 32,
+            WRITE_FAIL                      = 1L << 33,
+            UNKOWN                          = 1L << 34,
+            RERAISE                         = 1L << 35,
+            FILESYSTEM_MANAGER_FILE_UNEXPECTED = 1L << 36,
+            FILE_ERROR                      = 1L << 37,
+            EXCEPTION                       = 1L << 38,
+            MEMORY_FAILED                   = 1L << 39,
+            OPERATION_INVALID               = 1L << 40,
+            SUB_COMPONENT_FAILED            = 1L << 41,
+            COMMUNICATIONS_FAILED           = 1L << 42,
+            FW_NEWER_VERSION_NEEDED         = 1L << 43,
+            FW_RECOVERY_MODE_NEW            = 1L << 44,
+            FW_RECOVERY_MODE_OLD            = 1L << 45,
+            FW_RECV_MINIMUM_NOT_PLUGGED     = 1L << 46,
+            FW_TRANS_MINIMUM_NOT_PLUGGED    = 1L << 47,
+            FW_UPDATE_FAILED                = 1L << 48,
+            FW_WRONG_PRODUCT_TYPE           = 1L << 49,
+            GENERALERROR_INTERNET           = 1L << 50,
+            NOT_ENOUGH_SYSTEM_RESOURCES     = 1L << 51,
+            UPDATE_SW_WORKFLOW_FAILED       = 1L << 52,
+            PRODUCT_DISCONNECTED            = 1L << 53,
+            NETWORK_CONNECTION_FAILED       = 1L << 54,
 
             /// <summary>
             /// UNKNOWN is (1 &lt;&lt; 16) - 1 = 65535, which has bits 0 through 15 all set, so a

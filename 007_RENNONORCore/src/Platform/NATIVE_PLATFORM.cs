@@ -10,6 +10,13 @@ namespace RENNONOR.Core.Platform
 		MACOS,
 		IOS,
 		ANDROID,
-		UNKNOWN
+		UNKNOWN,
+		// Added after UNKNOWN so the values above do not change.
+		DESKTOP_LINUX,
+
+		// Names the desktop code uses for the Windows host, which reports WPF.
+		WINDOWS = WPF,
+		Windows = WPF,
+		DESKTOP_WINDOWS = WPF
 	}
 }

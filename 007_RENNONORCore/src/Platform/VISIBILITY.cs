@@ -6,6 +6,12 @@ namespace RENNONOR.Core.Platform
     public enum VISIBILITY
     {
         FOREGROUND,
-        BACKGROUND
+        BACKGROUND,
+
+        // Names the hosts pass for the same two states.
+        VISIBLE = FOREGROUND,
+        INVISIBLE = BACKGROUND,
+        Resume = FOREGROUND,
+        Pause = BACKGROUND
     }
 }

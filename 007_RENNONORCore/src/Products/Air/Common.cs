@@ -81,6 +81,22 @@ namespace RENNONOR.Core.Products.Air
         TOGGLE_HEAR_THROUGH,
         CONTROL_AMBIENT_SOUND,
         TOGGLE_VOICE_ACTIVATION,
-        TOGGLE_SURROUND
+        TOGGLE_SURROUND,
+
+        // Functions no slot may hold (ButtonFunctions.AllDisallowedFunctions); no byte is given
+        // for them, so they take the next values (13 to 19).
+        SAMPLE_EQ,
+        SAMPLE_AUDIO_SETTING,
+        SAMPLE_ANC,
+        SAMPLE_ASSISTIVE_HEARING,
+        MAX_VOLUME,
+        MIN_VOLUME,
+        LANGUAGE_CHANGE,
+
+        // The mobile app's names for the five allowed functions.
+        SKIP_BACK = PREVIOUS_TRACK,
+        SKIP_FORWARD = NEXT_TRACK,
+        SMART_ASSISTANT = VOICE_RECOGNITION,
+        GAME_MODE = TOGGLE_GAMING_MODE
     }
 }

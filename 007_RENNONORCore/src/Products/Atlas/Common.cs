@@ -8,21 +8,41 @@ namespace RENNONOR.Core.Products.Atlas
 	{
 		GAME,
 		MOVIE,
-		MUSIC
+		MUSIC,
+		// Modes listed by AtlasProduct; no byte is given for them, so they take 3 to 5.
+		SimHRTF,
+		NxMode,
+		HybridMode
 	}
 
 	public enum SSH_MODE : byte
 	{
 		LEGACY,
 		FOOTSTEPS_BOOST, 
-		GUNSHOTS_BOOST
+		GUNSHOTS_BOOST,
+		// Modes listed by AtlasProduct; no byte is given for them, so they take 3 to 5.
+		Stock,
+		Movie,
+		Game,
+		// The desktop's names for the three modes above.
+		OFF = LEGACY,
+		FOOTSTEPS = FOOTSTEPS_BOOST,
+		GUN_SHOTS = GUNSHOTS_BOOST
 	}
 
 	public enum CHAT_BOOST_MODE : byte
 	{
 		BOLD,
 		DYNAMIC,
-		ACTIVE
+		ACTIVE,
+		// Modes listed by AtlasProduct; no byte is given for them, so they take 3 to 5.
+		Stock,
+		Movies,
+		Music,
+		// The desktop's names for the three modes above.
+		BOLD_CHAT = BOLD,
+		DYNAMIC_CHAT = DYNAMIC,
+		ACTIVE_CHAT = ACTIVE
 	}
 
 	/// <summary>
@@ -41,6 +61,30 @@ namespace RENNONOR.Core.Products.Atlas
 		GAME_SPATIALIZER_ENABLED_TOGGLE,        // Dolby surround on/off
 		SSH_ENABLED_TOGGLE,                     // SSH on/off
 		CHAT_BOOST_ENABLED_TOGGLE,              // Chat boost on/off
+
+		// Longbow functions; no byte is given for them, so they take 10 to 19.
+		NONE,
+		EQ_PROFILE,
+		GAME_VOLUME,
+		GAME_MUTE,
+		GAME_GAIN,
+		CHAT_VOLUME,
+		CHAT_MUTE,
+		MIC_MUTE,
+		MIC_GAIN,
+		NEXT_PROFILE,
+
+		// The desktop's names for the ten functions at the top, in the same order.
+		MASTER_VOLUME_TOGGLE = MASTER_MUTE_ENABLED_TOGGLE,
+		GAME_BASS_BOOST_TOGGLE = GAME_BASS_BOOST_ENABLED_TOGGLE,
+		GAME_TREBLE_BOOST_TOGGLE = GAME_TREBLE_BOOST_ENABLED_TOGGLE,
+		GAME_DIALOG_BOOST_TOGGLE = GAME_DIALOG_BOOST_ENABLED_TOGGLE,
+		MIC_NOISE_GATE_THRESHOLD_TOGGLE = MIC_NOISE_GATE_ENABLED_TOGGLE,
+		MIC_RETURN_TOGGLE = MIC_MONITOR_ENABLED_TOGGLE,
+		WORKING_SPACE_SPATIALIZER_TOGGLE = NX_ENABLED_TOGGLE,
+		GAME_SPACE_SPATIALIZER_TOGLE = GAME_SPATIALIZER_ENABLED_TOGGLE,
+		SUPERHUMAN_HEARING_TOGGLE = SSH_ENABLED_TOGGLE,
+		CHAT_BOOST_TOGGLE = CHAT_BOOST_ENABLED_TOGGLE,
 	}
 
 	/// <summary>
@@ -62,6 +106,25 @@ namespace RENNONOR.Core.Products.Atlas
 	MIC_NOISE_GATE_THRESHOLD,
 	GAME_CHAT_MIX,			
 	SSH_VOLUME_LEVEL,		
+
+	// Longbow functions; no byte is given for them, so they take 8 to 15.
+	NONE,
+	GAME_AUDIO_VOLUME,
+	CHAT_AUDIO_VOLUME,
+	MIC_MONITOR_VOLUME,
+	MIC_INPUT_VOLUME,
+	GAME_EQUALIZER,
+	GAME_DYNAMIC_RANGE_COMPRESSION,
+	SIDETONE_VOLUME,
+
+	// The desktop's names for the eight functions at the top, in the same order.
+	MASTER_VOLUME = MASTER_VOLUME_LEVEL,
+	GAME_BASS_BOOST = GAME_BASS_BOOST_LEVEL,
+	GAME_TREBLE_BOOST = GAME_TREBLE_BOOST_LEVEL,
+	GAME_DIALOG_BOOST = GAME_DIALOG_BOOST_LEVEL,
+	MIC_VOLUME = MIC_VOLUME_LEVEL,
+	MIX_GAME_CHAT = GAME_CHAT_MIX,
+	SUPERHUMAN_HEARING_VOLUME = SSH_VOLUME_LEVEL,
     }
 
 	/// <summary>
@@ -70,6 +133,10 @@ namespace RENNONOR.Core.Products.Atlas
 	public enum AUTO_SHUTOFF_TIME : byte
 	{
 		TEN_MINUTES,
-		DISABLED	
+		DISABLED,
+		// Longbow's time; no byte is given for it, so it takes 2.
+		ONE_HOUR,
+		// The desktop's name for TEN_MINUTES.
+		MINUTES_10 = TEN_MINUTES
 	}
 }

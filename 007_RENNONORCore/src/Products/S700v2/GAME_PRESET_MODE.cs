@@ -10,6 +10,12 @@ namespace RENNONOR.Core.Products.S700v2
         BASS_AND_TREBLE_BOOST = 2,
         VOCAL_BOOST = 3,
         CUSTOM = 4,
-        NONE = 5
+        NONE = 5,
+        // Presets the products and screens name that the protocol gives no byte for; they take
+        // the next free values.
+        FPS = 6,
+        RTS = 7,
+        MOBA = 8,
+        CUSTOM_DEFAULT = 9
     }
 }

@@ -104,7 +104,19 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 			GAME_PRESET_CYCLE,
 			MULTI_FUNCTION,
 			CHAT_BOOST_TOGGLE = 3,
-			CHAT_BOOST_TOGGLE_FOR_PC = 4
+			CHAT_BOOST_TOGGLE_FOR_PC = 4,
+
+			// Function names of the HaloX/HaloP product lists; the protocol gives them no byte, so
+			// they take the next free values (5 to 13).
+			OFF,
+			MIC_MUTE,
+			NOISE_GATE_TOGGLE,
+			CHATBOOST,
+			CHANGE_MODE,
+			DISABLED,
+			ADAPTIVE_MIX,
+			VOICE_MONITORING,
+			VIRTUAL_SURROUND
 		}
 
 		/// <summary>
@@ -120,14 +132,39 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 			TREBLE_BOOST_LEVEL,
 			MIC_NOISE_GATE_LEVEL,
 			MIC_SENSITIVITY_LEVEL,
-			GAME_CHAT_MIX = 8
+			GAME_CHAT_MIX = 8,
+
+			// Function names of the HaloX/HaloP product lists; the protocol gives them no byte, so
+			// they take the next free values (9 to 24).
+			OFF,
+			VOLUME,
+			MIC_MUTE,
+			SIDE_TONE_VOLUME,
+			CHATMIX_DIAL,
+			DIRECTIONAL_BALANCE,
+			NOISE_GATE_OFF,
+			NOISE_GATE_LOW,
+			NOISE_GATE_HIGH,
+			DISABLED,
+			ENC_GAIN_CTRL_1,
+			ENC_GAIN_CTRL_2,
+			ADAPTIVE_MIX,
+			CHATBOOST_VOLUME,
+			VOICE_MONITORING_VOLUME,
+			VIRTUAL_SURROUND
 		}
 
 		public enum SHH_PRESET : byte
 		{
 			LEGACY,
 			FOOTSTEPS,
-			GUNSHOTS
+			GUNSHOTS,
+			// Presets HaloProduct lists (and the TB screen's title row); the protocol gives them no
+			// byte, so they take the next free values (3 to 6).
+			OFFICE,
+			ESCAPE,
+			SNITCH,
+			OFF
 		}
 
 		/// <summary>
@@ -208,7 +245,21 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 		{
 			DISCONNECTED = 0,
 			PC,
-			CONSOLE
+			CONSOLE,
+
+			// States the callers name that the settings byte above does not define; they take the
+			// next free values (3 to 13).
+			TX1_IR_RADIATING,
+			BIND,
+			TX_STATE_POWERED_PC,
+			POWERED_XBOX,
+			POWERED_PLAYSTATION,
+			XBOX,
+			PS,
+			PLAYSTATION,
+			DONGLE_BT,
+			BASE_BT,
+			BASE_3DAUDIO_ONLY
 		}
 	}
 }

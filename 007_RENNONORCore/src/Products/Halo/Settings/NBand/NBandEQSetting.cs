@@ -22,7 +22,8 @@ namespace RENNONOR.Core.Products.Halo.Settings.NBand
             READBACK_PREVIEW,
             READBACK_RESTORE,
             READBACK_SAVE,
-            READBACK_DELETE
+            READBACK_DELETE,
+            PADDING
         };
 
         /// <summary>

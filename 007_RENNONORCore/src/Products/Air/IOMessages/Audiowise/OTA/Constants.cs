@@ -39,6 +39,8 @@ namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.OTA
             GRS_R_PRIMARY = 0x04,
             GRS_R_SSECONDARY = 0x05,
             UNKNOWN = 0x06,
+            // No status byte is given for it, so it takes the next free value.
+            DISCONNECTED = 0x07,
         }
 
         /// <summary>
