@@ -72,6 +72,7 @@ namespace RENNONOR.Core
             UPDATE_SW_WORKFLOW_FAILED       = 1L << 52,
             PRODUCT_DISCONNECTED            = 1L << 53,
             NETWORK_CONNECTION_FAILED       = 1L << 54,
+            UNEXPECTED_ERROR                = 1L << 55,
 
             /// <summary>
             /// UNKNOWN is (1 &lt;&lt; 16) - 1 = 65535, which has bits 0 through 15 all set, so a

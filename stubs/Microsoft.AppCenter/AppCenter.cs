@@ -12,11 +12,14 @@ namespace Microsoft.AppCenter
     public static class AppCenter
     {
         static readonly object _lock = new object();
+        static readonly Guid _installId = Guid.NewGuid();
 
         public static void Start(string appSecret, params Type[] services)
         {
             Write($"AppCenter started with {string.Join(", ", services.Select(s => s.Name))}");
         }
+
+        public static Task<Guid?> GetInstallIdAsync() => Task.FromResult<Guid?>(_installId);
 
         internal static string LogFilename =>
             Environment.GetEnvironmentVariable("APPCENTER_LOG") ?? Path.Combine(Path.GetTempPath(), "appcenter.log");
@@ -33,6 +36,8 @@ namespace Microsoft.AppCenter.Analytics
 {
     public static class Analytics
     {
+        public static Task<bool> IsEnabledAsync() => Task.FromResult(true);
+
         public static void TrackEvent(string name, IDictionary<string, string> properties = null)
         {
             var props = properties == null ? "" : string.Join(", ", properties.Select(p => $"{p.Key}={p.Value}"));
@@ -84,6 +89,8 @@ namespace Microsoft.AppCenter.Crashes
         public static event EventHandler<SentErrorReportEventArgs> SentErrorReport;
 
         public static Task<bool> HasCrashedInLastSessionAsync() => Task.FromResult(false);
+
+        public static Task<bool> IsEnabledAsync() => Task.FromResult(_enabled);
 
         public static Task SetEnabledAsync(bool enabled)
         {
