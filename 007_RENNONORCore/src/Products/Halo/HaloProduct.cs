@@ -8,7 +8,7 @@ using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.NBand;
 using RENNONOR.Core.Products.Halo.Settings;

@@ -3,7 +3,7 @@ using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Errors;
 using RENNONOR.Core.Products.Halo.Coordinators.HaloP;
 using RENNONOR.Core.Products.Halo.Endpoints.HaloP;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG.HaloP.QueryMessages;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG.SetMessages;
 using RENNONOR.Core.Products.Halo.Listeners;

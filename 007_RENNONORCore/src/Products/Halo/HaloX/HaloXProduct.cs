@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using RENNONOR.Core.Products.Halo.Endpoints.HaloX;
 using RENNONOR.Core.Products.Halo.IOMessages;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Workflows;

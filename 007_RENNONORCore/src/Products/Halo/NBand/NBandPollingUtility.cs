@@ -1,5 +1,5 @@
 using RENNONOR.Core.Products.Halo.IOMessages;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.Settings.NBand;
 

@@ -1,5 +1,5 @@
 using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Settings;
 
 namespace RENNONOR.Core.Products.S700v2.Settings

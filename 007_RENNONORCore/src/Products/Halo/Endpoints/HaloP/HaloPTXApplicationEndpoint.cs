@@ -4,7 +4,7 @@ using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.IOMessages.DIAG;
-using RENNONOR.Core.Products.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Core.Products.Halo.Endpoints.HaloP
 {

@@ -4,7 +4,7 @@ using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.Messages.CommsHub.InternalMessages;
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Platform.Listeners.Device;
-using RENNONOR.Core.Products.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.IOMessages.DIAG.QueryMessages;
 using RENNONOR.Core.Products.IOMessages.DIAG.SetMessages;
 using RENNONOR.Core.Products.Listeners.IOMessage;

@@ -3,7 +3,7 @@ using System.Linq;
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Settings.NBand;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAGNBand;
