@@ -72,21 +72,21 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         {
             Wolverine.Product product = (this.Input as ApplySettingWorkflowInput).Product;
 
-            Settings.ProductSetting appliedSetting = null;
-            Settings.ProductSetting readbackSetting = null;
+            Products.Settings.ProductSetting appliedSetting = null;
+            Products.Settings.ProductSetting readbackSetting = null;
 
             if (this.VerifySettingTask.Output.ContainsKey("appliedSetting"))
             {
-                appliedSetting = (Settings.ProductSetting)this.VerifySettingTask.Output["appliedSetting"];
+                appliedSetting = (Products.Settings.ProductSetting)this.VerifySettingTask.Output["appliedSetting"];
                 // The Origin is set on the object taken from the task output, so it changes that
                 // shared instance rather than a copy.
-                appliedSetting.Origin = Settings.ProductSetting.ORIGIN.APPLY;
+                appliedSetting.Origin = Products.Settings.ProductSetting.ORIGIN.APPLY;
             }
 
             if (this.VerifySettingTask.Output.ContainsKey("readbackSetting"))
             {
-                readbackSetting = (Settings.ProductSetting)this.VerifySettingTask.Output["readbackSetting"];
-                readbackSetting.Origin = Settings.ProductSetting.ORIGIN.APPLY;
+                readbackSetting = (Products.Settings.ProductSetting)this.VerifySettingTask.Output["readbackSetting"];
+                readbackSetting.Origin = Products.Settings.ProductSetting.ORIGIN.APPLY;
             }            
 
             return new ApplySettingWorkflowOutput(product, appliedSetting, readbackSetting);

@@ -88,17 +88,17 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
                 priority = (FW_RELEASE_PRIORITY)this.GetFWReleaseNotesTask.Output["releasePriority"];
             }
 
-            HashSet<Settings.ProductSetting> productSettings;
+            HashSet<Products.Settings.ProductSetting> productSettings;
             // The MaxxAudio set is reused as the result and grows in place when the other sets are
             // merged in. Settings already present in it keep their own instances.
-            productSettings = (HashSet<Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
-            productSettings.UnionWith((HashSet<Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
+            productSettings = (HashSet<Products.Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
+            productSettings.UnionWith((HashSet<Products.Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
 
-            foreach (Settings.ProductSetting setting in productSettings)
+            foreach (Products.Settings.ProductSetting setting in productSettings)
             {
                 // Marks every merged setting as coming from a load. This happens after the union
                 // so the added settings are marked as well.
-                setting.Origin = Settings.ProductSetting.ORIGIN.LOAD;
+                setting.Origin = Products.Settings.ProductSetting.ORIGIN.LOAD;
             }
 
             return new LoadProductWorkflowOutput(product, productSettings, runningFWVersion, latestFWVersion, priority, releaseNotes);

@@ -100,20 +100,20 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
                 priority = (FW_RELEASE_PRIORITY)this.GetFWReleaseNotesTask.Output["releasePriority"];
             }
 
-            HashSet<Settings.ProductSetting> productSettings;
-            productSettings = (HashSet<Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
-            productSettings.UnionWith((HashSet<Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
+            HashSet<Products.Settings.ProductSetting> productSettings;
+            productSettings = (HashSet<Products.Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
+            productSettings.UnionWith((HashSet<Products.Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
 
             // Because the merge goes through HashSet.UnionWith, a DIAG setting that equals one
             // already in the set is dropped. The earlier MaxxAudio or Win32 instance is the one
             // kept.
-            productSettings.UnionWith((HashSet<Settings.ProductSetting>)this.GetAllDIAGSettingsTask.Output["diagSettings"]);
+            productSettings.UnionWith((HashSet<Products.Settings.ProductSetting>)this.GetAllDIAGSettingsTask.Output["diagSettings"]);
 
             // Every setting gets the LOAD origin, and the loop runs only after all three sets are
             // merged.
-            foreach (Settings.ProductSetting setting in productSettings)
+            foreach (Products.Settings.ProductSetting setting in productSettings)
             {
-                setting.Origin = Settings.ProductSetting.ORIGIN.LOAD;
+                setting.Origin = Products.Settings.ProductSetting.ORIGIN.LOAD;
             }
 
             return new LoadProductWorkflowOutput(product, productSettings, runningFWVersion, latestFWVersion, priority, releaseNotes);

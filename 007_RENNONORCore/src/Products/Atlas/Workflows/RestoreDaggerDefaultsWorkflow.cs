@@ -72,9 +72,9 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
             Wolverine.Product product = (this.Input as RestoreDefaultsWorkflowInput).Product;
             // The MaxxAudio set is the result object and is extended in place with the Win32
             // settings.
-            HashSet<Settings.ProductSetting> defaultSettings = (HashSet<Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
+            HashSet<Products.Settings.ProductSetting> defaultSettings = (HashSet<Products.Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
 
-            defaultSettings.UnionWith((HashSet<Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
+            defaultSettings.UnionWith((HashSet<Products.Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
 
             return new RestoreDefaultsWorkflowOutput(product, defaultSettings);
         }

@@ -80,10 +80,10 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
             Wolverine.Product product = (this.Input as RestoreDefaultsWorkflowInput).Product;
             // The MaxxAudio set returned by its task is modified in place. Where settings are
             // equal across the union, the first one added is kept.
-            HashSet<Settings.ProductSetting> defaultSettings = (HashSet<Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
-            defaultSettings.UnionWith((HashSet<Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
+            HashSet<Products.Settings.ProductSetting> defaultSettings = (HashSet<Products.Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];
+            defaultSettings.UnionWith((HashSet<Products.Settings.ProductSetting>)this.GetAllWin32AudioSettingsTask.Output["win32Settings"]);
 
-            defaultSettings.UnionWith((HashSet<Settings.ProductSetting>)this.GetAllDIAGSettingsTask.Output["diagSettings"]);
+            defaultSettings.UnionWith((HashSet<Products.Settings.ProductSetting>)this.GetAllDIAGSettingsTask.Output["diagSettings"]);
 
             return new RestoreDefaultsWorkflowOutput(product, defaultSettings);
         }

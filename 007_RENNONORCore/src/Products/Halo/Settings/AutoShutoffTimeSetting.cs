@@ -7,7 +7,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// Setting to define the time the system has to wait once no active wires
 	/// are connected until the device powers off.
 	/// </summary>
-	public class AutoShutoffTimeSetting : Settings.ProductSetting, IByteAnalyticSetting
+	public class AutoShutoffTimeSetting : Products.Settings.ProductSetting, IByteAnalyticSetting
 	{
 		/// <summary>
 		/// Minutes to wait before powering off, stored as a byte, so 0 to 255.

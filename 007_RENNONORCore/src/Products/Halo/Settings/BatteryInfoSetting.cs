@@ -5,7 +5,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Information about the device battery such as charge level and charging state.
 	/// </summary>
-	public class BatteryInfoSetting : Settings.ProductSetting, IAnalyticSetting
+	public class BatteryInfoSetting : Products.Settings.ProductSetting, IAnalyticSetting
 	{
 		/// <summary>
 		/// Min battery charge level.

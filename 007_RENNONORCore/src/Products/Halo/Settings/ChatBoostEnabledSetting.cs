@@ -6,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to define whether ChatBoost is active or not.
 	/// </summary>
-	public class ChatBoostEnabledSetting : Settings.ProductSetting, IBoolAnalyticSetting
+	public class ChatBoostEnabledSetting : Products.Settings.ProductSetting, IBoolAnalyticSetting
 	{
 		/// <summary>
 		/// Read-only after construction, so the hash stays stable.

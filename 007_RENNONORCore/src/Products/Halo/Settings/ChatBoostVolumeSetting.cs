@@ -6,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to define the master level of all ChatBoost audio.
 	/// </summary>
-	public class ChatBoostVolumeSetting : Settings.ProductSetting, IFloatAnalyticSetting
+	public class ChatBoostVolumeSetting : Products.Settings.ProductSetting, IFloatAnalyticSetting
 	{
 		/// <summary>
 		/// MinLevel is not used in any conversion here.

@@ -7,7 +7,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to define the function for remappable xbox buttons.
 	/// </summary>
-	public class ConsoleModeRemappableButtonFunctionSetting : Settings.ProductSetting, IAnalyticSetting
+	public class ConsoleModeRemappableButtonFunctionSetting : Products.Settings.ProductSetting, IAnalyticSetting
 	{
 		/// <summary>
 		/// Read-only after construction, so the hash stays stable.

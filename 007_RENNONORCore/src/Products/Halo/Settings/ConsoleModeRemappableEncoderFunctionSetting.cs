@@ -7,7 +7,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to define the function for remappable xbox rotary controls.
 	/// </summary>
-	public class ConsoleModeRemappableEncoderFunctionSetting : Settings.ProductSetting, IAnalyticSetting
+	public class ConsoleModeRemappableEncoderFunctionSetting : Products.Settings.ProductSetting, IAnalyticSetting
 	{
 		/// <summary>
 		/// Read-only after construction, so the hash stays stable.

@@ -6,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting describing whether the radio link is currently active.
 	/// </summary>
-	public class ConsoleRadioLinkActiveSetting : Settings.ProductSetting, IBoolAnalyticSetting
+	public class ConsoleRadioLinkActiveSetting : Products.Settings.ProductSetting, IBoolAnalyticSetting
 	{
 		/// <summary>
 		/// Read-only after construction, so the hash stays stable.

@@ -6,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting for defining the current mode to handle EQ settings.
 	/// </summary>
-	public abstract class EQModeSetting : Settings.ProductSetting, IAnalyticSetting
+	public abstract class EQModeSetting : Products.Settings.ProductSetting, IAnalyticSetting
 	{
 		/// <summary>
 		///  Mode to define how the audio path EQ settings are handled.

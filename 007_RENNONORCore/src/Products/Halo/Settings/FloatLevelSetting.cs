@@ -7,7 +7,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// Abstract class for setting levels where the respective value is represented
 	/// as float.
 	/// </summary>
-	public abstract class FloatLevelSetting : Settings.ProductSetting, IFloatAnalyticSetting
+	public abstract class FloatLevelSetting : Products.Settings.ProductSetting, IFloatAnalyticSetting
 	{
 		/// <summary>
 		/// Accepted range setting is inside. Defined in relation to max level.

@@ -7,7 +7,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to globally define the basic EQ to use.
 	/// </summary>
-	public class GameBasicEQSetting : Settings.ProductSetting, IAnalyticSetting
+	public class GameBasicEQSetting : Products.Settings.ProductSetting, IAnalyticSetting
 	{
 		/// <summary>
 		/// Preset EQ.

@@ -6,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Abstract definition of readonly level setting classes.
 	/// </summary>
-	public abstract class LevelReadonlySetting : Settings.ProductSetting, IFloatAnalyticSetting
+	public abstract class LevelReadonlySetting : Products.Settings.ProductSetting, IFloatAnalyticSetting
 	{
 		/// <summary>
 		/// MinLevel is not used in any conversion here.

@@ -6,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to define whether Mic Monitor is active or not.
 	/// </summary>
-	public class MicMonitorEnabledSetting : Settings.ProductSetting, IBoolAnalyticSetting
+	public class MicMonitorEnabledSetting : Products.Settings.ProductSetting, IBoolAnalyticSetting
 	{
 		/// <summary>
 		/// Read-only after construction, so the hash stays stable.

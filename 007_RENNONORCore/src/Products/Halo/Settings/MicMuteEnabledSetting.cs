@@ -8,7 +8,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	///
 	/// Note: this is a read-only setting.
 	/// </summary>
-	public class MicMuteEnabledSetting : Settings.ProductSetting, IBoolAnalyticSetting
+	public class MicMuteEnabledSetting : Products.Settings.ProductSetting, IBoolAnalyticSetting
 	{
 		/// <summary>
 		/// Always false, so this read-only value is never verified.

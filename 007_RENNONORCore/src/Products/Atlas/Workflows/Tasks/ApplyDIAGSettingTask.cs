@@ -9,7 +9,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
         /// <summary>
         /// Returns null rather than an empty list, so callers get no messages for any setting.
         /// </summary>
-        protected override List<OutgoingIOMessage> MessagesForSetting(Settings.ProductSetting setting)
+        protected override List<OutgoingIOMessage> MessagesForSetting(Products.Settings.ProductSetting setting)
         {
             return null;
         }
