@@ -529,7 +529,7 @@ namespace RENNONOR.Core.Analytics.AppCenterLogs
                 _appCenterLogDictionary.Clear();
                 var title = "APP_FAST_RELAUNCH";
                 // Elapsed time since the last StartTimeTimmer call, formatted by Utilities.String.
-                var timer = Utilities.Utilities.String(StartAppTimer.Elapsed);
+                var timer = Core.Utilities.Utilities.String(StartAppTimer.Elapsed);
 
                 AddKeyValue("Device Type", platformInfo.HardwareDescription);
                 AddKeyValue("OS Version", platformInfo.NumericVersion);
@@ -855,14 +855,14 @@ namespace RENNONOR.Core.Analytics.AppCenterLogs
                 // Both checks are needed: the model name alone could come from another nearby
                 // headset, so the name must also contain the BLE name of the current product.
                 if (advertisementDeviceName.Contains("Elite SuperAmp P") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Elite SuperAmp P";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("Elite SuperAmp X") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Elite SuperAmp X";
                     break;
@@ -871,73 +871,73 @@ namespace RENNONOR.Core.Analytics.AppCenterLogs
                 // The G2 names are checked before the plain "Stealth 700" names. Neither contains
                 // the other, so the order here does not change the result.
                 if (advertisementDeviceName.Contains("Stealth 700 G2 Playstation") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Stealth 700 G2 Playstation";
                     break;
                 }
                 if (advertisementDeviceName.Contains("Stealth 700 G2 Xbox One") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Stealth 700 G2 Xbox One";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("Stealth 700 PS4") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Stealth 700 PS4";
                     break;
                 }
                 if (advertisementDeviceName.Contains("Stealth 700 Xbox") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Stealth 700 Xbox";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("700 Gen 2 MAX for Xbox") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "700 Gen 2 MAX for Xbox";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("700 Gen 2 MAX for PS BLE") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "700 Gen 2 MAX for PS BLE";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("Scout Air") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Scout Air";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("SYN Buds") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "SYN Buds";
                     break;
                 }
 
                 if (advertisementDeviceName.Contains("Recon Air") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Recon Air";
                     break;
                 }
                 if (advertisementDeviceName.Contains("Stealth Pro Xbox") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Stealth Pro Xbox";
                     break;
                 }
                 if (advertisementDeviceName.Contains("Stealth Pro PlayStation") &&
-                    advertisementDeviceName.Contains(Utilities.Utilities.BLEName(product)))
+                    advertisementDeviceName.Contains(Utilities.BLEName(product)))
                 {
                     deviceName = "Stealth Pro PlayStation";
                     break;

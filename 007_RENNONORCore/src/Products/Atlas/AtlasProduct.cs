@@ -678,79 +678,79 @@ namespace RENNONOR.Core.Products.Atlas
 			{
 				// default stubs for non-mock-able settings
 				HashSet<ProductSetting> settings = new HashSet<ProductSetting>();
-				settings.Add(new GameTrebleBoostLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new GameTrebleBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new GameTrebleBoostLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new GameTrebleBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new GameBassBoostLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new GameBassBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new GameBassBoostLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new GameBassBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new GameDialogBoostLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new GameDialogBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new GameDialogBoostLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new GameDialogBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new MicVolumeLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new MicMuteEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new MicVolumeLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new MicMuteEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new MicNoiseGateThresholdSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new MicNoiseGateEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new MicNoiseGateThresholdSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new MicNoiseGateEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new MicMonitoringLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new MicMonitoringEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new MicMonitoringLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new MicMonitoringEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new GameChatMixSetting(Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new GameChatMixSetting(Core.Utilities.Utilities.Random(0f, 1f)));
 
-				settings.Add(new MasterVolumeLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-				settings.Add(new MasterVolumeMuteEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new MasterVolumeLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new MasterVolumeMuteEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
-				settings.Add(new GameSpatializerEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new GameSpatializerEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
 				// The mode is picked by indexing AllSHHModes with a random value drawn between 0
 				// and the list's Count, which is 3. ChatBoost and NX modes below are picked the
 				// same way.
-				settings.Add(new SHHModeSetting(AllSHHModes[Utilities.Utilities.Random(0, AllSHHModes.Count)]));
-				settings.Add(new SHHEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
-				settings.Add(new SHHLevelSetting(Utilities.Utilities.Random(0f, 1f)));
+				settings.Add(new SHHModeSetting(AllSHHModes[Core.Utilities.Utilities.Random(0, AllSHHModes.Count)]));
+				settings.Add(new SHHEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new SHHLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
 
-				settings.Add(new ChatBoostModeSetting(AllChatBoostModes[Utilities.Utilities.Random(0, AllChatBoostModes.Count)]));
-				settings.Add(new ChatBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new ChatBoostModeSetting(AllChatBoostModes[Core.Utilities.Utilities.Random(0, AllChatBoostModes.Count)]));
+				settings.Add(new ChatBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
 
 				settings.Add(new GameEqualizerSetting(
-					new MaxxAudioEqualizer(Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f))));
+					new MaxxAudioEqualizer(Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f))));
 
 				settings.Add(new ChatEqualizerSetting(
-					new MaxxAudioEqualizer(Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f),
-										   Utilities.Utilities.Random(0f, 1f))));
+					new MaxxAudioEqualizer(Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f),
+										   Core.Utilities.Utilities.Random(0f, 1f))));
 
 				settings.Add(new MicEqualizerSetting(
-				new MaxxAudioEqualizer(Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f),
-									   Utilities.Utilities.Random(0f, 1f))));
+				new MaxxAudioEqualizer(Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f),
+									   Core.Utilities.Utilities.Random(0f, 1f))));
 
-				settings.Add(new NXEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5f));
-				settings.Add(new NXModeSetting(AllNXModes[Utilities.Utilities.Random(0, AllNXModes.Count)]));
+				settings.Add(new NXEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5f));
+				settings.Add(new NXModeSetting(AllNXModes[Core.Utilities.Utilities.Random(0, AllNXModes.Count)]));
 				// The selected camera is "Dummy 1", which is the first name the loop below
 				// generates, so the mock selection is one of the available cameras.
 				settings.Add(new NXSelectedCameraSetting("Dummy 1"));
@@ -765,8 +765,8 @@ namespace RENNONOR.Core.Products.Atlas
 
 				// The circumference is drawn from the byte range 35 to 75 and the arc from 15 to
 				// 40. Unlike the other mock values, these are not on the 0 to 1 scale.
-				settings.Add(new NXHeadCircumferenceSetting(Utilities.Utilities.Random((byte)35, (byte)75)));
-				settings.Add(new NXHeadInterAuralArcSetting(Utilities.Utilities.Random((byte)15, (byte)40)));
+				settings.Add(new NXHeadCircumferenceSetting(Core.Utilities.Utilities.Random((byte)35, (byte)75)));
+				settings.Add(new NXHeadInterAuralArcSetting(Core.Utilities.Utilities.Random((byte)15, (byte)40)));
 
 				return settings;
 			}

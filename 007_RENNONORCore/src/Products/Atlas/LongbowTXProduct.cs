@@ -192,8 +192,8 @@ namespace RENNONOR.Core.Products.Atlas
                 var set = base.MockSettings;
                 set.Add(new RXConnectionStatusSetting(true));
                 // Random battery level from a random upper bound picked between 0 and 5.
-                set.Add(new BatteryInfoSetting(Utilities.Utilities.Random((byte)0, Utilities.Utilities.Random((byte)0, (byte)5))));
-                set.Add(new AutoShutoffTimeSetting(AllAutoShutoffTimes[Utilities.Utilities.Random(0, AllAutoShutoffTimes.Count)]));
+                set.Add(new BatteryInfoSetting(Core.Utilities.Utilities.Random((byte)0, Core.Utilities.Utilities.Random((byte)0, (byte)5))));
+                set.Add(new AutoShutoffTimeSetting(AllAutoShutoffTimes[Core.Utilities.Utilities.Random(0, AllAutoShutoffTimes.Count)]));
                 set.Add(new MicBoomAttachmentStateSetting(true));
                 return set;
             }

@@ -49,16 +49,16 @@ namespace RENNONOR.Core.Products.Atlas
         {
             if (!(another is MaxxAudioEqualizer e)) return false;
 
-            return Utilities.Utilities.Equal(Band_31_5M, e.Band_31_5M, 0.001f) &&
-                Utilities.Utilities.Equal(Band_63M, e.Band_63M, 0.001f) &&
-                Utilities.Utilities.Equal(Band_125M, e.Band_125M, 0.001f) &&
-                Utilities.Utilities.Equal(Band_250M, e.Band_250M, 0.001f) &&
-                Utilities.Utilities.Equal(Band_500M, e.Band_500M, 0.001f) &&
-                Utilities.Utilities.Equal(Band_1K, e.Band_1K, 0.001f) &&
-                Utilities.Utilities.Equal(Band_2K, e.Band_2K, 0.001f) &&
-                Utilities.Utilities.Equal(Band_4K, e.Band_4K, 0.001f) &&
-                Utilities.Utilities.Equal(Band_8K, e.Band_8K, 0.001f) &&
-                Utilities.Utilities.Equal(Band_16K, e.Band_16K, 0.001f);
+            return Core.Utilities.Utilities.Equal(Band_31_5M, e.Band_31_5M, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_63M, e.Band_63M, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_125M, e.Band_125M, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_250M, e.Band_250M, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_500M, e.Band_500M, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_1K, e.Band_1K, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_2K, e.Band_2K, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_4K, e.Band_4K, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_8K, e.Band_8K, 0.001f) &&
+                Core.Utilities.Utilities.Equal(Band_16K, e.Band_16K, 0.001f);
         }
 
         public override int GetHashCode()

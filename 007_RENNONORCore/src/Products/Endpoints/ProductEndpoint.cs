@@ -595,7 +595,7 @@ namespace RENNONOR.Core.Products.Endpoints
                         // As per OpenEVSE protocol recommendations, wait a certain
                         // amount of time inbetween messages...
                         // (https://openevse.com/2016/08/28/openevse-wifi-prerelease/)
-                        int elapsedSinceLastMS = Math.Max(0, (int)Math.Round((Utilities.Utilities.CurrentTime(DateTime.Now) - LastReceivedMessageTime) * 1000));
+                        int elapsedSinceLastMS = Math.Max(0, (int)Math.Round((Core.Utilities.Utilities.CurrentTime(DateTime.Now) - LastReceivedMessageTime) * 1000));
                         // With a delay of 100ms and 40ms elapsed, the next message waits 60ms
                         // more. Elapsed is 0 only when no time has passed or the clock reads
                         // earlier than the last receive, because Math.Max clamps negatives to 0.
@@ -650,7 +650,7 @@ namespace RENNONOR.Core.Products.Endpoints
                 PendingDispatchedMessage = msg;
                 // The send time is stamped before the write, so the elapsed times that are logged
                 // include the write itself.
-                PendingDispatchedMessageSendTime = Utilities.Utilities.CurrentTime(DateTime.Now);
+                PendingDispatchedMessageSendTime = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
 
                 // Write the message bytes to the underlying device...
                 WriteMessageBuffer(msg);
@@ -690,7 +690,7 @@ namespace RENNONOR.Core.Products.Endpoints
             int msgchannel = ChannelForOutgoingMessage(msg);
             byte[] buf = msg.Buffer(this);
 
-            Logger.D(string.Format("[{0}] --> '{1}'", msgchannel, Utilities.Utilities.HEXString(buf)));
+            Logger.D(string.Format("[{0}] --> '{1}'", msgchannel, Core.Utilities.Utilities.HEXString(buf)));
 
             ConnectedDevice.WriteBuffer(buf, msgchannel);
         }
@@ -721,7 +721,7 @@ namespace RENNONOR.Core.Products.Endpoints
 
             // Any non-event buffer restarts the follow-on pacing, including stragglers that match
             // nothing.
-            LastReceivedMessageTime = Utilities.Utilities.CurrentTime(DateTime.Now);
+            LastReceivedMessageTime = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
 
             lock (LOCK_PendingDispatchedMessage)
             {
@@ -740,7 +740,7 @@ namespace RENNONOR.Core.Products.Endpoints
                             var responseMsg = (IncomingIOMessage)Activator.CreateInstance(responseType);
                             Logger.T("Incoming message: " + responseMsg.GetType().Name);
 
-                            double elapsedMS = (Utilities.Utilities.CurrentTime(DateTime.Now) - PendingDispatchedMessageSendTime) * 1000;
+                            double elapsedMS = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - PendingDispatchedMessageSendTime) * 1000;
                             Logger.D(string.Format("Elapsed time: {0}ms", (int)Math.Round(elapsedMS, 0)));
 
                             RESPONSE_MESSAGE_STATUS status = responseMsg.ResponseStatus(PendingDispatchedMessage, incomingBuf, this);
@@ -908,7 +908,7 @@ namespace RENNONOR.Core.Products.Endpoints
 
             lock (LOCK_PendingDispatchedMessage)
             {
-                double elapsedMS = (Utilities.Utilities.CurrentTime(DateTime.Now) - PendingDispatchedMessageSendTime) * 1000;
+                double elapsedMS = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - PendingDispatchedMessageSendTime) * 1000;
                 
                 OnPendingDispatchedMessageFailed(new Error(this.GetType().Name, Error.CODE.TIMEOUT, string.Format("Message timed out at {0}ms.", (int)Math.Round(elapsedMS, 0))));
                 // Both times are zeroed, so the following CheckDispatchMessage sees a large
@@ -1069,7 +1069,7 @@ namespace RENNONOR.Core.Products.Endpoints
                 int channel = args.Channel;
                 byte[] buffer = args.Data;
 
-                Logger.D(string.Format("[{0}] <-- '{1}'", channel, Utilities.Utilities.HEXString(buffer)));
+                Logger.D(string.Format("[{0}] <-- '{1}'", channel, Core.Utilities.Utilities.HEXString(buffer)));
 
                 foreach (var b in buffer)
                 {

@@ -310,16 +310,16 @@ namespace RENNONOR.Core.Products.Halo
                 // sides and agree within 0.001. A preset with any empty band never equals
                 // anything, not even itself.
                 return Name == eq.Name && Index == eq.Index && Path == eq.Path
-                    && Band16kHz.HasValue && eq.Band16kHz.HasValue && Utilities.Utilities.Equal(Band16kHz.Value, eq.Band16kHz.Value, 0.001f)
-                    && Band8kHz.HasValue && eq.Band8kHz.HasValue && Utilities.Utilities.Equal(Band8kHz.Value, eq.Band8kHz.Value, 0.001f)
-                    && Band4kHz.HasValue && eq.Band4kHz.HasValue && Utilities.Utilities.Equal(Band4kHz.Value, eq.Band4kHz.Value, 0.001f)
-                    && Band2kHz.HasValue && eq.Band2kHz.HasValue && Utilities.Utilities.Equal(Band2kHz.Value, eq.Band2kHz.Value, 0.001f)
-                    && Band1kHz.HasValue && eq.Band1kHz.HasValue && Utilities.Utilities.Equal(Band1kHz.Value, eq.Band1kHz.Value, 0.001f)
-                    && Band500Hz.HasValue && eq.Band500Hz.HasValue && Utilities.Utilities.Equal(Band500Hz.Value, eq.Band500Hz.Value, 0.001f)
-                    && Band250Hz.HasValue && eq.Band250Hz.HasValue && Utilities.Utilities.Equal(Band250Hz.Value, eq.Band250Hz.Value, 0.001f)
-                    && Band125Hz.HasValue && eq.Band125Hz.HasValue && Utilities.Utilities.Equal(Band125Hz.Value, eq.Band125Hz.Value, 0.001f)
-                    && Band63Hz.HasValue && eq.Band63Hz.HasValue && Utilities.Utilities.Equal(Band63Hz.Value, eq.Band63Hz.Value, 0.001f)
-                    && Band31_5Hz.HasValue && eq.Band31_5Hz.HasValue && Utilities.Utilities.Equal(Band31_5Hz.Value, eq.Band31_5Hz.Value, 0.001f);
+                    && Band16kHz.HasValue && eq.Band16kHz.HasValue && Core.Utilities.Utilities.Equal(Band16kHz.Value, eq.Band16kHz.Value, 0.001f)
+                    && Band8kHz.HasValue && eq.Band8kHz.HasValue && Core.Utilities.Utilities.Equal(Band8kHz.Value, eq.Band8kHz.Value, 0.001f)
+                    && Band4kHz.HasValue && eq.Band4kHz.HasValue && Core.Utilities.Utilities.Equal(Band4kHz.Value, eq.Band4kHz.Value, 0.001f)
+                    && Band2kHz.HasValue && eq.Band2kHz.HasValue && Core.Utilities.Utilities.Equal(Band2kHz.Value, eq.Band2kHz.Value, 0.001f)
+                    && Band1kHz.HasValue && eq.Band1kHz.HasValue && Core.Utilities.Utilities.Equal(Band1kHz.Value, eq.Band1kHz.Value, 0.001f)
+                    && Band500Hz.HasValue && eq.Band500Hz.HasValue && Core.Utilities.Utilities.Equal(Band500Hz.Value, eq.Band500Hz.Value, 0.001f)
+                    && Band250Hz.HasValue && eq.Band250Hz.HasValue && Core.Utilities.Utilities.Equal(Band250Hz.Value, eq.Band250Hz.Value, 0.001f)
+                    && Band125Hz.HasValue && eq.Band125Hz.HasValue && Core.Utilities.Utilities.Equal(Band125Hz.Value, eq.Band125Hz.Value, 0.001f)
+                    && Band63Hz.HasValue && eq.Band63Hz.HasValue && Core.Utilities.Utilities.Equal(Band63Hz.Value, eq.Band63Hz.Value, 0.001f)
+                    && Band31_5Hz.HasValue && eq.Band31_5Hz.HasValue && Core.Utilities.Utilities.Equal(Band31_5Hz.Value, eq.Band31_5Hz.Value, 0.001f);
             }
             else
             {

@@ -1647,7 +1647,7 @@ namespace RENNONOR.Core.Products.Halo
 
         public IHotkeysPersistenteState PersistentState { get; private set; }
 
-        public bool IsMPRelease => Utilities.Utilities.IsHaloMPRelease(FirmwareVersion);
+        public bool IsMPRelease => Utilities.IsHaloMPRelease(FirmwareVersion);
 
         public virtual ProductEndpoint OtherEndpoint { get; set; }
 
@@ -2164,46 +2164,46 @@ namespace RENNONOR.Core.Products.Halo
                 // works only on subclasses that provide those lists.
                 var settings = new HashSet<ProductSetting>
                 {
-                    new GameEQModeSetting(Utilities.Utilities.Random(0f, 1f) > 0.5 ? EQ_MODE.BASIC : EQ_MODE.NBAND),
-                    new MicEQModeSetting(Utilities.Utilities.Random(0f, 1f) > 0.5 ? EQ_MODE.BASIC : EQ_MODE.NBAND),
-                    new BluetoothEQModeSetting(Utilities.Utilities.Random(0f, 1f) > 0.5 ? EQ_MODE.BASIC : EQ_MODE.NBAND),
+                    new GameEQModeSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5 ? EQ_MODE.BASIC : EQ_MODE.NBAND),
+                    new MicEQModeSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5 ? EQ_MODE.BASIC : EQ_MODE.NBAND),
+                    new BluetoothEQModeSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5 ? EQ_MODE.BASIC : EQ_MODE.NBAND),
 
-                    new GameBasicEQSetting(AllGameBasicEQs[Utilities.Utilities.Random(0, AllGameBasicEQs.Length - 1)]),
-                    new MicBasicEQSetting(AllMicBasicEQs[Utilities.Utilities.Random(0, AllMicBasicEQs.Length - 1)]),
-                    new BluetoothBasicEQSetting(AllBluetoothBasicEQs[Utilities.Utilities.Random(0, AllBluetoothBasicEQs.Length - 1)]),
+                    new GameBasicEQSetting(AllGameBasicEQs[Core.Utilities.Utilities.Random(0, AllGameBasicEQs.Length - 1)]),
+                    new MicBasicEQSetting(AllMicBasicEQs[Core.Utilities.Utilities.Random(0, AllMicBasicEQs.Length - 1)]),
+                    new BluetoothBasicEQSetting(AllBluetoothBasicEQs[Core.Utilities.Utilities.Random(0, AllBluetoothBasicEQs.Length - 1)]),
 
-                    new GameVolumeSetting(Utilities.Utilities.Random((byte)0, (byte)100)),
-                    new BatteryInfoSetting(Utilities.Utilities.Random((byte)0, (byte)100), (Utilities.Utilities.Random(0f, 1f) > 0.5)),
-                    new MicMuteEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5),
-                    new SHHEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5),
-                    new SHHLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new MicMonitorLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new MicMonitorEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5),
-                    new TonesLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new VoicePromptsLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new MasterVolumeSetting(Utilities.Utilities.Random((byte)0, (byte)100)),
-                    new ConsoleRadioLinkActiveSetting(Utilities.Utilities.Random(0f, 1f) > 0.5),
-                    new MicNoiseGateEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5),
-                    new AutoShutoffTimeSetting(new[]{ (byte)0, (byte)5, (byte)10, (byte)20, (byte)30 }[Utilities.Utilities.Random(0, 4)]),
-                    new ConsoleModeRemappableEncoderFunctionSetting(AllConsoleModeRemappableEncoderFunctions[Utilities.Utilities.Random(0, AllConsoleModeRemappableEncoderFunctions.Count - 1)]),
-                    new PCModeRemappableEncoderFunctionSetting(AllPCModeRemappableEncoderFunctions[Utilities.Utilities.Random(0, AllPCModeRemappableEncoderFunctions.Count - 1)]),
-                    new ConsoleModeRemappableButtonFunctionSetting(AllConsoleModeRemappableButtonFunctions[Utilities.Utilities.Random(0, AllConsoleModeRemappableButtonFunctions.Count - 1)]),
-                    new PCModeRemappableButtonFunctionSetting(AllPCModeRemappableButtonFunctions[Utilities.Utilities.Random(0, AllPCModeRemappableButtonFunctions.Count - 1)])
+                    new GameVolumeSetting(Core.Utilities.Utilities.Random((byte)0, (byte)100)),
+                    new BatteryInfoSetting(Core.Utilities.Utilities.Random((byte)0, (byte)100), (Core.Utilities.Utilities.Random(0f, 1f) > 0.5)),
+                    new MicMuteEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5),
+                    new SHHEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5),
+                    new SHHLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new MicMonitorLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new MicMonitorEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5),
+                    new TonesLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new VoicePromptsLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new MasterVolumeSetting(Core.Utilities.Utilities.Random((byte)0, (byte)100)),
+                    new ConsoleRadioLinkActiveSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5),
+                    new MicNoiseGateEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5),
+                    new AutoShutoffTimeSetting(new[]{ (byte)0, (byte)5, (byte)10, (byte)20, (byte)30 }[Core.Utilities.Utilities.Random(0, 4)]),
+                    new ConsoleModeRemappableEncoderFunctionSetting(AllConsoleModeRemappableEncoderFunctions[Core.Utilities.Utilities.Random(0, AllConsoleModeRemappableEncoderFunctions.Count - 1)]),
+                    new PCModeRemappableEncoderFunctionSetting(AllPCModeRemappableEncoderFunctions[Core.Utilities.Utilities.Random(0, AllPCModeRemappableEncoderFunctions.Count - 1)]),
+                    new ConsoleModeRemappableButtonFunctionSetting(AllConsoleModeRemappableButtonFunctions[Core.Utilities.Utilities.Random(0, AllConsoleModeRemappableButtonFunctions.Count - 1)]),
+                    new PCModeRemappableButtonFunctionSetting(AllPCModeRemappableButtonFunctions[Core.Utilities.Utilities.Random(0, AllPCModeRemappableButtonFunctions.Count - 1)])
                 };
 
-                var txStateRandom = Utilities.Utilities.Random(0f, 1f);
+                var txStateRandom = Core.Utilities.Utilities.Random(0f, 1f);
                 // The TX state is chosen roughly in thirds: DISCONNECTED below 0.33, PC below
                 // 0.67, otherwise CONSOLE.
                 settings.Add(new TXStateSetting(txStateRandom < 0.33 ? TX_STATE.DISCONNECTED : txStateRandom < 0.67 ? TX_STATE.PC : TX_STATE.CONSOLE));
 
-                settings.Add(new ANCEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5));
-                settings.Add(new ANCLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-                settings.Add(new MicSensitivityLevelSetting(Utilities.Utilities.Random(0f, 1f)));
-                settings.Add(new MicNoiseGateThresholdSetting(Utilities.Utilities.Random(0f, 1f)));
-                settings.Add(new SHHPresetSetting(AllSHHPresets[Utilities.Utilities.Random(0, AllSHHPresets.Count - 1)]));
-                settings.Add(new TrebleBoostLevelSetting(0, Utilities.Utilities.Random(0f, 1f)));
-                settings.Add(new BassBoostLevelSetting(0, Utilities.Utilities.Random(0f, 1f)));
-                settings.Add(new DialogBoostLevelSetting(0, Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new ANCEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5));
+                settings.Add(new ANCLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new MicSensitivityLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new MicNoiseGateThresholdSetting(Core.Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new SHHPresetSetting(AllSHHPresets[Core.Utilities.Utilities.Random(0, AllSHHPresets.Count - 1)]));
+                settings.Add(new TrebleBoostLevelSetting(0, Core.Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new BassBoostLevelSetting(0, Core.Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new DialogBoostLevelSetting(0, Core.Utilities.Utilities.Random(0f, 1f)));
                 return settings;
             }
         }

@@ -608,17 +608,17 @@ namespace RENNONOR.Core.Products.S700v2
             {
                 return new HashSet<ProductSetting>()
                 {
-                    new BatteryInfoSetting(Utilities.Utilities.Random(0, 100), Utilities.Utilities.Random(0, 1.0f) > 0.5),
-                    new ConsoleConnectionSetting(Utilities.Utilities.Random(0, 1.0f) > 0.5),
-                    new SHHEnabledSetting(Utilities.Utilities.Random(0, 1.0f) > 0.5f),
-                    new SHHLevelSetting(Utilities.Utilities.Random(0, 1.0f)),
-                    new MicMonitorEnabledSetting(Utilities.Utilities.Random(0, 1.0f) > 0.5f),
-                    new MicMonitorLevelSetting(Utilities.Utilities.Random(0f, 1.0f)),
-                    new ChatBoostEnabledSetting(Utilities.Utilities.Random(0f, 1.0f) > 0.5f),
+                    new BatteryInfoSetting(Core.Utilities.Utilities.Random(0, 100), Core.Utilities.Utilities.Random(0, 1.0f) > 0.5),
+                    new ConsoleConnectionSetting(Core.Utilities.Utilities.Random(0, 1.0f) > 0.5),
+                    new SHHEnabledSetting(Core.Utilities.Utilities.Random(0, 1.0f) > 0.5f),
+                    new SHHLevelSetting(Core.Utilities.Utilities.Random(0, 1.0f)),
+                    new MicMonitorEnabledSetting(Core.Utilities.Utilities.Random(0, 1.0f) > 0.5f),
+                    new MicMonitorLevelSetting(Core.Utilities.Utilities.Random(0f, 1.0f)),
+                    new ChatBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1.0f) > 0.5f),
                     new S700v2RemappableButtonFunctionSetting(S700V2_REMAPPABLE_BUTTON_FUNCTION.SSH_ENABLED_TOGGLE),
-                    new MicNoiseGateEnabledSetting(Utilities.Utilities.Random(0f, 1.0f) > 0.5f),
-                    new VoicePromptsLevelSetting(Utilities.Utilities.Random(0f, 1.0f)),
-                    new TonesLevelSetting(Utilities.Utilities.Random(0f, 1.0f))
+                    new MicNoiseGateEnabledSetting(Core.Utilities.Utilities.Random(0f, 1.0f) > 0.5f),
+                    new VoicePromptsLevelSetting(Core.Utilities.Utilities.Random(0f, 1.0f)),
+                    new TonesLevelSetting(Core.Utilities.Utilities.Random(0f, 1.0f))
                 };
             }
         }

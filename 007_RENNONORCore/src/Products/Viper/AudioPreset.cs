@@ -223,7 +223,7 @@ namespace RENNONOR.Core.Products.Viper
             // channel is within 0.001. A colour from the single-byte constructor with key 0 also
             // lands here.
             if (NameKey == 0 && other.NameKey == 0)
-                return Utilities.Utilities.Equal(R, other.R, 0.001f) && Utilities.Utilities.Equal(G, other.G, 0.001f) && Utilities.Utilities.Equal(B, other.B, 0.001f);
+                return Core.Utilities.Utilities.Equal(R, other.R, 0.001f) && Core.Utilities.Utilities.Equal(G, other.G, 0.001f) && Core.Utilities.Utilities.Equal(B, other.B, 0.001f);
 
             // When either key is non-zero, the colours match by key and name only, so the RGB
             // values are ignored.

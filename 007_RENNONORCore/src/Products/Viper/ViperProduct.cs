@@ -518,18 +518,18 @@ namespace RENNONOR.Core.Products.Viper
             {
                 return new HashSet<ProductSetting>()
                 {
-                    new MicMonitorLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new TonesLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new SHHEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5 ? true : false),
-                    new GameChatMixSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new VoicePromptsLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new ChatBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5 ? true : false),
-                    new MicNoiseGateEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5 ? true : false),
-                    new StreamOutGameLevelSetting(Utilities.Utilities.Random(0f, 1f)),
-                    new StreamOutMicLevelSetting(Utilities.Utilities.Random(0f, 1f)),
+                    new MicMonitorLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new TonesLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new SHHEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5 ? true : false),
+                    new GameChatMixSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new VoicePromptsLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new ChatBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5 ? true : false),
+                    new MicNoiseGateEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5 ? true : false),
+                    new StreamOutGameLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
+                    new StreamOutMicLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)),
                     new MCUModeSetting(MCU_MODE.VIPERX_PC),
                     new LEDModeSetting(LED_MODE.AUDIO_METERING),
-                    new LEDBrightnessSetting(Utilities.Utilities.Random(0f, 1f)),
+                    new LEDBrightnessSetting(Core.Utilities.Utilities.Random(0f, 1f)),
                 };
             }
         }
@@ -650,7 +650,7 @@ namespace RENNONOR.Core.Products.Viper
             }
             else
             {
-                Logger.E("*** Cannot remove a game preset with mode " + Utilities.Utilities.String(preset.Mode) + ". ***");
+                Logger.E("*** Cannot remove a game preset with mode " + Utilities.String(preset.Mode) + ". ***");
             }
         }
 
@@ -750,7 +750,7 @@ namespace RENNONOR.Core.Products.Viper
             }
             else
             {
-                Logger.E("*** Cannot remove a stream preset with mode " + Utilities.Utilities.String(preset.Mode) + ". ***");
+                Logger.E("*** Cannot remove a stream preset with mode " + Utilities.String(preset.Mode) + ". ***");
             }
         }
 
@@ -911,7 +911,7 @@ namespace RENNONOR.Core.Products.Viper
                         // Keys are drawn from 1 to 255, and 0 is never drawn because it marks an
                         // unsaved preview. The loop retries until the key is unused. Once every
                         // key from 1 to 255 is taken, it never ends.
-                        nameKey = Utilities.Utilities.Random((byte)1, (byte)255);
+                        nameKey = Core.Utilities.Utilities.Random((byte)1, (byte)255);
                         duplicate = false;
                         foreach (CustomEQ eq in persistentEQs)
                         {
@@ -1146,7 +1146,7 @@ namespace RENNONOR.Core.Products.Viper
                     bool duplicate;
                     do
                     {
-                        nameKey = Utilities.Utilities.Random((byte)1, (byte)255);
+                        nameKey = Core.Utilities.Utilities.Random((byte)1, (byte)255);
                         duplicate = false;
                         foreach (LEDColor color in viperLedColors)
                         {

@@ -137,7 +137,7 @@ namespace RENNONOR.Core.Products.Workflows
         {
             Logger.T();
             State = STATE.RUNNING;
-            ExecutionStartTime = Utilities.Utilities.CurrentTime(DateTime.Now);
+            ExecutionStartTime = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
             Manger.OnWorkflowStarted(this);
         }
 
@@ -161,7 +161,7 @@ namespace RENNONOR.Core.Products.Workflows
             Logger.T();
             State = STATE.FINISHED;
             // CurrentTime appears to return seconds, hence the factor of 1000 to log milliseconds.
-            double timeMS = (Utilities.Utilities.CurrentTime(DateTime.Now) - ExecutionStartTime) * 1000;
+            double timeMS = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - ExecutionStartTime) * 1000;
             Logger.T($"Execution time: {(int)Math.Round(timeMS, 0)}ms");
 
             // evaluate the FinalOutput() method
@@ -194,7 +194,7 @@ namespace RENNONOR.Core.Products.Workflows
         {
             Logger.E();
             State = STATE.FAILED;
-            double timeMS = (Utilities.Utilities.CurrentTime(DateTime.Now) - ExecutionStartTime) * 1000;
+            double timeMS = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - ExecutionStartTime) * 1000;
             Logger.D($"Execution time: {(int)Math.Round(timeMS, 0)}ms");
 
             // evaluate the FinalOutput() method

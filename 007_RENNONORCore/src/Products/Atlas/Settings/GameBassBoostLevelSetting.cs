@@ -60,7 +60,7 @@ namespace RENNONOR.Core.Products.Atlas.Settings
             {
                 // Levels within 0.001 count as equal, but the hash below rounds to 1/10000, so
                 // equal values may hash differently.
-                return Utilities.Utilities.Equal(SerializedLevel, ((GameBassBoostLevelSetting)another).SerializedLevel, 0.001);
+                return Core.Utilities.Utilities.Equal(SerializedLevel, ((GameBassBoostLevelSetting)another).SerializedLevel, 0.001);
             }
             else
             {

@@ -50,7 +50,7 @@ namespace RENNONOR.Core.Products.Atlas.Settings
             {
                 // Mixes within 0.001 count as equal, but the hash rounds to 1/10000 and may differ
                 // for equal values.
-                return Utilities.Utilities.Equal(Mix, ((GameChatMixSetting)another).Mix, 0.001f);
+                return Core.Utilities.Utilities.Equal(Mix, ((GameChatMixSetting)another).Mix, 0.001f);
             }
             else
             {

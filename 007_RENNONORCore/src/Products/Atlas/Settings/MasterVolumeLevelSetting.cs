@@ -64,7 +64,7 @@ namespace RENNONOR.Core.Products.Atlas.Settings
             {
                 // Levels within 0.001 count as equal, but the hash rounds to 1/10000 and may
                 // differ for equal values.
-                return Utilities.Utilities.Equal(SerializedLevel, ((MasterVolumeLevelSetting)another).SerializedLevel, 0.001);
+                return Core.Utilities.Utilities.Equal(SerializedLevel, ((MasterVolumeLevelSetting)another).SerializedLevel, 0.001);
             }
             else
             {

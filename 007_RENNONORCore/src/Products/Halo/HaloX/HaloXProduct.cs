@@ -152,9 +152,9 @@ namespace RENNONOR.Core.Products.Halo.HaloX
             get
             {
                 var settings = base.MockSettings;
-                settings.Add(new ChatBoostVolumeSetting(Utilities.Utilities.Random((byte)0, (byte)100)));
-                settings.Add(new ChatBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5));
-                settings.Add(new Settings.GameChatMixLevelSetting(Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new ChatBoostVolumeSetting(Core.Utilities.Utilities.Random((byte)0, (byte)100)));
+                settings.Add(new ChatBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5));
+                settings.Add(new Settings.GameChatMixLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
                 return settings;
             }
         }

@@ -70,7 +70,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
 
                     // CurrentTime appears to return seconds, so the difference is multiplied by
                     // 1000 to log milliseconds.
-                    double stamp = Utilities.Utilities.CurrentTime(DateTime.Now);
+                    double stamp = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
                     try
                     {
                         // Get any new settings changes
@@ -89,7 +89,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
                         OnFailed(error, false);
                     }
 
-                    double elapsed = (Utilities.Utilities.CurrentTime(DateTime.Now) - stamp) * 1000.0;
+                    double elapsed = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - stamp) * 1000.0;
                     Logger.T($"Time to get all settings: {elapsed}ms");
 
                     // Holds whichever settings were added before any exception, so a failed read

@@ -39,12 +39,12 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
             GetMCUVersionOutgoingMessage msg = new GetMCUVersionOutgoingMessage();
             // StartTime is reset on every ping, so the 2000 ms limit runs from the latest send and
             // not from the first one.
-            StartTime = Utilities.Utilities.CurrentTime(DateTime.Now);
+            StartTime = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
             SendMessage(msg);
 
             // CurrentTime is in seconds, so the difference is multiplied by 1000. For example, 0.5
             // s gives 500 ms and a progress of 500/2000 = 0.25.
-            double elapsedTimeMs = (Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
+            double elapsedTimeMs = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
 
             double pexcept = elapsedTimeMs / MaxWaitTime;
             OnProgress((float)pexcept);
@@ -71,7 +71,7 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
         {
             Logger.D("receivedMsg: " + receivedMsg.GetType().Name);
 
-            double elapsedTimeMs = (Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
+            double elapsedTimeMs = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
             Logger.D($"*** Heartbeat received! Time: {elapsedTimeMs}ms ***");
 
             OnProgress(1f);
@@ -83,7 +83,7 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
         {
             Logger.E($"sentMsg: {sentMsg.GetType().Name}, err: {err}");
 
-            double elapsedTimeMs = (Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
+            double elapsedTimeMs = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
             double maxWaitTimeMs = MaxWaitTime;
 
             // This only fails when the send that just failed took longer than MaxWaitTime by
