@@ -15,6 +15,10 @@ using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Storage;
 using RENNONOR.Core.Utilities;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Atlas.Settings.ChatBoostEnabledSetting;
+using GameChatMixSetting = RENNONOR.Core.Products.Atlas.Settings.GameChatMixSetting;
+using MicNoiseGateEnabledSetting = RENNONOR.Core.Products.Atlas.Settings.MicNoiseGateEnabledSetting;
+using SHHEnabledSetting = RENNONOR.Core.Products.Atlas.Settings.SHHEnabledSetting;
 
 namespace RENNONOR.Core.Products.Atlas
 {

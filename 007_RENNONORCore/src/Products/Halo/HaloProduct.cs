@@ -50,6 +50,7 @@ using RENNONOR.Core.Products.Workflows.InputOutputs.FWUpdate;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Storage;
 using RENNONOR.Core.Utilities;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.Halo.Settings.MicMonitorLevelSetting;
 
 namespace RENNONOR.Core.Products.Halo
 {

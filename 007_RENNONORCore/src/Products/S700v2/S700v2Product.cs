@@ -14,6 +14,9 @@ using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Storage;
 using RENNONOR.Core.Updater;
 using RENNONOR.Core.Utilities;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.S700v2.Settings.MicMonitorLevelSetting;
+using TonesLevelSetting = RENNONOR.Core.Products.S700v2.Settings.TonesLevelSetting;
+using VoicePromptsLevelSetting = RENNONOR.Core.Products.S700v2.Settings.VoicePromptsLevelSetting;
 
 namespace RENNONOR.Core.Products.S700v2
 {

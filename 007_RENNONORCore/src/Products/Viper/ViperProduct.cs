@@ -1219,7 +1219,7 @@ namespace RENNONOR.Core.Products.Viper
 
         protected override void Load(LoadProductWorkflowInput input)
         {
-            WorkflowManager.Run(new LoadProductWorkflow(input));
+            WorkflowManager.Run(new Workflows.LoadProductWorkflow(input));
         }
 
         protected override void ApplySetting(ApplySettingWorkflowInput input)

@@ -15,6 +15,7 @@ using RENNONOR.Core.Products.Messages.Bootloader.Constants;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Utilities;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Halo.Settings.ChatBoostEnabledSetting;
 
 namespace RENNONOR.Core.Products.Halo.HaloP {
     /// <summary>

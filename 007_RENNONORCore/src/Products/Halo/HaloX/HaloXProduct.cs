@@ -12,6 +12,7 @@ using RENNONOR.Core.Products.Settings.UnitsOfMeasure;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Utilities;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Halo.Settings.ChatBoostEnabledSetting;
 
 namespace RENNONOR.Core.Products.Halo.HaloX
 {

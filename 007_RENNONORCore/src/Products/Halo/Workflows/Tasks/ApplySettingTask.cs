@@ -8,6 +8,8 @@ using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Settings.NBand;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAGNBand;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants.AUDIO_PATH;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Halo.Settings.ChatBoostEnabledSetting;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.Halo.Settings.MicMonitorLevelSetting;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.Tasks
 {

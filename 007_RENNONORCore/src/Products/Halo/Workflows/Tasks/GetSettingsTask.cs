@@ -11,6 +11,8 @@ using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.Tasks;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Halo.Settings.ChatBoostEnabledSetting;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.Halo.Settings.MicMonitorLevelSetting;
 
 
 namespace RENNONOR.Core.Products.Halo.Workflows.Tasks

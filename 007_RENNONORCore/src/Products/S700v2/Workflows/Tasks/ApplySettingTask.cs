@@ -7,6 +7,9 @@ using RENNONOR.Core.Products.S700v2.Quick7MPP;
 using RENNONOR.Core.Products.S700v2.Settings;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.S700v2.Settings.MicMonitorLevelSetting;
+using TonesLevelSetting = RENNONOR.Core.Products.S700v2.Settings.TonesLevelSetting;
+using VoicePromptsLevelSetting = RENNONOR.Core.Products.S700v2.Settings.VoicePromptsLevelSetting;
 
 namespace RENNONOR.Core.Products.S700v2.Workflows.Tasks {
     public class ApplySettingTask : ApplyIOMessageSettingsTask {

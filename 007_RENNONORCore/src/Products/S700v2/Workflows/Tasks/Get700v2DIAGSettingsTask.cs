@@ -5,6 +5,9 @@ using RENNONOR.Core.Products.S700v2.IOMessages.DIAG;
 using RENNONOR.Core.Products.S700v2.Settings;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.S700v2.Settings.MicMonitorLevelSetting;
+using TonesLevelSetting = RENNONOR.Core.Products.S700v2.Settings.TonesLevelSetting;
+using VoicePromptsLevelSetting = RENNONOR.Core.Products.S700v2.Settings.VoicePromptsLevelSetting;
 
 namespace RENNONOR.Core.Products.S700v2.Workflows.Tasks {
     public class Get700v2DIAGSettingsTask : GetDIAGSettingsTask {

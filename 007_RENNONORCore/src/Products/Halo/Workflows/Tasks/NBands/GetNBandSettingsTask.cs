@@ -10,6 +10,7 @@ using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.RENNONORCore.Common.Util;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using Constants = RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.NBands
 {
