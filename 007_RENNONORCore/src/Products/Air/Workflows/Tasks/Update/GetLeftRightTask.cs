@@ -59,7 +59,7 @@ namespace RENNONOR.Core.Products.Air.Workflows.Tasks.Update
             // value means Endpoint1 is left, elsewhere only the PRIMARY constant does.
             if (GlobalState.Instance.NativePlatform == NATIVE_PLATFORM.IOS
                 ? grsStatusMsg.PrimarySecondary != 0
-                : grsStatusMsg.PrimarySecondary == Constants.GRS_STATUS_PRIMARY_SECONDARY.PRIMARY)
+                : grsStatusMsg.PrimarySecondary == IOMessages.Audiowise.OTA.Constants.GRS_STATUS_PRIMARY_SECONDARY.PRIMARY)
             {
                 Logger.D("Endpoint1 is left.");
                 Output["leftAWDevice"] = this.Product.Endpoint1.ConnectedDevice;

@@ -27,19 +27,19 @@ namespace RENNONOR.Core.Products.S700v2.Workflows.Tasks.Quick7MPP
             // into StaticInput.
             var p = (Product)FirstInputMatchingKey("product");
 
-            Constants.TX_STATE state;
+            IOMessages.DIAG.Constants.TX_STATE state;
 
             // FW107 receivers report TX state shifted up by one, so 0 and 1 both mean disconnected
             // and any higher value is decremented, e.g. 3 becomes state 2.
             if (p is QuikMPPRXProduct && ((QuikMPPRXProduct)p).IsFW107)
             {
                 if (m.TXState <= 1)
-                    state = Constants.TX_STATE.DISCONNECTED;
+                    state = IOMessages.DIAG.Constants.TX_STATE.DISCONNECTED;
                 else
-                    state = (Constants.TX_STATE)(byte)(m.TXState - 1);
+                    state = (IOMessages.DIAG.Constants.TX_STATE)(byte)(m.TXState - 1);
             }
             else
-                state = (Constants.TX_STATE)(byte)m.TXState;
+                state = (IOMessages.DIAG.Constants.TX_STATE)(byte)m.TXState;
 
             // The base set may already hold an equal setting; HashSet.Add then keeps the existing
             // one.
