@@ -2,7 +2,7 @@ using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Settings.NBand;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
-using Error = RENNONOR.Core.Products.Error;
+using Error = RENNONOR.Core.Error;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.Tasks
 {
