@@ -70,7 +70,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         /// </summary>
         protected override WorkflowOutput FinalOutput()
         {
-            Wolverine.Product product = (this.Input as ApplySettingWorkflowInput).Product;
+            Product product = (this.Input as ApplySettingWorkflowInput).Product;
 
             Products.Settings.ProductSetting appliedSetting = null;
             Products.Settings.ProductSetting readbackSetting = null;

@@ -60,7 +60,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         {
             Logger.T();
 
-            Wolverine.Product product = (this.Input as LoadProductWorkflowInput).Product;
+            Product product = (this.Input as LoadProductWorkflowInput).Product;
             // This lookup is not guarded, so the running-version task must have stored
             // "runningFWVersion" or the indexer throws.
             Version runningFWVersion = (Version)this.GetRunningDaggerFWVersionTask.Output["runningFWVersion"];

@@ -75,7 +75,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         {
             Logger.T();
 
-            Wolverine.Product product = (this.Input as LoadProductWorkflowInput).Product;
+            Product product = (this.Input as LoadProductWorkflowInput).Product;
             // Not guarded; the running-version task must always output "runningFWVersion".
             Version runningFWVersion = (Version)this.GetRunningFWVersionTask.Output["runningFWVersion"];
             Version latestFWVersion = null;

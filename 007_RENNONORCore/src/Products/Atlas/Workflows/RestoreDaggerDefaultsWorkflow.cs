@@ -69,7 +69,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         {
             Logger.T();
 
-            Wolverine.Product product = (this.Input as RestoreDefaultsWorkflowInput).Product;
+            Product product = (this.Input as RestoreDefaultsWorkflowInput).Product;
             // The MaxxAudio set is the result object and is extended in place with the Win32
             // settings.
             HashSet<Products.Settings.ProductSetting> defaultSettings = (HashSet<Products.Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];

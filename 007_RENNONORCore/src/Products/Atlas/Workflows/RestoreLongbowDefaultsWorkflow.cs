@@ -77,7 +77,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         {
             Logger.T();
 
-            Wolverine.Product product = (this.Input as RestoreDefaultsWorkflowInput).Product;
+            Product product = (this.Input as RestoreDefaultsWorkflowInput).Product;
             // The MaxxAudio set returned by its task is modified in place. Where settings are
             // equal across the union, the first one added is kept.
             HashSet<Products.Settings.ProductSetting> defaultSettings = (HashSet<Products.Settings.ProductSetting>)this.GetAllMaxxAudioSettingsTask.Output["maxxSettings"];

@@ -17,7 +17,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
 
             // The cast throws if the "product" input holds something other than a
             // Wolverine.Product. A missing input yields null, handled below.
-            Wolverine.Product product = (Wolverine.Product)this.FirstInputMatchingKey("product");
+            Product product = (Product)this.FirstInputMatchingKey("product");
 
             if(product != null)
             {
