@@ -4,7 +4,6 @@ using RENNONOR.Core.Network;
 using RENNONOR.Core.Network.Client;
 using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
-using RENNONOR.Core.Products.Version;
 using Xamarin.Forms;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.Tasks

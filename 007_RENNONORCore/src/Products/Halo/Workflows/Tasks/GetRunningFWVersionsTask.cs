@@ -6,7 +6,6 @@ using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
 using RENNONOR.Core.Products.IOMessages;
-using RENNONOR.Core.Products.Version;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Utility;
 using System;
