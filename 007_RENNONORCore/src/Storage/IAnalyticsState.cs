@@ -1,5 +1,4 @@
 using RENNONOR.Core.Diagnostic;
-using RENNONOR.Core.Virtual;
 
 namespace RENNONOR.Core.Storage
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENNONOR.Core.Conditional;
 using RENNONOR.Core.Diagnostic;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.S700v2;

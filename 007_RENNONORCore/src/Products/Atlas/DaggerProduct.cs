@@ -1,4 +1,3 @@
-using RENNONOR.Core.Logging;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Utilities;

@@ -1,4 +1,3 @@
-using RENNONOR.Core.Logging;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Atlas.Listeners;
 using RENNONOR.Core.Products.Atlas.Settings;

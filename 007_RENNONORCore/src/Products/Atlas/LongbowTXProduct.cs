@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using RENNONOR.Core.Logging;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Atlas.Listeners;
 using RENNONOR.Core.Products.Atlas.Settings;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Timers;
 
 using Xamarin.Forms;
-using Microsoft.AppCenter.Crashes;
 
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Platform.EventArgs;

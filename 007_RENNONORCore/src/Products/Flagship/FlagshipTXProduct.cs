@@ -8,10 +8,8 @@ using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Products.Workflows.InputOutputs.FWUpdate;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Products.Workflows.Tasks.Update;
-using Microsoft.AppCenter.Crashes;
 using RENNONOR.Core.Products.Flagship.Workflows;
 using RENNONOR.Core.Products.Flagship.Endpoints;
-using RENNONOR.Core.Events;
 
 namespace RENNONOR.Core.Products.Flagship
 {

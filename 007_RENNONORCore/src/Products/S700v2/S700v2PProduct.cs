@@ -1,4 +1,3 @@
-using RENNONOR.Core.EventSystem.EventArgs;
 using RENNONOR.Core.Products.S700v2.Endpoints;
 using RENNONOR.Core.Products.S700v2.Settings;
 using RENNONOR.Core.Products.Settings;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RENNONOR.Core.EventSystem.EventArgs;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Products.S700v2.Listeners;
@@ -12,7 +11,6 @@ using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Storage;
-using RENNONOR.Core.Updater;
 using RENNONOR.Core.Utilities;
 using MicMonitorLevelSetting = RENNONOR.Core.Products.S700v2.Settings.MicMonitorLevelSetting;
 using TonesLevelSetting = RENNONOR.Core.Products.S700v2.Settings.TonesLevelSetting;

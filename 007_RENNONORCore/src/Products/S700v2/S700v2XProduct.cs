@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using RENNONOR.Core.Products.IOMessages.DIAG;
-using RENNONOR.Core.Products.IOMessages.DIAG.Listeners;
 using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Core.Products.S700v2.Endpoints;
 using RENNONOR.Core.Products.S700v2.IOMessages.DIAG;
-using RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Listeners;
 using RENNONOR.Core.Products.S700v2.Listeners;
 using RENNONOR.Core.Products.S700v2.Quick7MXP;
-using RENNONOR.Core.Products.S700v2.Quick7MXP.IOMessages.DIAG;
-using RENNONOR.Core.Products.S700v2.Quick7MXP.IOMessages.DIAG.Listeners;
 using RENNONOR.Core.Products.S700v2.Quick7MPP;
 using RENNONOR.Core.Products.S700v2.Settings;
 using RENNONOR.Core.Products.Settings;

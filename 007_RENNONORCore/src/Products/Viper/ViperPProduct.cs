@@ -1,4 +1,3 @@
-using RENNONOR.Core.Products.Feedbacks;
 using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Core.Products.Settings;
 

@@ -1,6 +1,5 @@
 using System;
 using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Products.ExclusiveTypedSettings;
 using RENNONOR.Core.Products.Settings;
 
 namespace RENNONOR.Core.Products.Air.Settings

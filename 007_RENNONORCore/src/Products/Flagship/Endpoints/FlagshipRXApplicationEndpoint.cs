@@ -1,5 +1,3 @@
-using RENNONOR.Core.Builders;
-using RENNONOR.Core.Exceptions;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
 using System;

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using RENNONOR.Core.Platform;
-using RENNONOR.Core.Products.Errors;
-using RENNONOR.Core.Products.Halo.Coordinators.HaloP;
 using RENNONOR.Core.Products.Halo.Endpoints.HaloP;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.HaloP.QueryMessages;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.SetMessages;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Workflows;
-using RENNONOR.Core.Products.Listeners.IOMessage;
-using RENNONOR.Core.Products.Messages;
-using RENNONOR.Core.Products.Messages.Bootloader.Constants;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Utilities;

@@ -1,9 +1,6 @@
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
-using RENNONOR.Core.Products.Halo.Coordinators.HaloP;
 using RENNONOR.Core.Products.Halo.Endpoints.HaloP;
-using RENNONOR.Core.Products.Messages;
-using RENNONOR.Core.Products.Shared.Workflows.Tasks;
 using RENNONOR.Core.Products.Workflows.Tasks;
 
 namespace RENNONOR.Core.Products.Halo.HaloP {

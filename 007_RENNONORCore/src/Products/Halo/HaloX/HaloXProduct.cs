@@ -7,8 +7,6 @@ using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Workflows;
 using RENNONOR.Core.Products.Settings;
-using RENNONOR.Core.Products.Settings.Settings;
-using RENNONOR.Core.Products.Settings.UnitsOfMeasure;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Utilities;

@@ -1,5 +1,4 @@
 using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Products.Halo.IOMessages.DAC;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
 
 namespace RENNONOR.Core.Products.Halo.Settings

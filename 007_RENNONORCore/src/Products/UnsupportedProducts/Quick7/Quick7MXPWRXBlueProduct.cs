@@ -1,4 +1,3 @@
-using RENNONOR.Core.Managers;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
 

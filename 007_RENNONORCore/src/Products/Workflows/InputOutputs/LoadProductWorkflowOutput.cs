@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RENNONOR.Core.Extensions;
 using RENNONOR.Core.Products.Settings;
 
 namespace RENNONOR.Core.Products.Workflows.InputOutputs

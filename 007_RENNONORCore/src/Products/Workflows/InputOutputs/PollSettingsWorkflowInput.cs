@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using RENNONOR.Utils;
 
 namespace RENNONOR.Core.Products.Workflows.InputOutputs
 {

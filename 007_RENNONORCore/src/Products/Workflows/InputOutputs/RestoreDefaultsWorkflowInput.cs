@@ -1,4 +1,3 @@
-using RENNONOR.Core.Extensions;
 using RENNONOR.Core.Products.Settings;
 
 namespace RENNONOR.Core.Products.Workflows.InputOutputs

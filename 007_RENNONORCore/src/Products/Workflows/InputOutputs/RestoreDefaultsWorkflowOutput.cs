@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using RENNONOR.Core.Extensions;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
 

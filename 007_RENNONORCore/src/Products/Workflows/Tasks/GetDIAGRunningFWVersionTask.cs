@@ -2,7 +2,6 @@ using System;
 
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.IOMessages.DIAG;
-using RENNONOR.Core.Products.Terminal;
 
 namespace RENNONOR.Core.Products.Workflows.Tasks
 {

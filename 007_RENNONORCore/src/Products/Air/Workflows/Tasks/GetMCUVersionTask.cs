@@ -2,11 +2,9 @@ using System;
 using System.Linq;
 
 using RENNONOR.Core.Platform;
-using RENNONOR.Core.Platform.BLE;
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Products.Air.IOMessages.Audiowise.OTA;
-using RENNONOR.Core.Utils.Logger;
 
 namespace RENNONOR.Core.Products.Air.Workflows.Tasks
 {

@@ -1,7 +1,6 @@
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
-using RENNONOR.Core.Products.Workflows.InputOutputs.FW;
 using RENNONOR.Core.Products.Workflows.InputOutputs.FWUpdate;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Products.Workflows.Update.Tasks;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Products.IOMessages;
-using RENNONOR.Core.Products.IOMessages.Bootloader;
-using RENNONOR.Core.Products.IOMessages.Bootloader.Constants;
 
 namespace RENNONOR.Core.Products.Halo.Endpoints.HaloP
 {

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Halo.Listeners;
-using RENNONOR.Core.Products.Halo.Messages.CommsHub.InternalMessages;
 using RENNONOR.Core.Products.Endpoints;
-using RENNONOR.Core.Platform.Listeners.Device;
 using static RENNONOR.Core.Products.IOMessages.DIAG.Constants;
-using RENNONOR.Core.Products.IOMessages.DIAG.QueryMessages;
-using RENNONOR.Core.Products.IOMessages.DIAG.SetMessages;
-using RENNONOR.Core.Products.Listeners.IOMessage;
-using RENNONOR.Core.Products.Messages;
 
 namespace RENNONOR.Core.Products.Halo.Endpoints.HaloX {
     /// <summary>

@@ -1,5 +1,4 @@
 using RENNONOR.Core.Products.Workflows.InputOutputs;
-using RENNONOR.RENNONORCore.Common.Util;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.InputOutputs
 {

@@ -1,13 +1,11 @@
 using Newtonsoft.Json.Linq;
 using RENNONOR.Core.Network;
-using RENNONOR.Core.Network.ModelControllers;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.Workflows.Tasks;
-using RENNONOR.Core.Utility;
 using System;
 using Xamarin.Forms;
 

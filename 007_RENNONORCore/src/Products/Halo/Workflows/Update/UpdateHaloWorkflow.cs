@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using RENNONOR.Core.Common;
 using RENNONOR.Core.Products.Halo.Workflows.Tasks.Update;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.InputOutputs;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENNONOR.Core.Managers;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Endpoints;
 

@@ -6,7 +6,6 @@ using RENNONOR.Core.Products.Viper.Settings;
 using RENNONOR.Core.Products.Viper.Workflows.InputOutputs;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Products.Workflows.Tasks;
-using RENNONOR.Core.RENNONORTimer.Interfaces;
 
 namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
 {

@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using RENNONOR.Core.Network;
 using RENNONOR.Core.Network.Client;
-using RENNONOR.Core.Products.DAO;
 using RENNONOR.Core.Products.Workflows.Tasks;
 
 namespace RENNONOR.Core.Products.Workflows.AppVersion.Tasks

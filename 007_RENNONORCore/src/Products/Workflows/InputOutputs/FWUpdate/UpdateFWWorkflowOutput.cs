@@ -1,4 +1,3 @@
-using RENNONOR.Core.Extensions;
 using RENNONOR.Core.Products.Workflows.Tasks;
 
 namespace RENNONOR.Core.Products.Workflows.InputOutputs.FWUpdate

@@ -1,4 +1,3 @@
-using RENNONOR.Core.Products.Workflows.Tasks.Download;
 using RENNONOR.Core.Products.Workflows.Update.Tasks;
 
 namespace RENNONOR.Core.Products.Workflows.Tasks.Update

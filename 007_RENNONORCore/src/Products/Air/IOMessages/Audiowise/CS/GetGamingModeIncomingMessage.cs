@@ -1,5 +1,4 @@
 using RENNONOR.Core.Products.IOMessages;
-using RENNONOR.Tools;
 
 namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.CS
 {

@@ -1,6 +1,5 @@
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Products.IOMessages;
-using RENNONOR.Tools;
 
 namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.CS
 {

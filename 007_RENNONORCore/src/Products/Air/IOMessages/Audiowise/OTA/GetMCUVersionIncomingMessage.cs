@@ -1,6 +1,5 @@
 using System;
 using RENNONOR.Core.Products.IOMessages;
-using RENNONOR.Tools;
 
 namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.OTA
 {

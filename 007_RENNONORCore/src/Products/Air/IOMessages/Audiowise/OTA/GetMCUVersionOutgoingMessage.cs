@@ -1,7 +1,6 @@
 using System;
 using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Products.IOMessages;
-using RENNONOR.Tools;
 
 namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.OTA
 {

@@ -1,6 +1,5 @@
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.Workflows.Tasks;
-using Microsoft.AppCenter.Crashes;
 using System.Threading;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
-using RENNONOR.RENNONORCore.Common.Util;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.InputOutputs.NBands
 {

@@ -8,7 +8,6 @@ using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.IOMessages.DIAG;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Workflows.Tasks;
-using RENNONOR.RENNONORCore.Common.Util;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using Constants = RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
