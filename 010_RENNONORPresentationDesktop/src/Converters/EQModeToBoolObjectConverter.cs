@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 using Xamarin.Forms;
 

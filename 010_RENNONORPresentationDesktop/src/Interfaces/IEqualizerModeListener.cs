@@ -1,7 +1,7 @@
 using RENNONOR.Core.Products;
 
 using System;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Presentation.Desktop.Interfaces
 {

@@ -1,4 +1,4 @@
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Presentation.Desktop.Interfaces.Halo
 {

@@ -1,5 +1,5 @@
 using RENNONOR.Core.Products.Halo;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using System.Collections.Generic;
 
 namespace RENNONOR.Presentation.Desktop.Interfaces.Halo

@@ -1,5 +1,5 @@
 using RENNONOR.Core.Products;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Presentation.Desktop.Interfaces.Halo
 {

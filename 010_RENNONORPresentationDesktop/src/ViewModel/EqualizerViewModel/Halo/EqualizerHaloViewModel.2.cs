@@ -5,7 +5,7 @@ using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Presentation.Desktop.Interfaces;
 using RENNONOR.Presentation.Desktop.Interfaces.Halo;
 

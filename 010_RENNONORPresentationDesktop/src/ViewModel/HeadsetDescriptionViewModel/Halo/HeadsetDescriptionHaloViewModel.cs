@@ -4,7 +4,7 @@ using Xamarin.Forms;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Presentation.Desktop.Interfaces.Halo;
 using RENNONOR.Presentation.Desktop.Localization;
 

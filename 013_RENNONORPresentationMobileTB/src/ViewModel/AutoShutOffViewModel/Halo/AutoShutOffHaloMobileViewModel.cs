@@ -21,7 +21,7 @@ using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Core.Products.Phantom;
 using RENNONOR.Core.Products.Stealth;
 using RENNONOR.Core.Products.Stealth.Listeners;
-using RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
 using RENNONOR.Core.ViewModel.Utilities;
 using RENNONOR.Presentation.Mobile.ViewModel;
 

@@ -11,8 +11,8 @@ using Xamarin.Forms;
 using static RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo.BaseCustomPresetViewModel;
 
 using Device = Xamarin.Forms.Device;
-using RENNONOR.Core.ViewModel.HaloViewModel.Types;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.Halo
 {

@@ -10,8 +10,8 @@ using static RENNONOR.Core.Products.Utilities;
 using Xamarin.Forms;
 
 using static RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo.BaseCustomPresetViewModel;
-using RENNONOR.Core.ViewModel.HaloViewModel.Types;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomMicPreset.Halo
 {

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using RENNONOR.Core;
 using RENNONOR.Core.Products.Halo;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Presentation.Mobile.ViewModel;

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Core.ViewModel.Utilities;

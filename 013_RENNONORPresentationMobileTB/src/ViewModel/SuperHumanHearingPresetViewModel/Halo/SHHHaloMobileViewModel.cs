@@ -9,7 +9,7 @@ using Xamarin.Forms.Internals;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Core.ViewModel.Utilities;

@@ -1,7 +1,7 @@
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloP;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Presentation.Desktop.Interfaces.Halo;
 using RENNONOR.Presentation.Desktop.Localization;
 

@@ -2,7 +2,7 @@ using System;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloX;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Presentation.Desktop.Interfaces.Halo;
 using RENNONOR.Presentation.Desktop.Localization;
 

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Input;
 using RENNONOR.Core.Localization;
 using RENNONOR.Core.Products;
-using RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
 using RENNONOR.Presentation.Mobile.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

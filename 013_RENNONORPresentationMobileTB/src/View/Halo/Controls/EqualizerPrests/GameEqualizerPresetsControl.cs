@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
 using RENNONOR.Core.Products;
 
 using RENNONOR.Presentation.Mobile.Localization;

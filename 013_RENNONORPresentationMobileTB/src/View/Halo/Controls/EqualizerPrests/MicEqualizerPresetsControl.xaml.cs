@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;
-using RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
 using Xamarin.Forms;
 using RENNONOR.Presentation.Mobile.Localization;
 

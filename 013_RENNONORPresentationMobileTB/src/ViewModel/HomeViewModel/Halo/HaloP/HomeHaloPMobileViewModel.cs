@@ -3,7 +3,7 @@ using RENNONOR.Core;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo;
 using RENNONOR.Core.Products.Halo.HaloP;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Presentation.Mobile;
 using RENNONOR.Presentation.Mobile.TB.TB_Localization;

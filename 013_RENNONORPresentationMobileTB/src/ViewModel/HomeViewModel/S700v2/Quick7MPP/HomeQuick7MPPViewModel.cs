@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.S700v2;
-using RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.S700v2.Listeners;
 using RENNONOR.Core.Products.S700v2.Quick7MPP;
 using RENNONOR.Presentation.Mobile.Localization;
