@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Viper;
-using RENNONOR.Core.Services.UserProfile;
 using RENNONOR.Core.Storage;
 using Xamarin.Essentials;
 

@@ -2,7 +2,6 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using RENNONOR.Core;
 using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Extensions;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products.Workflows.AppVersion.Update;
 using RENNONOR.Core.Products.Workflows.EventArgs;
@@ -12,7 +11,6 @@ using RENNONOR.Core.Services.InstallExternal;
 using RENNONOR.Core.Services.Resign;
 using RENNONOR.Core.Utilities;
 using RENNONOR.Presentation.Desktop.Localization;
-using RENNONOR.Core.ViewModel.CameraSetup.Discover;
 using RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
 

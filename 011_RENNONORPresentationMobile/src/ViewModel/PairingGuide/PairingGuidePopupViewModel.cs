@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using RENNONOR.Core.Services.ConnectStatus;
-using RENNONOR.Presentation.Mobile.Components.CustomEntry;
-using RENNONOR.Presentation.Mobile.Views;
 using Xamarin.Essentials;
 
 using Xamarin.Forms;
@@ -13,10 +11,6 @@ using static Xamarin.Forms.Device;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core;
 using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
-using RENNONOR.Core.Managers.ErrorCodes;
-using RENNONOR.Core.Services.SupportContacts;
-using RENNONOR.Core.Services.PopUpServices;
-using RENNONOR.Core.Services.PopUpServices.Objects;
 using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide.Objects;
 
 namespace RENNONOR.Presentation.Mobile.ViewModel.PairingGuide

@@ -1,10 +1,8 @@
-using RENNONOR.Presentation.Mobile.TB.CustomRenderers;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo;
 using Xamarin.Forms;
 using RENNONOR.Presentation.Mobile.TB.View.Halo.Controls;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using static Xamarin.Essentials.Platform;
-using RENNONOR.Presentation.Mobile.Services.Settings;
 
 namespace RENNONOR.Presentation.Mobile.TB.View.Halo
 {

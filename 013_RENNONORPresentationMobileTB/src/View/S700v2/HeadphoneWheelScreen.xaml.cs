@@ -1,5 +1,4 @@
 using RENNONOR.Presentation.Mobile.TB.Behaviors;
-using RENNONOR.Presentation.Mobile.View.Connection;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

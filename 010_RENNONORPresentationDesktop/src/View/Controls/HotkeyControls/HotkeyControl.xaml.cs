@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using RENNONOR.Core.Hotkeys;
 using RENNONOR.Presentation.Desktop.View.Controls.Images;
 using RENNONOR.Presentation.Desktop.Localization;
-using static RENNONOR.Core.Hotkeys.HotkeysTypes;
 using System.Timers;
 
 namespace RENNONOR.Presentation.Desktop.View.Controls.HotkeyControls

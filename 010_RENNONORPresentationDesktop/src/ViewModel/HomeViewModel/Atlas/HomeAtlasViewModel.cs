@@ -13,8 +13,6 @@ using RENNONOR.Core.Services.Validations;
 using RENNONOR.Core.ViewModel.HomeViewModel;
 using RENNONOR.Presentation.Desktop.Interfaces;
 using RENNONOR.Presentation.Desktop.Localization;
-using RENNONOR.Presentation.Desktop.Services.DialogManager;
-using RENNONOR.Presentation.Desktop.Services.GeneralUtilities;
 using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
 using RENNONOR.Presentation.Desktop.ViewModel.HeadtrackingViewModel;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas.Utilities;

@@ -11,7 +11,6 @@ using RENNONOR.Core.Products.Halo;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
 using RENNONOR.Core.Products.Listeners;
-using RENNONOR.Core.ViewModel.Manager;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo

@@ -1,6 +1,5 @@
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloP;
-using RENNONOR.Presentation.Desktop.Enums;
 using RENNONOR.Presentation.Desktop.Interfaces;
 
 namespace RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo.HaloP

@@ -1,6 +1,5 @@
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloX;
-using RENNONOR.Presentation.Desktop.Enums;
 using RENNONOR.Presentation.Desktop.Interfaces;
 
 

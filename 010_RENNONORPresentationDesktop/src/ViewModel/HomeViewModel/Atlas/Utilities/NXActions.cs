@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using RENNONOR.Core.Android.Notification;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Atlas;
 using RENNONOR.Core.ViewModel;
 using RENNONOR.Presentation.Desktop.Interfaces;
 using RENNONOR.Presentation.Desktop.Localization;
-using RENNONOR.Presentation.Desktop.Utilis;
 using RENNONOR.Presentation.Desktop.View;
 
 namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas.Utilities
