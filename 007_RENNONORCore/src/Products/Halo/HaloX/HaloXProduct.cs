@@ -2,16 +2,15 @@ using System;
 using System.Collections.Generic;
 using RENNONOR.Core.Products.Halo.Endpoints.HaloX;
 using RENNONOR.Core.Products.Halo.IOMessages;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Listeners;
 using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Workflows;
 using RENNONOR.Core.Products.Settings;
-using RENNONOR.Core.Products.Settings.Settings;
-using RENNONOR.Core.Products.Settings.UnitsOfMeasure;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Utilities;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Halo.Settings.ChatBoostEnabledSetting;
 
 namespace RENNONOR.Core.Products.Halo.HaloX
 {
@@ -152,9 +151,9 @@ namespace RENNONOR.Core.Products.Halo.HaloX
             get
             {
                 var settings = base.MockSettings;
-                settings.Add(new ChatBoostVolumeSetting(Utilities.Utilities.Random((byte)0, (byte)100)));
-                settings.Add(new ChatBoostEnabledSetting(Utilities.Utilities.Random(0f, 1f) > 0.5));
-                settings.Add(new Settings.GameChatMixLevelSetting(Utilities.Utilities.Random(0f, 1f)));
+                settings.Add(new ChatBoostVolumeSetting(Core.Utilities.Utilities.Random((byte)0, (byte)100)));
+                settings.Add(new ChatBoostEnabledSetting(Core.Utilities.Utilities.Random(0f, 1f) > 0.5));
+                settings.Add(new Settings.GameChatMixLevelSetting(Core.Utilities.Utilities.Random(0f, 1f)));
                 return settings;
             }
         }

@@ -1,5 +1,4 @@
 using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Products.Halo.IOMessages.DAC;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
 
 namespace RENNONOR.Core.Products.Halo.Settings
@@ -7,7 +6,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 	/// <summary>
 	/// Setting to globally define the basic EQ to use.
 	/// </summary>
-	public class GameBasicEQSetting : Settings.ProductSetting, IAnalyticSetting
+	public class GameBasicEQSetting : Products.Settings.ProductSetting, IAnalyticSetting
 	{
 		/// <summary>
 		/// Preset EQ.

@@ -3,11 +3,13 @@ using System.Linq;
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.Settings;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
-using RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Core.Products.Halo.Settings;
 using RENNONOR.Core.Products.Halo.Settings.NBand;
 using RENNONOR.Core.Products.Halo.IOMessages.DIAGNBand;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants.AUDIO_PATH;
+using ChatBoostEnabledSetting = RENNONOR.Core.Products.Halo.Settings.ChatBoostEnabledSetting;
+using MicMonitorLevelSetting = RENNONOR.Core.Products.Halo.Settings.MicMonitorLevelSetting;
 
 namespace RENNONOR.Core.Products.Halo.Workflows.Tasks
 {
