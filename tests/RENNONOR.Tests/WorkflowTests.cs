@@ -1,6 +1,3 @@
-// Enabled once the Core compiles Workflow, WorkflowManager and WorkflowTask (they need types from
-// other parts of issue 3): build with -p:DefineConstants=WORKFLOW_READY until then.
-#if WORKFLOW_READY
 using System;
 using System.Threading.Tasks;
 using RENNONOR.Core.Products.Workflows;
@@ -85,4 +82,3 @@ namespace RENNONOR.Tests
         }
     }
 }
-#endif

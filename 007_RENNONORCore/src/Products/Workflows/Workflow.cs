@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
-using RENNONOR.Core.Products.Endpoints;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Utilities;
 
