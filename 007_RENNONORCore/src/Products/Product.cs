@@ -19,7 +19,7 @@ using System.Timers;
 using System.Linq;
 using static RENNONOR.Products.Settings.ProductSetting;
 
-namespace RENNONOR.Products
+namespace RENNONOR.Core.Products
 {
     /// <summary>
     /// Abstract base for one headset model. The base versions of the template members throw
