@@ -392,15 +392,6 @@ namespace RENNONOR.Products.S700v2
         // The settings change listener
         public IS700v2SettingsListener SettingsListener { get; set; }
 
-        // The update timer
-        protected Timer PollSettingsTimer { get; set; }
-        protected virtual double PollSettingsInterval
-        {
-            get
-            {
-                return 1000.0;
-            }
-        }
 
         // ================================================================================ //
         // Product                                                                          //
@@ -518,77 +509,6 @@ namespace RENNONOR.Products.S700v2
             _stashedActiveGamePreset = null;
         }
 
-        // -------------------------------------------------------------------------------- //
-        // Setting prolling                                                                 //
-        // -------------------------------------------------------------------------------- //
-
-        // Start the polling settings timer
-        protected virtual void StartPollSettingsTimer() {
-            // Stopping first disposes any earlier timer, so repeated loads never leave two timers
-            // polling at once.
-            this.StopPollSettingsTimer();
-            Logger.T("StartPollSettingsTimer()");
-            // This local variable shadows the PollSettingsTimer property; the property is only
-            // assigned once the timer is fully configured and running.
-            System.Timers.Timer PollSettingsTimer = new System.Timers.Timer(PollSettingsInterval);
-            PollSettingsTimer.Elapsed += OnPollSettingsTimer;
-            PollSettingsTimer.AutoReset = true;
-            PollSettingsTimer.Enabled = true;
-            this.PollSettingsTimer = PollSettingsTimer;
-        }
-
-        // Stop the polling settings timer
-        protected virtual void StopPollSettingsTimer() {
-            Logger.T("StopPollSettingsTimer()");
-            if (this.PollSettingsTimer != null) {
-                this.PollSettingsTimer.Stop();
-                this.PollSettingsTimer.Dispose();
-            }
-            this.PollSettingsTimer = null;
-        }
-
-        // Handle the update timer firing
-        protected virtual void OnPollSettingsTimer(Object source, ElapsedEventArgs args)
-        {
-            Logger.T("OnPollSettingsTimer()");
-            // The Elapsed event fires on a thread-pool thread, so each tick only hands a poll
-            // workflow to the WorkflowManager and does no work here.
-            this.WorkflowManager.Run(
-                new PollSettingsWorkflow(
-                    new PollSettingsWorkflowInput(this)
-                )
-            );
-        }
-
-        // Called when the settings have been polled
-        protected virtual void OnSettingsPolled(HashSet<ProductSetting> settings)
-        {
-            // Only pass settings that changed from the last known good settings and are not pending...
-            try
-            {
-                foreach (ProductSetting setting in settings)
-                {
-                    Type settingType = setting.GetType();
-                    // Setting types with no last-known-good entry are skipped entirely, so a new
-                    // type first seen while polling is never reported.
-                    if (this.LastKnownGoodSettings.ContainsKey(settingType))
-                    {
-                        ProductSetting lastKnownGoodSetting = this.LastKnownGoodSettings[settingType];
-                        // Settings whose type still has an apply pending are skipped, so a poll
-                        // returning the old device value cannot override a change the user just
-                        // made.
-                        if (!setting.Equals(lastKnownGoodSetting) && !this.PendingSettings.Contains(setting.GetType()))
-                        {
-                            this.OnSettingUpdated(setting, true);
-                        }
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                Logger.E(String.Format("Exception: {0}", e));
-            }
-        }
 
         protected override void Load(LoadProductWorkflowInput input)
         {
