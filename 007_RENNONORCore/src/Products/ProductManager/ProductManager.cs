@@ -204,10 +204,10 @@ namespace RENNONOR.Core.Products.ProductManager
 
                 foreach (Product product in _supportedProducts)
                 {
-                    product.Available -= OnProductAvailable;
-                    product.Unavailable -= OnProductUnavailable;
-                    product.Available += OnProductAvailable;
-                    product.Unavailable += OnProductUnavailable;
+                    product.ProductAvailable -= OnProductAvailable;
+                    product.ProductUnavailable -= OnProductUnavailable;
+                    product.ProductAvailable += OnProductAvailable;
+                    product.ProductUnavailable += OnProductUnavailable;
 
                     foreach (ProductEndpoint endpoint in product.Endpoints)
                     {
