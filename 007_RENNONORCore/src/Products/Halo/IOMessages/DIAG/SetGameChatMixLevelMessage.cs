@@ -1,0 +1,45 @@
+using System;
+using RENNONOR.Core.Products.IOMessages.DIAG;
+
+namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
+{
+    /// <summary>
+    /// Sets the game/chat mix level: SET_EFFECTS (0xB8), sub-command SET_GAME_CHAT_MIX_LEVEL
+    /// (0x0a), payload[0] = the serialized level. The device acknowledges it with a plain DIAG
+    /// response.
+    /// </summary>
+    public class SetGameChatMixLevelOutgoingMessage : OutgoingDIAGMessage
+    {
+        public byte SerializedLevel { get; set; }
+
+        public override byte CommandID
+        {
+            get { return (byte)Constants.COMMAND_ID.SET_EFFECTS; }
+        }
+
+        public override byte SubCommandID
+        {
+            get { return (byte)Constants.SET_EFFECTS_SUBCOMMAND_ID.SET_GAME_CHAT_MIX_LEVEL; }
+        }
+
+        public override Type ResponseMessageType
+        {
+            get { return typeof(IncomingDIAGMessage); }
+        }
+
+        public override byte[] Payload
+        {
+            get
+            {
+                byte[] payload = base.Payload;
+                payload[0] = SerializedLevel;
+                return payload;
+            }
+        }
+
+        public SetGameChatMixLevelOutgoingMessage(byte serializedLevel)
+        {
+            SerializedLevel = serializedLevel;
+        }
+    }
+}
