@@ -83,7 +83,7 @@ namespace RENNONOR.Core.Products
         }
     }
 
-    public static class Utilities
+    public static partial class Utilities
     {
         /// <summary>
         /// Copies every byte of newBytes onto the end of existingList in order. A null argument
@@ -308,6 +308,22 @@ namespace RENNONOR.Core.Products
                 }
             }
             return str;
+        }
+
+        /// <summary>
+        /// True when a Halo firmware version is an MP (mass production) release. Nothing in the
+        /// Halo code gives the MP version numbers, so the rule is the one the Core already applies
+        /// to MP firmware (GetMCUVersionTask): a zero major number with any other field nonzero.
+        /// An all-zero version is invalid, and a null (unknown) version is not an MP release.
+        /// </summary>
+        public static bool IsHaloMPRelease(this Version version)
+        {
+            if (version == null)
+            {
+                return false;
+            }
+
+            return version.Major == 0 && (version.Minor != 0 || version.Release != 0 || version.Optional != 0);
         }
 
         public static Version ParseStringVersion(this string versionString){

@@ -95,7 +95,7 @@ namespace RENNONOR.Core.Products.S700v2
                 var set = base.MockSettings;
                 // Master volume is a 0 to 31 step count, unlike the 0 to 1 float levels in the
                 // base set.
-                set.Add(new MasterVolumeSetting(Core.Utilities.Utilities.Random(0, 31)));
+                set.Add(new MasterVolumeSetting((ushort)Core.Utilities.Utilities.Random(0, 31)));
                 set.Add(new S700v2RemappableEncoderFunctionSetting(S700V2_REMAPPABLE_ENCODER_FUNCTION.MIC_MONITOR_LEVEL));
                 return set;
             }

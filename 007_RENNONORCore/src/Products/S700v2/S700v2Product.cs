@@ -609,7 +609,7 @@ namespace RENNONOR.Core.Products.S700v2
             {
                 return new HashSet<ProductSetting>()
                 {
-                    new BatteryInfoSetting(Core.Utilities.Utilities.Random(0, 100), Core.Utilities.Utilities.Random(0, 1.0f) > 0.5),
+                    new BatteryInfoSetting((byte)Core.Utilities.Utilities.Random(0, 100), Core.Utilities.Utilities.Random(0, 1.0f) > 0.5),
                     new ConsoleConnectionSetting(Core.Utilities.Utilities.Random(0, 1.0f) > 0.5),
                     new SHHEnabledSetting(Core.Utilities.Utilities.Random(0, 1.0f) > 0.5f),
                     new SHHLevelSetting(Core.Utilities.Utilities.Random(0, 1.0f)),

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace RENNONOR.Core.Products.Halo.Settings.NBand
+{
+    /// <summary>
+    /// N-band EQ of the game audio path: the live curve and the presets saved on the headset.
+    /// </summary>
+    public class GameNBandEQSetting : NBandEQSetting
+    {
+        public GameNBandEQSetting(AdvancedEQ active, Dictionary<int, AdvancedEQ> saved) : base(active, saved)
+        {
+        }
+
+        /// <summary>
+        /// A read-back of the live curve only; Saved stays null.
+        /// </summary>
+        public GameNBandEQSetting(AdvancedEQ active)
+        {
+            Active = active;
+        }
+
+        /// <summary>
+        /// Active and Saved stay null until the caller assigns them.
+        /// </summary>
+        public GameNBandEQSetting()
+        {
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Products.Halo.IOMessages.DIAG;
+
+namespace RENNONOR.Core.Products.Halo.Settings
+{
+	/// <summary>
+	/// Setting to define the function for remappable buttons in PC mode.
+	/// </summary>
+	public class PCModeRemappableButtonFunctionSetting : Products.Settings.ProductSetting, IAnalyticSetting
+	{
+		/// <summary>
+		/// Read-only after construction, so the hash stays stable.
+		/// </summary>
+		public Constants.REMAPPABLE_BUTTON_FUNCTION Function { get; private set; }
+
+		public PCModeRemappableButtonFunctionSetting(Constants.REMAPPABLE_BUTTON_FUNCTION funtion)
+		{
+			Function = funtion;
+		}
+
+		/// <summary>
+		/// Another instance compares by Function alone; any other type goes to the base comparison.
+		/// </summary>
+		public override bool Equals(object another)
+		{
+			var setting = another as PCModeRemappableButtonFunctionSetting;
+			if ((object)setting != null)
+				return Function == setting.Function;
+			return base.Equals(another);
+		}
+
+		/// <summary>
+		/// The hash is the enum's integer value.
+		/// </summary>
+		public override int GetHashCode() => (int)Function;
+
+		public override string ToString()
+		{
+			return string.Format("<{0}>: Function: {1}",
+				GetType().Name,
+				Function);
+		}
+
+		/// <summary>
+		/// Calls Equals on the left operand, so the left side must not be null.
+		/// </summary>
+		public static bool operator ==(PCModeRemappableButtonFunctionSetting lhs, PCModeRemappableButtonFunctionSetting rhs) => lhs.Equals(rhs);
+
+		public static bool operator !=(PCModeRemappableButtonFunctionSetting lhs, PCModeRemappableButtonFunctionSetting rhs) => !lhs.Equals(rhs);
+
+		/// <summary>
+		/// Logs the enum member name.
+		/// </summary>
+		public string AnalyticLogValue => Function.ToString();
+
+		public virtual bool BroadcastAnalyticValue => true;
+	}
+}
