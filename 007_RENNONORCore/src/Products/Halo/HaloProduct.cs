@@ -26,6 +26,7 @@ using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Storage;
 using RENNONOR.Core.Utilities;
 using MicMonitorLevelSetting = RENNONOR.Core.Products.Halo.Settings.MicMonitorLevelSetting;
+using PollSettingsWorkflow = RENNONOR.Core.Products.Halo.Workflows.PollSettingsWorkflow;
 
 namespace RENNONOR.Core.Products.Halo
 {
