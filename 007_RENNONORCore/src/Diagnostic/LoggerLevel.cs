@@ -12,6 +12,9 @@ namespace RENNONOR.Core.Diagnostic
 		WARN,
 		ERROR,
 		CRITICAL,
-		OFF
+		OFF,
+
+		// The level a logger has before one is set (its enum default).
+		Default = TRACE
 	}
 }

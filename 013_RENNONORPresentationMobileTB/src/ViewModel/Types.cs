@@ -20,12 +20,6 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel
         UNKNOWN
     }
 
-    public enum RATING_TYPE : byte
-    {
-        RATING_STORE,
-        RATING_FEEDBACK,
-        NONE
-    }
     public enum FEEDBACK_MODE : byte
     {
         FEEDBACK_SUPPORT,

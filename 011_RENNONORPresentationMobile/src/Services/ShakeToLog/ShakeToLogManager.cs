@@ -7,6 +7,8 @@ using Xamarin.Essentials;
 
 namespace RENNONOR.Presentation.Mobile.Services.ShakeToLog
 {
+    using Accelerometer = Xamarin.Essentials.Accelerometer;
+
     /// <summary>
     /// Watches the accelerometer's shake event and offers to send logs, at most once every
     /// MIN_SHAKE_INTERVAL milliseconds.

@@ -1,0 +1,10 @@
+namespace RENNONOR.Presentation.Mobile.Services.Accelerometer
+{
+    public interface IAccelerometer
+    {
+        /// <summary>
+        /// Starts or stops listening for shakes, as the logger's shake-to-log setting says.
+        /// </summary>
+        void UpdateShakeToLog();
+    }
+}
