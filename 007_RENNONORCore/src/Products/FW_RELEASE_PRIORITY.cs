@@ -8,6 +8,11 @@ namespace RENNONOR.Core.Products
 		NONE = 0,
 		LOW,
 		NORMAL,
-		CRITICAL
+		CRITICAL,
+
+		// The mobile app's names: a recommended release is a normal one, a mandatory release a
+		// critical one.
+		RECOMMENDED = NORMAL,
+		MANDATORY = CRITICAL
 	}
 }

@@ -233,6 +233,14 @@ namespace RENNONOR.Core.ViewModel
         }
 
         /// <summary>
+        /// Detaches this view model from the product manager's events.
+        /// </summary>
+        public virtual void Dispose()
+        {
+            UnregisterEventHandlers();
+        }
+
+        /// <summary>
         /// Call method to launch webpage in webbrowserview in app or launch in separate app(System dependent).
         /// </summary>
         /// <param name="uri"></param>

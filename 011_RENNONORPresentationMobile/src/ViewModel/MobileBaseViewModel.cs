@@ -131,7 +131,7 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
             {
                 ViewModelResign = DependencyService.Get<IViewModelResignedService>();
             }
-            ViewModelResign.OnViewModelResigned(product);
+            ViewModelResign.OnViewModelResigned(product, null, null);
         }
 
         /// <summary>

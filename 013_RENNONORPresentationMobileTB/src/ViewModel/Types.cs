@@ -19,24 +19,4 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel
         DISCONNECT,
         UNKNOWN
     }
-
-    public enum RATING_TYPE : byte
-    {
-        RATING_STORE,
-        RATING_FEEDBACK,
-        NONE
-    }
-    public enum FEEDBACK_MODE : byte
-    {
-        FEEDBACK_SUPPORT,
-        FEEDBACK_FEEDBACK,
-        FEEDBACK_IMPROVE
-    }
-    public enum FEEDBACK_TYPE_MODE : byte
-    {
-        SUGGESTION,
-        REPORT_BUG,
-        CONNECTIVITY_ISSUE,
-        OTHER
-    }
 }

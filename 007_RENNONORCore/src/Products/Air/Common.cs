@@ -62,6 +62,10 @@ namespace RENNONOR.Core.Products.Air
         TRIPLE_TAP,
         HOLD_2_SECONDS,
         DOUBLE_TAP_THEN_LONG_HOLD,
+
+        // The mobile app's labels for the last two actions, in the same order.
+        HOLD_TAP_X_SECONDS = HOLD_2_SECONDS,
+        SHORT_TAPS = DOUBLE_TAP_THEN_LONG_HOLD,
     }
 
     /// <summary>

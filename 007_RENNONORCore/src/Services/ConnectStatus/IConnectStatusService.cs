@@ -21,7 +21,13 @@ namespace RENNONOR.Core.Services.ConnectStatus
             /// </summary>
             ApplicationIsAndroidAndBackgroundUpdating = 7,
             HeadsetUpdated = 8,
-            Unknown = 9
+            Unknown = 9,
+            // The mobile app's states: nothing to report (a fresh search), the product connected,
+            // the product lost while in use, back on the discovery screen after an update.
+            None = 10,
+            CONNECTED = 11,
+            DEVICE_LOST = 12,
+            ON_DISCOVERY_SCREEN = 13
         }
     }
 }

@@ -7,28 +7,31 @@ using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
-using Rg.Plugins.Popup.Services;
+using RENNONOR.Core;
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Diagnostic;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.UnsupportedProducts.Elite800;
+using RENNONOR.Core.Services.ClassicBluetoothStatus;
+using RENNONOR.Core.Services.DevicePermissions;
+using RENNONOR.Core.Services.Market;
+using RENNONOR.Core.Services.Resign;
+using RENNONOR.Core.Storage;
+using RENNONOR.Core.ViewModel;
+using RENNONOR.Presentation.Mobile.Localization;
+using RENNONOR.Presentation.Mobile.Services.Dialog;
+using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
 
-using RENNONOR.HSAnalytics;
-using RENNONOR.Locator;
-using RENNONOR.Platform;
-using RENNONOR.Products;
-using RENNONOR.Products.Viper;
-using RENNONOR.Products.S700v2;
-using RENNONOR.Products.S700v1;
-using RENNONOR.Resources.Localization;
-using RENNONOR.Services.ClassicBluetoothStatus;
-using RENNONOR.Services.DevicePermissions;
-using RENNONOR.Services.Market;
-using RENNONOR.View.Dialogs.Mobile;
-using RENNONOR.ViewModel;
-
-namespace RENNONOR.ViewModel
+namespace RENNONOR.Presentation.Mobile.ViewModel.LandingViewModel
 {
-    using Diagnostic;
-    using RENNONOR.Products.Listeners;
-
-    public class LandingViewModel : BaseViewModel, IProductLoadListener
+    /// <summary>
+    /// The first screen: checks Bluetooth, location and the permissions, searches for a headset
+    /// through the product manager, loads the first one that becomes available and then hands it
+    /// to the app's home screen.
+    /// </summary>
+    public class LandingViewModel : MobileBaseViewModel
     {
         #region constants
 
@@ -46,25 +49,28 @@ namespace RENNONOR.ViewModel
 
         protected Product Product { get; set; }
 
-        public SLPermissionType AndroidSLPermissionType { get; set; } = SLPermissionType.Denied;
+        public SL_PERMISSION_TYPE AndroidSLPermissionType { get; set; } = SL_PERMISSION_TYPE.Denied;
 
         #endregion
 
         #region private properties
 
-        private IConnectivitySettings _connectivitySettings;
+        private IConnectivitySettingsService _connectivitySettings;
 
-        private IPermissionsManager _permissionsManager;
-
-        private IIODeviceManager _deviceManager;
+        private IPermissionsManagerService _permissionsManager;
 
         private IMarketService _marketService;
+
+        private IPersistentState _persistentState;
+
+        /// <summary>
+        /// The unsupported Elite 800 the product manager last reported, if any.
+        /// </summary>
+        private Product _e800Product;
 
         private bool _hasTurnOnSettings;
 
         private bool _hasCallStartDiscovery;
-
-        private bool _isError133AlertDialogShowed;
 
         private bool _isE800AlertDialogShowed;
 
@@ -80,14 +86,9 @@ namespace RENNONOR.ViewModel
 
         public LandingViewModel() : base()
         {
-            IsFakeLoadEnabled = (
-                GlobalState.Instance.RunMode == RUN_MODE.DEVELOPMENT
-                && (Configuration.DevelopmentOptions & DEVELOPMENT_OPTION.FAKE_CONNECT_BUTTONS) != 0
-                && System.Diagnostics.Debugger.IsAttached
-            );
-            _deviceManager = DependencyService.Get<IIODeviceManager>();
-            _connectivitySettings = DependencyService.Get<IConnectivitySettings>();
-            _permissionsManager = DependencyService.Get<IPermissionsManager>();
+            _connectivitySettings = DependencyService.Get<IConnectivitySettingsService>();
+            _permissionsManager = DependencyService.Get<IPermissionsManagerService>();
+            _persistentState = RENNONORLocator.Instance.Resolve<IPersistentState>();
             _connectivitySettings.StateChange += AppAuthorizationStatusChange;
             AppVersionBuildNumber =
                 $"{GlobalState.Instance.BuildInfo.VersionString} ({GlobalState.Instance.BuildInfo.BuildString})";
@@ -125,6 +126,9 @@ namespace RENNONOR.ViewModel
                 // ResetState(false) keeps any product already set; it only restores the searching
                 // text and restarts the not-found timer.
                 ResetState(false);
+                // base.Start has registered for the product manager's events, so no product that
+                // discovery reports is missed. This also resumes the search after the E800 notice.
+                PrerequisitesMet(false);
             }
         }
 
@@ -139,14 +143,13 @@ namespace RENNONOR.ViewModel
                 Product = null;
                 Logger.D("");
             }
-            catch (NullReferenceException nullReferenceException)
+            catch (Exception resignException) when (resignException is NullReferenceException || resignException is HardwareConnectionException)
             {
-                Logger.Error(nullReferenceException.Message);
-                RENNONORLocator.Instance.Resolve<IAnalyticsLogging>().SendLog(AnalyticsLogLevel.Error,
-                    "Error BaseViewModel().Resign() - " + nullReferenceException.Message);
+                Logger.Error(resignException.Message);
+                RENNONORLocator.Instance.Resolve<IAnalyticsLogger>().SendLog(AnalyticsLogLevel.Error,
+                    "Error BaseViewModel().Resign() - " + resignException.Message);
                 Logger.SubmitCondensedLog();
                 Product = null;
-                ProductManager.ConnectedProducts.Clear();
                 // Blocks the calling thread until the permission check finishes, because Resign is
                 // synchronous. The check can open a dialog or start discovery, and both complete
                 // before Resign returns.
@@ -158,27 +161,19 @@ namespace RENNONOR.ViewModel
 
         #region protected methods
 
-        protected override void OnProductConnected(Product product)
+        protected override void OnProductAvailable(Product product)
         {
             Logger.D($"{product}");
             // Only the first connected product is handled; a later connection while Product is set
             // is logged and ignored. Product is cleared only by ResetState(true) or Resign.
             if (Product == null)
             {
-                // safety check
-
-                // Attempt to fix occasional issue with multiple products added to ConnectedProducts
-                if (!ProductManager.ConnectedProducts.Any())
-                {
-                    ProductManager.ConnectedProducts.Add(product);
-                }
-
                 ClearAlertDialog();
                 OnProductFound(product);
                 // After a connection the next Start must check permissions again, so
                 // _hasTurnOnSettings is cleared and the Android result returns to its default of
                 // Denied.
-                AndroidSLPermissionType = SLPermissionType.Denied;
+                AndroidSLPermissionType = SL_PERMISSION_TYPE.Denied;
                 _hasTurnOnSettings = false;
             }
             else
@@ -188,7 +183,7 @@ namespace RENNONOR.ViewModel
             }
         }
 
-        protected override void OnProductDisconnected(Product product)
+        protected override void OnProductUnavailable(Product product)
         {
             Logger.D($"{product}");
             AnalyticsLogging.StartTimeTimmer();
@@ -199,32 +194,37 @@ namespace RENNONOR.ViewModel
             if (Product != null && product.ProductIdentifier == Product.ProductIdentifier)
             {
                 Logger.I("Previously found product has disconnected.");
+                UnregisterProductLoadCallbacks(Product);
                 ResetState(true);
             }
         }
 
-        protected override void OnProductConnecting(Product product)
+        /// <summary>
+        /// An unsupported headset was found. Only the Elite 800 is answered: its own app is
+        /// offered instead of loading it.
+        /// </summary>
+        protected override void OnUnsupportedProductAvailable(Product product)
         {
-            Logger.D($"product: {product}");
-            ClearAlertDialog();
-            ClearErrors(Localized.ConnectingDevice);
-            // Once a connection attempt starts, the not-found alert must not fire in the middle of
-            // connecting.
-            StopNotFoundAlertTimer();
-            AnalyticsLogging.StopTimeTimmer();
+            base.OnUnsupportedProductAvailable(product);
+            if (product is Elite800RXProduct)
+            {
+                _e800Product = product;
+                IsE800Present();
+            }
         }
 
         /// <summary>
-        /// forceDiscovery is passed on to StartDiscovery. A product that is already connected goes
-        /// straight down the connected path and no scan is started.
+        /// forceDiscovery is only logged: the product manager always starts a fresh scan. A product
+        /// that is already available goes straight down the connected path and no scan is started.
         /// </summary>
         public void PrerequisitesMet(bool forceDiscovery)
         {
-            Logger.D("[{0}] PrerequisitesMet()", GetType().Name);
-            if (ProductManager.ConnectedProducts.Count > 0)
+            Logger.D($"[{GetType().Name}] PrerequisitesMet(), forceDiscovery: {forceDiscovery}");
+            Product availableProduct = ProductManager.AvailableProducts.FirstOrDefault();
+            if (availableProduct != null)
             {
                 Logger.D("Found already connected product.");
-                OnProductConnected(ProductManager.ConnectedProducts[0]);
+                OnProductAvailable(availableProduct);
             }
             else
             {
@@ -235,7 +235,7 @@ namespace RENNONOR.ViewModel
                 if ((!Configuration.EnableBackgroundDisconnect) || GlobalState.Instance.IsAppInForeground)
                 {
                     Logger.D("Starting discovery...");
-                    _deviceManager.StartDiscovery(forceDiscovery);
+                    ProductManager.StartDiscovery();
                 }
             }
         }
@@ -244,7 +244,8 @@ namespace RENNONOR.ViewModel
         {
             Logger.T();
             ResetErrors();
-            bool isBluetoothOn = _connectivitySettings.IsBluetoothOn();
+            // Unknown (null) counts as off.
+            bool isBluetoothOn = _connectivitySettings.IsBluetoothOn() == true;
             var bluetoothStatus = _connectivitySettings.BluetoothStatus;
 
             // The live check and the cached status are both tested; either one reporting off shows
@@ -265,7 +266,7 @@ namespace RENNONOR.ViewModel
                 {
                     // The explanation dialog is shown only once per view model instance. Its OK
                     // button sets the flag and goes on to the location and permission check.
-                    if (!_permissionsManager.IsLocationPermissionAccepted() && !_isDroidLocationDialogAccepted)
+                    if (!_permissionsManager.ArePermissionsAccepted() && !_isDroidLocationDialogAccepted)
                     {
                         ShowInformativeLocationPermissionDialog();
                     }
@@ -295,17 +296,16 @@ namespace RENNONOR.ViewModel
             }
         }
 
-        private async System.Threading.Tasks.Task CheckAndroidPermissions(SLPermissionType permissionType,
+        private async System.Threading.Tasks.Task CheckAndroidPermissions(SL_PERMISSION_TYPE permissionType,
             bool forceDiscovery)
         {
             Logger.D($"permissionType: {permissionType}");
             switch (permissionType)
             {
-                case SLPermissionType.Granted: //start processing the search
-                    // Discovery starts before _hasTurnOnSettings is set. The Start call that
-                    // follows then takes its else branch and only resets the UI state and the
-                    // timer, without checking permissions again.
-                    PrerequisitesMet(forceDiscovery);
+                case SL_PERMISSION_TYPE.Granted: //start processing the search
+                    // _hasTurnOnSettings is set first, so the Start call that follows takes its
+                    // else branch: it resets the UI state and the timer and starts the search,
+                    // without checking permissions again.
                     _hasTurnOnSettings = true;
                     AndroidSLPermissionType = permissionType;
                     _hasCallStartDiscovery = true;
@@ -314,11 +314,11 @@ namespace RENNONOR.ViewModel
                     break;
                 // Denied and PermanentlyDenied show the same error; they differ only in the value
                 // kept in AndroidSLPermissionType.
-                case SLPermissionType.Denied:
+                case SL_PERMISSION_TYPE.Denied:
                     AndroidSLPermissionType = permissionType;
                     PermissionsRequiredError();
                     break;
-                case SLPermissionType.PermanentlyDenied: // show error message
+                case SL_PERMISSION_TYPE.PermanentlyDenied: // show error message
                     AndroidSLPermissionType = permissionType;
                     PermissionsRequiredError();
                     break;
@@ -347,9 +347,7 @@ namespace RENNONOR.ViewModel
                     SLConnectionError();
                     break;
                 case APP_AUTHORIZATION.ACCEPT:
-                    // Discovery is forced here, unlike the Android granted path, which passes on
-                    // the caller's forceDiscovery.
-                    PrerequisitesMet(true);
+                    // As on the Android granted path, Start then searches.
                     _hasTurnOnSettings = true;
                     _hasCallStartDiscovery = true;
                     await Start();
@@ -480,7 +478,6 @@ namespace RENNONOR.ViewModel
         private void ShowErrorMessage(string title, string body)
         {
             IsErrorVisible = true;
-            IsFakeLoadEnabled = false;
             Progress = 0;
             // IsErrorVisible was set true just above, so the progress bar and status text are
             // always hidden here.
@@ -494,7 +491,6 @@ namespace RENNONOR.ViewModel
         {
             IsShowSettingsVisible = true;
             IsErrorVisible = true;
-            IsFakeLoadEnabled = false;
             IsPermissionErrorVisible = false;
             Progress = 0;
             IsProgressVisible = true;
@@ -512,7 +508,7 @@ namespace RENNONOR.ViewModel
 
             List<string> mobilePairedDevices;
             if (ClassicBluetoothHDStatusManager == null)
-                ClassicBluetoothHDStatusManager = DependencyService.Get<IClassicBluetoothHSStatusManager>();
+                ClassicBluetoothHDStatusManager = DependencyService.Get<IClassicBluetoothHSStatusManagerService>();
 
             mobilePairedDevices = ClassicBluetoothHDStatusManager.GetPairedDevicesNames();
 
@@ -548,30 +544,31 @@ namespace RENNONOR.ViewModel
 
             AnalyticsLogging.DelayedloadEvent(product.CodeName, product.FirmwareVersion);
 
-            _deviceManager.StopDiscovery();
+            ProductManager.StopDiscovery();
             StopNotFoundAlertTimer();
+            AnalyticsLogging.StopTimeTimmer();
             ClearErrors(Localized.LoadingDevice);
             _isProductNotFound = false;
             Product = product;
-            Product.Load(this, false);
+            RegisterProductLoadCallbacks(Product);
+            Product.Load(false);
         }
 
-        private string DescriptionForLoadStep(PRODUCT_LOAD_STEP step)
+        /// <summary>
+        /// The product reports the end of its load through these; removing before adding keeps a
+        /// single handler of this view model however often the product is loaded.
+        /// </summary>
+        private void RegisterProductLoadCallbacks(Product product)
         {
-            switch (step)
-            {
-                case PRODUCT_LOAD_STEP.GETTING_RUNNING_FW_VERSION:
-                    return Localized.GettingRunningFWVersion;
-                case PRODUCT_LOAD_STEP.GETTING_LATEST_FW_VERSION:
-                    return Localized.GettingLatestFWVersion;
-                case PRODUCT_LOAD_STEP.GETTING_FW_RELEASE_NOTES:
-                    return Localized.GettingFWReleaseNotes;
-                case PRODUCT_LOAD_STEP.READING_DEVICE_SETTINGS:
-                    return Localized.ReadingDeviceSettings;
-            }
+            UnregisterProductLoadCallbacks(product);
+            product.Loaded += OnProductLoadCompleted;
+            product.LoadFailed += OnProductLoadFailed;
+        }
 
-            // Load steps that are not listed give a null status text.
-            return null;
+        private void UnregisterProductLoadCallbacks(Product product)
+        {
+            product.Loaded -= OnProductLoadCompleted;
+            product.LoadFailed -= OnProductLoadFailed;
         }
 
         /// <summary>
@@ -595,105 +592,6 @@ namespace RENNONOR.ViewModel
         }
 
         /// <summary>
-        /// These fake loaders pass true to Load and skip discovery; the buttons that call them are
-        /// enabled only in development runs with the debugger attached.
-        /// </summary>
-        protected virtual void FakeLoadViperX()
-        {
-            Product = new ViperXProduct();
-            Product.Load(this, true);
-        }
-
-        protected virtual void FakeLoadViperP()
-        {
-            Product = new ViperPProduct();
-            Product.Load(this, true);
-        }
-
-        protected virtual void FakeLoadS700v2X()
-        {
-            Product = new S700v2XProduct();
-            Product.Load(this, true);
-        }
-
-        protected virtual void FakeLoadS700v2P()
-        {
-            Product = new S700v2PProduct();
-            Product.Load(this, true);
-        }
-
-        protected virtual void FakeLoadS700v1X()
-        {
-            Product = new S700v1XProduct();
-            Product.Load(this, true);
-        }
-
-        protected virtual void FakeLoadS700v1P()
-        {
-            Product = new S700v1PProduct();
-            Product.Load(this, true);
-        }
-
-        /// <summary>
-        /// This overload without arguments belongs to the error 133 dialog on Android. The flag
-        /// keeps it from being pushed twice, and both dialog buttons clear the flag.
-        /// </summary>
-        private void ShowErrorMessage()
-        {
-            if (Device.RuntimePlatform == Device.iOS)
-            {
-                return;
-            }
-
-            if (_isError133AlertDialogShowed)
-            {
-                return;
-            }
-
-            _isError133AlertDialogShowed = true;
-
-            Logger.D("Show popup for error 133");
-
-            if (AlertDialog == null)
-            {
-                AlertDialog = new AlertSwitchDialog();
-            }
-
-            ClearAlertDialogActions();
-
-            AlertDialog.TitleLabel = Localized.Error;
-            AlertDialog.ButtonOkLabel = Localized.RestartBluetooth;
-            AlertDialog.ButtonCancelLabel = Localized.DontRestart;
-            AlertDialog.IsCancelButtonVisible = true;
-            AlertDialog.IsCheckboxVisible = false;
-            AlertDialog.IsCloseButtonVisible = false;
-            AlertDialog.BodyLabel = Localized.Error133Text;
-
-            AlertDialog.OkAction = (obj) => { ErrorAlertDialogOkAction(); };
-            AlertDialog.CancelAction = (obj) => { ErrorAlertDialogCancelAction(); };
-            AlertDialog.InitAlertDialog();
-            Device.BeginInvokeOnMainThread(async () => { await Navigation.PushAlertDialogAsync(AlertDialog); });
-        }
-
-        private void CloseErrorAlert()
-        {
-            _isError133AlertDialogShowed = false;
-            Device.BeginInvokeOnMainThread(async () => { await Navigation.PopAlertDialogAsync(); });
-        }
-
-        private void ErrorAlertDialogOkAction()
-        {
-            _connectivitySettings.RestartBluetooth();
-            _isError133AlertDialogShowed = false;
-        }
-
-        private void ErrorAlertDialogCancelAction()
-        {
-            _deviceManager.StartDiscovery();
-            _isError133AlertDialogShowed = false;
-        }
-
-        /// <summary>
         /// Returns false without checking when the "don't show again" setting is stored or when the
         /// notice was already answered for this product. Any exception counts as no E800, so the
         /// normal search goes on.
@@ -702,8 +600,8 @@ namespace RENNONOR.ViewModel
         {
             try
             {
-                // if PersistentState.Instance.ShowE800AlertDialog equals true then skip the E800 test.
-                if (PersistentState.Instance.ShowE800AlertDialog)
+                // if the stored "don't show again" choice is true then skip the E800 test.
+                if (_persistentState.GetShowE800AlertDialog() == true)
                 {
                     return false;
                 }
@@ -714,19 +612,16 @@ namespace RENNONOR.ViewModel
                 }
                 else
                 {
-                    if (_deviceManager == null)
+                    if (_e800Product == null)
                     {
                         return false;
                     }
                     else
                     {
-                        if (_deviceManager.IsE800Present())
-                        {
-                            ShowElite800Message();
-                            return true;
-                        }
-
-                        return false;
+                        // The product manager has reported an Elite 800 that the notice has not
+                        // answered yet.
+                        ShowElite800Message();
+                        return true;
                     }
                 }
             }
@@ -741,26 +636,20 @@ namespace RENNONOR.ViewModel
         {
             Logger.D("ShowElite800Message()");
 
-            if (AlertDialog == null)
+            if (CustomAlertDialogs == null)
             {
-                AlertDialog = new AlertSwitchDialog();
+                CustomAlertDialogs = RENNONORLocator.Instance.Resolve<ICustomAlertDialog>();
             }
 
-            ClearAlertDialogActions();
-
-            AlertDialog.TitleLabel = Localized.Elite800;
-            AlertDialog.CheckboxLabel = Localized.DontShowAgain;
-            AlertDialog.ButtonOkLabel = Localized.AudioHub;
-            AlertDialog.ButtonCancelLabel = Localized.Dismiss;
-            AlertDialog.IsCancelButtonVisible = true;
-            AlertDialog.IsCheckboxVisible = true;
-            AlertDialog.IsCloseButtonVisible = false;
-            AlertDialog.BodyLabel = GlobalState.Instance.PlatformInfo.Platform == NATIVE_PLATFORM.IOS ? Localized.iOSE800Update : Localized.DroidE800Update;
-
+            // The checkbox is the "don't show again" choice; both buttons receive its state.
             // ReSharper disable all
-            AlertDialog.OkAction = async param => { await E800AlertDialogOkAction(param); };
-            AlertDialog.CancelAction = async param => { await E800AlertDialogCancelAction(param); };
-            AlertDialog.InitAlertDialog();
+            CustomAlertDialogs.BuildSwitchAlertDialog(Localized.Elite800,
+                GlobalState.Instance.PlatformInfo.Platform == NATIVE_PLATFORM.IOS ? Localized.iOSE800Update : Localized.DroidE800Update,
+                Localized.DontShowAgain,
+                Localized.AudioHub,
+                Localized.Dismiss,
+                async param => { await E800AlertDialogOkAction(param); },
+                async param => { await E800AlertDialogCancelAction(param); });
 
             // A timer that is already running is not restarted, so repeated calls push the notice
             // only once. Removing the handler before adding it keeps the handler attached exactly
@@ -779,14 +668,14 @@ namespace RENNONOR.ViewModel
                 E800FoundAlertTimer.Enabled = true;
             }
 
-            _deviceManager.StopDiscovery();
+            ProductManager.StopDiscovery();
             StopNotFoundAlertTimer();
         }
 
         private void E800FoundAlertTimerFired(object source, ElapsedEventArgs e)
         {
             // The timer fires on a pool thread, so the dialog push is moved to the main thread.
-            Device.BeginInvokeOnMainThread(async () => { await Navigation.PushAlertDialogAsync(AlertDialog); });
+            Device.BeginInvokeOnMainThread(() => { CustomAlertDialogs.Show(); });
             E800FoundAlertTimer.Enabled = false;
         }
 
@@ -797,13 +686,13 @@ namespace RENNONOR.ViewModel
             // The flag is set before Start, so the E800 check in Start returns false and the
             // search resets normally.
             _isE800AlertDialogShowed = true;
+            _e800Product = null;
 
             if (dontShowAgain)
             {
                 // Only a true checkbox value is saved. Unchecking never clears a stored choice
                 // from here.
-                PersistentState.Instance.ShowE800AlertDialog = dontShowAgain;
-                PersistentState.Instance.Save();
+                _persistentState.StoreShowE800AlertDialog(dontShowAgain);
             }
 
             if (GlobalState.Instance.PlatformInfo.Platform == NATIVE_PLATFORM.ANDROID)
@@ -826,10 +715,10 @@ namespace RENNONOR.ViewModel
         private async System.Threading.Tasks.Task E800AlertDialogCancelAction(bool dontShowAgain)
         {
             _isE800AlertDialogShowed = true;
+            _e800Product = null;
             if (dontShowAgain)
             {
-                PersistentState.Instance.ShowE800AlertDialog = dontShowAgain;
-                PersistentState.Instance.Save();
+                _persistentState.StoreShowE800AlertDialog(dontShowAgain);
             }
 
             await Start();
@@ -838,24 +727,34 @@ namespace RENNONOR.ViewModel
         private void ShowInformativeLocationPermissionDialog()
         {
             Logger.D("ShowInformativeLocationPermissionDialog()");
-            // Unlike the other dialogs, the actions are cleared before the null check. The push is
-            // not awaited, so this method returns before the dialog is shown.
-            ClearAlertDialogActions();
-            if (AlertDialog == null)
+            // The push is not awaited (Show is async void), so this method returns before the
+            // dialog is shown. The title is the app's name.
+            if (CustomAlertDialogs == null)
             {
-                AlertDialog = new AlertSwitchDialog();
+                CustomAlertDialogs = RENNONORLocator.Instance.Resolve<ICustomAlertDialog>();
             }
 
-            AlertDialog.TitleLabel = Localized.AudioHub;
-            AlertDialog.BodyLabel = Localized.DroidInformativeLocationPermission;
-            AlertDialog.ButtonOkLabel = Localized.OK;
-            AlertDialog.IsCancelButtonVisible = false;
-            AlertDialog.IsCheckboxVisible  = false;
-            AlertDialog.IsCloseButtonVisible = false;
+            CustomAlertDialogs.BuildSimpleDialog(DependencyService.Get<IConstants>().AppName,
+                Localized.DroidInformativeLocationPermission,
+                Localized.OK,
+                true,
+                null,
+                async param => { await LocationAlertDialogOkAction(); });
+            CustomAlertDialogs.Show();
+        }
 
-            AlertDialog.OkAction = async param => { await LocationAlertDialogOkAction(); };
-            AlertDialog.InitAlertDialog();
-            Navigation.PushAlertDialogAsync(AlertDialog);
+        /// <summary>
+        /// Drops the callbacks of whatever dialog this screen prepared, so a stale dialog cannot act
+        /// on a product that has come or gone.
+        /// </summary>
+        private void ClearAlertDialog()
+        {
+            if (CustomAlertDialogs == null)
+            {
+                return;
+            }
+
+            CustomAlertDialogs.ClearAlertDialogActions();
         }
 
         private async System.Threading.Tasks.Task LocationAlertDialogOkAction()
@@ -864,22 +763,20 @@ namespace RENNONOR.ViewModel
             await CheckSLPermissions(false);
         }
 
-        public void OnProductLoadProgress(Product product, float percentage, PRODUCT_LOAD_STEP step)
-        {
-            Logger.D($"{percentage}, {step}");
-            Progress = percentage;
-            IsProgressVisible = true;
-            StatusText = DescriptionForLoadStep(step);
-            IsStatusTextVisible = true;
-        }
-
+        /// <summary>
+        /// Raised by the product when its load has finished. This screen stops listening to the
+        /// product's loads, since later ones (an update retry) belong to other screens.
+        /// </summary>
         public void OnProductLoadCompleted(
             Product product,
-            FWVersion runningFWVersion,
-            FWVersion latestFWVersion,
+            Core.Products.Version runningFWVersion,
+            Core.Products.Version latestFWVersion,
             FW_RELEASE_PRIORITY fwReleasePriority,
-            FWReleaseNotes fwReleaseNotes)
+            ReleaseNotes fwReleaseNotes,
+            bool forUpdateRetry)
         {
+            UnregisterProductLoadCallbacks(product);
+            Progress = 1;
             // The latest firmware version is saved on the product before Resign passes Product on
             // in the results; Resign then clears Product on this screen.
             product.LatestFirmwareVersion = latestFWVersion;
@@ -891,12 +788,17 @@ namespace RENNONOR.ViewModel
             Logger.D($"fwReleasePriority: {fwReleasePriority}\n");
             Logger.D($"fwReleaseNotes: {fwReleaseNotes}\n");
 
-            LandingViewModelResults landingViewModelResults = new LandingViewModelResults(this, Product);
+            ViewModelResults landingViewModelResults = new ViewModelResults(Product);
             Resign(landingViewModelResults);
         }
 
-        public void OnProductLoadFailed(Product product, Error error)
+        /// <summary>
+        /// Raised by the product when its load failed; also called by the base view model, with no
+        /// error, when the product is unloaded while this screen is showing.
+        /// </summary>
+        public void OnProductLoadFailed(Product product, Error error, bool forUpdateRetry)
         {
+            UnregisterProductLoadCallbacks(product);
             Logger.I($"OnProductLoadFailed(), product: {product.GetType().Name}, error: {error}");
             // A failed load starts discovery again only while in the foreground. Product stays
             // set, so a new connection is ignored until a disconnect resets it.
@@ -1094,52 +996,9 @@ namespace RENNONOR.ViewModel
             }
         }
 
-        private bool _isFakeLoadEnabled;
-
-        public virtual bool IsFakeLoadEnabled
-        {
-            get { return _isFakeLoadEnabled; }
-
-            set
-            {
-                _isFakeLoadEnabled = value;
-                OnPropertyChanged(nameof(IsFakeLoadEnabled));
-            }
-        }
-
         #endregion // Properties
 
         #region Commands
-
-        private ICommand _fakeLoadViperXCommand;
-
-        public ICommand FakeLoadViperXCommand => _fakeLoadViperXCommand ??
-                                                 (_fakeLoadViperXCommand = new Command(FakeLoadViperX));
-
-        private ICommand _fakeLoadViperPCommand;
-
-        public ICommand FakeLoadViperPCommand => _fakeLoadViperPCommand ??
-                                                 (_fakeLoadViperPCommand = new Command(FakeLoadViperP));
-
-        private ICommand _fakeLoadS700v2XCommand;
-
-        public ICommand FakeLoadS700v2XCommand => _fakeLoadS700v2XCommand ??
-                                                  (_fakeLoadS700v2XCommand = new Command(FakeLoadS700v2X));
-
-        private ICommand _fakeLoadS700v2PCommand;
-
-        public ICommand FakeLoadS700v2PCommand => _fakeLoadS700v2PCommand ??
-                                                  (_fakeLoadS700v2PCommand = new Command(FakeLoadS700v2P));
-
-        private ICommand _fakeLoadS700v1PCommand;
-
-        public ICommand FakeLoadS700v1PCommand => _fakeLoadS700v1PCommand ??
-                                                  (_fakeLoadS700v1PCommand = new Command(FakeLoadS700v1P));
-
-        private ICommand _fakeLoadS700v1XCommand;
-
-        public ICommand FakeLoadS700v1XCommand => _fakeLoadS700v1XCommand ??
-                                                  (_fakeLoadS700v1XCommand = new Command(FakeLoadS700v1X));
 
         private ICommand _closeErrorTapCommand;
 
@@ -1147,8 +1006,9 @@ namespace RENNONOR.ViewModel
         public ICommand CloseErrorTapCommand =>
             _closeErrorTapCommand ?? (_closeErrorTapCommand = new Command(() =>
             {
-                // Product may still be null here when this is tapped after a not-found timeout.
-                LandingViewModelResults landingViewModelResults = new LandingViewModelResults(this, Product);
+                // Product may still be null here when this is tapped after a not-found timeout; Resign
+                // then starts the search over.
+                ViewModelResults landingViewModelResults = new ViewModelResults(Product);
                 Resign(landingViewModelResults);
             }));
 
@@ -1179,7 +1039,7 @@ namespace RENNONOR.ViewModel
                                                         // Opening app settings marks the state as
                                                         // PermanentlyDenied. Nothing here checks again when
                                                         // the user returns; that depends on the next Start.
-                                                        AndroidSLPermissionType = SLPermissionType.PermanentlyDenied;
+                                                        AndroidSLPermissionType = SL_PERMISSION_TYPE.PermanentlyDenied;
                                                     }));
 
         private ICommand _openDeviceSettingsTapCommand;
@@ -1202,6 +1062,22 @@ namespace RENNONOR.ViewModel
                                                    {
                                                        await VerifyEasterEggAccess();
                                                    }));
+
+        private ICommand _pairingGuideClickedCommand;
+
+        /// <summary>
+        /// Opens the app's pairing guide (the resign service knows which one), for a user whose
+        /// headset was not found.
+        /// </summary>
+        public ICommand PairingGuideClickedCommand => _pairingGuideClickedCommand ??
+                                                      (_pairingGuideClickedCommand = new Command(async () =>
+                                                      {
+                                                          if (ViewModelResign == null)
+                                                          {
+                                                              ViewModelResign = DependencyService.Get<IViewModelResignedService>();
+                                                          }
+                                                          await ViewModelResign.NavigateToPairingGuide();
+                                                      }));
 
         #endregion
     }

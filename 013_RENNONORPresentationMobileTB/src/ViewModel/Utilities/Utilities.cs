@@ -3,6 +3,7 @@ using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.S700v2;
 using RENNONOR.Core.Products.Viper;
 using RENNONOR.Presentation.Mobile.TB.TB_Localization;
+using RENNONOR.Presentation.Mobile.ViewModel;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities
 {
