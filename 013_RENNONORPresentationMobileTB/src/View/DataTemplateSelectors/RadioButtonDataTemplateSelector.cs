@@ -1,6 +1,7 @@
 using Xamarin.Forms;
+using Products = RENNONOR.Core.Products;
 
-namespace RENNONOR.View.DataTemplateSelectors
+namespace RENNONOR.Presentation.Mobile.TB.View.DataTemplateSelectors
 {
     /// <summary>
     /// Both templates must be set before the list renders, since whichever one is chosen is

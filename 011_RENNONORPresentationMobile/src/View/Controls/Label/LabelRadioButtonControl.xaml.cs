@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace RENNONOR.View.Controls
+namespace RENNONOR.Presentation.Mobile.View.Controls.Label
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LabelRadioButtonControl : ContentView

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using Xamarin.Forms;
 
-namespace RENNONOR.Converters
+namespace RENNONOR.Presentation.Mobile.Converters
 {
     /// <summary>
     /// Convert needs a boxed bool. ConvertBack needs a T and maps anything not equal to TrueObject
