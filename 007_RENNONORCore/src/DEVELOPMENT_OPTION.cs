@@ -10,6 +10,8 @@ namespace RENNONOR.Core
     {
         NONE = 0,
         SHAKE_TO_LOG = 1 << 0,
-        FAKE_CONNECT_BUTTONS = 1 << 1
+        FAKE_CONNECT_BUTTONS = 1 << 1,
+        SIMULATE_PRODUCT = 1 << 2,
+        CALCULATOR = 1 << 3
     }
 }

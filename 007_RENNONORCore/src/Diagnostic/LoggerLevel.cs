@@ -12,6 +12,11 @@ namespace RENNONOR.Core.Diagnostic
 		WARN,
 		ERROR,
 		CRITICAL,
-		OFF
+		OFF,
+
+		/// <summary>
+		/// The level of an app that never stored one; the older app's state file started at INFO.
+		/// </summary>
+		Default = INFO
 	}
 }

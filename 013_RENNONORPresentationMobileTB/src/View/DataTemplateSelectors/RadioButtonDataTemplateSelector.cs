@@ -1,5 +1,7 @@
 using Xamarin.Forms;
 using Products = RENNONOR.Core.Products;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
 
 namespace RENNONOR.Presentation.Mobile.TB.View.DataTemplateSelectors
 {
@@ -11,13 +13,23 @@ namespace RENNONOR.Presentation.Mobile.TB.View.DataTemplateSelectors
     {
         public DataTemplate SwipeLabelRadioButtonTemplate { get; set; }
         public DataTemplate LabelRadioButtonTemplate { get; set; }
+        /// <summary>
+        /// Optional: when set, title and subtitle entries (Option IsTitle/IsSubtitle) get this row
+        /// instead of a radio button row.
+        /// </summary>
+        public DataTemplate LabelTitleTemplate { get; set; }
 
         /// <summary>
-        /// Only the four listed option types can get the swipe row; any other item, including null,
+        /// Only the listed option types can get the swipe row; any other item, including null,
         /// falls through to the plain labelled row.
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
+            if (LabelTitleTemplate != null && IsTitleOption(item))
+            {
+                return LabelTitleTemplate;
+            }
+
             if (item is Products.Option<Products.AUDIO_PRESET_MODE> op1)
             {
 
@@ -36,11 +48,42 @@ namespace RENNONOR.Presentation.Mobile.TB.View.DataTemplateSelectors
             {
 
                 return op4.CanBeDeleted == false ? LabelRadioButtonTemplate : SwipeLabelRadioButtonTemplate;
+            } else if (item is Products.Option<SHH_PRESET> op5)
+            {
+
+                return op5.CanBeDeleted == false ? LabelRadioButtonTemplate : SwipeLabelRadioButtonTemplate;
+            } else if (item is Products.Option<GAME_OPTION_PRESET> op6)
+            {
+
+                return op6.CanBeDeleted == false ? LabelRadioButtonTemplate : SwipeLabelRadioButtonTemplate;
+            } else if (item is Products.Option<MIC_OPTION_PRESET> op7)
+            {
+
+                return op7.CanBeDeleted == false ? LabelRadioButtonTemplate : SwipeLabelRadioButtonTemplate;
+            } else if (item is Products.Option<BLUETOOTH_OPTION_PRESET> op8)
+            {
+
+                return op8.CanBeDeleted == false ? LabelRadioButtonTemplate : SwipeLabelRadioButtonTemplate;
             }
             else
             {
                 return LabelRadioButtonTemplate;
             }
+        }
+
+        /// <summary>
+        /// True for an Option of any type whose IsTitle or IsSubtitle is set.
+        /// </summary>
+        private static bool IsTitleOption(object item)
+        {
+            var type = item?.GetType();
+            if (type == null || !type.IsGenericType || type.GetGenericTypeDefinition() != typeof(Products.Option<>))
+            {
+                return false;
+            }
+
+            return (bool)type.GetProperty(nameof(Products.Option<byte>.IsTitle)).GetValue(item)
+                || (bool)type.GetProperty(nameof(Products.Option<byte>.IsSubtitle)).GetValue(item);
         }
 
     }
