@@ -14,7 +14,9 @@ namespace RENNONOR.Core.Diagnostic
 		CRITICAL,
 		OFF,
 
-		// The level a logger has before one is set (its enum default).
-		Default = TRACE
+		/// <summary>
+		/// The level of an app that never stored one; the older app's state file started at INFO.
+		/// </summary>
+		Default = INFO
 	}
 }

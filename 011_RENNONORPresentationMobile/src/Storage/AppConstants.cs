@@ -3,8 +3,9 @@ using RENNONOR.Core.Storage;
 namespace RENNONOR.Presentation.Mobile.Storage
 {
     /// <summary>
-    /// Names of the settings AnalyticsStateManager keeps; the stored key is the member's name, the
-    /// same key the Core StorageKeys name.
+    /// Names of the app settings the mobile stores keep in Preferences. The stores use nameof of
+    /// each member as the key, so a member's name is its stored key; the values repeat Core's
+    /// StorageKeys, which name the same settings.
     /// </summary>
     public static class AppConstants
     {
