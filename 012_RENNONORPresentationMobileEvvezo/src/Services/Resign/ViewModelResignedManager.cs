@@ -10,7 +10,6 @@ using RENNONOR.Presentation.Mobile.Evvezo.ViewModel.PairingGuide;
 using RENNONOR.Presentation.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel.AirPearl;
 using RENNONOR.Presentation.Mobile.ViewModel.HomeViewModel.AirPearl;
-using RENNONOR.Presentation.Mobile.ViewModel.SplashAnimation;
 
 namespace RENNONOR.Presentation.Mobile.Evvezo.Services.Resign
 {
