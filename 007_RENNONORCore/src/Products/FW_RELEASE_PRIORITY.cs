@@ -8,6 +8,11 @@ namespace RENNONOR.Core.Products
 		NONE = 0,
 		LOW,
 		NORMAL,
-		CRITICAL
+		CRITICAL,
+
+		// The names the desktop app uses for the same scale; VERY_HIGH is above CRITICAL.
+		MEDIUM = NORMAL,
+		HIGH = CRITICAL,
+		VERY_HIGH = 4
 	}
 }

@@ -77,7 +77,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel
                 // ShowAction is assigned before building and again before Show, so Show always
                 // uses this view's visibility delegate whatever the build step set.
                 CustomAlertDialog.ShowAction = SetAlertDialogIsVisibleAction;
-                CustomAlertDialog.BuildSimpleDialog(title: title, body: body, caption:caption, okButton: okButton, textAreaTxt: textAreaTxt, okAction: okAction, secondaryButton: secondaryButton,
+                CustomAlertDialog.BuildSimpleDialog(headerTxt: title, bodyTxt: body, captionTxt:caption, okTxt: okButton, textAreaTxt: textAreaTxt, okAction: okAction, secondaryTxt: secondaryButton,
                                                                        secondaryAction: secondaryAction, easterEggsAction: easterEggsAction);
                 CustomAlertDialog.ShowAction = SetAlertDialogIsVisibleAction;
                 CustomAlertDialog.Show();
@@ -109,7 +109,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel
                 CustomSWAlertDialog ??= RENNONORLocator.Instance.Resolve<ICustomAlertDialog>();
                 SetAlertSWDialogBindingContext?.Invoke();
                 CustomSWAlertDialog.ShowAction = SetAlertSWDialogIsVisibleAction;
-                CustomSWAlertDialog.BuildSimpleDialog(title: title, body: body, okButton: okButton, textAreaTxt: textAreaTxt, okAction: okAction, secondaryButton: secondaryButton,
+                CustomSWAlertDialog.BuildSimpleDialog(headerTxt: title, bodyTxt: body, okTxt: okButton, textAreaTxt: textAreaTxt, okAction: okAction, secondaryTxt: secondaryButton,
                                                                          secondaryAction: secondaryAction, easterEggsAction: easterEggsAction);
                 CustomSWAlertDialog.ShowAction = SetAlertSWDialogIsVisibleAction;
                 CustomSWAlertDialog.Show();

@@ -1,0 +1,64 @@
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Analytics.AppCenterLogs;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Products.ProductManager;
+using RENNONOR.Core.Products.Workflows;
+using RENNONOR.Core.Services.ConnectStatus;
+using RENNONOR.Core.Services.Initializer;
+using RENNONOR.Core.Services.WebBrowsing;
+using RENNONOR.Core.Storage;
+using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
+using RENNONOR.Presentation.Desktop.Services.WebBrowser;
+using RENNONOR.Presentation.Desktop.View.Landing;
+using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
+
+namespace RENNONOR.Presentation.Desktop.Services.Initializer
+{
+    /// <summary>
+    /// Registers the desktop services and view models in the locator and maps the view models to
+    /// their pages. RegisterMappings resolves ICSNavigationService, so RegisterServices and the
+    /// locator's Build have to run first.
+    /// </summary>
+    public class DesktopInitializer : IInitializer
+    {
+        public ICSNavigationService CSNavigationService { get; set; }
+        public ILocator Locator => RENNONORLocator.Instance;
+
+        public void RegisterMappings()
+        {
+            // A service assigned earlier is kept; otherwise the registered one is resolved.
+            if (CSNavigationService == null)
+            {
+                CSNavigationService = RENNONORLocator.Instance.Resolve<ICSNavigationService>();
+            }
+
+            // Every view model shown through navigation needs an entry here, or
+            // GetViewTypeForViewModel throws.
+            CSNavigationService.RegisterViewMapping(typeof(LandingViewModel), typeof(LandingPage));
+        }
+
+        public void RegisterServices()
+        {
+            //NAVIGATION AND PRODUCT SERVICES
+            Locator.Register<ICSNavigationService, CSNavigationService>();
+            Locator.Register<IProductManager, ProductManager>();
+            Locator.Register<IWorkflowManager, WorkflowManager>();
+
+            //API SERVICES
+            Locator.Register<IAppState, AppState>();
+            Locator.Register<IAppCenterLogging, AppCenterLogging>();
+            Locator.Register<IAppCenterCrashes, AppCenterCrashes>();
+            Locator.Register<IAnalyticsLogger, RENNONORAnalyticsLogging>();
+
+            //PLATFORM SERVICES
+            Locator.Register<IConnectStatusService, ConnectStatus>();
+            Locator.Register<IPersistentState, PersistentStateManager>();
+            Locator.Register<IWebBrowser, WebBrowserManager>();
+
+            //VIEW MODELS
+            // One instance for the app's lifetime: GetTopViewModel resolves the shown view model
+            // again by its type.
+            Locator.RegisterWithLifeTimeScope<LandingViewModel>();
+        }
+    }
+}
