@@ -114,12 +114,13 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.Images
 
                 var documents = new HashSet<System.Uri> { svgDocument.BaseUri };
 
-                var skDrawable = svgDocument.ToDrawable(new SkiaAssetLoader(), documents, out var bounds);
+                var skiaModel = new SkiaModel(new SKSvgSettings());
+                var skDrawable = SvgExtensions.ToDrawable(svgDocument, new SkiaAssetLoader(skiaModel), documents, out var bounds);
 
                 if(skDrawable == null || !bounds.HasValue)
                     return;
 
-                SKPicture skPicture = skDrawable.Snapshot(bounds.GetValueOrDefault())?.ToSKPicture();
+                SKPicture skPicture = skDrawable.Snapshot(bounds.GetValueOrDefault()) is ShimSkiaSharp.SKPicture snapshot ? skiaModel.ToSKPicture(snapshot) : null;
 
                 if(skPicture == null)
                     return;
@@ -139,7 +140,7 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.Images
                 // centred 100x100 image with its aspect ratio kept.
                 canvas.Translate((float)imageInfo.Width / 2, (float)imageInfo.Height / 2);
 
-                var rectBounds = bounds?.ToSKRect();
+                var rectBounds = bounds.HasValue ? skiaModel.ToSKRect(bounds.Value) : (SKRect?)null;
 
                 if(rectBounds == null)
                     return;
