@@ -10,7 +10,8 @@ using RENNONOR.Presentation.Desktop.Localization;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
 using RENNONOR.Presentation.Desktop.View.Controls;
 
-namespace RENNONOR.Presentation.Desktop.View.Dialogs;
+namespace RENNONOR.Presentation.Desktop.View.Dialogs
+{
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class AlertDialog : ICustomAlertDialogProperties
@@ -290,4 +291,5 @@ public partial class AlertDialog : ICustomAlertDialogProperties
     }
 
     #endregion Bindable Properties
+}
 }
