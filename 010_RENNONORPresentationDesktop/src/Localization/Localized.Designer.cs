@@ -361,6 +361,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Diagnostic log.
+        /// </summary>
+        public static string DiagnosticLog {
+            get {
+                return ResourceManager.GetString("DiagnosticLog", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Diagnostic settings.
         /// </summary>
         public static string DiagnosticSettings {
@@ -1081,6 +1090,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Log level.
+        /// </summary>
+        public static string LogLevel {
+            get {
+                return ResourceManager.GetString("LogLevel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Longbow.
         /// </summary>
         public static string Longbow {
@@ -1630,6 +1648,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Run mode.
+        /// </summary>
+        public static string RunMode {
+            get {
+                return ResourceManager.GetString("RunMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Rx.
         /// </summary>
         public static string Rx {
@@ -1653,6 +1680,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         public static string SaveNewPreset {
             get {
                 return ResourceManager.GetString("SaveNewPreset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send logs now.
+        /// </summary>
+        public static string SendLogNow {
+            get {
+                return ResourceManager.GetString("SendLogNow", resourceCulture);
             }
         }
         
