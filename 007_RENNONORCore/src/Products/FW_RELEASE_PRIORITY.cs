@@ -13,6 +13,10 @@ namespace RENNONOR.Core.Products
 		// The mobile app's names: a recommended release is a normal one, a mandatory release a
 		// critical one.
 		RECOMMENDED = NORMAL,
-		MANDATORY = CRITICAL
+		MANDATORY = CRITICAL,
+		// The names the desktop app uses for the same scale; VERY_HIGH is above CRITICAL.
+		MEDIUM = NORMAL,
+		HIGH = CRITICAL,
+		VERY_HIGH = 4
 	}
 }
