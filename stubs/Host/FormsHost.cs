@@ -1,8 +1,8 @@
 // Stand-in for what Forms.Init and LoadApplication do in the Android/Windows host, for a host with no
 // screen: the platform services behind Device (main thread, timers, runtime platform, idiom, screen), the
-// system resources that Application asks for, Forms' own log, the app's pages shown as the renderers show
-// them, and the dialogs a page displays (logged, kept, and answered by AnswerAlert, as nobody sits at the
-// host to tap a button).
+// system resources and the property store that Application asks for, Forms' own log, the app's pages
+// shown as the renderers show them, and the dialogs a page displays (logged, kept, and answered by
+// AnswerAlert, as nobody sits at the host to tap a button).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,6 +37,12 @@ namespace RENNONOR.Host.Platform
 
         public static bool QuitRequested { get; private set; }
 
+        // Raised on the main thread each time a page comes into view (the main page when it is set, the page
+        // a NavigationPage pushes, the one in view again after a pop), with the page the user sees: inside a
+        // NavigationPage its current page, inside a tabbed page the selected one, inside a flyout page its
+        // detail.
+        public static event Action<Page> PageShown;
+
         public static IReadOnlyList<Uri> OpenedUris
         {
             get { lock (_lock) return _openedUris.ToArray(); }
@@ -59,6 +65,7 @@ namespace RENNONOR.Host.Platform
                     _services = new HeadlessPlatformServices(_mainThread, runtimePlatform);
                     Device.PlatformServices = _services;
                     DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResources>();
+                    DependencyService.Register<IDeserializer, HeadlessDeserializer>();
                     Xamarin.Forms.Internals.Log.Listeners.Add(new DelegateLogListener((category, message) => Log.WriteLine($"[Forms {category}] {message}")));
                     MessagingCenter.Subscribe<Page, AlertArguments>(_subscriber, Page.AlertSignalName, OnAlert);
                 }
@@ -88,6 +95,22 @@ namespace RENNONOR.Host.Platform
 
         // Waits until the main thread has run all that is queued on it; rethrows what failed there.
         public static void WaitForIdle(TimeSpan? timeout = null) => MainThread.WaitForIdle(timeout ?? TimeSpan.FromSeconds(30));
+
+        internal static void RaisePageShown(Page page)
+        {
+            while (true)
+            {
+                if (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+                    page = navigationPage.CurrentPage;
+                else if (page is TabbedPage tabbedPage && tabbedPage.CurrentPage != null)
+                    page = tabbedPage.CurrentPage;
+                else if (page is FlyoutPage flyoutPage && flyoutPage.Detail != null)
+                    page = flyoutPage.Detail;
+                else
+                    break;
+            }
+            PageShown?.Invoke(page);
+        }
 
         internal static void RecordOpenedUri(Uri uri)
         {

@@ -1,7 +1,8 @@
 // Stand-in for the platform's renderers (Xamarin.Forms.Platform.Android/WPF), for a host with no screen:
 // the page the app shows is laid out on the stand-in screen and every element on it is "platform enabled"
 // (as a renderer marks it; pages hold back their alerts until then), and pages appear and disappear as the
-// renderers make them: the main page when it is set, the pages a NavigationPage pushes and pops.
+// renderers make them: the main page when it is set, the pages a NavigationPage pushes and pops (each one
+// shown is reported through FormsHost.PageShown).
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
@@ -60,6 +61,7 @@ namespace RENNONOR.Host.Platform
         {
             page.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
             ((IPageController)page).SendAppearing();
+            FormsHost.RaisePageShown(page);
         }
 
         static void OnPushed(object sender, NavigationEventArgs e)

@@ -1,5 +1,4 @@
 using RENNONOR.Core.Platform;
-using RENNONOR.Core.Tracking;
 
 namespace RENNONOR.App.TB.Android.Platform
 {

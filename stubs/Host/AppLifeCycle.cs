@@ -1,0 +1,15 @@
+// Stand-in for 004's AppLifeCycle (over 008's AppLifeCycleBase): the Home screens' back button moves the
+// app to the background, as MoveTaskToBack does on the phone; the app keeps running.
+using RENNONOR.Core.Services.AppLifeCycle;
+
+namespace RENNONOR.Host.Platform
+{
+    public sealed class AppLifeCycle : IAppLifeCycle
+    {
+        public bool MoveAppToBackground()
+        {
+            HostLifecycle.MoveToBackground();
+            return true;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+// Stand-in for what the host projects register in Xamarin.Forms' DependencyService before they create the
+// app: on a phone 008's [assembly: Dependency] classes and 004's platform classes (which 004's missing
+// MainApplication would register), on Windows 005's and 009's. Each one is a stand-in of this folder,
+// except the classes that use no platform API, which are compiled here from the host's own files: the
+// lifecycle propagators of 004 and 005 and, once their products compile, the product registries.
+using RENNONOR.Core;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Services.AppLifeCycle;
+using RENNONOR.Core.Services.ClassicBluetoothStatus;
+using RENNONOR.Core.Services.DevicePermissions;
+using RENNONOR.Core.Services.Market;
+using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
+using Xamarin.Forms;
+
+namespace RENNONOR.Host.Platform
+{
+    public static class HostServices
+    {
+        public static void Register(HostedApp app)
+        {
+            DependencyService.Register<IFilesystemManager, FilesystemManager>();
+            DependencyService.Register<INativeLogger, NativeLogger>();
+            DependencyService.Register<IBuildInfo, BuildInfo>();
+            DependencyService.RegisterSingleton<IPlatformInfo>(new PlatformInfo(app.NativePlatform));
+            DependencyService.Register<IIODeviceManager, IODeviceManager>();
+            if (app.IsPhone)
+                RegisterAndroid(app);
+            else
+                RegisterWindows();
+        }
+
+        static void RegisterAndroid(HostedApp app)
+        {
+            DependencyService.Register<ICaffeine, Caffeine>();
+            DependencyService.Register<IClassicBluetoothHSStatusManagerService, ClassicBluetoothHSStatus>();
+            DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator>();
+            DependencyService.Register<IAppLifeCycle, AppLifeCycle>();
+            DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
+            DependencyService.Register<IConnectivitySettingsService, ConnectivitySettings>();
+            DependencyService.Register<IMarketService, MarketService>();
+#if HOST_PRODUCT_REGISTRIES
+            // 003 (Evvezo) has no registry of its own.
+            if (app == HostedApp.TB)
+                DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
+#endif
+        }
+
+        static void RegisterWindows()
+        {
+            DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.WPF.Platform.LifecycleEventPropagator>();
+            DependencyService.Register<IPlatformUtilities, PlatformUtilities>();
+#if HOST_PRODUCT_REGISTRIES
+            DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
+#endif
+        }
+    }
+}

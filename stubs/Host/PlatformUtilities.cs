@@ -1,0 +1,46 @@
+// Stand-in for 005's PlatformUtilities: the window actions the desktop screens hand to the host. There is
+// no window here: the host keeps the state the window is in and logs each action; minimizing and hiding
+// the window deactivate the app and restoring it activates it again, as WPF reports to 005's App. (005
+// also pauses the Atlas demo audio and head tracking then; the Atlas products do not compile yet.)
+using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
+
+namespace RENNONOR.Host.Platform
+{
+    public enum WindowState
+    {
+        Normal,
+        Minimized,
+        Hidden
+    }
+
+    public sealed class PlatformUtilities : IPlatformUtilities
+    {
+        public WindowState WindowState { get; private set; }
+
+        public bool TooltipsVisible { get; private set; } = true;
+
+        public void MinimizeWindowAction() => SetWindowState(WindowState.Minimized);
+
+        // The window hides in the tray; the app keeps running.
+        public void CloseWindowAction() => SetWindowState(WindowState.Hidden);
+
+        public void RestoreWindowAction() => SetWindowState(WindowState.Normal);
+
+        public void ToggleTootipVisibility(bool isVisible)
+        {
+            TooltipsVisible = isVisible;
+            FormsHost.Log.WriteLine($"[platform] tooltips visible: {isVisible}");
+        }
+
+        void SetWindowState(WindowState state)
+        {
+            var previous = WindowState;
+            WindowState = state;
+            FormsHost.Log.WriteLine($"[platform] window {state}");
+            if (previous == WindowState.Normal && state != WindowState.Normal)
+                HostLifecycle.MoveToBackground();
+            else if (previous != WindowState.Normal && state == WindowState.Normal)
+                HostLifecycle.MoveToForeground();
+        }
+    }
+}
