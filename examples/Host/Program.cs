@@ -1,15 +1,188 @@
-// The headless start of the three apps (desktop, tb, evvezo). For now it only names them;
-// the issue on the start fills in what the Android/WPF host does.
+// The headless start of the three apps: does what the Android activity (004/003 MainActivity) or the WPF
+// window (005 MainWindow) does and no more. It sets up the Forms platform stand-in, names the app to the
+// Essentials stand-in, registers the platform services as the host project would, creates the app class,
+// loads and launches it, plugs in the named simulated headsets, and prints each page the app shows (page
+// class, view model class, title) on standard output; the platform's and the app's logs go to standard
+// error. It runs until Ctrl+C or until standard input closes, and exits with 1 if the app crashed.
+//
+//     dotnet run --project examples/Host -- --app desktop|tb|evvezo [--device NAME]...
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+using RENNONOR.Core.Platform;
+using RENNONOR.Host.Platform;
+using RENNONOR.Presentation.Mobile.TB;
+using Xamarin.Essentials;
+using Xamarin.Forms;
 
 namespace RENNONOR.Host
 {
     public static class Program
     {
+        const string Usage = "usage: --app desktop|tb|evvezo [--device NAME]...";
+
+        // How each host creates its app (on the main thread). The desktop's single-instance mutex is
+        // 005 MainWindow's: a second instance leaves at once.
+        static readonly Dictionary<HostedApp, Func<Application>> CreateApp = new Dictionary<HostedApp, Func<Application>>
+        {
+            [HostedApp.TB] = () => new SelriMexApp(),
+            [HostedApp.Evvezo] = () => Create("RENNONOR.Presentation.Mobile.Evvezo.EvvezoApp, RENNONOR.Presentation.Mobile.Evvezo"),
+            [HostedApp.Desktop] = () =>
+            {
+                _singleInstance = new Mutex(true, "RENNONOR.App.WPF");
+                if (!_singleInstance.WaitOne(TimeSpan.Zero, true))
+                    return null;
+                return Create("RENNONOR.Presentation.Desktop.AudioHubApp, RENNONOR.Presentation.Desktop", _singleInstance);
+            },
+        };
+
+        static Mutex _singleInstance;
+        static Page _shownPage;
+
         public static int Main(string[] args)
         {
-            Console.Error.WriteLine("usage: --app desktop|tb|evvezo [--device NAME]... (the start is not joined yet)");
-            return 2;
+            if (!TryParse(args, out var host, out var devices))
+            {
+                Console.Error.WriteLine(Usage);
+                return 2;
+            }
+
+            var stop = new ManualResetEventSlim();
+            var exitCode = 0;
+            FormsHost.Init(host.RuntimePlatform);
+            FormsHost.MainThread.UnhandledException += (sender, e) =>
+            {
+                Console.Error.WriteLine($"The app crashed: {e}");
+                exitCode = 1;
+                stop.Set();
+            };
+            FormsHost.PageShown += PrintPage;
+            var version = typeof(Program).Assembly.GetName().Version;
+            EssentialsHost.SetApp(host.PackageName, version.ToString(3), version.Revision.ToString());
+            HostServices.Register(host);
+
+            Application app = null;
+            try
+            {
+                FormsHost.MainThread.Invoke(() =>
+                {
+                    if (host.IsPhone)
+                    {
+                        AppCenter.Start(host.AppCenterSecret, typeof(Analytics), typeof(Crashes));
+                        Crashes.SetEnabledAsync(true);
+                        Device.SetFlags(new[] { "SwipeView_Experimental" });
+                    }
+                    app = CreateApp[host]();
+                });
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine($"The app could not be created: {(e is TypeLoadException ? e.Message : e.ToString())}");
+                return 1;
+            }
+            if (app == null)
+            {
+                Console.Error.WriteLine("The desktop app is running already.");
+                return 0;
+            }
+            if (host.IsPhone)
+                VersionTracking.Track();
+            FormsHost.LoadApplication(app);
+            if (!host.IsPhone)
+                FormsHost.MainThread.Invoke(() => AppCenter.Start(host.AppCenterSecret, typeof(Analytics), typeof(Crashes)));
+            HostLifecycle.Launch();
+            FormsHost.MainThread.Invoke(() => _singleInstance?.ReleaseMutex());
+
+            var deviceManager = DependencyService.Get<IIODeviceManager>() as IODeviceManager;
+            foreach (var name in devices)
+            {
+                if (deviceManager == null || !deviceManager.Attach(name))
+                    Console.Error.WriteLine($"unknown device: {name}");
+            }
+
+            Console.CancelKeyPress += (sender, e) =>
+            {
+                e.Cancel = true;
+                stop.Set();
+            };
+            new Thread(() =>
+            {
+                while (Console.In.ReadLine() != null)
+                {
+                }
+                stop.Set();
+            }) { IsBackground = true, Name = "stdin" }.Start();
+            stop.Wait();
+
+            if (exitCode == 0)
+            {
+                try
+                {
+                    HostLifecycle.Terminate();
+                    FormsHost.WaitForIdle();
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine($"The app crashed: {e}");
+                    exitCode = 1;
+                }
+            }
+            return exitCode;
+        }
+
+        static bool TryParse(string[] args, out HostedApp host, out List<string> devices)
+        {
+            host = null;
+            devices = new List<string>();
+            for (var i = 0; i < args.Length; i++)
+            {
+                if (i + 1 >= args.Length)
+                    return false;
+                switch (args[i])
+                {
+                    case "--app":
+                        host = HostedApp.Named(args[++i]);
+                        if (host == null)
+                            return false;
+                        break;
+                    case "--device":
+                        devices.Add(args[++i]);
+                        break;
+                    default:
+                        return false;
+                }
+            }
+            return host != null;
+        }
+
+        // An app class by its assembly-qualified name, for the apps whose class is not in their project yet.
+        static Application Create(string typeName, params object[] args)
+        {
+            var type = Type.GetType(typeName)
+                ?? throw new TypeLoadException($"{typeName} is not in its project yet.");
+            try
+            {
+                return (Application)Activator.CreateInstance(type, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        static void PrintPage(Page page)
+        {
+            if (page == _shownPage)
+                return;
+            _shownPage = page;
+            Console.WriteLine($"page: {page.GetType().FullName}  view model: {page.BindingContext?.GetType().FullName ?? "(none)"}  title: {page.Title ?? ""}");
         }
     }
 }
