@@ -17,7 +17,6 @@ using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using RENNONOR.Core.Platform;
 using RENNONOR.Host.Platform;
-using RENNONOR.Presentation.Mobile.TB;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -31,7 +30,7 @@ namespace RENNONOR.Host
         // 005 MainWindow's: a second instance leaves at once.
         static readonly Dictionary<HostedApp, Func<Application>> CreateApp = new Dictionary<HostedApp, Func<Application>>
         {
-            [HostedApp.TB] = () => new SelriMexApp(),
+            [HostedApp.TB] = () => Create("RENNONOR.Presentation.Mobile.TB.SelriMexApp, RENNONOR.Presentation.Mobile.TB"),
             [HostedApp.Evvezo] = () => Create("RENNONOR.Presentation.Mobile.Evvezo.EvvezoApp, RENNONOR.Presentation.Mobile.Evvezo"),
             [HostedApp.Desktop] = () =>
             {
