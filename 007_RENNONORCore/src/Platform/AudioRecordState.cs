@@ -4,6 +4,7 @@ namespace RENNONOR.Core.Platform {
 /// </summary>
 public enum AudioRecordState {
     Stopped,
-    Recording
+    Recording,
+    ReadyToPerformAction
 }
 }

@@ -9,6 +9,8 @@ namespace RENNONOR.Core.Platform
 		Restricted,
 		Denied,
 		Authorized,
-		Unknown
+		Unknown,
+		NotDetermined,
+		GRANTED
 	}
 }

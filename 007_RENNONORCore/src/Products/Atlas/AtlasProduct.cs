@@ -507,7 +507,7 @@ namespace RENNONOR.Core.Products.Atlas
 			{
 				// When no selected-camera setting exists yet, the first assignment is always
 				// applied, even if it is null.
-				if (_nxSelectedCameraSetting == null || value != _nxSelectedCameraSetting.Camera)
+				if (_nxSelectedCameraSetting is null || value != _nxSelectedCameraSetting.Camera)
 				{
 					_nxSelectedCameraSetting = new NXSelectedCameraSetting(value);
 					ApplySetting(_nxSelectedCameraSetting);

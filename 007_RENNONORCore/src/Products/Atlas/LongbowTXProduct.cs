@@ -46,7 +46,7 @@ namespace RENNONOR.Core.Products.Atlas
         {
             get
             {
-                return _rxConnectionStatusSetting != null && _rxConnectionStatusSetting.IsRXConnected;
+                return _rxConnectionStatusSetting is not null && _rxConnectionStatusSetting.IsRXConnected;
             }
         }
 
@@ -57,7 +57,7 @@ namespace RENNONOR.Core.Products.Atlas
         {
             get
             {
-                if (_batteryInfoSetting != null)
+                if (_batteryInfoSetting is not null)
                     return _batteryInfoSetting.Info;
 
                 return null;
@@ -68,7 +68,7 @@ namespace RENNONOR.Core.Products.Atlas
         {
             get
             {
-                return _micBoomAttachmentStateSetting != null && _micBoomAttachmentStateSetting.IsAttached;
+                return _micBoomAttachmentStateSetting is not null && _micBoomAttachmentStateSetting.IsAttached;
             }
         }
 

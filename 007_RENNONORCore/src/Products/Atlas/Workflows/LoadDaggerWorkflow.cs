@@ -15,6 +15,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
     {
         #region Props
 
+        protected ConnectEndpointTask ConnectEndpointTask { get; set; }
         protected GetRunningDaggerFWVersionTask GetRunningDaggerFWVersionTask { get; set; }
         protected GetLatestFWVersionTask GetLatestFWVersionTask { get; set; }
         protected GetFWReleaseNotesTask GetFWReleaseNotesTask { get; set; }
@@ -25,6 +26,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
 
         public LoadDaggerWorkflow(LoadProductWorkflowInput input) : base(input)
         {
+            this.ConnectEndpointTask = new ConnectEndpointTask();
             this.GetRunningDaggerFWVersionTask = new RENNONOR.Core.Products.Atlas.Workflows.Tasks.GetRunningDaggerFWVersionTask();
             this.GetLatestFWVersionTask = new RENNONOR.Core.Products.Workflows.Tasks.GetLatestFWVersionTask();
             this.GetFWReleaseNotesTask = new RENNONOR.Core.Products.Workflows.Tasks.GetFWReleaseNotesTask();
@@ -35,6 +37,7 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         {
             LoadProductWorkflowInput input = this.Input as LoadProductWorkflowInput;
 
+            this.ConnectEndpointTask.StaticInput["endpoint"] = input.Product.ApplicationEndpoint;
             this.GetRunningDaggerFWVersionTask.StaticInput["product"] = input.Product;
             this.GetLatestFWVersionTask.StaticInput["product"] = input.Product;
             this.GetFWReleaseNotesTask.StaticInput["product"] = input.Product;
@@ -46,6 +49,8 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
             GetLatestFWVersionTask.Required = false;
             GetFWReleaseNotesTask.Required = false;
 
+            // The application endpoint is connected first; the settings readers need it.
+            this.RootTask.AddChild(ConnectEndpointTask);
             this.RootTask.AddChild(GetAllMaxxAudioSettingsTask);
             this.RootTask.AddChild(GetAllWin32AudioSettingsTask);
 

@@ -45,7 +45,6 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
         protected override void CreateGraph()
         {
             LoadProductWorkflowInput input = this.Input as LoadProductWorkflowInput;
-            // The connect task is configured here, yet it is never added to the graph below.
             this.ConnectEndpointTask.StaticInput["endpoint"] = input.Product.ApplicationEndpoint;
             this.GetRunningFWVersionTask.StaticInput["product"] = input.Product;
             this.GetLatestFWVersionTask.StaticInput["product"] = input.Product;
@@ -59,6 +58,8 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
             GetLatestFWVersionTask.Required = false;
             GetFWReleaseNotesTask.Required = false;
 
+            // The application endpoint is connected first; the readers and the version task need it.
+            this.RootTask.AddChild(ConnectEndpointTask);
             // The three settings readers are siblings under the root, with no ordering among them.
             this.RootTask.AddChild(GetAllDIAGSettingsTask);
             this.RootTask.AddChild(GetAllMaxxAudioSettingsTask);

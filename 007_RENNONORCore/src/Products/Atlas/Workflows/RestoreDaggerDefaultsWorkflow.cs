@@ -55,13 +55,13 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
 
         protected override void CreateGraph()
         {
-            // The readers and restore tasks are all root siblings. Nothing in this graph orders a
-            // read after a restore, so the reported values may predate the reset.
-            this.RootTask.AddChild(this.GetAllMaxxAudioSettingsTask);
-            this.RootTask.AddChild(this.GetAllWin32AudioSettingsTask);
-
+            // The readers and restore tasks are all root siblings, which run in the order they are
+            // added: the restores first, so the readers report the values after the reset.
             this.RootTask.AddChild(this.RestoreMaxxAudioDefaultsTask);
             this.RootTask.AddChild(this.RestoreWin32AudioAudioDefaultsTask);
+
+            this.RootTask.AddChild(this.GetAllMaxxAudioSettingsTask);
+            this.RootTask.AddChild(this.GetAllWin32AudioSettingsTask);
             
         }
 

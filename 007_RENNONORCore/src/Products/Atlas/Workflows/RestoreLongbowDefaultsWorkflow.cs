@@ -62,15 +62,15 @@ namespace RENNONOR.Core.Products.Atlas.Workflows
 
         protected override void CreateGraph()
         {
-            // Readers and restores are flat siblings under the root. The graph gives no guarantee
-            // that a read follows its matching restore.
-            this.RootTask.AddChild(this.GetAllDIAGSettingsTask);
-            this.RootTask.AddChild(this.GetAllMaxxAudioSettingsTask);
-            this.RootTask.AddChild(this.GetAllWin32AudioSettingsTask);
-
+            // Readers and restores are flat siblings under the root, which run in the order they
+            // are added: the restores first, so the readers report the values after the reset.
             this.RootTask.AddChild(this.RestoreMaxxAudioDefaultsTask);
             this.RootTask.AddChild(this.RestoreWin32AudioAudioDefaultsTask);
             this.RootTask.AddChild(this.RestoreDIAGDefaultsTask);
+
+            this.RootTask.AddChild(this.GetAllDIAGSettingsTask);
+            this.RootTask.AddChild(this.GetAllMaxxAudioSettingsTask);
+            this.RootTask.AddChild(this.GetAllWin32AudioSettingsTask);
         }
 
         protected override WorkflowOutput FinalOutput()

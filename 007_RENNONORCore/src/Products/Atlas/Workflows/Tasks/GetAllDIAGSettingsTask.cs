@@ -18,6 +18,14 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
             try
             {
                 this.Output["diagSettings"] = new HashSet<ProductSetting>();
+
+                // ApplySettingWorkflow chains the readers under VerifySettingTask, which reads
+                // "settings": each hands on what it read together with what the reader below it handed on.
+                var settings = new HashSet<ProductSetting>((HashSet<ProductSetting>)this.Output["diagSettings"]);
+                HashSet<ProductSetting> settingsBelow = FirstInputMatchingKey("settings");
+                if (settingsBelow != null)
+                    settings.UnionWith(settingsBelow);
+                this.Output["settings"] = settings;
             }
             catch (Exception ex)
             {

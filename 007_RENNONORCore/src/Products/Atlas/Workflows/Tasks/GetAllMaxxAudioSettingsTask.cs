@@ -26,6 +26,14 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
                     // The set is freshly created on every run. The workflows merge other settings
                     // into it, so they never share one across runs.
                     this.Output["maxxSettings"] = new HashSet<ProductSetting>();
+
+                    // ApplySettingWorkflow chains the readers under VerifySettingTask, which reads
+                    // "settings": each hands on what it read together with what the reader below it handed on.
+                    var settings = new HashSet<ProductSetting>((HashSet<ProductSetting>)this.Output["maxxSettings"]);
+                    HashSet<ProductSetting> settingsBelow = FirstInputMatchingKey("settings");
+                    if (settingsBelow != null)
+                        settings.UnionWith(settingsBelow);
+                    this.Output["settings"] = settings;
                     this.OnFinished();                                                                
                 }
                 else

@@ -96,6 +96,14 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
                     // can yield a partial or empty set.
                     Output["win32Settings"] = allSettings;
 
+                    // ApplySettingWorkflow chains the readers under VerifySettingTask, which reads
+                    // "settings": each hands on what it read together with what the reader below it handed on.
+                    var settings = new HashSet<ProductSetting>(allSettings);
+                    HashSet<ProductSetting> settingsBelow = FirstInputMatchingKey("settings");
+                    if (settingsBelow != null)
+                        settings.UnionWith(settingsBelow);
+                    this.Output["settings"] = settings;
+
                     OnFinished();
                 }
                 else

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products.Endpoints;
+
+namespace RENNONOR.Core.Products.Atlas.Endpoints
+{
+    /// <summary>
+    /// The Dagger headset in its bootloader.
+    /// </summary>
+    public class DaggerBootloaderEndpoint : BootloaderEndpoint
+    {
+        Dictionary<string, object> _ioDeviceConfiguration;
+
+        protected override Dictionary<string, object> BootloaderIODeviceConfiguration
+        {
+            get
+            {
+                if (_ioDeviceConfiguration == null)
+                    _ioDeviceConfiguration = new Dictionary<string, object> {
+                        {"DESCRIPTION", Name },
+                        {"IDENTIFIER_UUID_STR", Guid.NewGuid().ToString() },
+                        {"CHANNEL_COUNT", 1 },
+                        {"CHANNEL_DESCRIPTIONS", new [] {"DIAG"} },
+                        {"ALLOWS_DUPLICATES", false },
+                        {"USB_VID", USB_VID.SELRIMEX },
+                        {"USB_PID", USB_PID.DAGGER_BOOTLOADER },
+                        {"USB_INTERFACE_INDEX", USB_INTERFACE_INDEX.NONE },
+                        {"USB_LOGICAL_TRANSPORT_TYPE", LOGICAL_TRANSPORT_TYPE.HID_INPUT_OUTPUT },
+                        {"HID_USAGE_PAGE", (ushort)0xFF00 },
+                        {"HID_USAGE_ID", (ushort)0x0001 }
+                    };
+                return _ioDeviceConfiguration;
+            }
+        }
+
+        public override string Name => "Dagger Bootloader";
+    }
+}
