@@ -3,6 +3,7 @@
 // MainApplication would register), on Windows 005's and 009's. Each one is a stand-in of this folder,
 // except the classes that use no platform API, which are compiled here from the host's own files: the
 // lifecycle propagators of 004 and 005 and, once their products compile, the product registries.
+// (005's audio classes: Win32AudioManager, AudioMasterVolumeManager, EchoRecorder, AudioPlayer, IntervalAudioPlayer.)
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Services.AppLifeCycle;
@@ -49,6 +50,11 @@ namespace RENNONOR.Host.Platform
         {
             DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.WPF.Platform.LifecycleEventPropagator>();
             DependencyService.Register<IPlatformUtilities, PlatformUtilities>();
+            DependencyService.Register<IWin32AudioManager, Win32AudioManager>();
+            DependencyService.Register<IAudioMasterVolume, AudioMasterVolume>();
+            DependencyService.Register<IEchoRecorder, EchoRecorder>();
+            DependencyService.Register<IAudioPlayer, AudioPlayer>();
+            DependencyService.Register<IIntervalAudioPlayer, IntervalAudioPlayer>();
 #if HOST_PRODUCT_REGISTRIES
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
 #endif

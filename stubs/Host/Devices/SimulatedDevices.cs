@@ -16,6 +16,9 @@ namespace RENNONOR.Host.Platform.Devices
             { "halox-rx", () => SimulatedHalo.HaloXRX() },
             { "halop-tx", () => SimulatedHalo.HaloPTX() },
             { "halop-rx", () => SimulatedHalo.HaloPRX() },
+            { "dagger", () => SimulatedAtlas.Dagger() },
+            { "longbow-tx", () => SimulatedAtlas.LongbowTX() },
+            { "longbow-rx", () => SimulatedAtlas.LongbowRX() },
         };
 
         public static IReadOnlyList<string> Names
