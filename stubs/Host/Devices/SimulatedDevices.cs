@@ -16,6 +16,8 @@ namespace RENNONOR.Host.Platform.Devices
             { "halox-rx", () => SimulatedHalo.HaloXRX() },
             { "halop-tx", () => SimulatedHalo.HaloPTX() },
             { "halop-rx", () => SimulatedHalo.HaloPRX() },
+            { "viper-x", () => SimulatedViper.ViperX() },
+            { "viper-p", () => SimulatedViper.ViperP() },
         };
 
         public static IReadOnlyList<string> Names

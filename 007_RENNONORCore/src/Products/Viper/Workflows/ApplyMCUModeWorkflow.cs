@@ -74,9 +74,9 @@ namespace RENNONOR.Core.Products.Viper.Workflows
             Product product = ((ApplyMCUModeWorkflowInput)Input).Product;
 
             MCUModeSetting returnedSetting;
-            if (VerifySettingTask.Output.ContainsKey("returnedSetting"))
+            if (VerifySettingTask.Output.ContainsKey("readbackSetting"))
             {
-                returnedSetting = (MCUModeSetting)VerifySettingTask.Output["returnedSetting"];
+                returnedSetting = (MCUModeSetting)VerifySettingTask.Output["readbackSetting"];
             }
             //If no setting was returned, the applied setting is used...
             else
