@@ -19,6 +19,8 @@ namespace RENNONOR.Host.Platform.Devices
             { "dagger", () => SimulatedAtlas.Dagger() },
             { "longbow-tx", () => SimulatedAtlas.LongbowTX() },
             { "longbow-rx", () => SimulatedAtlas.LongbowRX() },
+            { "viper-x", () => SimulatedViper.ViperX() },
+            { "viper-p", () => SimulatedViper.ViperP() },
         };
 
         public static IReadOnlyList<string> Names
