@@ -1,9 +1,10 @@
 // The headless start of the three apps: does what the Android activity (004/003 MainActivity) or the WPF
 // window (005 MainWindow) does and no more. It sets up the Forms platform stand-in, names the app to the
-// Essentials stand-in, registers the platform services as the host project would, creates the app class,
-// loads and launches it, plugs in the named simulated headsets, and prints each page the app shows (page
-// class, view model class, title) on standard output; the platform's and the app's logs go to standard
-// error. It runs until Ctrl+C or until standard input closes, and exits with 1 if the app crashed.
+// Essentials stand-in, registers the platform services as the host project would, attaches the named
+// simulated headsets (plugged in when the app's discovery finds them), creates the app class, loads and
+// launches it, and prints each page the app shows (page class, view model class, title) on standard
+// output; the platform's and the app's logs go to standard error. It runs until Ctrl+C or until standard
+// input closes, and exits with 1 if the app crashed.
 //
 //     dotnet run --project examples/Host -- --app desktop|tb|evvezo [--device NAME]...
 using System;
@@ -17,6 +18,7 @@ using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using RENNONOR.Core.Platform;
 using RENNONOR.Host.Platform;
+using RENNONOR.Host.Platform.Devices;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -66,6 +68,12 @@ namespace RENNONOR.Host
             EssentialsHost.SetApp(host.PackageName, version.ToString(3), version.Revision.ToString());
             HostServices.Register(host);
 
+            // The headsets are attached before the app registers its products, so that their endpoints
+            // get them; discovery plugs them in once the app runs.
+            foreach (var name in devices.Where(name => !SimulatedDevices.IsKnown(name)))
+                Console.Error.WriteLine($"unknown device: {name}");
+            ((IODeviceManager)DependencyService.Get<IIODeviceManager>()).Attach(devices.Where(SimulatedDevices.IsKnown).ToArray());
+
             Application app = null;
             try
             {
@@ -97,13 +105,6 @@ namespace RENNONOR.Host
                 FormsHost.MainThread.Invoke(() => AppCenter.Start(host.AppCenterSecret, typeof(Analytics), typeof(Crashes)));
             HostLifecycle.Launch();
             FormsHost.MainThread.Invoke(() => _singleInstance?.ReleaseMutex());
-
-            var deviceManager = DependencyService.Get<IIODeviceManager>() as IODeviceManager;
-            foreach (var name in devices)
-            {
-                if (deviceManager == null || !deviceManager.Attach(name))
-                    Console.Error.WriteLine($"unknown device: {name}");
-            }
 
             Console.CancelKeyPress += (sender, e) =>
             {

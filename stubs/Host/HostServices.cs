@@ -1,6 +1,7 @@
 // Stand-in for what the host projects register in Xamarin.Forms' DependencyService before they create the
 // app: on a phone 008's [assembly: Dependency] classes and 004's platform classes (which 004's missing
-// MainApplication would register), on Windows 005's and 009's. Each one is a stand-in of this folder,
+// MainApplication would register), on Windows 005's and 009's (009's DesktopUpdaterWrapper is the simulated
+// headsets' updater, Devices/SimulatedDesktopUpdater). Each one is a stand-in of this folder,
 // except the classes that use no platform API, which are compiled here from the host's own files: the
 // lifecycle propagators of 004 and 005 and, once their products compile, the product registries.
 using RENNONOR.Core;
@@ -9,6 +10,7 @@ using RENNONOR.Core.Services.AppLifeCycle;
 using RENNONOR.Core.Services.ClassicBluetoothStatus;
 using RENNONOR.Core.Services.DevicePermissions;
 using RENNONOR.Core.Services.Market;
+using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
 using Xamarin.Forms;
 
@@ -49,6 +51,7 @@ namespace RENNONOR.Host.Platform
         {
             DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.WPF.Platform.LifecycleEventPropagator>();
             DependencyService.Register<IPlatformUtilities, PlatformUtilities>();
+            DependencyService.Register<IDesktopUpdaterWrapper, SimulatedDesktopUpdater>();
 #if HOST_PRODUCT_REGISTRIES
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
 #endif

@@ -1,48 +1,49 @@
 // Stand-in for the host's IIODeviceManager (008's over Bluetooth LE on a phone, 009's USBDeviceManager over
-// USB HID on Windows), for a host with no radio and no USB port. As there, each configuration the products
-// register gets one device object from the start (a DevicePort: what Device(configuration) hands the
-// endpoint), and discovery reports the ports whose headset is attached, from a background thread as the
-// platform's scan does. The headsets are the simulated ones the host attaches (Attach); the catalogue of
-// simulated headsets --device can name is SimulatedHeadsets, empty until they are written, so for now
-// discovery starts and reports nothing.
+// USB HID on Windows), for a host with no radio and no USB port. Its headsets are the simulated ones
+// (Devices/) the host or a test attaches, by name from the SimulatedDevices catalogue (a Halo transmitter and
+// receiver attached together are paired) or as device objects. An attached headset is bound to the first
+// configuration it matches (SimulatedDevice.Matches/Bind) that the products register after it was attached,
+// so it is the device Device(configuration) hands the endpoint: attach it before the products register, as
+// the endpoints ask when they register and listen only to what they got. Discovery reports it from a
+// background thread, as the platform's scan does: each bound headset is plugged in (SimulatedDevice.Plug:
+// DETACHED -> DISCONNECTED) once, when discovery first finds it; from then on the headset plugs and unplugs
+// itself (reset, update) or a test does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
+using RENNONOR.Host.Platform.Devices;
 
 namespace RENNONOR.Host.Platform
 {
     public sealed class IODeviceManager : IIODeviceManager
     {
-        // The simulated headsets by the name --device gives them, each a new device when attached.
-        public static readonly Dictionary<string, Func<IIODevice>> SimulatedHeadsets =
-            new Dictionary<string, Func<IIODevice>>(StringComparer.OrdinalIgnoreCase);
-
         readonly object _lock = new object();
-        readonly List<DevicePort> _ports = new List<DevicePort>();
-        readonly List<DevicePort> _unsupportedPorts = new List<DevicePort>();
-        readonly List<IIODevice> _attached = new List<IIODevice>();
+        readonly List<Dictionary<string, object>> _configurations = new List<Dictionary<string, object>>();
+        readonly List<Dictionary<string, object>> _unsupportedConfigurations = new List<Dictionary<string, object>>();
+        readonly List<SimulatedDevice> _attached = new List<SimulatedDevice>();
+        readonly HashSet<SimulatedDevice> _reported = new HashSet<SimulatedDevice>();
         readonly List<object> _observers = new List<object>();
 
         public bool IsDiscovering { get; private set; }
 
-        public IReadOnlyList<IIODevice> AttachedDevices
+        public IReadOnlyList<SimulatedDevice> AttachedDevices
         {
             get { lock (_lock) return _attached.ToArray(); }
         }
 
         public void RegisterConfigurations(List<Dictionary<string, object>> configurations) =>
-            Register(configurations, _ports, false);
+            Register(configurations, _configurations, false);
 
         public void RegisterUnsupportedConfigurations(List<Dictionary<string, object>> configurations) =>
-            Register(configurations, _unsupportedPorts, true);
+            Register(configurations, _unsupportedConfigurations, true);
 
-        // The port registered for the configuration (the same identifier), as 009 looks it up.
-        public IIODevice Device(Dictionary<string, object> configuration) => Port(_ports, configuration);
+        // The headset bound to the registered configuration (the same identifier), as 009 looks it up.
+        public IIODevice Device(Dictionary<string, object> configuration) => Bound(_configurations, configuration);
 
-        public IIODevice UnsupportedDevice(Dictionary<string, object> configuration) => Port(_unsupportedPorts, configuration);
+        public IIODevice UnsupportedDevice(Dictionary<string, object> configuration) => Bound(_unsupportedConfigurations, configuration);
 
         // As 008 does: only while the app is in the foreground unless told otherwise; the first observer
         // starts the scan, each observer is kept once.
@@ -58,7 +59,7 @@ namespace RENNONOR.Host.Platform
                 if (_observers.Count == 0)
                 {
                     IsDiscovering = true;
-                    FormsHost.Log.WriteLine($"[devices] discovery started: {_ports.Count + _unsupportedPorts.Count} configurations, {_attached.Count} headsets attached");
+                    FormsHost.Log.WriteLine($"[devices] discovery started: {_configurations.Count + _unsupportedConfigurations.Count} configurations, {_attached.Count} headsets attached");
                 }
                 if (!_observers.Contains(observer))
                     _observers.Add(observer);
@@ -83,74 +84,69 @@ namespace RENNONOR.Host.Platform
             }
         }
 
-        // Plugs in the simulated headset the catalogue knows by this name; false when it knows none.
-        public bool Attach(string name)
+        // New headsets from the SimulatedDevices catalogue, paired where they pair, attached in order.
+        // Throws for a name the catalogue does not know (SimulatedDevices.IsKnown).
+        public IReadOnlyList<SimulatedDevice> Attach(params string[] names)
         {
-            if (!SimulatedHeadsets.TryGetValue(name, out var create))
-                return false;
-            Attach(create());
-            return true;
+            var devices = SimulatedDevices.Create(names);
+            foreach (var device in devices)
+                Attach(device);
+            return devices;
         }
 
-        // Plugs in a headset: it takes the first free port whose configuration it matches (now, or when
-        // the products register theirs), and discovery reports it.
-        public void Attach(IIODevice device)
+        // Attaches a headset: it is bound to the first configuration it matches that the products register
+        // from now on, and discovery plugs it in.
+        public void Attach(SimulatedDevice device)
         {
             lock (_lock)
-            {
                 _attached.Add(device);
-                _ports.Concat(_unsupportedPorts).FirstOrDefault(port => port.Accepts(device))?.Plug(device);
-            }
-            ReportAttached();
         }
 
-        void Register(List<Dictionary<string, object>> configurations, List<DevicePort> ports, bool unsupported)
+        void Register(List<Dictionary<string, object>> configurations, List<Dictionary<string, object>> registered, bool unsupported)
         {
             lock (_lock)
             {
                 foreach (var configuration in configurations)
                 {
-                    if (PortIn(ports, configuration) != null)
+                    if (registered.Any(other => SameIdentifier(other, configuration)))
                     {
                         Logger.W($"Device for config already exists: {configuration[IODEVICE_CONFIGURATION_KEY.DESCRIPTION]}");
                         continue;
                     }
-                    var port = new DevicePort(configuration, unsupported);
-                    ports.Add(port);
-                    var device = _attached.FirstOrDefault(d => port.Accepts(d) && !_ports.Concat(_unsupportedPorts).Any(p => p.Device == d));
-                    if (device != null)
-                        port.Plug(device);
+                    registered.Add(configuration);
+                    _attached.FirstOrDefault(device => !IsBound(device) && device.Matches(configuration))?.Bind(configuration, unsupported);
                 }
             }
             ReportAttached();
         }
 
-        IIODevice Port(List<DevicePort> ports, Dictionary<string, object> configuration)
+        bool IsBound(SimulatedDevice device) =>
+            _configurations.Contains(device.Configuration) || _unsupportedConfigurations.Contains(device.Configuration);
+
+        IIODevice Bound(List<Dictionary<string, object>> registered, Dictionary<string, object> configuration)
         {
             lock (_lock)
-                return PortIn(ports, configuration);
+                return _attached.FirstOrDefault(device => registered.Contains(device.Configuration) && SameIdentifier(device.Configuration, configuration));
         }
 
-        static DevicePort PortIn(List<DevicePort> ports, Dictionary<string, object> configuration) =>
-            ports.FirstOrDefault(port => Equals(port.Configuration[IODEVICE_CONFIGURATION_KEY.IDENTIFIER_UUID_STR],
-                configuration[IODEVICE_CONFIGURATION_KEY.IDENTIFIER_UUID_STR]));
+        static bool SameIdentifier(Dictionary<string, object> a, Dictionary<string, object> b) =>
+            Equals(a[IODEVICE_CONFIGURATION_KEY.IDENTIFIER_UUID_STR], b[IODEVICE_CONFIGURATION_KEY.IDENTIFIER_UUID_STR]);
 
+        // Discovery finds each bound headset once: it is plugged in.
         void ReportAttached()
         {
-            DevicePort[] found;
+            SimulatedDevice[] found;
             lock (_lock)
             {
                 if (!IsDiscovering)
                     return;
-                found = _ports.Concat(_unsupportedPorts).Where(port => port.Device != null && !port.Reported).ToArray();
-                foreach (var port in found)
-                    port.Reported = true;
+                found = _attached.Where(device => IsBound(device) && _reported.Add(device)).ToArray();
             }
             if (found.Length > 0)
                 Task.Run(() =>
                 {
-                    foreach (var port in found)
-                        port.ReportAttached();
+                    foreach (var device in found)
+                        device.Plug();
                 });
         }
     }

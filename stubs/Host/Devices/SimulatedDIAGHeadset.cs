@@ -122,6 +122,7 @@ namespace RENNONOR.Host.Platform.Devices
 
         readonly object _faultLock = new object();
         byte? _nextFailureStatus;
+        int _failuresLeft;
         bool _dropNextRequest;
 
         protected SimulatedDIAGHeadset(string description, USB_VID vendorId, USB_PID productId,
@@ -131,13 +132,15 @@ namespace RENNONOR.Host.Platform.Devices
         }
 
         /// <summary>
-        /// The next request is rejected: it changes nothing and its response carries this status.
+        /// The next request (or the next count requests) is rejected: it changes nothing and its
+        /// response carries this status.
         /// </summary>
-        public void FailNextReply(byte status = STATUS_FAILURE)
+        public void FailNextReply(byte status = STATUS_FAILURE, int count = 1)
         {
             lock (_faultLock)
             {
                 _nextFailureStatus = status;
+                _failuresLeft = count;
             }
         }
 
@@ -175,7 +178,10 @@ namespace RENNONOR.Host.Platform.Devices
             {
                 failure = _nextFailureStatus;
                 drop = _dropNextRequest;
-                _nextFailureStatus = null;
+                if (failure != null && --_failuresLeft <= 0)
+                {
+                    _nextFailureStatus = null;
+                }
                 _dropNextRequest = false;
             }
 

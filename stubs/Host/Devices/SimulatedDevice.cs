@@ -323,17 +323,24 @@ namespace RENNONOR.Host.Platform.Devices
         }
 
         /// <summary>
-        /// Takes the endpoint configuration this device is handed out for (IIODeviceManager.Device),
-        /// so Configuration is that dictionary itself.
+        /// Takes the endpoint configuration this device is handed out for (IIODeviceManager.Device,
+        /// or UnsupportedDevice: then its connection changes are raised as
+        /// UnsupportedConnectionStateChanged), so Configuration is that dictionary itself.
         /// </summary>
-        public void Bind(Dictionary<string, object> configuration)
+        public void Bind(Dictionary<string, object> configuration, bool unsupported = false)
         {
             if (!Matches(configuration))
             {
                 throw new ArgumentException(string.Format("The configuration does not describe {0}.", this), nameof(configuration));
             }
             Configuration = configuration;
+            IsUnsupported = unsupported;
         }
+
+        /// <summary>
+        /// Bound to an unsupported product's configuration.
+        /// </summary>
+        public bool IsUnsupported { get; private set; }
 
         #endregion
 
@@ -505,7 +512,7 @@ namespace RENNONOR.Host.Platform.Devices
                     _connectionState = newState;
                 }
                 Logger.D(string.Format("[{0}] {1} -> {2}", Description, oldState, newState));
-                ConnectionStateChanged?.Invoke(this, new ConnectionStateChangedEventArgs(newState, oldState));
+                (IsUnsupported ? UnsupportedConnectionStateChanged : ConnectionStateChanged)?.Invoke(this, new ConnectionStateChangedEventArgs(newState, oldState));
                 return true;
             }
         }

@@ -1,0 +1,201 @@
+// Shared set-up for tests that load a real product over simulated headsets, as the desktop host and app do:
+// the Forms platform stand-in, the host's IODeviceManager, what Product's constructor resolves from the
+// locator (built once per process), and a Load that attaches the named headsets, lets Core's ProductManager
+// find the product and loads it. Use it through [Collection(ProductCollection.Name)]: the tests share the
+// locator's one WorkflowManager, so they run one at a time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using RENNONOR.Core;
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.ProductManager;
+using RENNONOR.Core.Products.Workflows;
+using RENNONOR.Core.Products.Workflows.EventArgs;
+using RENNONOR.Core.Storage;
+using RENNONOR.Core.ViewModel;
+using RENNONOR.Host.Platform;
+using RENNONOR.Host.Platform.Devices;
+using Xamarin.Forms;
+using Xunit;
+
+namespace RENNONOR.Tests.Support
+{
+    [CollectionDefinition(Name)]
+    public class ProductCollection : ICollectionFixture<ProductFixture>
+    {
+        public const string Name = "Products";
+    }
+
+    public sealed class ProductFixture
+    {
+        public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(20);
+
+        static readonly Lazy<IODeviceManager> _devices = new Lazy<IODeviceManager>(() =>
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "rennonor-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("RENNONOR_HOST_DIR", dir);
+            Environment.SetEnvironmentVariable("XAMARIN_ESSENTIALS_PREFERENCES", Path.Combine(dir, "preferences.json"));
+            // No firmware server: the latest-version and release-notes lookups fail at once (they are optional).
+            Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? "http://127.0.0.1:9/");
+            FormsHost.Init(Device.WPF);
+            // RENNONOR_TEST_LOG=file: Forms' and the Core's log (debug level) go there.
+            if (Environment.GetEnvironmentVariable("RENNONOR_TEST_LOG") is string log)
+            {
+                FormsHost.Log = TextWriter.Synchronized(new StreamWriter(log, true) { AutoFlush = true });
+                Logger.Initialize(new NativeLogger(), new FilesystemManager(), Core.Diagnostic.LoggerLevel.DEBUG);
+            }
+            DependencyService.Register<IIODeviceManager, IODeviceManager>();
+            DependencyService.RegisterSingleton<IProductRegistry>(Registry);
+            // PersistentStateManager needs an analytics store; 005's (WPF settings) is not built, 011's keeps
+            // the same values in the Essentials preferences.
+            DependencyService.Register<IAnalyticsState, Presentation.Mobile.Storage.AnalyticsStateManager>();
+            GlobalState.Instance.IsAppInForeground = true;
+            RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
+            RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
+            RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
+            RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
+            RENNONORLocator.Instance.Build();
+            return (IODeviceManager)DependencyService.Get<IIODeviceManager>();
+        });
+
+        static readonly TestRegistry Registry = new TestRegistry();
+
+        public ProductFixture() => _ = _devices.Value;
+
+        public IODeviceManager Devices => _devices.Value;
+
+        public IWorkflowManager Workflows => RENNONORLocator.Instance.Resolve<IWorkflowManager>();
+
+        // Attaches the simulated headsets (by name, as the host's --device does, or set up by the test),
+        // creates T, has a new ProductManager register it (the headsets are bound to its endpoints) and
+        // discover it (they are plugged in), then loads it. Throws when the load fails or times out.
+        public Task<Loaded<T>> Load<T>(params string[] deviceNames) where T : Product, new() =>
+            LoadAttached<T>(Devices.Attach(deviceNames));
+
+        public Task<Loaded<T>> Load<T>(params SimulatedDevice[] devices) where T : Product, new()
+        {
+            foreach (var device in devices)
+                Devices.Attach(device);
+            return LoadAttached<T>(devices);
+        }
+
+        async Task<Loaded<T>> LoadAttached<T>(IReadOnlyList<SimulatedDevice> devices) where T : Product, new()
+        {
+            var product = new T();
+            var available = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var manager = new ProductManager { ProductAvailable = p => available.TrySetResult(true) };
+            var loaded = new TaskCompletionSource<Core.Products.Version>(TaskCreationOptions.RunContinuationsAsynchronously);
+            product.Loaded = (p, running, latest, priority, notes, retry) => loaded.TrySetResult(running);
+            product.LoadFailed = (p, error, retry) => loaded.TrySetException(new Exception($"Load failed: {error}"));
+            try
+            {
+                Registry.SupportedProducts = new HashSet<Product> { product };
+                manager.StartDiscovery();
+                await available.Task.WaitAsync(Timeout);
+                manager.StopDiscovery();
+                product.Load();
+                return new Loaded<T>(product, devices, await loaded.Task.WaitAsync(Timeout));
+            }
+            catch
+            {
+                manager.StopDiscovery();
+                new Loaded<T>(product, devices, null).Dispose();
+                throw;
+            }
+        }
+
+        // How the next count workflows of this type end: null for one that finished, its error for one
+        // that failed.
+        public Task<List<Error>> Outcomes<TWorkflow>(int count = 1) where TWorkflow : Workflow
+        {
+            var outcomes = new List<Error>();
+            var done = new TaskCompletionSource<List<Error>>(TaskCreationOptions.RunContinuationsAsynchronously);
+            void End(Workflow workflow, Error error)
+            {
+                lock (outcomes)
+                {
+                    if (workflow is TWorkflow && outcomes.Count < count)
+                        outcomes.Add(error);
+                    if (outcomes.Count == count)
+                        done.TrySetResult(outcomes);
+                }
+            }
+            EventHandler<WorkflowFinishedEventArgs> finished = (s, e) => End(e.Workflow, null);
+            EventHandler<WorkflowFailedEventArgs> failed = (s, e) => End(e.Workflow, e.Error ?? new Error("", Error.CODE.NONE, "failed"));
+            Workflows.Finished += finished;
+            Workflows.Failed += failed;
+            return done.Task.WaitAsync(Timeout).ContinueWith(t =>
+            {
+                Workflows.Finished -= finished;
+                Workflows.Failed -= failed;
+                return t.Result;
+            });
+        }
+
+        public sealed class Loaded<T> : IDisposable where T : Product
+        {
+            public Loaded(T product, IReadOnlyList<SimulatedDevice> devices, Core.Products.Version firmwareVersion)
+            {
+                Product = product;
+                Devices = devices;
+                FirmwareVersion = firmwareVersion;
+            }
+
+            public T Product { get; }
+
+            // The running firmware version Loaded reported.
+            public Core.Products.Version FirmwareVersion { get; }
+
+            public IReadOnlyList<SimulatedDevice> Devices { get; }
+
+            public TDevice Device<TDevice>() where TDevice : SimulatedDevice => Devices.OfType<TDevice>().First();
+
+            // Unloads the product, pulls its headsets out and stops it hearing later tests' workflows.
+            public void Dispose()
+            {
+                Product.Unload();
+                foreach (var device in Devices)
+                    device.Unplug();
+                Product.UnregisterWorkflowEventHandlers();
+            }
+        }
+
+        sealed class TestRegistry : IProductRegistry
+        {
+            public HashSet<Product> SupportedProducts { get; set; } = new HashSet<Product>();
+
+            public HashSet<Product> UnsupportedProducts { get; } = new HashSet<Product>();
+        }
+
+        // Analytics go nowhere in the tests.
+        sealed class NoAnalytics : IAnalyticsLogger
+        {
+            public System.Diagnostics.Stopwatch StartAppTimer { get; } = new System.Diagnostics.Stopwatch();
+            public bool IsProductFound { get; set; }
+            public void StartTimeTimmer() { }
+            public void StopTimeTimmer() { }
+            public void SendLog(AnalyticsLogLevel logLevel, string title) { }
+            public void SendLog(AnalyticsLogLevel logLevel, string title, string key, string value) { }
+            public void ProductNotFoundEvent() { }
+            public void DelayedloadEvent(string productName, Core.Products.Version fwVersion) { }
+            public void ApplySettingOnProductEvent(IAnalyticSetting setting) { }
+            public void LoadSettingOnProductEvent(IAnalyticSetting setting) { }
+            public void SocialMediaEvent(string productCodeName, SOCIAL_MEDIA socialMedia) { }
+            public void AppConnectedFromLaunchEvent(IPlatformInfo platformInfo) { }
+            public void LaunchingProductSuccessEvent(Product product) { }
+            public void AppLaunchedEvent(IPlatformInfo platformInfo) { }
+            public void AppLaunchedSuccessConnectionEvent(IPlatformInfo platformInfo, Product product) { }
+            public void AppConnectTimeoutFromLaunchEvent(List<string> advertisementNames, IPlatformInfo platformInfo, Product product) { }
+            public void AppConnectTimeoutFromLaunchRepeatEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
+            public void AppConnectFailFromLauncEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
+            public void AppFastRelaunchEvent(IPlatformInfo platformInfo) { }
+            public void FirmwareUpdateEvent(IPlatformInfo platformInfo, Product product, Core.Products.Version fwVersionBeforeUpdate, FW_UPDATE_STATUS fwUpdateStatus) { }
+            public void SoftwareUpdateEvent(IPlatformInfo platformInfo, SW_UPDATE_STATUS swUpdateStatus) { }
+        }
+    }
+}
