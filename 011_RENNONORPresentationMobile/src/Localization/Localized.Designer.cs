@@ -372,6 +372,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Enable shake to log.
+        /// </summary>
+        public static string EnableShake {
+            get {
+                return ResourceManager.GetString("EnableShake", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Enjoying {0}?.
         /// </summary>
         public static string EnjoyingAudioHub {
@@ -759,6 +768,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Log level.
+        /// </summary>
+        public static string LogLevel {
+            get {
+                return ResourceManager.GetString("LogLevel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Master volume.
         /// </summary>
         public static string MasterVolume {
@@ -975,6 +993,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Run mode.
+        /// </summary>
+        public static string RunMode {
+            get {
+                return ResourceManager.GetString("RunMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Save.
         /// </summary>
         public static string Save {
@@ -998,6 +1025,24 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         public static string SecondLed {
             get {
                 return ResourceManager.GetString("SecondLed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send.
+        /// </summary>
+        public static string Send {
+            get {
+                return ResourceManager.GetString("Send", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send diagnostic log.
+        /// </summary>
+        public static string SendDiagnosticLog {
+            get {
+                return ResourceManager.GetString("SendDiagnosticLog", resourceCulture);
             }
         }
         

@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace RENNONOR.View.Diagnostics
+namespace RENNONOR.Presentation.Mobile.View.Diagnostics
 {
 	public partial class LogLevelScreen : ContentPage
 	{

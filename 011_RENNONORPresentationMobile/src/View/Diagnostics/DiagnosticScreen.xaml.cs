@@ -1,21 +1,21 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace RENNONOR.View.Diagnostics {
+namespace RENNONOR.Presentation.Mobile.View.Diagnostics {
     
     
-    public partial class DiagnosticsScreen : global::Xamarin.Forms.ContentPage {
+    public partial class DiagnosticScreen : global::Xamarin.Forms.ContentPage {
         
-        public DiagnosticsScreen() {
+        public DiagnosticScreen() {
             this.InitializeComponent();
         }
         
         /// <summary>
         /// Null when BindingContext is unset or another type; it is read fresh on each access.
         /// </summary>
-        private global::RENNONOR.ViewModel.DiagnosticsViewModel.DiagnosticsViewModel _viperVM {
+        private global::RENNONOR.Presentation.Mobile.ViewModel.DiagnosticsViewModel.DiagnosticsViewModel _viperVM {
             get {
-                return this.BindingContext as global::RENNONOR.ViewModel.DiagnosticsViewModel.DiagnosticsViewModel;
+                return this.BindingContext as global::RENNONOR.Presentation.Mobile.ViewModel.DiagnosticsViewModel.DiagnosticsViewModel;
             }
         }
         
