@@ -48,6 +48,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Add screenshot.
+        /// </summary>
+        public static string AddScreenshot {
+            get {
+                return ResourceManager.GetString("AddScreenshot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Allow Bluetooth access.
         /// </summary>
         public static string AllowBluetoothAccess {
@@ -215,6 +224,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         public static string ConnectionError {
             get {
                 return ResourceManager.GetString("ConnectionError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Contact us.
+        /// </summary>
+        public static string ContactUs {
+            get {
+                return ResourceManager.GetString("ContactUs", resourceCulture);
             }
         }
         
@@ -624,6 +642,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Get connected.
+        /// </summary>
+        public static string GetConnected {
+            get {
+                return ResourceManager.GetString("GetConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Get support.
         /// </summary>
         public static string GetSupport {
@@ -854,6 +881,114 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         public static string PairingGuide {
             get {
                 return ResourceManager.GetString("PairingGuide", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Turn Bluetooth and Location on..
+        /// </summary>
+        public static string PairingGuideBullet1 {
+            get {
+                return ResourceManager.GetString("PairingGuideBullet1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Turn your headset on and keep it close to your phone..
+        /// </summary>
+        public static string PairingGuideBullet2 {
+            get {
+                return ResourceManager.GetString("PairingGuideBullet2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to If your headset is still not found:.
+        /// </summary>
+        public static string PairingGuideBullet2Title {
+            get {
+                return ResourceManager.GetString("PairingGuideBullet2Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Allow the app to use Bluetooth when it asks..
+        /// </summary>
+        public static string PairingGuideBullet3 {
+            get {
+                return ResourceManager.GetString("PairingGuideBullet3", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Turn your headset off and on again..
+        /// </summary>
+        public static string PairingGuideBullet4 {
+            get {
+                return ResourceManager.GetString("PairingGuideBullet4", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Make sure no other phone or app is connected to it..
+        /// </summary>
+        public static string PairingGuideBullet5 {
+            get {
+                return ResourceManager.GetString("PairingGuideBullet5", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Before you tap Get connected:.
+        /// </summary>
+        public static string PairingGuideBulletTitle {
+            get {
+                return ResourceManager.GetString("PairingGuideBulletTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connect your {0}.
+        /// </summary>
+        public static string PairingGuideSubTitle {
+            get {
+                return ResourceManager.GetString("PairingGuideSubTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The app finds and connects to your headset by itself over Bluetooth; you do not need to pair it in your phone's Bluetooth settings..
+        /// </summary>
+        public static string PairingGuideText {
+            get {
+                return ResourceManager.GetString("PairingGuideText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Elite SuperAmp P is the PlayStation model..
+        /// </summary>
+        public static string PairingGuideViperPWarning {
+            get {
+                return ResourceManager.GetString("PairingGuideViperPWarning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The app connects to the SuperAmp: turn it on and keep it close to your phone..
+        /// </summary>
+        public static string PairingGuideViperWarning {
+            get {
+                return ResourceManager.GetString("PairingGuideViperWarning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Elite SuperAmp X is the Xbox model..
+        /// </summary>
+        public static string PairingGuideViperXWarning {
+            get {
+                return ResourceManager.GetString("PairingGuideViperXWarning", resourceCulture);
             }
         }
         

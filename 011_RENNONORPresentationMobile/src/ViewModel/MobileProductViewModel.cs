@@ -50,6 +50,8 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
 
         private ICommand _privacyPolicyClickedCommand;
 
+        private ICommand _feedbackClickedCommand;
+
         /**** Constructor ****/
 
         protected MobileProductViewModel()
@@ -229,6 +231,12 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
              IConstants platformConstants = DependencyService.Get<IConstants>();
              await base.OpenBrowserInAppOrApp(platformConstants.PrivacyPolicyLink);
          }));
+
+        /// <summary>
+        /// The "Send feedback" row of the about page: opens the feedback screen in its feedback mode.
+        /// </summary>
+        public ICommand FeedbackClickedCommand => _feedbackClickedCommand ?? (_feedbackClickedCommand = new Command(async () =>
+            await MobileNavigation.NavigateToAsync<FeedbackViewModel.FeedbackViewModel, FEEDBACK_MODE>(FEEDBACK_MODE.FEEDBACK_FEEDBACK)));
 
     }
 }

@@ -15,7 +15,8 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
     {
         FEEDBACK_SUPPORT,
         FEEDBACK_FEEDBACK,
-        FEEDBACK_IMPROVE
+        FEEDBACK_IMPROVE,
+        MAIN
     }
     public enum FEEDBACK_TYPE_MODE : byte
     {

@@ -8,6 +8,7 @@ using RENNONOR.Core.Services.Initializer;
 using RENNONOR.Core.Services.WebBrowsing;
 using RENNONOR.Core.Storage;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
+using RENNONOR.Presentation.Desktop.Services.Dialog;
 using RENNONOR.Presentation.Desktop.Services.WebBrowser;
 using RENNONOR.Presentation.Desktop.View.Landing;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
@@ -54,6 +55,7 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             Locator.Register<IConnectStatusService, ConnectStatus>();
             Locator.Register<IPersistentState, PersistentStateManager>();
             Locator.Register<IWebBrowser, WebBrowserManager>();
+            Locator.Register<ICustomPairingGuideDialog, CustomPairingGuideDialogManager>();
 
             //VIEW MODELS
             // One instance for the app's lifetime: GetTopViewModel resolves the shown view model

@@ -19,6 +19,10 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
 
         bool BuildSimpleDialog(string title, string body, string okText, string cancelText, Action<bool> okAction, Action<bool> cancelAction, Action<bool> backButtonBehavior = null);
 
+        bool BuildSwitchAlertDialog(string title, string body, string checkboxText, string okText, string cancelText, Action<bool> okAction, Action<bool> cancelAction);
+
+        bool ClearAlertDialogActions();
+
         /// <summary>
         /// Asks the store for the in-app review and records that the user rated the app.
         /// </summary>

@@ -9,7 +9,11 @@ namespace RENNONOR.Presentation.Mobile.Evvezo.Services.Constants
     /// </summary>
     public class ConstantsManager : IConstants
     {
-        public string DropboxAccessToken => string.Empty;
+        /// <summary>
+        /// The feedback upload's token is no part of the code: it comes from the setting
+        /// DROPBOX_ACCESS_TOKEN, and without it an upload is refused.
+        /// </summary>
+        public string DropboxAccessToken => System.Environment.GetEnvironmentVariable("DROPBOX_ACCESS_TOKEN") ?? string.Empty;
 
         public string DropboxPath => "/app_diagnostics/mobile/evvezo/feedback/{0}";
 

@@ -52,6 +52,7 @@ using RENNONOR.Presentation.Mobile.TB.ViewModel.StreamPreset.Viper;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.SuperHumanHearingPresetViewModel.Halo;
 using RENNONOR.Presentation.Mobile.ViewModel.LandingViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide;
+using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide.Objects;
 
 namespace RENNONOR.Presentation.Mobile.TB.Services.Initializer
 {
@@ -195,6 +196,9 @@ namespace RENNONOR.Presentation.Mobile.TB.Services.Initializer
             // model-specific view models below use plain registration.
             Locator.RegisterWithLifeTimeScope<PairingGuideMenuViewModel>();
             Locator.RegisterWithLifeTimeScope<PairingGuidePopupViewModel>();
+            // The popup's data: PairingGuideMenuViewModel makes each popup with its own data, a
+            // popup resolved from the locator gets an empty guide.
+            Locator.RegisterWithoutSingleInstance<PairingGuideData>();
 
             Locator.RegisterWithLifeTimeScope<HomeAirChattyViewModel>();
             Locator.RegisterWithLifeTimeScope<ViewModel.FirmwareUpdateViewModel.AirChatty.FirmwareUpdateViewModel>();
