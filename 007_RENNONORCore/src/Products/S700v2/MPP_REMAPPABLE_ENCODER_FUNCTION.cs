@@ -8,5 +8,11 @@ namespace RENNONOR.Core.Products.S700v2
         MIC_MONITOR_LEVEL = 0,
         SSH_LEVEL = 1,
         BT_LEVEL = 2,
+
+        // The TB app's MPP functions (its wheel screen lists only these); they take the next free
+        // values.
+        PlaybackVolume = 3,
+        SENDTuning = 4,
+        ChatVolume = 5,
     }
 }

@@ -1,0 +1,57 @@
+using System;
+using RENNONOR.Core.Analytics;
+using RENNONOR.Core.Products.Settings;
+
+namespace RENNONOR.Core.Products.S700v1.Settings
+{
+    public class ActiveVoiceCancellationEnabledSetting : ProductSetting, IBoolAnalyticSetting
+    {
+        /// <summary>
+        /// Immutable once constructed, so equality and hashing stay stable.
+        /// </summary>
+        public bool Enabled { get; private set; }
+
+        public ActiveVoiceCancellationEnabledSetting(bool enabled)
+        {
+            Enabled = enabled;
+        }
+
+        public override bool Equals(object another)
+        {
+            if (another is ActiveVoiceCancellationEnabledSetting)
+            {
+                return Enabled == ((ActiveVoiceCancellationEnabledSetting)another).Enabled;
+            }
+
+            return base.Equals(another);
+        }
+
+        public override int GetHashCode()
+        {
+            if (!Enabled) { return 0; }
+            return 1;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("<{0}>: Enabled: {1}", GetType().Name, Enabled);
+        }
+
+        public static bool operator ==(ActiveVoiceCancellationEnabledSetting lhs, ActiveVoiceCancellationEnabledSetting rhs)
+        {
+            // A null left operand throws, because Equals is called on lhs.
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(ActiveVoiceCancellationEnabledSetting lhs, ActiveVoiceCancellationEnabledSetting rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+
+        #region IAnalyticSetting
+        public string AnalyticLogValue { get { return Enabled.ToString(); } }
+        public object AnalyticValue { get { return Enabled; } }
+        public virtual bool BroadcastAnalyticValue { get { return true; } }
+        #endregion
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using RENNONOR.Core.Products.IOMessages.DIAG;
+
+namespace RENNONOR.Core.Products.S700v2.IOMessages.DIAG
+{
+    /// <summary>
+    /// Turns the mic monitor on or off: effects command 0xB8, sub-command SET_MIC_MONITOR_ENABLED (0x05),
+    /// payload[0] = 1 or 0. The headset acknowledges it with a plain DIAG response.
+    /// </summary>
+    public class SetMicMonitorEnabledOutgoingMessage : OutgoingDIAGMessage
+    {
+        public bool Enabled { get; set; }
+
+        public override byte CommandID
+        {
+            get { return (byte)Constants.COMMAND_ID.SET_MIC_MONITOR_ENABLED; }
+        }
+
+        public override byte SubCommandID
+        {
+            get { return (byte)Constants.SET_EFFECTS_SUBCOMMAND_ID.SET_MIC_MONITOR_ENABLED; }
+        }
+
+        public override Type ResponseMessageType
+        {
+            get { return typeof(IncomingDIAGMessage); }
+        }
+
+        public override byte[] Payload
+        {
+            get
+            {
+                byte[] payload = base.Payload;
+                payload[0] = (byte)(Enabled ? 0x01 : 0x00);
+                return payload;
+            }
+        }
+
+        public SetMicMonitorEnabledOutgoingMessage(bool enabled)
+        {
+            Enabled = enabled;
+        }
+    }
+}
