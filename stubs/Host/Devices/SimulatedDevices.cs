@@ -16,6 +16,14 @@ namespace RENNONOR.Host.Platform.Devices
             { "halox-rx", () => SimulatedHalo.HaloXRX() },
             { "halop-tx", () => SimulatedHalo.HaloPTX() },
             { "halop-rx", () => SimulatedHalo.HaloPRX() },
+            { "s700v1-p", () => SimulatedS700v1.S700v1P() },
+            { "s700v1-x", () => SimulatedS700v1.S700v1X() },
+            { "s700v2-p", () => SimulatedS700v2.S700v2P() },
+            { "s700v2-x", () => SimulatedS700v2.S700v2X() },
+            { "quick7-mxp", () => SimulatedS700v2.Quick7MXP() },
+            { "quick7-mxp-blue", () => SimulatedS700v2.Quick7MXP(blue: true) },
+            { "quick7-mpp", () => SimulatedS700v2.Quick7MPP() },
+            { "quick7-mpp-107", () => SimulatedS700v2.Quick7MPP(fw107: true) },
         };
 
         public static IReadOnlyList<string> Names
