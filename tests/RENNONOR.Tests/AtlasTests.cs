@@ -3,20 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
-using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Locator;
-using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Atlas;
 using RENNONOR.Core.Products.Atlas.Workflows;
-using RENNONOR.Core.Products.ProductManager;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.EventArgs;
-using RENNONOR.Core.Storage;
-using RENNONOR.Core.ViewModel;
-using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
-using Xamarin.Forms;
+using RENNONOR.Tests.Support;
 using Xunit;
 using Version = RENNONOR.Core.Products.Version;
 
@@ -25,25 +18,13 @@ namespace RENNONOR.Tests
     /// <summary>
     /// The Atlas products (Dagger, Longbow) loaded over simulated headsets, as the desktop host joins them.
     /// </summary>
+    [Collection(ProductCollection.Name)]
     public class AtlasTests : IDisposable
     {
-        static readonly IODeviceManager DeviceManager;
+        readonly ProductFixture _fixture;
+        readonly List<IDisposable> _loaded = new List<IDisposable>();
 
-        readonly List<SimulatedAtlas> _devices = new List<SimulatedAtlas>();
-
-        static AtlasTests()
-        {
-            FormsHost.Init(Device.WPF);
-            HostServices.Register(HostedApp.Desktop);
-            DeviceManager = (IODeviceManager)DependencyService.Get<IIODeviceManager>();
-            // The analytics store PersistentStateManager starts from (the phone's, over Preferences).
-            DependencyService.Register<IAnalyticsState, RENNONOR.Presentation.Mobile.Storage.AnalyticsStateManager>();
-            RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
-            RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
-            RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
-            RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
-            RENNONORLocator.Instance.Build();
-        }
+        public AtlasTests(ProductFixture fixture) => _fixture = fixture;
 
         [Fact]
         public async Task DaggerLoadsItsWindowsAudioWithoutWritingToItsPresenceOnlyHID()
@@ -52,7 +33,7 @@ namespace RENNONOR.Tests
             dagger.Audio.SetPlaybackVolume(0.25f);
             dagger.Audio.SetMicMuted(true);
 
-            var product = await Load(new DaggerProduct(), dagger);
+            var product = await Load<DaggerProduct>(dagger);
 
             Assert.Equal(0.25f, product.MasterVolumeLevel, 3);
             Assert.True(product.MicMuteEnabled);
@@ -67,7 +48,7 @@ namespace RENNONOR.Tests
             longbow.FirmwareVersion = new Version { Major = 2, Minor = 5, Release = 9 };
             longbow.Audio.SetMicVolume(0.4f);
 
-            var product = await Load(new LongbowTXProduct(), longbow);
+            var product = await Load<LongbowTXProduct>(longbow);
 
             Assert.Equal("2.5.9", product.FirmwareVersion.ToString());
             Assert.Equal(0.4f, product.MicVolumeLevel, 3);
@@ -77,7 +58,7 @@ namespace RENNONOR.Tests
         public async Task Win32AudioSettingIsAppliedAndReadBack()
         {
             var longbow = SimulatedAtlas.LongbowTX();
-            var product = await Load(new LongbowTXProduct(), longbow);
+            var product = await Load<LongbowTXProduct>(longbow);
 
             var applied = AppliedSetting(product);
             product.MasterVolumeLevel = 0.3f;
@@ -91,7 +72,7 @@ namespace RENNONOR.Tests
         public async Task DIAGSwitchReachesTheHeadsetWithItsX2Config()
         {
             var longbow = SimulatedAtlas.LongbowTX();
-            var product = await Load(new LongbowTXProduct(), longbow);
+            var product = await Load<LongbowTXProduct>(longbow);
 
             product.MicMonitoringEnabled = true;
 
@@ -104,7 +85,7 @@ namespace RENNONOR.Tests
         public async Task ReplyWithoutTheAtlasStatusFailsTheSettingAndRestoresItsValue()
         {
             var longbow = SimulatedAtlas.LongbowTX();
-            var product = await Load(new LongbowTXProduct(), longbow);
+            var product = await Load<LongbowTXProduct>(longbow);
             var failed = FailedSetting(product);
 
             // The generic DIAG success status is not Atlas' 0x83.
@@ -123,7 +104,7 @@ namespace RENNONOR.Tests
             var longbow = SimulatedAtlas.LongbowTX();
             longbow.Audio.SetMicVolume(0.2f);
             longbow.Audio.SetMicMuted(true);
-            var product = await Load(new LongbowTXProduct(), longbow);
+            var product = await Load<LongbowTXProduct>(longbow);
             var restored = Finished<RestoreLongbowDefaultsWorkflow>(product, TimeSpan.FromSeconds(30));
 
             product.RestoreDefaults();
@@ -140,7 +121,7 @@ namespace RENNONOR.Tests
         public async Task LongbowTransmitterReportsItsReceiverConnectionAndBattery()
         {
             var longbow = SimulatedAtlas.LongbowTX();
-            var product = await Load(new LongbowTXProduct(), longbow);
+            var product = await Load<LongbowTXProduct>(longbow);
 
             longbow.LinkHeadset(true);
             await Until(() => product.IsRXConnected);
@@ -169,24 +150,13 @@ namespace RENNONOR.Tests
         #region Setup
 
         // Each test's headsets are pulled out after it, so the next test's Windows audio is its own.
-        public void Dispose() => _devices.ForEach(device => device.Unplug());
+        public void Dispose() => _loaded.ForEach(loaded => loaded.Dispose());
 
-        async Task<T> Load<T>(T product, SimulatedAtlas device) where T : Product
+        async Task<T> Load<T>(SimulatedAtlas device) where T : Product, new()
         {
-            _devices.Add(device);
-            DeviceManager.RegisterConfigurations(product.Endpoints.SelectMany(endpoint => endpoint.IODeviceConfigurations).ToList());
-            product.Endpoints.ForEach(endpoint => endpoint.RegisterForDeviceEvents());
-            device.Plug();
-            DeviceManager.Attach(device);
-            DeviceManager.StartDiscovery(product, true);
-            await Until(() => product.IsAvailable);
-
-            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            product.Loaded = (p, running, latest, priority, notes, retry) => loaded.TrySetResult(true);
-            product.LoadFailed = (p, error, retry) => loaded.TrySetException(new Exception(error.ToString()));
-            product.Load();
-            await loaded.Task.WaitAsync(TimeSpan.FromSeconds(30));
-            return product;
+            var loaded = await _fixture.Load<T>(device);
+            _loaded.Add(loaded);
+            return loaded.Product;
         }
 
         static Task<WorkflowFinishedEventArgs> AppliedSetting(Product product) => Finished<ApplySettingWorkflow>(product, TimeSpan.FromSeconds(10));
@@ -216,31 +186,6 @@ namespace RENNONOR.Tests
                     throw new TimeoutException("The condition did not come true.");
                 await Task.Delay(20);
             }
-        }
-
-        class NoAnalytics : IAnalyticsLogger
-        {
-            public Stopwatch StartAppTimer { get; } = new Stopwatch();
-            public bool IsProductFound { get; set; }
-            public void StartTimeTimmer() { }
-            public void StopTimeTimmer() { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title) { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title, string key, string value) { }
-            public void ProductNotFoundEvent() { }
-            public void DelayedloadEvent(string productName, Version fwVersion) { }
-            public void ApplySettingOnProductEvent(IAnalyticSetting setting) { }
-            public void LoadSettingOnProductEvent(IAnalyticSetting setting) { }
-            public void SocialMediaEvent(string productCodeName, SOCIAL_MEDIA socialMedia) { }
-            public void AppConnectedFromLaunchEvent(IPlatformInfo platformInfo) { }
-            public void LaunchingProductSuccessEvent(Product product) { }
-            public void AppLaunchedEvent(IPlatformInfo platformInfo) { }
-            public void AppLaunchedSuccessConnectionEvent(IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchEvent(List<string> advertisementNames, IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchRepeatEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppConnectFailFromLauncEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppFastRelaunchEvent(IPlatformInfo platformInfo) { }
-            public void FirmwareUpdateEvent(IPlatformInfo platformInfo, Product product, Version fwVersionBeforeUpdate, FW_UPDATE_STATUS fwUpdateStatus) { }
-            public void SoftwareUpdateEvent(IPlatformInfo platformInfo, SW_UPDATE_STATUS swUpdateStatus) { }
         }
 
         #endregion

@@ -4,7 +4,6 @@
 // MOBILE_READY in this project then.
 #if MOBILE_READY
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Crashes;
@@ -12,17 +11,15 @@ using RENNONOR.Core;
 using RENNONOR.Core.Analytics.AppCenterLogs;
 using RENNONOR.Core.Diagnostic;
 using RENNONOR.Core.Locator;
-using RENNONOR.Core.Platform;
 using RENNONOR.Core.Storage;
 using RENNONOR.Host.Platform;
-using RENNONOR.Presentation.Mobile.Services.Initializer;
-using RENNONOR.Presentation.Mobile.Storage;
 using RENNONOR.Presentation.Mobile.View.Dialogs;
 using RENNONOR.Presentation.Mobile.ViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.Dialogs;
 using RENNONOR.Presentation.Mobile.ViewModel.DiagnosticsViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.LogLevelViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.RunModeViewModel;
+using RENNONOR.Tests.Support;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -30,47 +27,8 @@ using Xunit;
 
 namespace RENNONOR.Tests
 {
-    /// <summary>
-    /// What the TB app has set up before its about page is shown: the host's platform services, the
-    /// app's settings stores, GlobalState, the logger and the mobile initializer's services.
-    /// </summary>
-    public class MobileAppFixture
-    {
-        public MobileAppFixture()
-        {
-            Environment.SetEnvironmentVariable("XAMARIN_ESSENTIALS_PREFERENCES",
-                Path.Combine(Path.GetTempPath(), "rennonor-tests", $"{Guid.NewGuid()}.json"));
-            FormsHost.Init(HostedApp.TB.RuntimePlatform);
-            EssentialsHost.SetApp(HostedApp.TB.PackageName, "1.0.0", "1");
-            HostServices.Register(HostedApp.TB);
-            DependencyService.Register<IAnalyticsState, AnalyticsStateManager>();
-            DependencyService.Register<IRateAppState, RateAppStateManager>();
-
-            var filesystem = DependencyService.Get<IFilesystemManager>();
-            filesystem.Initialize();
-            LegacyPersistentState.Initialize(filesystem);
-            GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
-            GlobalState.Instance.BuildInfo = DependencyService.Get<IBuildInfo>();
-            GlobalState.Instance.RunMode = RUN_MODE.PRODUCTION;
-            Logger.Initialize(DependencyService.Get<INativeLogger>(), filesystem, LoggerLevel.INFO);
-
-            var initializer = new MobileInitializer();
-            initializer.RegisterServices();
-            RENNONORLocator.Instance.Build();
-            initializer.RegisterMappings();
-        }
-    }
-
-    /// <summary>
-    /// The locator and the logger are process-wide and built once, so every test class that needs the
-    /// mobile app's services joins this one collection (one fixture, run one after another).
-    /// </summary>
-    [CollectionDefinition("MobileApp")]
-    public class MobileAppCollection : ICollectionFixture<MobileAppFixture>
-    {
-    }
-
-    [Collection("MobileApp")]
+    // ProductFixture sets up what the TB app has set up before its about page is shown (MOBILE_READY part).
+    [Collection(ProductCollection.Name)]
     public class DiagnosticsTests
     {
         /// <summary>

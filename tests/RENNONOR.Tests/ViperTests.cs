@@ -1,96 +1,48 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
-using RENNONOR.Core.Analytics;
 using RENNONOR.Core.Locator;
-using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
-using RENNONOR.Core.Products.ProductManager;
 using RENNONOR.Core.Products.Viper;
 using RENNONOR.Core.Products.Viper.Workflows.InputOutputs;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Core.Storage;
 using RENNONOR.Core.ViewModel;
-using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
-using RENNONOR.Presentation.Mobile.Storage;
-using RENNONOR.Presentation.Mobile.TB.Storage;
-using Xamarin.Forms;
+using RENNONOR.Tests.Support;
 using Xunit;
 using Version = RENNONOR.Core.Products.Version;
 
 namespace RENNONOR.Tests
 {
     /// <summary>
-    /// Viper X / Viper P loaded through the real product over a simulated amp: the app's joins (host
-    /// IODeviceManager, locator services, the TB app's ViperStateManager) made by hand.
+    /// Viper X / Viper P loaded through the real product over a simulated amp, with the TB app's
+    /// ViperStateManager behind the persistent state (ProductFixture).
     /// </summary>
-    public class ViperTests
+    [Collection(ProductCollection.Name)]
+    public class ViperTests : IDisposable
     {
-        static readonly object _lock = new object();
-        static IODeviceManager _devices;
+        readonly ProductFixture _fixture;
+        IDisposable _loaded;
 
-        static IODeviceManager Devices()
-        {
-            lock (_lock)
-            {
-                if (_devices != null)
-                    return _devices;
-                FormsHost.Init(Device.Android);
-                _devices = DependencyService.Get<IIODeviceManager>() as IODeviceManager;
-                if (_devices == null)
-                {
-                    _devices = new IODeviceManager();
-                    DependencyService.RegisterSingleton<IIODeviceManager>(_devices);
-                }
-                DependencyService.Register<IAnalyticsState, AnalyticsStateManager>();
-                DependencyService.Register<IViperState, ViperStateManager>();
-                try
-                {
-                    RENNONORLocator.Instance.Resolve<IWorkflowManager>();
-                }
-                catch (ArgumentNullException) // the locator is not built yet
-                {
-                    RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
-                    RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
-                    RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
-                    RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
-                    RENNONORLocator.Instance.Build();
-                }
-                _devices.StartDiscovery(_lock, ignoreBackgroundState: true);
-                return _devices;
-            }
-        }
+        public ViperTests(ProductFixture fixture) => _fixture = fixture;
+
+        public void Dispose() => _loaded?.Dispose();
 
         /// <summary>
         /// A new product of that type over a new amp, loaded; the saved custom EQs and colours start
         /// empty.
         /// </summary>
-        static async Task<T> Load<T>(SimulatedViper amp) where T : ViperProduct, new()
+        async Task<T> Load<T>(SimulatedViper amp) where T : ViperProduct, new()
         {
-            var devices = Devices();
             var state = RENNONORLocator.Instance.Resolve<IPersistentState>();
             state.StoreViperGameCustomEQs(new List<CustomEQ>());
             state.StoreViperStreamCustomEQs(new List<CustomEQ>());
             state.StoreViperLedColors(new List<LEDColor>());
-
-            var product = new T();
-            var available = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            product.ProductAvailable = p => available.TrySetResult(true);
-            product.Loaded = (p, running, latest, priority, notes, retry) => loaded.TrySetResult(true);
-            product.LoadFailed = (p, error, retry) => loaded.TrySetException(new Exception(error.ToString()));
-            // What ProductManager does with the registry's products.
-            devices.RegisterConfigurations(product.Endpoints.SelectMany(e => e.IODeviceConfigurations).ToList());
-            product.Endpoints.ForEach(e => e.RegisterForDeviceEvents());
-            amp.Plug();
-            devices.Attach(amp);
-            await available.Task.WaitAsync(TimeSpan.FromSeconds(10));
-            product.Load();
-            await loaded.Task.WaitAsync(TimeSpan.FromSeconds(30));
-            return product;
+            var loaded = await _fixture.Load<T>(amp);
+            _loaded = loaded;
+            return loaded.Product;
         }
 
         /// <summary>
@@ -227,31 +179,6 @@ namespace RENNONOR.Tests
             Assert.Null(output);
             Assert.Equal(4, amp.State.TonesLevel);
             Assert.Equal(0.4f, viper.TonesLevel, 3);
-        }
-
-        sealed class NoAnalytics : IAnalyticsLogger
-        {
-            public System.Diagnostics.Stopwatch StartAppTimer { get; } = new System.Diagnostics.Stopwatch();
-            public bool IsProductFound { get; set; }
-            public void StartTimeTimmer() { }
-            public void StopTimeTimmer() { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title) { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title, string key, string value) { }
-            public void ProductNotFoundEvent() { }
-            public void DelayedloadEvent(string productName, Version fwVersion) { }
-            public void ApplySettingOnProductEvent(IAnalyticSetting setting) { }
-            public void LoadSettingOnProductEvent(IAnalyticSetting setting) { }
-            public void SocialMediaEvent(string productCodeName, SOCIAL_MEDIA socialMedia) { }
-            public void AppConnectedFromLaunchEvent(IPlatformInfo platformInfo) { }
-            public void LaunchingProductSuccessEvent(Product product) { }
-            public void AppLaunchedEvent(IPlatformInfo platformInfo) { }
-            public void AppLaunchedSuccessConnectionEvent(IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchEvent(List<string> advertisementNames, IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchRepeatEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppConnectFailFromLauncEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppFastRelaunchEvent(IPlatformInfo platformInfo) { }
-            public void FirmwareUpdateEvent(IPlatformInfo platformInfo, Product product, Version fwVersionBeforeUpdate, FW_UPDATE_STATUS fwUpdateStatus) { }
-            public void SoftwareUpdateEvent(IPlatformInfo platformInfo, SW_UPDATE_STATUS swUpdateStatus) { }
         }
     }
 }

@@ -1,8 +1,9 @@
 // Shared set-up for tests that load a real product over simulated headsets, as the desktop host and app do:
 // the Forms platform stand-in, the host's IODeviceManager, what Product's constructor resolves from the
 // locator (built once per process), and a Load that attaches the named headsets, lets Core's ProductManager
-// find the product and loads it. Use it through [Collection(ProductCollection.Name)]: the tests share the
-// locator's one WorkflowManager, so they run one at a time.
+// find the product and loads it. Every test class that touches DependencyService or the locator (products,
+// and the mobile app's diagnostics once MOBILE_READY is defined) joins [Collection(ProductCollection.Name)]:
+// one place sets them up and builds the locator, and the tests run one at a time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,17 +50,40 @@ namespace RENNONOR.Tests.Support
                 FormsHost.Log = TextWriter.Synchronized(new StreamWriter(log, true) { AutoFlush = true });
                 Logger.Initialize(new NativeLogger(), new FilesystemManager(), Core.Diagnostic.LoggerLevel.DEBUG);
             }
-            DependencyService.Register<IIODeviceManager, IODeviceManager>();
+#if MOBILE_READY
+            // The TB app's host services and settings stores too (DiagnosticsTests); the desktop's win below.
+            EssentialsHost.SetApp(HostedApp.TB.PackageName, "1.0.0", "1");
+            HostServices.Register(HostedApp.TB);
+            DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
+#endif
+            // The desktop host's platform services (Atlas reads its Windows audio through them), its IODeviceManager.
+            HostServices.Register(HostedApp.Desktop);
             DependencyService.RegisterSingleton<IProductRegistry>(Registry);
-            // PersistentStateManager needs an analytics store; 005's (WPF settings) is not built, 011's keeps
-            // the same values in the Essentials preferences.
+            // PersistentStateManager reads its stores once: analytics (005's WPF one is not built, 011's keeps
+            // the same values in the Essentials preferences) and the TB app's Viper custom EQs and colours.
             DependencyService.Register<IAnalyticsState, Presentation.Mobile.Storage.AnalyticsStateManager>();
+            DependencyService.Register<IViperState, Presentation.Mobile.TB.Storage.ViperStateManager>();
             GlobalState.Instance.IsAppInForeground = true;
+#if MOBILE_READY
+            // What the TB app does before its screens: files, legacy state, GlobalState, logger, initializer.
+            var filesystem = DependencyService.Get<IFilesystemManager>();
+            filesystem.Initialize();
+            LegacyPersistentState.Initialize(filesystem);
+            GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
+            GlobalState.Instance.BuildInfo = DependencyService.Get<IBuildInfo>();
+            GlobalState.Instance.RunMode = RUN_MODE.PRODUCTION;
+            Logger.Initialize(DependencyService.Get<INativeLogger>(), filesystem, Core.Diagnostic.LoggerLevel.INFO);
+            var mobile = new Presentation.Mobile.Services.Initializer.MobileInitializer();
+            mobile.RegisterServices();
+#endif
             RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
             RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
             RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
             RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
             RENNONORLocator.Instance.Build();
+#if MOBILE_READY
+            mobile.RegisterMappings();
+#endif
             return (IODeviceManager)DependencyService.Get<IIODeviceManager>();
         });
 
