@@ -20,6 +20,7 @@ using RENNONOR.Presentation.Mobile.ViewModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using RENNONOR.Tests.Support;
 #if MOBILE_READY
 using Plugin.StoreReview;
 using Rg.Plugins.Popup.Services;
@@ -46,12 +47,9 @@ namespace RENNONOR.Tests
     /// Feedback (zip and upload), the rate-app rules and the pairing guides. The locator is built once
     /// per process with what the mobile initializer registers for these jobs.
     /// </summary>
-    [Collection("AppLocator")]
+    [Collection(ProductCollection.Name)]
     public class FeedbackTests
     {
-        static readonly object Gate = new object();
-        static bool _ready;
-
         static readonly string[] RateKeys =
         {
             "DATE_APP_WAS_INSTALLED", "DATE_USER_HAS_RATED_THE_APP", "DATE_USER_HAS_SENT_IMPROVE_FEEDBACK",
@@ -59,34 +57,8 @@ namespace RENNONOR.Tests
             "TIMES_USER_HAS_OPENED_THE_APP"
         };
 
-        public FeedbackTests()
+        public FeedbackTests(ProductFixture fixture)
         {
-            lock (Gate)
-            {
-                if (!_ready)
-                {
-                    // What the Android host and SelriMexApp register before the initializer runs.
-                    FormsHost.Init(Device.Android);
-                    DependencyService.Register<IFilesystemManager, FilesystemManager>();
-                    DependencyService.Get<IFilesystemManager>().Initialize();
-                    GlobalState.Instance.PlatformInfo = new PlatformInfo(NATIVE_PLATFORM.ANDROID);
-                    DependencyService.Register<IAnalyticsState, AnalyticsStateManager>();
-                    DependencyService.Register<IRateAppState, RateAppStateManager>();
-
-                    // MobileInitializer.RegisterServices, for these jobs.
-                    var locator = RENNONORLocator.Instance;
-                    locator.Register<IPersistentState, PersistentStateManager>();
-                    locator.Register<IRateService, RateManager>();
-                    locator.RegisterWithoutSingleInstance<ICompress, CompressManager>();
-                    locator.RegisterWithoutSingleInstance<IDropbox, DropboxManager>();
-                    locator.RegisterWithoutSingleInstance<IStoreReviewManager, StoreReviewManager>();
-#if MOBILE_READY
-                    RegisterMobileScreens(locator);
-#endif
-                    locator.Build();
-                    _ready = true;
-                }
-            }
         }
 
         static void ClearRateState()

@@ -63,6 +63,9 @@ namespace RENNONOR.Tests.Support
             // the same values in the Essentials preferences) and the TB app's Viper custom EQs and colours.
             DependencyService.Register<IAnalyticsState, Presentation.Mobile.Storage.AnalyticsStateManager>();
             DependencyService.Register<IViperState, Presentation.Mobile.TB.Storage.ViperStateManager>();
+            DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
+            DependencyService.Get<IFilesystemManager>().Initialize();
+            GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
             GlobalState.Instance.IsAppInForeground = true;
 #if MOBILE_READY
             // What the TB app does before its screens: files, legacy state, GlobalState, logger, initializer.
@@ -80,6 +83,11 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
             RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
             RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
+            // FeedbackTests: what MobileInitializer registers for feedback and rating.
+            RENNONORLocator.Instance.Register<Presentation.Mobile.Services.Rate.IRateService, Presentation.Mobile.Services.Rate.RateManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Core.Services.Compress.ICompress, Core.Services.Compress.CompressManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.Dropbox.IDropbox, Presentation.Mobile.Services.Dropbox.DropboxManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.StoreReview.IStoreReviewManager, Presentation.Mobile.Services.StoreReview.StoreReviewManager>();
             RENNONORLocator.Instance.Build();
 #if MOBILE_READY
             mobile.RegisterMappings();
