@@ -12,6 +12,9 @@ public enum AW_OTA_ERROR {
     FAILED_TO_MAC_ADDRESS_SCAN,
     FAILED_TO_MAX_RETRIES_WATCHDOG,
     FAILED_OTHER_REASON = 255,
+    // The phone host reports it when it is handed no device (or one without an address); no
+    // code is given for it, so it takes the next value.
+    WRONG_PLATFORM,
 
     // The mobile app's names for the first failures above.
     PARSE_IMAGE = FAILED_TO_PARSE_IMAGE,

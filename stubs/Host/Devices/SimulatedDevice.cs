@@ -136,14 +136,14 @@ namespace RENNONOR.Host.Platform.Devices
         /// </summary>
         public Dictionary<string, object> Configuration { get; private set; }
 
-        public object NativeIdentifier { get; }
+        public virtual object NativeIdentifier { get; }
 
         /// <summary>
         /// HID has one channel.
         /// </summary>
-        public HashSet<int> AvailableChannels => new HashSet<int> { 0 };
+        public virtual HashSet<int> AvailableChannels => new HashSet<int> { 0 };
 
-        public PHYSICAL_TRANSPORT_TYPE PhysicalTransportType => PHYSICAL_TRANSPORT_TYPE.USB;
+        public virtual PHYSICAL_TRANSPORT_TYPE PhysicalTransportType => PHYSICAL_TRANSPORT_TYPE.USB;
 
         public LOGICAL_TRANSPORT_TYPE LogicalTransportType { get; }
 
@@ -207,7 +207,7 @@ namespace RENNONOR.Host.Platform.Devices
         /// 0. The answer, if any, comes through BufferReceived on channel 0 after ResponseDelay, with
         /// the input report's ID removed. Faults come through ErrorOccurred, as on 009.
         /// </summary>
-        public void WriteBuffer(byte[] buf, int channel = 0)
+        public virtual void WriteBuffer(byte[] buf, int channel = 0)
         {
             if (buf == null)
             {
@@ -430,6 +430,26 @@ namespace RENNONOR.Host.Platform.Devices
             byte[] trimmed = new byte[REPORT_SIZE];
             Array.Copy(report, 1, trimmed, 0, REPORT_SIZE);
             BufferReceived?.Invoke(this, new BufferReceivedEventArgs(trimmed, 0));
+        }
+
+        /// <summary>
+        /// Raises data the device sent as it arrived, on the given channel (a transport without
+        /// reports, such as a GATT notification).
+        /// </summary>
+        protected void RaiseBufferReceived(byte[] data, int channel)
+        {
+            BufferReceived?.Invoke(this, new BufferReceivedEventArgs(data, channel));
+        }
+
+        /// <summary>
+        /// Keeps a frame written to the device for ReceivedFrames.
+        /// </summary>
+        protected void RecordReceivedFrame(byte[] frame)
+        {
+            lock (_framesLock)
+            {
+                _receivedFrames.Add(frame);
+            }
         }
 
         /// <summary>

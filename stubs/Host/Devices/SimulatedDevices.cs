@@ -16,6 +16,9 @@ namespace RENNONOR.Host.Platform.Devices
             { "halox-rx", () => SimulatedHalo.HaloXRX() },
             { "halop-tx", () => SimulatedHalo.HaloPTX() },
             { "halop-rx", () => SimulatedHalo.HaloPRX() },
+            { "airpearl", () => SimulatedAirDevice.AirPearl() },
+            { "synbuds", () => SimulatedAirDevice.SynBuds() },
+            { "airchatty", () => SimulatedAirDevice.AirChatty() },
         };
 
         public static IReadOnlyList<string> Names
@@ -61,11 +64,14 @@ namespace RENNONOR.Host.Platform.Devices
 
         /// <summary>
         /// New, unplugged devices for the names, in order; a Halo transmitter and a Halo receiver of
-        /// the same model among them are paired (the dongle relays to that headset).
+        /// the same model among them are paired (the dongle relays to that headset), and a pair of
+        /// earbuds (airpearl, synbuds) gives both earbuds, the left one first.
         /// </summary>
         public static List<SimulatedDevice> Create(IEnumerable<string> names)
         {
-            var devices = names.Select(Create).ToList();
+            var devices = names.Select(Create)
+                .SelectMany(device => device is SimulatedAirDevice air && air.Partner != null ? new SimulatedDevice[] { air, air.Partner } : new[] { device })
+                .ToList();
             var halos = devices.OfType<SimulatedHalo>().ToList();
             foreach (var transmitter in halos.Where(halo => halo.Role == HaloRole.TX))
             {

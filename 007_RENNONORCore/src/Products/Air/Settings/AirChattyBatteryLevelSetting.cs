@@ -39,7 +39,7 @@ namespace RENNONOR.Core.Products.Air.Settings
         public override bool Equals(object another)
         {
             var anotherSetting = another as AirChattyBatteryLevelSetting;
-            if (anotherSetting != null)
+            if (anotherSetting is not null)
             {
                 return this.Level == anotherSetting.Level;
             }

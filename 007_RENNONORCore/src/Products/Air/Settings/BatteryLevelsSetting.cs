@@ -74,7 +74,7 @@ namespace RENNONOR.Core.Products.Air.Settings
 		public override bool Equals(object another)
 		{
 			var anotherSetting = another as BatteryLevelsSetting;
-			if (anotherSetting !=null)
+			if (anotherSetting is not null)
 			{
 				return this.Levels == anotherSetting.Levels;
 			}

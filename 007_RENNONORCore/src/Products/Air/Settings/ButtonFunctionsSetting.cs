@@ -47,7 +47,7 @@ namespace RENNONOR.Core.Products.Air.Settings
 		public override bool Equals(object another)
 		{
 			var anotherSetting = another as ButtonFunctionsSetting;
-			if (anotherSetting != null)
+			if (anotherSetting is not null)
 			{
 				// Compares with the == of ButtonFunctions, whose meaning depends on that type.
 				return this.Functions == anotherSetting.Functions;
