@@ -40,6 +40,8 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
             DependencyService.Register<IConnectivitySettingsService, ConnectivitySettings>();
             DependencyService.Register<IMarketService, MarketService>();
+            // 008's AirPearlOTAerWrapper over the native OTA updater; the simulated earbuds take the images.
+            DependencyService.Register<IGaldeLioWrapper, SimulatedGaldeLio>();
 #if HOST_PRODUCT_REGISTRIES
             // 003 (Evvezo) has no registry of its own.
             if (app == HostedApp.TB)

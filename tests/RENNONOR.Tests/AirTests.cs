@@ -7,18 +7,15 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using RENNONOR.Core;
-using RENNONOR.Core.Analytics;
-using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Air;
 using RENNONOR.Core.Products.Air.Listeners;
-using RENNONOR.Core.Products.ProductManager;
 using RENNONOR.Core.Products.Workflows;
-using RENNONOR.Core.Products.Workflows.InputOutputs;
-using RENNONOR.Core.ViewModel;
+using RENNONOR.Core.Products.Air.Workflows;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Tests.Support;
 using Xamarin.Forms;
 using Xunit;
 using Version = RENNONOR.Core.Products.Version;
@@ -26,11 +23,23 @@ using Version = RENNONOR.Core.Products.Version;
 namespace RENNONOR.Tests
 {
     /// <summary>
-    /// AirPearl through the real product over a simulated pair of earbuds on the simulated BLE scan.
+    /// Issue 10: AirPearl through the real product over a simulated pair of earbuds (the left one
+    /// primary) on the simulated BLE scan.
     /// </summary>
+    [Collection(ProductCollection.Name)]
     public class AirTests
     {
-        static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
+        static readonly TimeSpan Timeout = ProductFixture.Timeout;
+
+        readonly ProductFixture _fixture;
+
+        public AirTests(ProductFixture fixture)
+        {
+            _fixture = fixture;
+            // What the phone host registers for the firmware update (008).
+            DependencyService.Register<ICaffeine, Caffeine>();
+            DependencyService.Register<IGaldeLioWrapper, SimulatedGaldeLio>();
+        }
 
         [Fact]
         public async Task LoadConnectsThePrimaryEarbudAndReadsItsSettings()
@@ -38,99 +47,76 @@ namespace RENNONOR.Tests
             var earbuds = SimulatedAirDevice.AirPearl();
             earbuds.State.AudioPreset = AUDIO_PRESET_MODE.VOCAL_BOOST;
             earbuds.State.GameModeEnabled = true;
-            var product = await Load(earbuds);
-            try
-            {
-                Assert.Equal(CONNECTION_STATE.CONNECTED, product.Endpoint1.ConnectionState);
-                Assert.Equal(CONNECTION_STATE.DISCONNECTED, product.Endpoint2.ConnectionState);
-                Assert.False(product.IsFirmwareMP);
-                Assert.Equal(new Version { Major = 1, Minor = 2, Release = 5 }, product.FirmwareVersion);
-                Assert.Equal(new BatteryLevels(0.80f, 0.75f), product.BatteryLevels);
-                Assert.Equal(ButtonFunctions.DefaultButtonFunctions(), product.ButtonFunctions);
-                Assert.Equal(AUDIO_PRESET_MODE.VOCAL_BOOST, product.AudioPreset.Mode);
-                Assert.True(product.GameModeEnabled);
-            }
-            finally
-            {
-                Release(product);
-            }
+
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+
+            var product = air.Product;
+            Assert.Equal(CONNECTION_STATE.CONNECTED, product.Endpoint1.ConnectionState);
+            Assert.Same(earbuds, product.Endpoint1.ConnectedDevice);
+            Assert.False(product.IsFirmwareMP);
+            Assert.Equal(new Version { Major = 1, Minor = 2, Release = 5 }, air.FirmwareVersion);
+            Assert.Equal(new BatteryLevels(0.80f, 0.75f), product.BatteryLevels);
+            Assert.Equal(ButtonFunctions.DefaultButtonFunctions(), product.ButtonFunctions);
+            Assert.Equal(AUDIO_PRESET_MODE.VOCAL_BOOST, product.AudioPreset.Mode);
+            Assert.True(product.GameModeEnabled);
         }
 
         [Fact]
         public async Task EachSettingIsAppliedToTheEarbudsAndReadBack()
         {
             var earbuds = SimulatedAirDevice.AirPearl();
-            var product = await Load(earbuds);
-            try
-            {
-                var swapped = ButtonFunctions.DefaultButtonFunctions();
-                swapped.LeftSinglePress = BUTTON_FUNCTION.TOGGLE_GAMING_MODE;
-                swapped.LeftDoublePressThenLongHold = BUTTON_FUNCTION.PLAY_PAUSE;
-                await Applied(product, () => product.ButtonFunctions = swapped);
-                Assert.Equal(swapped, earbuds.State.ButtonFunctions);
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var product = air.Product;
 
-                await Applied(product, () => product.AudioPreset = new AudioPreset(AUDIO_PRESET_MODE.BASS_AND_TREBLE_BOOST));
-                Assert.Equal(AUDIO_PRESET_MODE.BASS_AND_TREBLE_BOOST, earbuds.State.AudioPreset);
+            var swapped = ButtonFunctions.DefaultButtonFunctions();
+            swapped.LeftSinglePress = BUTTON_FUNCTION.TOGGLE_GAMING_MODE;
+            swapped.LeftDoublePressThenLongHold = BUTTON_FUNCTION.PLAY_PAUSE;
+            await Apply(() => product.ButtonFunctions = swapped);
+            Assert.Equal(swapped, earbuds.State.ButtonFunctions);
 
-                await Applied(product, () => product.GameModeEnabled = true);
-                Assert.True(earbuds.State.GameModeEnabled);
+            await Apply(() => product.AudioPreset = new AudioPreset(AUDIO_PRESET_MODE.BASS_AND_TREBLE_BOOST));
+            Assert.Equal(AUDIO_PRESET_MODE.BASS_AND_TREBLE_BOOST, earbuds.State.AudioPreset);
 
-                // A set with a function twice on one earbud never reaches the earbuds.
-                var duplicate = ButtonFunctions.DefaultButtonFunctions();
-                duplicate.RightDoublePress = BUTTON_FUNCTION.PLAY_PAUSE;
-                Assert.Throws<DuplicateButtonFunctionException>(() => product.ButtonFunctions = duplicate);
-                Assert.Equal(swapped, product.ButtonFunctions);
-            }
-            finally
-            {
-                Release(product);
-            }
+            await Apply(() => product.GameModeEnabled = true);
+            Assert.True(earbuds.State.GameModeEnabled);
+
+            // A set with a function twice on one earbud never reaches the earbuds.
+            var duplicate = ButtonFunctions.DefaultButtonFunctions();
+            duplicate.RightDoublePress = BUTTON_FUNCTION.PLAY_PAUSE;
+            Assert.Throws<DuplicateButtonFunctionException>(() => product.ButtonFunctions = duplicate);
+            Assert.Equal(swapped, product.ButtonFunctions);
         }
 
         [Fact]
         public async Task BatteryEventReachesTheListener()
         {
             var earbuds = SimulatedAirDevice.AirPearl();
-            var product = await Load(earbuds);
-            try
-            {
-                var listener = new Listener();
-                product.SettingsListener = listener;
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var listener = new Listener();
+            air.Product.SettingsListener = listener;
 
-                earbuds.ReportBatteryLevels(40, 30);
+            earbuds.ReportBatteryLevels(40, 30);
 
-                Assert.Equal(new BatteryLevels(0.40f, 0.30f), await listener.BatteryLevels.Task.WaitAsync(Timeout));
-                Assert.Equal(new BatteryLevels(0.40f, 0.30f), product.BatteryLevels);
-            }
-            finally
-            {
-                Release(product);
-            }
+            Assert.Equal(new BatteryLevels(0.40f, 0.30f), await listener.BatteryLevels.Task.WaitAsync(Timeout));
+            Assert.Equal(new BatteryLevels(0.40f, 0.30f), air.Product.BatteryLevels);
         }
 
         [Fact]
         public async Task RejectedSettingSnapsBackToTheEarbudsValue()
         {
             var earbuds = SimulatedAirDevice.AirPearl();
-            var product = await Load(earbuds);
-            try
-            {
-                var listener = new Listener();
-                product.SettingsListener = listener;
-                earbuds.RejectCommand((byte)RENNONOR.Core.Products.Air.IOMessages.Audiowise.Constants.DEVICE_COMMAND_ID.GAMING_MODE);
-                var failed = WorkflowFailed(product);
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var listener = new Listener();
+            air.Product.SettingsListener = listener;
+            earbuds.RejectCommand((byte)RENNONOR.Core.Products.Air.IOMessages.Audiowise.Constants.DEVICE_COMMAND_ID.GAMING_MODE);
+            var outcome = _fixture.Outcomes<ApplySettingWorkflow>();
 
-                product.GameModeEnabled = true;
+            air.Product.GameModeEnabled = true;
 
-                await failed.WaitAsync(Timeout);
-                Assert.False(await listener.GameModeEnabled.Task.WaitAsync(Timeout));
-                Assert.False(product.GameModeEnabled);
-                Assert.False(earbuds.State.GameModeEnabled);
-            }
-            finally
-            {
-                Release(product);
-            }
+            Assert.NotNull((await outcome).Single());
+            Assert.False(await listener.GameModeEnabled.Task.WaitAsync(Timeout));
+            Assert.False(air.Product.GameModeEnabled);
+            Assert.False(earbuds.State.GameModeEnabled);
         }
 
         [Fact]
@@ -140,147 +126,38 @@ namespace RENNONOR.Tests
             var right = Encoding.ASCII.GetBytes(new string('R', 12000));
             using var server = FirmwareServer.Serve(USB_PID.AIR_PEARL_TB, ("SA_L_1.3.0.img", left), ("SA_R_1.3.0.img", right));
             var earbuds = SimulatedAirDevice.AirPearl();
-            var product = await Load(earbuds);
-            try
-            {
-                var progress = new List<float>();
-                var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-                product.UpdateProgress = (p, value) => { lock (progress) progress.Add(value); };
-                product.UpdateComplete = (p, version) => done.TrySetResult(true);
-                product.UpdateFailed = (p, error) => done.TrySetException(new Exception(error.ToString()));
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var product = air.Product;
+            var progress = new List<float>();
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            product.UpdateProgress = (p, value) => { lock (progress) progress.Add(value); };
+            product.UpdateComplete = (p, version) => done.TrySetResult(true);
+            product.UpdateFailed = (p, error) => done.TrySetException(new Exception(error.ToString()));
 
-                product.BeginFirmwareUpdate();
+            product.BeginFirmwareUpdate();
 
-                await done.Task.WaitAsync(TimeSpan.FromSeconds(60));
-                Assert.False(product.IsUpdating);
-                lock (progress)
-                {
-                    Assert.Equal(progress.OrderBy(value => value), progress);
-                    Assert.Equal(1f, progress.Last());
-                }
-                await Until(() => earbuds.FirmwareImage != null && earbuds.Partner.FirmwareImage != null);
-                Assert.Equal(left, earbuds.FirmwareImage);
-                Assert.Equal(right, earbuds.Partner.FirmwareImage);
-            }
-            finally
+            await done.Task.WaitAsync(TimeSpan.FromSeconds(60));
+            Assert.False(product.IsUpdating);
+            lock (progress)
             {
-                Release(product);
+                Assert.Equal(progress.OrderBy(value => value), progress);
+                Assert.Equal(1f, progress.Last());
             }
+            await Until(() => earbuds.FirmwareImage != null && earbuds.Partner.FirmwareImage != null);
+            Assert.Equal(left, earbuds.FirmwareImage);
+            Assert.Equal(right, earbuds.Partner.FirmwareImage);
         }
 
         #region Set-up
 
         /// <summary>
-        /// The phone host as the app finds it: Forms on Android, the host's device manager, the
-        /// Core services a product resolves, the OTA updater stand-in.
+        /// Runs the change and waits for its apply workflow (write, read-back, verify) to succeed.
         /// </summary>
-        static IODeviceManager Host()
+        async Task Apply(Action change)
         {
-            lock (typeof(AirTests))
-            {
-                if (_devices == null)
-                {
-                    FormsHost.Init(Device.Android);
-                    DependencyService.Register<IIODeviceManager, IODeviceManager>();
-                    DependencyService.Register<ICaffeine, Caffeine>();
-                    DependencyService.Register<IGaldeLioWrapper, SimulatedGaldeLio>();
-                    GlobalState.Instance.IsAppInForeground = true;
-                    GlobalState.Instance.NativePlatform = NATIVE_PLATFORM.ANDROID;
-                    try
-                    {
-                        RENNONORLocator.Instance.Resolve<IWorkflowManager>();
-                    }
-                    catch (Exception e) when (e is NullReferenceException || e is ArgumentNullException)
-                    {
-                        // Not built yet by another fixture.
-                        RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
-                        RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
-                        RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
-                        RENNONORLocator.Instance.Build();
-                    }
-                    _devices = (IODeviceManager)DependencyService.Get<IIODeviceManager>();
-                }
-                return _devices;
-            }
-        }
-
-        static IODeviceManager _devices;
-
-        /// <summary>
-        /// The earbuds come out of the case, the scan finds both, the product loads.
-        /// </summary>
-        static async Task<AirPearlProduct> Load(SimulatedAirDevice primary)
-        {
-            var devices = Host();
-            var product = new AirPearlProduct();
-            devices.RegisterConfigurations(product.Endpoints.SelectMany(endpoint => endpoint.IODeviceConfigurations).ToList());
-            product.Endpoints.ForEach(endpoint => endpoint.RegisterForDeviceEvents());
-            foreach (var earbud in new[] { primary, primary.Partner })
-            {
-                earbud.Plug();
-                devices.Attach(earbud);
-            }
-            devices.StartDiscovery(product, true);
-            await Until(() => product.Endpoint1.ConnectionState == CONNECTION_STATE.DISCONNECTED && product.Endpoint2.ConnectionState == CONNECTION_STATE.DISCONNECTED);
-
-            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            product.Loaded = (p, running, latest, priority, notes, retry) => loaded.TrySetResult(true);
-            product.LoadFailed = (p, error, retry) => loaded.TrySetException(new Exception(error.ToString()));
-            product.Load();
-            await loaded.Task.WaitAsync(Timeout);
-            return product;
-        }
-
-        static void Release(Product product)
-        {
-            product.Unload();
-            product.UnregisterWorkflowEventHandlers();
-        }
-
-        /// <summary>
-        /// Runs the change and waits for its apply workflow (write, read-back, verify) to finish.
-        /// </summary>
-        static async Task Applied(AirPearlProduct product, Action change)
-        {
-            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            EventHandler<RENNONOR.Core.Products.Workflows.EventArgs.WorkflowFinishedEventArgs> finished = (s, e) =>
-            {
-                if (e.Output is ApplySettingWorkflowOutput output && output.Product == product)
-                    done.TrySetResult(true);
-            };
-            EventHandler<RENNONOR.Core.Products.Workflows.EventArgs.WorkflowFailedEventArgs> failed = (s, e) =>
-            {
-                if (e.Workflow?.Input is ApplySettingWorkflowInput input && input.Product == product)
-                    done.TrySetException(new Exception(input.Setting + ": " + e.Error));
-            };
-            product.WorkflowManager.Finished += finished;
-            product.WorkflowManager.Failed += failed;
-            try
-            {
-                change();
-                await done.Task.WaitAsync(Timeout);
-            }
-            finally
-            {
-                product.WorkflowManager.Finished -= finished;
-                product.WorkflowManager.Failed -= failed;
-            }
-        }
-
-        static Task WorkflowFailed(AirPearlProduct product)
-        {
-            var failed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            EventHandler<RENNONOR.Core.Products.Workflows.EventArgs.WorkflowFailedEventArgs> handler = null;
-            handler = (s, e) =>
-            {
-                if (e.Workflow?.Input is ApplySettingWorkflowInput input && input.Product == product)
-                {
-                    product.WorkflowManager.Failed -= handler;
-                    failed.TrySetResult(true);
-                }
-            };
-            product.WorkflowManager.Failed += handler;
-            return failed.Task;
+            var outcome = _fixture.Outcomes<ApplySettingWorkflow>();
+            change();
+            Assert.Null((await outcome).Single());
         }
 
         static async Task Until(Func<bool> condition)
@@ -357,31 +234,6 @@ namespace RENNONOR.Tests
             }
 
             public void Dispose() => _listener.Close();
-        }
-
-        class NoAnalytics : IAnalyticsLogger
-        {
-            public System.Diagnostics.Stopwatch StartAppTimer { get; } = new System.Diagnostics.Stopwatch();
-            public bool IsProductFound { get; set; }
-            public void StartTimeTimmer() { }
-            public void StopTimeTimmer() { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title) { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title, string key, string value) { }
-            public void ProductNotFoundEvent() { }
-            public void DelayedloadEvent(string productName, Version fwVersion) { }
-            public void ApplySettingOnProductEvent(IAnalyticSetting setting) { }
-            public void LoadSettingOnProductEvent(IAnalyticSetting setting) { }
-            public void SocialMediaEvent(string productCodeName, SOCIAL_MEDIA socialMedia) { }
-            public void AppConnectedFromLaunchEvent(IPlatformInfo platformInfo) { }
-            public void LaunchingProductSuccessEvent(Product product) { }
-            public void AppLaunchedEvent(IPlatformInfo platformInfo) { }
-            public void AppLaunchedSuccessConnectionEvent(IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchEvent(List<string> advertisementNames, IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchRepeatEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppConnectFailFromLauncEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppFastRelaunchEvent(IPlatformInfo platformInfo) { }
-            public void FirmwareUpdateEvent(IPlatformInfo platformInfo, Product product, Version fwVersionBeforeUpdate, FW_UPDATE_STATUS fwUpdateStatus) { }
-            public void SoftwareUpdateEvent(IPlatformInfo platformInfo, SW_UPDATE_STATUS swUpdateStatus) { }
         }
 
         #endregion

@@ -41,7 +41,8 @@ namespace RENNONOR.Tests.Support
             Environment.SetEnvironmentVariable("RENNONOR_HOST_DIR", dir);
             Environment.SetEnvironmentVariable("XAMARIN_ESSENTIALS_PREFERENCES", Path.Combine(dir, "preferences.json"));
             // No firmware server: the latest-version and release-notes lookups fail at once (they are optional).
-            Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? "http://127.0.0.1:9/");
+            // A free port, so a test can serve the backend there (FirmwareServer).
+            Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? $"http://127.0.0.1:{FreePort()}/");
             FormsHost.Init(Device.WPF);
             // RENNONOR_TEST_LOG=file: Forms' and the Core's log (debug level) go there.
             if (Environment.GetEnvironmentVariable("RENNONOR_TEST_LOG") is string log)
@@ -64,6 +65,15 @@ namespace RENNONOR.Tests.Support
         });
 
         static readonly TestRegistry Registry = new TestRegistry();
+
+        static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         public ProductFixture() => _ = _devices.Value;
 
