@@ -867,6 +867,15 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Play / pause.
+        /// </summary>
+        public static string PlayPause {
+            get {
+                return ResourceManager.GetString("PlayPause", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to A newer version is available. Please update..
         /// </summary>
         public static string PleaseUpdate {
@@ -1043,6 +1052,33 @@ namespace RENNONOR.Presentation.Mobile.Localization {
         public static string SingleTap {
             get {
                 return ResourceManager.GetString("SingleTap", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Skip back.
+        /// </summary>
+        public static string SkipBack {
+            get {
+                return ResourceManager.GetString("SkipBack", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Skip forward.
+        /// </summary>
+        public static string SkipForward {
+            get {
+                return ResourceManager.GetString("SkipForward", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Smart assistant.
+        /// </summary>
+        public static string SmartAssistant {
+            get {
+                return ResourceManager.GetString("SmartAssistant", resourceCulture);
             }
         }
         

@@ -66,6 +66,13 @@ namespace RENNONOR.Core.Products.Air
         // The mobile app's labels for the last two actions, in the same order.
         HOLD_TAP_X_SECONDS = HOLD_2_SECONDS,
         SHORT_TAPS = DOUBLE_TAP_THEN_LONG_HOLD,
+
+        // The names the mobile app's tap remapping uses, in the same order.
+        SINGLE = SINGLE_TAP,
+        DOUBLE = DOUBLE_TAP,
+        TRIPPLE = TRIPLE_TAP,
+        HOLD_2_SEC = HOLD_2_SECONDS,
+        DBL_PRESS_LNG_HOLD = DOUBLE_TAP_THEN_LONG_HOLD,
     }
 
     /// <summary>

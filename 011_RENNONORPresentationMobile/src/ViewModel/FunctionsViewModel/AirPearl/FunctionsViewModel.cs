@@ -248,7 +248,7 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.FunctionsViewModel.AirPearl
                 // On every platform except iOS this getter always returns true. The stored flag,
                 // and the click guards that read it, therefore only take effect on iOS. The setter
                 // still stores the value and raises the change event everywhere.
-                if (GlobalState.Instance.PlatformInfo.Platform != Platform.NATIVE_PLATFORM.IOS)
+                if (GlobalState.Instance.PlatformInfo.Platform != Core.Platform.NATIVE_PLATFORM.IOS)
                     return true;
 
                 return _canDragItem;
