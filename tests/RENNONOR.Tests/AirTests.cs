@@ -148,6 +148,18 @@ namespace RENNONOR.Tests
             Assert.Equal(right, earbuds.Partner.FirmwareImage);
         }
 
+        [Fact]
+        public async Task AirChattyLoadsItsVersionAndBattery()
+        {
+            var unit = SimulatedAirDevice.AirChatty();
+            unit.State.BatteryMillivolts = 3900;
+
+            using var chatty = await _fixture.Load<AirChattyProduct>(unit);
+
+            Assert.Equal(new Version { Major = 1, Minor = 0, Release = 3 }, chatty.FirmwareVersion);
+            Assert.Equal(0.6f, chatty.Product.BatteryLevel.Percent, 2);
+        }
+
         #region Set-up
 
         /// <summary>
