@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using System;
 using Xamarin.Essentials;
 using RENNONOR.Core.Utilities;
+using Utilities = RENNONOR.Core.Utilities.Utilities;
 
 namespace RENNONOR.Presentation.Mobile.Services.Accelerometer
 {

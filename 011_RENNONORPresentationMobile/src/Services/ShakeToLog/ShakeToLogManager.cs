@@ -3,6 +3,7 @@ using RENNONOR.Core;
 using RENNONOR.Core.Analytics;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Utilities;
+using Utilities = RENNONOR.Core.Utilities.Utilities;
 using Xamarin.Essentials;
 
 namespace RENNONOR.Presentation.Mobile.Services.ShakeToLog
