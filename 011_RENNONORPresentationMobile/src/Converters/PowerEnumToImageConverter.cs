@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
 using Xamarin.Forms;
-using RENNONOR.Utilities;
+using RENNONOR.Core.Utilities;
 
-namespace RENNONOR.Converters
+namespace RENNONOR.Presentation.Mobile.Converters
 {
     public class PowerEnumToImageConverter : IValueConverter
     {

@@ -1,7 +1,7 @@
 using System;
 using Xamarin.Forms;
 
-namespace RENNONOR.Behaviors
+namespace RENNONOR.Presentation.Mobile.Behaviors
 {
     /// <summary>
     /// Keeps the behavior's BindingContext equal to its element's, so bindings declared on the
