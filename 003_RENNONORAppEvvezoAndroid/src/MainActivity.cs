@@ -13,6 +13,14 @@ using System.IO;
 using RENNONOR.Core.Platform;
 using RENNONOR.Presentation.Mobile.Evvezo;
 
+// The platform services of this app that the shared code fetches from the DependencyService: its
+// own lifecycle propagator and product registry, and 008's permission and connectivity services,
+// which this app uses as they are (008's platform services carry their attributes in their files).
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Evvezo.Android.Platform.LifecycleEventPropagator))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Evvezo.Android.Platform.ProductRegistry))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Platform.Android.DependencyService.PermissionBase))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Platform.Android.DependencyService.ConnectivitySettingsBase))]
+
 namespace RENNONOR.App.Evvezo.Android
 {
 	/// <summary>

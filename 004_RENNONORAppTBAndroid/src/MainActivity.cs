@@ -16,6 +16,15 @@ using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using RENNONOR.Presentation.Mobile.TB;
 
+// The platform services of this app that the shared code fetches from the DependencyService (008's
+// own services carry their attributes in their files).
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.Platform.ProductRegistry))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.DependencyService.PermissionManager))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.DependencyService.ConnectivitySettingsManager))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.DependencyService.MarketService))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.DependencyService.AppLifeCycle))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.TB.Android.ScreenOrientations.ScreenOrientationManager))]
 
 namespace RENNONOR.App.TB.Android
 {
@@ -70,7 +79,7 @@ namespace RENNONOR.App.TB.Android
 
             // The propagator comes from the DependencyService after LoadApplication; the lifecycle
             // overrides below assume it is already set.
-            LifecycleEventPropagator = DependencyService.Get<ILifecycleEventPropagator>();
+            LifecycleEventPropagator = Xamarin.Forms.DependencyService.Get<ILifecycleEventPropagator>();
 
             LifecycleEventPropagator.OnLaunched();
         }

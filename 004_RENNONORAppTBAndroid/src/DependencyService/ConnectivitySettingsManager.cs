@@ -6,9 +6,7 @@ using Android.Provider;
 using System;
 using System.Threading.Tasks;
 using RENNONOR.App.Platform.Android.DependencyService;
-using RENNONOR.Core.Navigation;
 using RENNONOR.Core.Services.DevicePermissions;
-using RENNONOR.Presentation.Mobile.Managers;
 
 namespace RENNONOR.App.TB.Android.DependencyService
 {

@@ -10,7 +10,12 @@ namespace RENNONOR.Core.Services.DevicePermissions
     {
         Granted,
         PermanentlyDenied,
-        Denied
+        Denied,
+
+        // The names the Android host (008 PermissionBase) passes for the same three answers.
+        GRANTED = Granted,
+        DENIED_PERMANENTLY = PermanentlyDenied,
+        DENIED = Denied
     }
 
 

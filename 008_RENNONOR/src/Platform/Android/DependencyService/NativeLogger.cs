@@ -22,12 +22,12 @@ namespace RENNONOR.Platform.Android.DependencyService
 				// A level not listed here is silently not written.
 				switch (message.Level)
 				{
-					case LoggerLevel.VERBOSE: Log.Verbose(tag, outputString); break;
+					case LoggerLevel.TRACE: Log.Verbose(tag, outputString); break;
 					case LoggerLevel.DEBUG: Log.Debug(tag, outputString); break;
 					case LoggerLevel.INFO: Log.Info(tag, outputString); break;
-					case LoggerLevel.WARNING: Log.Warn(tag, outputString); break;
+					case LoggerLevel.WARN: Log.Warn(tag, outputString); break;
 					case LoggerLevel.ERROR: Log.Error(tag, outputString); break;
-					case LoggerLevel.WTF: Log.Wtf(tag, outputString); break;
+					case LoggerLevel.CRITICAL: Log.Wtf(tag, outputString); break;
 				}
 			}
 		}

@@ -10,10 +10,11 @@ using Plugin.CurrentActivity;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 using RENNONOR.Platform.Android.Bluetooth;
-using RENNONOR.Presentation.Mobile.View;
 using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
 
-using OTAer = Com.SelriMex.Galdelio.OTAer;
+using OTAer = Com.Selrimex.Galdelio.OTAer;
+
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.Platform.Android.Platform.AirPearlOTAerWrapper))]
 
 namespace RENNONOR.Platform.Android.Platform
 {
@@ -21,7 +22,7 @@ namespace RENNONOR.Platform.Android.Platform
 	/// Bridges the native OTA updater to the shared OTA interface, forwarding its callbacks as the
 	/// Action delegates below.
 	/// </summary>
-	public class AirPearlOTAerWrapper : Java.Lang.Object, IGaldeLioWrapper, Com.SelriMex.Galdelio.IOTAerDelegate
+	public class AirPearlOTAerWrapper : Java.Lang.Object, IGaldeLioWrapper, Com.Selrimex.Galdelio.IOTAerDelegate
 	{
 		//delegates 
 		public Action FeedWatchdog { get; set; }
@@ -152,7 +153,7 @@ namespace RENNONOR.Platform.Android.Platform
 			// Update call.
 			if (!OTAeFailed)
 			{
-				var reasonInLocalString = Utilities.LocalizedName((AW_OTA_ERROR)reason);
+				var reasonInLocalString = RENNONOR.Presentation.Mobile.ViewModel.Utilities.Utilities.LocalizedName((AW_OTA_ERROR)reason);
 				Logger.D($"OTA Failed at {progress}% Reason: {reasonInLocalString}");
 				OTAeFailed = true;
 				Failed?.Invoke((AW_OTA_ERROR)reason);

@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.app.Android.DependencyService.Platform.PlatformInfo))]
 namespace RENNONOR.app.Android.DependencyService.Platform
 {
     public class PlatformInfo : RENNONOR.Core.Platform.IPlatformInfo

@@ -45,8 +45,8 @@ namespace RENNONOR.App.Platform.Android.DependencyService
             var isEnabled = _isBluetoothProgrammaticallyTurnedOn ? _isBluetoothProgrammaticallyTurnedOn : activity.Adapter.IsEnabled;
 
             _isBluetoothProgrammaticallyTurnedOn = false;
-            StateChange?.Invoke(isEnabled ? APP_AUTHORIZATION.ACCEPTED : APP_AUTHORIZATION.DENIED);
-            BluetoothStatus = isEnabled ? BLUETOOTH_STATUS.ACTIVE : BLUETOOTH_STATUS.INACTIVE;
+            StateChange?.Invoke(isEnabled ? APP_AUTHORIZATION.BLUETOOTH_ON : APP_AUTHORIZATION.BLUETOOTH_OFF);
+            BluetoothStatus = isEnabled ? BLUETOOTH_STATUS.BLUETOOTH_ON : BLUETOOTH_STATUS.BLUETOOTH_OFF;
             return isEnabled;
         }
 
@@ -58,7 +58,7 @@ namespace RENNONOR.App.Platform.Android.DependencyService
             {
                 var activity = (LocationManager)global::Android.App.Application.Context.GetSystemService(Context.LocationService);
                 var result = activity.IsProviderEnabled(LocationManager.NetworkProvider);
-                StateChange?.Invoke(result ? APP_AUTHORIZATION.LOCATION_ENABLED : APP_AUTHORIZATION.LOCATION_DISABLED);
+                StateChange?.Invoke(result ? APP_AUTHORIZATION.LOCATION_ON : APP_AUTHORIZATION.LOCATION_OFF);
                 return result;
             }
             else
@@ -116,7 +116,7 @@ namespace RENNONOR.App.Platform.Android.DependencyService
             {
                 tcs = new TaskCompletionSource<bool>();
                 var enableBluetooth = new Intent(BluetoothAdapter.ActionRequestEnable);
-                ((global::Android.App.Activity)MainApplication.ActivityContext).StartActivityForResult(enableBluetooth, TURN_ON_BLUETOOTH);
+                ((global::Android.App.Activity)Xamarin.Essentials.Platform.CurrentActivity).StartActivityForResult(enableBluetooth, TURN_ON_BLUETOOTH);
                 _isBluetoothProgrammaticallyTurnedOn = await tcs.Task;
             }
         }

@@ -23,7 +23,7 @@ namespace RENNONOR.App.Platform.Android.PhotoPicker
             var intent = new Intent();
             intent.SetType(_imageRegex);
             intent.SetAction(Intent.ActionGetContent);
-            ((Activity)MainApplication.ActivityContext).StartActivityForResult(Intent.CreateChooser(intent, _pickerText), PICKERIMAGE_ID);
+            ((Activity)Xamarin.Essentials.Platform.CurrentActivity).StartActivityForResult(Intent.CreateChooser(intent, _pickerText), PICKERIMAGE_ID);
 
             // The returned task belongs to a source created here, not to the one passed in.
             taskCompletionSource = new TaskCompletionSource<Stream>();

@@ -4,10 +4,10 @@ using System.Linq;
 
 using System.Timers;
 
-using RENNONOR.Platform;
-using RENNONOR.Platform.EventArgs;
-using RENNONOR.Platform.Interface;
-using RENNONOR.Platform.Utility;
+using RENNONOR.Core;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Platform.EventArgs;
+using RENNONOR.Core.Platform.Extensions;
 
 using Xamarin.Forms;
 
@@ -19,15 +19,18 @@ using Android.Bluetooth.LE;
 using LogicalConnectionState = Android.Bluetooth.ProfileState;
 using State = Android.Bluetooth.State;
 
-using RENNONOR.Android.DependencyService.Platform.Interface;
-
-namespace RENNONOR.Android.DependencyService.Platform
+namespace RENNONOR.Platform.Android.DependencyService.Platform
 {
 	/// <summary>
 	/// Bridges the app's IIODevice contract to an Android GATT client. The connection state moves
-	/// Idle -&gt; Detached (a device is assigned) -&gt; Connecting -&gt; Attached, and Detaching /
-	/// Idle on teardown. Every state change raises ConnectionStateChanged, so listeners see each
-	/// step.
+	/// DETACHED -&gt; DISCONNECTED (an advertisement is attached) -&gt; CONNECTING -&gt; CONNECTED,
+	/// and DISCONNECTING / DETACHED on teardown. Every state change raises ConnectionStateChanged,
+	/// so listeners see each step.
+	/// The device is made by BLEDeviceManager from one registered configuration (by reflection, so
+	/// a configuration may name a subclass in CUSTOM_CLASS_NAME). Its GATT channels come from that
+	/// configuration: channel i is the service BLE_GATT_CHANNEL_SERVICE_UUID_STRS[i] with its TX
+	/// (write) and RX (notify) characteristics; a configuration that names none gets the TB UART
+	/// service as its one channel.
 	/// </summary>
 	public class BLEDevice : IIODevice, IGattCallbackHandler
 	{
@@ -44,22 +47,35 @@ namespace RENNONOR.Android.DependencyService.Platform
 		/// </summary>
 		private const int					GATT_MTU						= 256;
 
+		/// <summary>
+		/// The TB UART service and its TX/RX characteristics, and the client configuration
+		/// descriptor that turns notifications on.
+		/// </summary>
+		private const string				DEFAULT_SERVICE_UUID_STR			= "49535343-fe7d-4ae5-8fa9-9fafd205e455";
+		private const string				DEFAULT_TX_CHARACTERISTIC_UUID_STR	= "49535343-8841-43f4-a8d4-ecbe34729bb3";
+		private const string				DEFAULT_RX_CHARACTERISTIC_UUID_STR	= "49535343-1e4d-4bd9-ba61-23c647249616";
+		private const string				CLIENT_CONFIG_DESCRIPTOR_UUID_STR	= "00002902-0000-1000-8000-00805f9b34fb";
+
 		#endregion
 
 		#region Fields
 
 		private DiscoveredBluetoothDevice	_discoveredBluetoothDevice		= null;
-		private CONNECTION_STATE			_connectionState				= CONNECTION_STATE.Idle;
+		private CONNECTION_STATE			_connectionState				= CONNECTION_STATE.DETACHED;
 
 		#endregion
 
 		#region Properties
 
-		private BLEDeviceManager 			Manager{ get; set; }
+		/// <summary>
+		/// The adapter of the phone's Bluetooth service, looked up on each use.
+		/// </summary>
+		private BluetoothAdapter			BluetoothAdapter => ((BluetoothManager)global::Android.App.Application.Context.GetSystemService(global::Android.App.Application.BluetoothService))?.Adapter;
 
 		/// <summary>
-		/// Assigning this also sets the state: null gives Idle, and any device gives Detached.
-		/// Connect only proceeds from Detached, so a device must be assigned first.
+		/// Assigning this also sets the state: null gives DETACHED, and any device gives
+		/// DISCONNECTED. Connect only proceeds from DISCONNECTED, so a device must be assigned
+		/// first (BLEDeviceManager attaches the advertisements it matches).
 		/// </summary>
 		internal DiscoveredBluetoothDevice 	DiscoveredBluetoothDevice
 		{
@@ -73,11 +89,11 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 				if (_discoveredBluetoothDevice == null)
 				{
-					ConnectionState = CONNECTION_STATE.Idle;
+					ConnectionState = CONNECTION_STATE.DETACHED;
 				}
 				else
 				{
-					ConnectionState = CONNECTION_STATE.Detached;
+					ConnectionState = CONNECTION_STATE.DISCONNECTED;
 				}
 			}
 		}
@@ -85,12 +101,45 @@ namespace RENNONOR.Android.DependencyService.Platform
 		private 		global::Android.Bluetooth.BluetoothDevice	RemoteBluetoothDevice { get; set; }
 		private 		Timer								ConnectTimeoutTimer{ get; set; }
 
-		private		 	BluetoothGatt						Gatt{ get; set; }
-		private 		BluetoothGattService				CommsService { get; set; }
-		private 		BluetoothGattCharacteristic			TXCharacteristic { get; set; }
-		private 		BluetoothGattCharacteristic			RXCharacteristic { get; set; }
+		protected	 	BluetoothGatt						Gatt{ get; set; }
+
+		/// <summary>
+		/// One entry per channel, null until service discovery finds it.
+		/// </summary>
+		protected		List<BluetoothGattService>			ChannelServices { get; } = new List<BluetoothGattService>();
+		protected		List<BluetoothGattCharacteristic>	ChannelTXCharacteristics { get; } = new List<BluetoothGattCharacteristic>();
+		protected		List<BluetoothGattCharacteristic>	ChannelRXCharacteristics { get; } = new List<BluetoothGattCharacteristic>();
+
+		/// <summary>
+		/// RX characteristics whose notify descriptor is still to be written. Android runs one
+		/// GATT operation at a time, so they are written one after the other.
+		/// </summary>
+		private			Queue<BluetoothGattCharacteristic>	PendingNotifyCharacteristics { get; } = new Queue<BluetoothGattCharacteristic>();
 
 		private			bool								NotifyDescriptorWritten { get; set; }
+
+		internal		string								Name => Configuration.ContainsKey("DESCRIPTION") ? (string)Configuration["DESCRIPTION"] : string.Empty;
+
+		internal		string								GenericName => Configuration.ContainsKey("GENERIC_NAME") ? (string)Configuration["GENERIC_NAME"] : string.Empty;
+
+		private			string								BaseName => Configuration.ContainsKey("BLE_BASENAME") ? (string)Configuration["BLE_BASENAME"] : null;
+
+		private			IList<string>						ServiceUUIDs => Configuration.ContainsKey("BLE_GATT_CHANNEL_SERVICE_UUID_STRS") ? (IList<string>)Configuration["BLE_GATT_CHANNEL_SERVICE_UUID_STRS"] : new string[] { DEFAULT_SERVICE_UUID_STR };
+
+		private			IList<string>						TXCharacteristicUUIDs => Configuration.ContainsKey("BLE_GATT_CHANNEL_TX_CHARACTERISTIC_UUID_STRS") ? (IList<string>)Configuration["BLE_GATT_CHANNEL_TX_CHARACTERISTIC_UUID_STRS"] : new string[] { DEFAULT_TX_CHARACTERISTIC_UUID_STR };
+
+		private			IList<string>						RXCharacteristicUUIDs => Configuration.ContainsKey("BLE_GATT_CHANNEL_RX_CHARACTERISTIC_UUID_STRS") ? (IList<string>)Configuration["BLE_GATT_CHANNEL_RX_CHARACTERISTIC_UUID_STRS"] : new string[] { DEFAULT_RX_CHARACTERISTIC_UUID_STR };
+
+		/// <summary>
+		/// A channel the configuration does not mark optional is required: the connect fails
+		/// without it.
+		/// </summary>
+		private bool IsChannelRequired(int channel) => !Configuration.ContainsKey("BLE_GATT_CHANNEL_REQUIRED") || ((IList<bool>)Configuration["BLE_GATT_CHANNEL_REQUIRED"])[channel];
+
+		/// <summary>
+		/// The largest MTU any channel prefers; one MTU holds for the whole connection.
+		/// </summary>
+		private int PreferredMTU => Configuration.ContainsKey("BLE_GATT_CHANNEL_PREFERRED_MTUS") ? ((IList<int>)Configuration["BLE_GATT_CHANNEL_PREFERRED_MTUS"]).Max() : GATT_MTU;
 
 		#endregion
 
@@ -104,13 +153,12 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 		#region Constructors
 
-		public BLEDevice(BLEDeviceManager manager, Dictionary<string, object> context)
+		public BLEDevice(Dictionary<string, object> configuration)
 		{
-			this.Context = 					context;
+			this.Configuration = 			configuration;
 
-			this.Manager =					manager;
-			// Setting null here starts the object in Idle and raises no event, because the state
-			// already defaults to Idle.
+			// Setting null here starts the object in DETACHED and raises no event, because the
+			// state already defaults to DETACHED.
 			this.DiscoveredBluetoothDevice =null;
 
 			// Starts from a known empty GATT/timer state before any connect.
@@ -123,13 +171,16 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 		#region IIODevice Events
 
-		public new event EventHandler<ConnectionStateChangedEventArgs> 	
+		public event EventHandler<ConnectionStateChangedEventArgs> 	
+			UnsupportedConnectionStateChanged;
+
+		public event EventHandler<ConnectionStateChangedEventArgs> 	
 			ConnectionStateChanged;
 
-		public new event EventHandler<BufferReceivedEventArgs> 			
+		public event EventHandler<BufferReceivedEventArgs> 			
 			BufferReceived;
 
-		public new event EventHandler<ErrorOccurredEventArgs> 			
+		public event EventHandler<ErrorOccurredEventArgs> 			
 			ErrorOccurred;
 
 		#endregion
@@ -138,7 +189,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 		 * Method: 			Connect
 		 * Description:
 		 */
-		public new void Connect()
+		public void Connect()
 		{
 			Logger.T();
 
@@ -154,24 +205,26 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 			if(discoveredBluetoothDevice != null)
 			{
-				// Only a freshly assigned (Detached) device may connect. Calling this again while
-				// Connecting or Attached is reported and tears the link down.
-				if((this.ConnectionState == CONNECTION_STATE.Detached))
+				// Only a freshly assigned (DISCONNECTED) device may connect. Calling this again while
+				// CONNECTING or CONNECTED is reported and tears the link down.
+				if((this.ConnectionState == CONNECTION_STATE.DISCONNECTED))
 				{
 					Logger.D("Connecting...");
 
 					// Closes any leftover GATT client before opening a new one, so repeated
 					// connects do not pile up registered clients.
 					ResetState();
-					this.ConnectionState 		= CONNECTION_STATE.Connecting;
+					this.ConnectionState 		= CONNECTION_STATE.CONNECTING;
 
 					lock(LOCK_RemoteBluetoothDevice)
 					{
-						if(this.Manager != null)
+						BluetoothAdapter bluetoothAdapter = this.BluetoothAdapter;
+
+						if(bluetoothAdapter != null)
 						{
-							// Looks the device up again by address from the manager's adapter
-							// rather than reusing the object held by the discovered device.
-							this.RemoteBluetoothDevice = Manager.BluetoothAdapter.GetRemoteDevice(discoveredBluetoothDevice.BluetoothDevice.Address);
+							// Looks the device up again by address from the adapter rather than
+							// reusing the object held by the discovered device.
+							this.RemoteBluetoothDevice = bluetoothAdapter.GetRemoteDevice(discoveredBluetoothDevice.BluetoothDevice.Address);
 
 							if (this.RemoteBluetoothDevice != null)
 							{
@@ -218,45 +271,44 @@ namespace RENNONOR.Android.DependencyService.Platform
 							}
 							else
 							{
-								Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, $"Failed to get Bluetooth device for address: {discoveredBluetoothDevice.BluetoothDevice.Address}");
+								Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, $"Failed to get Bluetooth device for address: {discoveredBluetoothDevice.BluetoothDevice.Address}");
 
 								Logger.E(err.ToString());
 								OnError(err);
 
-								// Override is needed because the state is Connecting, and a plain
-								// disconnect only acts from Attached.
+								// Override is needed because the state is CONNECTING, and a plain
+								// disconnect only acts from CONNECTED.
 								Disconnect(overrideConnectionState: true);
 							}
 						}
 						else
 						{
-							Logger.E("BLEDevice.Manager is null!");
+							Logger.E("BluetoothAdapter is null!");
 						}
 					}
 
 				}
 				else
 				{
-					Error err = new Error(GetType().Name, Error.CODE.GENERAL_INVALID_STATE, 
+					Error err = new Error(GetType().Name, Error.CODE.OPERATION_INVALID, 
 						$"Cannot connect while in state: {Utilities.String(this.ConnectionState)}");
 
 					Logger.E(err.ToString());
 					OnError(err);
 
-					// This also tears down an Attached link when a second Connect arrives.
+					// This also tears down a CONNECTED link when a second Connect arrives.
 					Disconnect(overrideConnectionState: true);
 				}
 			}
 			else
 			{
-				Error err = new Error(GetType().Name, Error.CODE.GENERAL_INVALID_PARAMETER,
+				Error err = new Error(GetType().Name, Error.CODE.INVALID_VALUE,
 					"Cannot connect with no peripheral!");
 
 				Logger.E(err.ToString());
 				OnError(err);
 
-				// No device means there is nothing to remove from the manager, so the state just
-				// drops to Idle.
+				// No device means there is nothing to close, so the state just drops to DETACHED.
 				ForceDetach();
 			}
 		}
@@ -265,9 +317,9 @@ namespace RENNONOR.Android.DependencyService.Platform
 		 * Method: 			Disconnect
 		 * Description:
 		 */
-		public new void Disconnect()
+		public void Disconnect()
 		{
-			Logger.I($"Disconnect(), Context: {Utilities.String(this.Context)}");
+			Logger.I($"Disconnect(), Configuration: {this.Configuration.String()}");
 
 			Disconnect(overrideConnectionState: false);
 		}
@@ -276,13 +328,13 @@ namespace RENNONOR.Android.DependencyService.Platform
 		 * Method: 			WriteBuffer
 		 * Description:
 		 */
-		public new void WriteBuffer(byte[] buf)
+		public void WriteBuffer(byte[] buf, int channel = 0)
 		{
-			// Writes outside Attached are treated as a broken link: the error is reported and the
+			// Writes outside CONNECTED are treated as a broken link: the error is reported and the
 			// device is detached, not just refused.
-			if (this.ConnectionState == CONNECTION_STATE.Attached)
+			if (this.ConnectionState == CONNECTION_STATE.CONNECTED)
 			{
-				State state = Manager.BluetoothAdapter.State;
+				State state = this.BluetoothAdapter.State;
 
 				if (state == State.On)
 				{
@@ -290,29 +342,30 @@ namespace RENNONOR.Android.DependencyService.Platform
 					{
 						// The service and characteristic are looked up again on every write
 						// instead of using the ones stored during discovery. The UUIDs match the
-						// ones used in discovery.
-						BluetoothGattService service = Gatt.GetService(Java.Util.UUID.FromString("49535343-fe7d-4ae5-8fa9-9fafd205e455"));
+						// ones used in discovery. A channel the device does not offer has no
+						// service here.
+						BluetoothGattService service = AvailableChannels.Contains(channel) ? Gatt.GetService(Java.Util.UUID.FromString(ServiceUUIDs[channel])) : null;
 
 						if (service != null)
 						{
-							BluetoothGattCharacteristic characteristic = service.GetCharacteristic(Java.Util.UUID.FromString("49535343-8841-43f4-a8d4-ecbe34729bb3"));
+							BluetoothGattCharacteristic characteristic = service.GetCharacteristic(Java.Util.UUID.FromString(TXCharacteristicUUIDs[channel]));
 
 							if (characteristic != null)
 							{
-								TXCharacteristic = characteristic;
+								ChannelTXCharacteristics[channel] = characteristic;
 								// The value is placed on the characteristic and then written. A
 								// true return only means the write was queued; the result arrives
 								// in OnGattCharacteristicWrite.
-								TXCharacteristic.SetValue(buf);
+								characteristic.SetValue(buf);
 
 								// Taking the same lock again on the same thread is allowed,
 								// because C# lock is re-entrant.
 								lock (LOCK_Gatt)
 								{
-									if (!Gatt.WriteCharacteristic(TXCharacteristic))
+									if (!Gatt.WriteCharacteristic(characteristic))
 									{
-										Error err = new Error(GetType().Name, Error.CODE.IO_WRITE_FAILURE,
-											"Failed to write to TX characteristic.");
+										Error err = new Error(GetType().Name, Error.CODE.WRITE_FAIL,
+											$"Failed to write to TX characteristic of channel {channel}.");
 
 										Logger.E(err.ToString());
 										OnError(err);
@@ -321,7 +374,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 							}
 							else
 							{
-								Error err = new Error(GetType().Name, Error.CODE.GENERAL_INVALID_PARAMETER,
+								Error err = new Error(GetType().Name, Error.CODE.INVALID_VALUE,
 									"TX characteristic is null.");
 
 								Logger.E(err.ToString());
@@ -330,8 +383,8 @@ namespace RENNONOR.Android.DependencyService.Platform
 						}
 						else
 						{
-							Error err = new Error(GetType().Name, Error.CODE.GENERAL_INVALID_PARAMETER,
-								"GATT service is null.");
+							Error err = new Error(GetType().Name, Error.CODE.INVALID_VALUE,
+								$"GATT service of channel {channel} is null.");
 
 							Logger.E(err.ToString());
 							OnError(err);
@@ -340,7 +393,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 				}
 				else
 				{
-					Error err = new Error(GetType().Name, Error.CODE.GENERAL_INVALID_STATE, 
+					Error err = new Error(GetType().Name, Error.CODE.OPERATION_INVALID, 
 						$"Cannot write data with BluetoothAdapter in state: {state}");
 
 					Logger.E(err.ToString());
@@ -351,7 +404,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 			}
 			else
 			{
-				Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_DISCONNECTION_FAILURE, 
+				Error err = new Error(GetType().Name, Error.CODE.OPERATION_INVALID, 
 					$"Cannot write data while in state: {Utilities.String(this.ConnectionState)}");
 
 				Logger.E(err.ToString());
@@ -363,7 +416,19 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 		#region Properties
 
-		public new PHYSICAL_TRANSPORT_TYPE PhysicalTransportType
+		/// <summary>
+		/// Applied only when endpointName is this device's DESCRIPTION or GENERIC_NAME, so
+		/// transitions meant for other endpoints leave it untouched.
+		/// </summary>
+		public void ChangeState(CONNECTION_STATE state, string endpointName)
+		{
+			if (this.Name.Equals(endpointName) || this.GenericName.Equals(endpointName))
+			{
+				this.ConnectionState = state;
+			}
+		}
+
+		public PHYSICAL_TRANSPORT_TYPE PhysicalTransportType
 		{
 			get
 			{
@@ -371,15 +436,15 @@ namespace RENNONOR.Android.DependencyService.Platform
 			}
 		}
 			
-		public new LOGICAL_TRANSPORT_TYPE LogicalTransportType
+		public LOGICAL_TRANSPORT_TYPE LogicalTransportType
 		{
 			get
 			{
-				return LOGICAL_TRANSPORT_TYPE.MFT_BLE;
+				return LOGICAL_TRANSPORT_TYPE.GATT;
 			}
 		}
 			
-		public new CONNECTION_STATE ConnectionState
+		public CONNECTION_STATE ConnectionState
 		{
 			get
 			{
@@ -399,7 +464,41 @@ namespace RENNONOR.Android.DependencyService.Platform
 			}
 		}
 
-		public new 	Dictionary<string, object> 	Context	{ get; set; }
+		public 	Dictionary<string, object> 	Configuration	{ get; set; }
+
+		/// <summary>
+		/// The Bluetooth address of the attached advertisement (the OTA updater connects to the
+		/// earbuds by it); null while DETACHED.
+		/// </summary>
+		public object NativeIdentifier
+		{
+			get
+			{
+				return this.DiscoveredBluetoothDevice?.BluetoothDevice?.Address;
+			}
+		}
+
+		/// <summary>
+		/// The channels whose TX and RX characteristics service discovery found; an optional
+		/// channel the firmware lacks is missing here.
+		/// </summary>
+		public HashSet<int> AvailableChannels
+		{
+			get
+			{
+				var channels = new HashSet<int>();
+
+				for (int channel = 0; channel < ChannelTXCharacteristics.Count; channel++)
+				{
+					if (ChannelTXCharacteristics[channel] != null && ChannelRXCharacteristics[channel] != null)
+					{
+						channels.Add(channel);
+					}
+				}
+
+				return channels;
+			}
+		}
 
 		#endregion
 
@@ -408,8 +507,8 @@ namespace RENNONOR.Android.DependencyService.Platform
 		#region Interface
 
 		/// <summary>
-		/// Drops the device without removing it from the manager and ends in Idle. Used when there
-		/// is no usable link to close.
+		/// Drops the advertisement without closing a link and ends in DETACHED. Used when there is
+		/// no usable link to close.
 		/// </summary>
 		internal void ForceDetach()
 		{
@@ -421,8 +520,40 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 				this.DiscoveredBluetoothDevice	= null;
 
-				this.ConnectionState 			= CONNECTION_STATE.Idle;
+				this.ConnectionState 			= CONNECTION_STATE.DETACHED;
 			}
+		}
+
+		/// <summary>
+		/// A configuration describes this device when it names the same advertised base name
+		/// (BLEDeviceManager uses this to register one device per accessory model).
+		/// </summary>
+		internal bool MatchesConfiguration(Dictionary<string, object> configuration)
+		{
+			return configuration.ContainsKey("BLE_BASENAME") && BaseName != null
+				&& BaseName.Equals((string)configuration["BLE_BASENAME"]);
+		}
+
+		/// <summary>
+		/// An advertisement belongs to this device when its name starts with the configured base
+		/// name; the accessory may add a suffix of its own.
+		/// </summary>
+		internal bool MatchesDiscoveredBluetoothDevice(DiscoveredBluetoothDevice discoveredBluetoothDevice)
+		{
+			return discoveredBluetoothDevice?.Name != null && BaseName != null
+				&& discoveredBluetoothDevice.Name.StartsWith(BaseName, StringComparison.Ordinal);
+		}
+
+		/// <summary>
+		/// Reports an unsupported accessory that was just attached (DETACHED -&gt; DISCONNECTED) to
+		/// the endpoints of unsupported products, which listen only to
+		/// UnsupportedConnectionStateChanged.
+		/// </summary>
+		internal void DiscoveredUnsupportedBluetoothDevice()
+		{
+			Logger.I($"Unsupported device attached: {this.Name}");
+
+			UnsupportedConnectionStateChanged?.Invoke(this, new ConnectionStateChangedEventArgs(this.ConnectionState, CONNECTION_STATE.DETACHED));
 		}
 
 		#endregion
@@ -430,15 +561,23 @@ namespace RENNONOR.Android.DependencyService.Platform
 		#region Helpers
 
 		/// <summary>
-		/// The link counts as connected only after both characteristics are found and the notify
-		/// descriptor write is confirmed. These can complete in either of two callbacks, so both of
-		/// them check.
+		/// The link counts as connected only after the characteristics of every required channel
+		/// are found and the notify descriptor writes are confirmed. These can complete in either
+		/// of two callbacks, so both of them check.
 		/// </summary>
 		bool IsHandshakeFinished()
 		{
+			for (int channel = 0; channel < ServiceUUIDs.Count; channel++)
+			{
+				if (IsChannelRequired(channel) &&
+					(ChannelTXCharacteristics[channel] == null || ChannelRXCharacteristics[channel] == null))
+				{
+					return false;
+				}
+			}
+
 			return
-				TXCharacteristic != null &&
-				RXCharacteristic != null &&
+				AvailableChannels.Count > 0 &&
 				NotifyDescriptorWritten == true;
 		}
 
@@ -446,7 +585,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 		{
 			Logger.D("Handshake done! Connected.");
 
-			this.ConnectionState = CONNECTION_STATE.Attached;
+			this.ConnectionState = CONNECTION_STATE.CONNECTED;
 			// Stopping the timer here prevents a later timeout from tearing down a connection that
 			// is already working.
 			StopConnectTimeoutTimer();
@@ -487,30 +626,37 @@ namespace RENNONOR.Android.DependencyService.Platform
 			}
 
 
-			this.CommsService					= null;
-			this.TXCharacteristic		 		= null;
-			this.RXCharacteristic 				= null;
+			// One empty entry per configured channel.
+			this.ChannelServices.Clear();
+			this.ChannelTXCharacteristics.Clear();
+			this.ChannelRXCharacteristics.Clear();
+			for (int channel = 0; channel < ServiceUUIDs.Count; channel++)
+			{
+				this.ChannelServices.Add(null);
+				this.ChannelTXCharacteristics.Add(null);
+				this.ChannelRXCharacteristics.Add(null);
+			}
+			this.PendingNotifyCharacteristics.Clear();
 
 			this.NotifyDescriptorWritten 		= false;
 		}
 
 		void Disconnect(bool overrideConnectionState)
 		{
-			// Normal disconnects are only allowed from Attached. Internal failure paths pass true
+			// Normal disconnects are only allowed from CONNECTED. Internal failure paths pass true
 			// to tear down from any state.
-			if (this.ConnectionState == CONNECTION_STATE.Attached || overrideConnectionState)
+			if (this.ConnectionState == CONNECTION_STATE.CONNECTED || overrideConnectionState)
 			{
-				this.ConnectionState = CONNECTION_STATE.Detaching;
+				this.ConnectionState = CONNECTION_STATE.DISCONNECTING;
 				ResetState();
 
-				// The device is removed from the manager first, then the property is set to null,
-				// which sets the state to Idle.
-				Manager.RemoveDiscoveredDevice(this.DiscoveredBluetoothDevice);
+				// Dropping the advertisement sets the state to DETACHED; the manager attaches the
+				// accessory again when it next advertises.
 				this.DiscoveredBluetoothDevice = null;
 			}
 			else
 			{
-				Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_DISCONNECTION_FAILURE, 
+				Error err = new Error(GetType().Name, Error.CODE.OPERATION_INVALID, 
 					$"Cannot disconnect while in state: {Utilities.String(this.ConnectionState)}");
 
 				Logger.E(err.ToString());
@@ -555,7 +701,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 		{
 			Logger.D();
 
-			Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_TIMEOUT, 
+			Error err = new Error(GetType().Name, Error.CODE.TIMEOUT, 
 				"Bluetooth LE GATT connection timed out.");
 
 			Logger.E(err.ToString());
@@ -566,7 +712,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 		private void OnError(Error err)
 		{
-			ErrorOccurred?.Invoke(this, new RENNONOR.Platform.EventArgs.ErrorOccurredEventArgs(err));
+			ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(err));
 		}
 
 		#endregion
@@ -584,28 +730,27 @@ namespace RENNONOR.Android.DependencyService.Platform
 			{
 				case (LogicalConnectionState.Disconnected):
 				{
-					// A disconnect while connecting drops back to Detached while keeping the
+					// A disconnect while connecting drops back to DISCONNECTED while keeping the
 					// device, so Connect can be retried. Disconnects in other states are ignored
 					// here.
-					if (this.ConnectionState == CONNECTION_STATE.Connecting)
+					if (this.ConnectionState == CONNECTION_STATE.CONNECTING)
 					{
-						this.ConnectionState = CONNECTION_STATE.Detached;
+						this.ConnectionState = CONNECTION_STATE.DISCONNECTED;
 
-						Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, 
+						Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
 							$"Failed to connect Bluetooth GATT. GattStatus: {status}{ ((int)status == 133 ? ".  Try toggling airplane mode off/on." : "")}");
 
 						Logger.E(err.ToString());
 						OnError(err);
 					}
-					else if (this.ConnectionState == CONNECTION_STATE.Attached)
+					else if (this.ConnectionState == CONNECTION_STATE.CONNECTED)
 					{
 						ResetState();
 
-						this.ConnectionState = CONNECTION_STATE.Idle;
+						this.ConnectionState = CONNECTION_STATE.DETACHED;
 
 						lock (LOCK_DiscoveredBluetoothDevice)
 						{
-							Manager.RemoveDiscoveredDevice(this.DiscoveredBluetoothDevice);
 							this.DiscoveredBluetoothDevice = null;
 						}
 					}
@@ -614,18 +759,18 @@ namespace RENNONOR.Android.DependencyService.Platform
 				}
 				case (LogicalConnectionState.Connecting):
 				{
-					this.ConnectionState = CONNECTION_STATE.Connecting;
+					this.ConnectionState = CONNECTION_STATE.CONNECTING;
 
 					break;
 				}
 				case (LogicalConnectionState.Connected):
 				{
 					// The actual handshake continues in OnGattMtuChanged.
-					bool result = Gatt.RequestMtu(GATT_MTU);
+					bool result = Gatt.RequestMtu(PreferredMTU);
 
 					if(result == false)
 					{
-						Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, "Failed to set Bluetooth GATT MTU.");
+						Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, "Failed to set Bluetooth GATT MTU.");
 						Logger.E(err.ToString());
 						OnError (err);
 
@@ -645,103 +790,142 @@ namespace RENNONOR.Android.DependencyService.Platform
 		{
 			Logger.D($"gatt: {gatt}, status: {status}");
 
-			// Discover the Communication Service
-			CommsService = gatt.GetService(Java.Util.UUID.FromString("49535343-fe7d-4ae5-8fa9-9fafd205e455"));
-
-			if(CommsService != null)
+			// Discover the service of each channel
+			for (int channel = 0; channel < ServiceUUIDs.Count; channel++)
 			{
-				// TX is the characteristic we write to; RX notifies us with incoming data.
-				Logger.D("Discovered TB connunications service UUID.");
+				BluetoothGattService service = gatt.GetService(Java.Util.UUID.FromString(ServiceUUIDs[channel]));
 
-				foreach (BluetoothGattCharacteristic characteristic in CommsService.Characteristics)
+				if (service == null)
 				{
-					if (characteristic.Uuid.Equals (Java.Util.UUID.FromString("49535343-8841-43f4-a8d4-ecbe34729bb3")))
+					// A firmware may lack an optional channel (the configuration marks it so in
+					// BLE_GATT_CHANNEL_REQUIRED); without a required one the connect fails.
+					if (IsChannelRequired(channel))
+					{
+						Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT,
+							$"GATT service {ServiceUUIDs[channel]} of channel {channel} not found.");
+
+						Logger.E(err.ToString());
+						OnError(err);
+
+						Disconnect(overrideConnectionState: true);
+						return;
+					}
+
+					Logger.W($"Optional GATT service {ServiceUUIDs[channel]} of channel {channel} not found.");
+					continue;
+				}
+
+				this.ChannelServices[channel] = service;
+
+				// TX is the characteristic we write to; RX notifies us with incoming data.
+				Logger.D($"Discovered communications service UUID of channel {channel}.");
+
+				foreach (BluetoothGattCharacteristic characteristic in service.Characteristics)
+				{
+					if (characteristic.Uuid.Equals (Java.Util.UUID.FromString(TXCharacteristicUUIDs[channel])))
 					{
 						Logger.D("Discovered TX characteristic.");
 
-						this.TXCharacteristic = characteristic;
-						this.TXCharacteristic.WriteType = GattWriteType.Default; // Reporetedly more reliable, with less chance of data loss
+						this.ChannelTXCharacteristics[channel] = characteristic;
+						characteristic.WriteType = GattWriteType.Default; // Reporetedly more reliable, with less chance of data loss
 
 					}
-					else if (characteristic.Uuid.Equals (Java.Util.UUID.FromString("49535343-1e4d-4bd9-ba61-23c647249616")))
+					else if (characteristic.Uuid.Equals (Java.Util.UUID.FromString(RXCharacteristicUUIDs[channel])))
 					{
 						Logger.D("Discovered RX characteristic.");
 
-						this.RXCharacteristic = characteristic;
+						this.ChannelRXCharacteristics[channel] = characteristic;
 
 						lock(LOCK_Gatt)
 						{
 							// Turning on local notification is not enough by itself: the peer only
 							// sends notifications after its client configuration descriptor
-							// (0x2902) is written.
-							if(Gatt.SetCharacteristicNotification(RXCharacteristic, true))
+							// (0x2902) is written, which WriteNextNotifyDescriptor does.
+							if(Gatt.SetCharacteristicNotification(characteristic, true))
 							{
-								BluetoothGattDescriptor gattConfigDescriptor = RXCharacteristic.GetDescriptor(Java.Util.UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"));
-
-								if (gattConfigDescriptor != null)
-								{
-									byte[] desc = BluetoothGattDescriptor.EnableNotificationValue.ToArray();
-									gattConfigDescriptor.SetValue(desc);
-
-									// Only one GATT operation can be outstanding at a time.
-									// Whether this succeeded is only known in
-									// OnGattDescriptorWrite.
-									bool writeDescriptorInitiated = Gatt.WriteDescriptor(gattConfigDescriptor);
-
-									if (!writeDescriptorInitiated)
-									{
-										// After ResetState, the next characteristic in the loop
-										// would hit a null Gatt. The loop continues rather than
-										// stopping.
-										this.ResetState();
-
-										Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, 
-											"Failed to write GATT notification descriptor for RX characteristic.");
-
-										Logger.E(err.ToString());
-										OnError(err);
-
-										this.ConnectionState = CONNECTION_STATE.Detached;
-										continue;
-									}
-								}
-								else
-								{
-									this.ResetState();
-
-									Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, 
-										"Unable to get GATT config descriptor for RX characteristic notify.");
-
-									Logger.E(err.ToString());
-									OnError(err);
-
-									this.ConnectionState = CONNECTION_STATE.Detached;
-									continue;
-								}
+								PendingNotifyCharacteristics.Enqueue(characteristic);
 							}
 							else
 							{
 								this.ResetState();
 
-								Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, 
+								Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
 									"Unable to enable GATT RX characteristic notifications.");
 
 								Logger.E(err.ToString());
 								OnError(err);
 
-								this.ConnectionState = CONNECTION_STATE.Detached;
+								this.ConnectionState = CONNECTION_STATE.DISCONNECTED;
+								return;
 							}
 						}
 					}
 				}
-					
-				// Usually false here, because the descriptor write is still pending;
-				// OnGattDescriptorWrite normally completes the handshake.
-				if (IsHandshakeFinished())
+			}
+
+			WriteNextNotifyDescriptor();
+
+			// Usually false here, because a descriptor write is still pending;
+			// OnGattDescriptorWrite normally completes the handshake.
+			if (IsHandshakeFinished())
+			{
+				OnConnected();
+			}
+		}
+
+		/// <summary>
+		/// Writes the client configuration descriptor of the next RX characteristic waiting for it.
+		/// Only one GATT operation can be outstanding at a time, so the first is written after
+		/// service discovery and each next one when OnGattDescriptorWrite confirms the previous.
+		/// With none left, the notify descriptors are all written.
+		/// </summary>
+		void WriteNextNotifyDescriptor()
+		{
+			if (PendingNotifyCharacteristics.Count == 0)
+			{
+				this.NotifyDescriptorWritten = true;
+				return;
+			}
+
+			BluetoothGattCharacteristic rxCharacteristic = PendingNotifyCharacteristics.Dequeue();
+
+			lock(LOCK_Gatt)
+			{
+				BluetoothGattDescriptor gattConfigDescriptor = rxCharacteristic.GetDescriptor(Java.Util.UUID.FromString(CLIENT_CONFIG_DESCRIPTOR_UUID_STR));
+
+				if (gattConfigDescriptor != null)
 				{
-					OnConnected();
+					byte[] desc = BluetoothGattDescriptor.EnableNotificationValue.ToArray();
+					gattConfigDescriptor.SetValue(desc);
+
+					// Whether this succeeded is only known in OnGattDescriptorWrite.
+					bool writeDescriptorInitiated = Gatt.WriteDescriptor(gattConfigDescriptor);
+
+					if (!writeDescriptorInitiated)
+					{
+						this.ResetState();
+
+						Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
+							"Failed to write GATT notification descriptor for RX characteristic.");
+
+						Logger.E(err.ToString());
+						OnError(err);
+
+						this.ConnectionState = CONNECTION_STATE.DISCONNECTED;
+					}
 				}
-					
+				else
+				{
+					this.ResetState();
+
+					Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
+						"Unable to get GATT config descriptor for RX characteristic notify.");
+
+					Logger.E(err.ToString());
+					OnError(err);
+
+					this.ConnectionState = CONNECTION_STATE.DISCONNECTED;
+				}
 			}
 		}
 
@@ -760,14 +944,18 @@ namespace RENNONOR.Android.DependencyService.Platform
 		{
 			Logger.D($"gatt: {gatt}, characteristic: {characteristic}");
 
-			if(characteristic.Uuid.Equals(Java.Util.UUID.FromString("49535343-1e4d-4bd9-ba61-23c647249616")))
+			// The buffer is reported on the channel whose RX characteristic notified.
+			for (int channel = 0; channel < RXCharacteristicUUIDs.Count; channel++)
 			{
-				byte[] buffer = characteristic.GetValue();
-
-				// Empty notifications are dropped rather than forwarded.
-				if(buffer != null && buffer.Length > 0)
+				if(characteristic.Uuid.Equals(Java.Util.UUID.FromString(RXCharacteristicUUIDs[channel])))
 				{
-					this.BufferReceived?.Invoke(this, new BufferReceivedEventArgs(buffer));
+					byte[] buffer = characteristic.GetValue();
+
+					// Empty notifications are dropped rather than forwarded.
+					if(buffer != null && buffer.Length > 0)
+					{
+						this.BufferReceived?.Invoke(this, new BufferReceivedEventArgs(buffer, channel));
+					}
 				}
 			}
 		}
@@ -778,7 +966,8 @@ namespace RENNONOR.Android.DependencyService.Platform
 
 			if (status == GattStatus.Success)
 			{
-				this.NotifyDescriptorWritten 			= true;
+				// Goes on with the next channel's descriptor, or marks them all written.
+				WriteNextNotifyDescriptor();
 
 				if (IsHandshakeFinished())
 				{
@@ -787,7 +976,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 			}
 			else
 			{
-				Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, 
+				Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
 					"Failed to write GATT notification descriptor.");
 				Logger.E(err.ToString());
 				OnError(err);
@@ -806,7 +995,7 @@ namespace RENNONOR.Android.DependencyService.Platform
 			{
 				if(!Gatt.DiscoverServices())
 				{
-					Error err = new Error(GetType().Name, Error.CODE.IO_DEVICE_CONNECTION_FAILURE, 
+					Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
 						"Failed to discover GATT services.");
 
 					Logger.E(err.ToString());

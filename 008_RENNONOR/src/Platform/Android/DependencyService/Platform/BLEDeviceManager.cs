@@ -5,6 +5,7 @@ using Android.Content;
 using Android.Bluetooth.LE;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
+using RENNONOR.Core.Platform.Extensions;
 using System.Threading;
 
 namespace RENNONOR.Platform.Android.DependencyService.Platform

@@ -12,7 +12,6 @@ using RENNONOR.Core.Platform;
 using RENNONOR.Core.Platform.EventArgs;
 using RENNONOR.Core.Utilities;
 
-using V = RENNONOR.Core.Validator;
 using Xamarin.Forms;
 
 namespace RENNONOR.Platform.Android.DependencyService.Platform
@@ -240,7 +239,7 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
         }
 
         public PHYSICAL_TRANSPORT_TYPE PhysicalTransportType { get { return PHYSICAL_TRANSPORT_TYPE.BTC; } }
-        public LOGICAL_TRANSPORT_TYPE LogicalTransportType { get { return LOGICAL_TRANSPORT_TYPE.IOSTREAM; } }
+        public LOGICAL_TRANSPORT_TYPE LogicalTransportType { get { return LOGICAL_TRANSPORT_TYPE.RFCOMM; } }
 
         private CONNECTION_STATE _connectionState;
         public CONNECTION_STATE ConnectionState

@@ -8,7 +8,6 @@ using Android.Content;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 
-using V = RENNONOR.Core.Validator;
 
 namespace RENNONOR.Platform.Android.DependencyService.Platform
 {
