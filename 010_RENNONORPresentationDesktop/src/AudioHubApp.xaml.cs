@@ -7,10 +7,12 @@ using RENNONOR.Core.Diagnostic;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products.ProductManager;
+using RENNONOR.Core.Services.Resign;
 using RENNONOR.Core.Services.Initializer;
 using RENNONOR.Core.Storage;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.Services.Initializer;
+using RENNONOR.Presentation.Desktop.Services.Resign;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
 using RENNONOR.Presentation.Desktop.ViewModel.Utilities;
 
@@ -74,6 +76,7 @@ namespace RENNONOR.Presentation.Desktop
 
             // Desktop services that live in this assembly, fetched through the DependencyService.
             DependencyService.Register<IConstants, ConstantsManager>();
+            DependencyService.Register<IViewModelResignedService, ViewModelResignedManager>();
 
             // Services must be registered and the locator built before anything is resolved.
             _initializer = new DesktopInitializer();

@@ -16,6 +16,21 @@ namespace RENNONOR.Core.Hotkeys
 		NoiseGate,
 		VariableMicMonitoring,
 		SuperhumanHearing,
-		ActiveNoiseCancellation
+		ActiveNoiseCancellation,
+
+		// The desktop's names: None is no function (a hotkey control not bound yet), StartStop a
+		// control's default; the others name the functions above.
+		None = 0,
+		StartStop = ActiveNoiseCancellation + 1,
+		ThreeDAudio = DAudio,
+		GameSpatializer = GameSpetializer,
+		GameDialogBoost = GameDialogLevel,
+		SuperHumanHearing = SuperhumanHearing,
+		SHH = SuperhumanHearing,
+		ANC = ActiveNoiseCancellation,
+		MasterVolumeMute = MasterMute,
+		MicrophoneMute = MicMute,
+		MicrophoneNoiseGate = NoiseGate,
+		MicrophoneMonitoring = VariableMicMonitoring
 	}
 }

@@ -10,6 +10,9 @@ namespace RENNONOR.Core.Hotkeys
 		Ctrl = 2,
 		Shift = 4,
 		WinOrCommand = 8,
-		NoRepeat = 1 << 14
+		NoRepeat = 1 << 14,
+		// The desktop's names: a hotkey without modifiers, and the Control key.
+		NoKeyModifiers = None,
+		Control = Ctrl
 	}
 }

@@ -129,6 +129,15 @@ namespace RENNONOR.Core.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Confirm.
+        /// </summary>
+        public static string Confirm {
+            get {
+                return ResourceManager.GetString("Confirm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Critical.
         /// </summary>
         public static string Critical {
@@ -165,6 +174,15 @@ namespace RENNONOR.Core.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Are you sure you want to delete this preset?.
+        /// </summary>
+        public static string DeleteAdvancedPresetConfirmationAlert {
+            get {
+                return ResourceManager.GetString("DeleteAdvancedPresetConfirmationAlert", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Error.
         /// </summary>
         public static string Error {
@@ -188,6 +206,15 @@ namespace RENNONOR.Core.Localization {
         public static string Full {
             get {
                 return ResourceManager.GetString("Full", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Choose what the headset's wheel and button do in PC mode and in console mode..
+        /// </summary>
+        public static string FunctionsRemappingTooltip {
+            get {
+                return ResourceManager.GetString("FunctionsRemappingTooltip", resourceCulture);
             }
         }
         
@@ -291,6 +318,51 @@ namespace RENNONOR.Core.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Preset saved.
+        /// </summary>
+        public static string PresetSaved {
+            get {
+                return ResourceManager.GetString("PresetSaved", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your preset was saved. You have now reached the maximum number of custom presets..
+        /// </summary>
+        public static string PresetsLimitReachedAlert {
+            get {
+                return ResourceManager.GetString("PresetsLimitReachedAlert", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You have reached the maximum number of custom presets. Delete one to save a new preset..
+        /// </summary>
+        public static string PresetsLimitReachedText {
+            get {
+                return ResourceManager.GetString("PresetsLimitReachedText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your preset was saved successfully..
+        /// </summary>
+        public static string PresetsSavedSuccessfullyAlert {
+            get {
+                return ResourceManager.GetString("PresetsSavedSuccessfullyAlert", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A preset with this name already exists. Please choose another name..
+        /// </summary>
+        public static string RepeatedNameAlert {
+            get {
+                return ResourceManager.GetString("RepeatedNameAlert", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Signature sound.
         /// </summary>
         public static string SignatureSound {
@@ -314,6 +386,33 @@ namespace RENNONOR.Core.Localization {
         public static string SuperhumanHearingVolume {
             get {
                 return ResourceManager.GetString("SuperhumanHearingVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to https://www.example.com/support/halo-p.
+        /// </summary>
+        public static string SupportLinkP {
+            get {
+                return ResourceManager.GetString("SupportLinkP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to https://www.example.com/support/halo-x.
+        /// </summary>
+        public static string SupportLinkX {
+            get {
+                return ResourceManager.GetString("SupportLinkX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tones.
+        /// </summary>
+        public static string Tones {
+            get {
+                return ResourceManager.GetString("Tones", resourceCulture);
             }
         }
         
@@ -350,6 +449,15 @@ namespace RENNONOR.Core.Localization {
         public static string VocalBoost {
             get {
                 return ResourceManager.GetString("VocalBoost", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Voice prompts.
+        /// </summary>
+        public static string VoicePrompts {
+            get {
+                return ResourceManager.GetString("VoicePrompts", resourceCulture);
             }
         }
         

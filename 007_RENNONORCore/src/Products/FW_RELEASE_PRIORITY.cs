@@ -17,6 +17,13 @@ namespace RENNONOR.Core.Products
 		// The names the desktop app uses for the same scale; VERY_HIGH is above CRITICAL.
 		MEDIUM = NORMAL,
 		HIGH = CRITICAL,
-		VERY_HIGH = 4
+		VERY_HIGH = 4,
+		// The desktop's names: an optional release asks for nothing; a software release is
+		// recommended (normal or high) or forced (very high).
+		PRIORITY_OPTIONAL = NONE,
+		RELEASE_OPTIONAL = NONE,
+		RecommendedUp = MEDIUM,
+		RecommendedDown = HIGH,
+		Forced = VERY_HIGH
 	}
 }

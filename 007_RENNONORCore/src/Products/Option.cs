@@ -24,6 +24,8 @@ namespace RENNONOR.Core.Products
         bool _isSubtitle;
         bool _isLastItem;
         bool _isInEditMode;
+        bool _isEmptyItem;
+        bool _isUnsavedItem;
 
         public Option()
         {
@@ -96,6 +98,24 @@ namespace RENNONOR.Core.Products
         {
             get => _isInEditMode;
             set => SetProperty(ref _isInEditMode, value);
+        }
+
+        /// <summary>
+        /// A blank filler row of a drop-down list; it cannot be picked.
+        /// </summary>
+        public bool IsEmptyItem
+        {
+            get => _isEmptyItem;
+            set => SetProperty(ref _isEmptyItem, value);
+        }
+
+        /// <summary>
+        /// The entry that stands for a curve not saved yet (shown in italics).
+        /// </summary>
+        public bool IsUnsavedItem
+        {
+            get => _isUnsavedItem;
+            set => SetProperty(ref _isUnsavedItem, value);
         }
 
         void SetProperty<TValue>(ref TValue field, TValue value, [CallerMemberName] string propertyName = null)

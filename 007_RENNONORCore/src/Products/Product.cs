@@ -938,7 +938,9 @@ namespace RENNONOR.Core.Products
                 //This might notify multiple products that there was an event.  Only work upon it if it was for me.
                 if (applyOutput.Product == this)
                 {
-                    ProductSetting setting = applyOutput.ReadbackSetting;
+                    // A setting applied without verification has no readback; the applied value
+                    // then stands for it.
+                    ProductSetting setting = applyOutput.ReadbackSetting ?? applyOutput.AppliedSetting;
                     OnSettingApplicationSucceeded(setting);
                 }
             }

@@ -136,6 +136,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Audio settings.
+        /// </summary>
+        public static string AudioSettings {
+            get {
+                return ResourceManager.GetString("AudioSettings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Auto shut-off.
         /// </summary>
         public static string AutoShutOff {
@@ -343,11 +352,29 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Customize.
+        /// </summary>
+        public static string Customize {
+            get {
+                return ResourceManager.GetString("Customize", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Dagger.
         /// </summary>
         public static string Dagger {
             get {
                 return ResourceManager.GetString("Dagger", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dashboard.
+        /// </summary>
+        public static string Dashboard {
+            get {
+                return ResourceManager.GetString("Dashboard", resourceCulture);
             }
         }
         
@@ -906,6 +933,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         public static string HotkeyMicrophoneNoiseGate {
             get {
                 return ResourceManager.GetString("HotkeyMicrophoneNoiseGate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hotkeys.
+        /// </summary>
+        public static string Hotkeys {
+            get {
+                return ResourceManager.GetString("Hotkeys", resourceCulture);
             }
         }
         

@@ -27,7 +27,12 @@ namespace RENNONOR.Core.Services.ConnectStatus
             None = 10,
             CONNECTED = 11,
             DEVICE_LOST = 12,
-            ON_DISCOVERY_SCREEN = 13
+            ON_DISCOVERY_SCREEN = 13,
+            // The desktop app's states: no headset (back on the landing page), and the toasts
+            // shown when a headset connects or disconnects during a firmware update.
+            NotConnected = 14,
+            ShowConnectedToast = 15,
+            ShowDisconnectedToast = 16
         }
     }
 }

@@ -30,7 +30,8 @@ namespace RENNONOR.Core.ViewModel.HaloViewModel
             MIC_9,                      // = 13,
             MIC_10,                     // 14
             TITLE,				        // = 15,	// not valid for MIC preset requests
-            NBANDS                      // = 16,	// not valid for MIC preset requests
+            NBANDS,                     // = 16,	// not valid for MIC preset requests
+            CUSTOM = UNSAVED            // = 4, the desktop's name for the unsaved slot
         }
 
         /// <summary>

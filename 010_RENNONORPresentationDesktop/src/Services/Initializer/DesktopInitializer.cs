@@ -10,6 +10,8 @@ using RENNONOR.Core.Storage;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.Services.WebBrowser;
 using RENNONOR.Presentation.Desktop.View.Landing;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
 
 namespace RENNONOR.Presentation.Desktop.Services.Initializer
@@ -35,6 +37,9 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             // Every view model shown through navigation needs an entry here, or
             // GetViewTypeForViewModel throws.
             CSNavigationService.RegisterViewMapping(typeof(LandingViewModel), typeof(LandingPage));
+            // Halo X and Halo P share one home screen.
+            CSNavigationService.RegisterViewMapping(typeof(HomeHaloXViewModel), typeof(View.Halo.HomeScreen));
+            CSNavigationService.RegisterViewMapping(typeof(HomeHaloPViewModel), typeof(View.Halo.HomeScreen));
         }
 
         public void RegisterServices()
@@ -59,6 +64,8 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             // One instance for the app's lifetime: GetTopViewModel resolves the shown view model
             // again by its type.
             Locator.RegisterWithLifeTimeScope<LandingViewModel>();
+            Locator.RegisterWithLifeTimeScope<HomeHaloXViewModel>();
+            Locator.RegisterWithLifeTimeScope<HomeHaloPViewModel>();
         }
     }
 }

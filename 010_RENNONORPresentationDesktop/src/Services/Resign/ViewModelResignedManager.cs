@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Services.Resign;
@@ -6,7 +7,9 @@ using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
-using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.PairingDevice;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloP;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
 using Xamarin.Forms;
 using RENNONOR.Core.Products.Atlas;
 using RENNONOR.Core.Products.Halo.HaloX;
@@ -68,6 +71,45 @@ namespace RENNONOR.Presentation.Desktop.Services.Resign
                     var args = new Tuple<Product, FW_RELEASE_PRIORITY, ReleaseNotes>(product, priority, softwareReleaseNotes);
 
                     await CSNavigation.NavigateToAsync<HomeHaloPViewModel, object>(args);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The desktop shows the pairing guide as a dialog of the landing page, so this goes back
+        /// to the landing page and opens it there.
+        /// </summary>
+        public async Task NavigateToPairingGuide()
+        {
+            if (CSNavigation == null)
+            {
+                CSNavigation = RENNONORLocator.Instance.Resolve<ICSNavigationService>();
+            }
+
+            await CSNavigation.GoRoot();
+            RENNONORLocator.Instance.Resolve<LandingViewModel>().PairingGuideClickedCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// Pushes the firmware update screen of the product's model, with the product as its
+        /// parameter; other products have no desktop firmware update screen.
+        /// </summary>
+        public void NavigateToFirmwareUpdate(Product product)
+        {
+            if (CSNavigation == null)
+            {
+                CSNavigation = RENNONORLocator.Instance.Resolve<ICSNavigationService>();
+            }
+
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                if (product is HaloXTXProduct || product is HaloXRXProduct)
+                {
+                    await CSNavigation.NavigateToAsync<FirmwareUpdateHaloXViewModel, object>(product);
+                }
+                else if (product is HaloPTXProduct || product is HaloPRXProduct)
+                {
+                    await CSNavigation.NavigateToAsync<FirmwareUpdateHaloPViewModel, object>(product);
                 }
             });
         }

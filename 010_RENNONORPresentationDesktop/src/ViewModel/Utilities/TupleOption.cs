@@ -9,9 +9,9 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.Utilities
     /// </summary>
     public class TupleOption
     {
-        public Tuple<Constants.AUDIO_PATH, string> Tuple { get; private set; }
+        public Tuple<Core.Products.Halo.IOMessages.DIAG.Constants.AUDIO_PATH, string> Tuple { get; private set; }
 
-        public TupleOption(Tuple<Constants.AUDIO_PATH, string> tuple)
+        public TupleOption(Tuple<Core.Products.Halo.IOMessages.DIAG.Constants.AUDIO_PATH, string> tuple)
         {
             Tuple = tuple;
         }

@@ -205,7 +205,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo
 
                 CustomEqualizerAlertDialog.ShowAction = SetEqualizerAlertDialogIsVisibleAction;
 
-                CustomEqualizerAlertDialog.BuildSimpleDialog(title, body, okButton, null, (param) => { HideAlertDialog(); });
+                CustomEqualizerAlertDialog.BuildSimpleDialog(title, body, okButton, textAreaTxt: null, (param) => { HideAlertDialog(); });
 
                 CustomEqualizerAlertDialog.ShowAction = SetEqualizerAlertDialogIsVisibleAction;
 

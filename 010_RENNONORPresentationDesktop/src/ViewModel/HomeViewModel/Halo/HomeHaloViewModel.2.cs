@@ -264,7 +264,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo
                 EqualizerHaloVM.IEqualizerPresetsAction.SetMode(HaloProduct, AUDIO_PATH.MIC, 4);
                 // Only the mic path also moves the dashboard selector to CUSTOM for an unsaved
                 // preset.
-                DashboardHaloVM.MicPresetsAction.Mode = MIC_OPTION_PRESET.CUSTOM;
+                DashboardHaloVM.MicPresetsAction.Mode = (MIC_BASIC_EQ)MIC_OPTION_PRESET.CUSTOM;
             }
 
             EqualizerHaloVM.OnActiveAdvancedEQChanged(AUDIO_PATH.MIC, preset);

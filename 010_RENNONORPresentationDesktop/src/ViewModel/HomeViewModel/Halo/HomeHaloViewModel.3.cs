@@ -5,7 +5,6 @@ using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel;
 using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.HotkeysViewModel.Halo;
-using RENNONOR.Presentation.Desktop.ViewModel.UpdateViewModel;
 using RENNONOR.Presentation.Desktop.Interfaces.Halo;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;

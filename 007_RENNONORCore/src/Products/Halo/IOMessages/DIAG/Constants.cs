@@ -15,7 +15,12 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 		public enum EQ_MODE : byte
 		{
 			BASIC,
-			NBAND
+			NBAND,
+			// Modes the desktop equalizer names; the protocol gives them no byte, so they take the
+			// next free values (EQ_MODE_OFF is OFF).
+			OFF,
+			EQ_MODE_OFF = OFF,
+			PRESETS
 		}
 		public enum AUDIO_PATH : byte
 		{
@@ -23,6 +28,10 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 			MIC,
 			BLUETOOTH,
 			CHAT,
+			// The desktop equalizer's names for the same paths.
+			AUDIO_PATH_GAME = GAME,
+			AUDIO_PATH_MIC = MIC,
+			AUDIO_PATH_BLUETOOTH = BLUETOOTH,
 		}
 
 		public enum MAPPING_MODE : byte
@@ -235,7 +244,9 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 			MIC_7,
 			MIC_8,
 			MIC_9,
-			MIC_10
+			MIC_10,
+			// The desktop's name for the unsaved (custom) mic slot 4.
+			MEDIUM_EQ = UNSAVED
 		}
 
 		/// <summary>
