@@ -24,6 +24,7 @@ namespace RENNONOR.Core.Products
         bool _isSubtitle;
         bool _isLastItem;
         bool _isInEditMode;
+        bool _isUnsavedItem;
 
         public Option()
         {
@@ -96,6 +97,15 @@ namespace RENNONOR.Core.Products
         {
             get => _isInEditMode;
             set => SetProperty(ref _isInEditMode, value);
+        }
+
+        /// <summary>
+        /// True for the entry that stands for settings the user changed but never saved.
+        /// </summary>
+        public bool IsUnsavedItem
+        {
+            get => _isUnsavedItem;
+            set => SetProperty(ref _isUnsavedItem, value);
         }
 
         void SetProperty<TValue>(ref TValue field, TValue value, [CallerMemberName] string propertyName = null)

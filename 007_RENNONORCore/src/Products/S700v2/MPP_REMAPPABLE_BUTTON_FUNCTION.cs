@@ -16,6 +16,12 @@ namespace RENNONOR.Core.Products.S700v2
         ACCESS_CONTROLLER_SETTINGS = 5,
         TRIGGER_LEVER = 6,
         DPAD_TO_AD = 7,
+
+        // The TB app's names for the functions above.
+        SUPERHUMAN_HEARING = SSH_ENABLED_TOGGLE,
+        GAME_PRESET = GAME_PRESET_CYCLE,
+        MIC_NOISE_GATE = MIC_NOISE_GATE_ENABLED_TOGGLE,
+        MULTIFUNCTION = MULTI_FUNCTION,
     }
 
 }

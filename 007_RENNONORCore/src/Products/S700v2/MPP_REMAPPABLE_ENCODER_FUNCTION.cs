@@ -14,5 +14,9 @@ namespace RENNONOR.Core.Products.S700v2
         PlaybackVolume = 3,
         SENDTuning = 4,
         ChatVolume = 5,
+
+        // The TB app's names for the functions above.
+        SUPERHUMAN_HEARING_VOLUME = SSH_LEVEL,
+        BLUETOOTH_VOLUME = BT_LEVEL,
     }
 }

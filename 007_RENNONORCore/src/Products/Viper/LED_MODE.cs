@@ -7,6 +7,12 @@ namespace RENNONOR.Core.Products.Viper
         /// </summary>
         NORMAL = 0,
         STEALTH = 1,
-        AUDIO_METERING = 2
+        AUDIO_METERING = 2,
+
+        // The TB app's names for the modes above.
+        AUDIO_METER = AUDIO_METERING,
+        LED_MODE_NORMAL = NORMAL,
+        LED_MODE_STEALTH = STEALTH,
+        LED_MODE_AUDIOMTR = AUDIO_METERING
     }
 }

@@ -9,6 +9,7 @@ using RENNONOR.Core;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Listeners;
 using RENNONOR.Core.Products.S700v1;
+using RENNONOR.Core.Products.Viper;
 using RENNONOR.Presentation.Mobile.ViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
 using Xamarin.Forms;

@@ -8,6 +8,8 @@ using RENNONOR.Presentation.Mobile.TB.TB_Localization;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo.HaloP
 {
+    using Constants = RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+
     public class ModeHaloPMobileViewModel : ModeHaloMobileViewModel
     {
         protected HaloPRXProduct HaloPProduct { get; set; }

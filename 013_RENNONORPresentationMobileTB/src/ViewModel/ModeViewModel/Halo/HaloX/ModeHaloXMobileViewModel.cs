@@ -7,6 +7,8 @@ using RENNONOR.Presentation.Mobile.TB.TB_Localization;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo.HaloX
 {
+    using Constants = RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+
     public class ModeHaloXMobileViewModel : ModeHaloMobileViewModel
     {
         protected HaloXRXProduct HaloXProduct { get; set; }

@@ -1,20 +1,23 @@
-using Autofac;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using RENNONOR.Products;
-using RENNONOR.Products.Viper;
-using RENNONOR.Products.Viper.Listeners;
-using RENNONOR.Resources.Localization;
-using RENNONOR.Utilities;
-using RENNONOR.ViewModel;
+using RENNONOR.Core;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Listeners;
+using RENNONOR.Core.Products.Viper;
+using RENNONOR.Presentation.Mobile.TB.TB_Localization;
+using RENNONOR.Presentation.Mobile.ViewModel;
 using Xamarin.Forms;
 
-namespace RENNONOR.ViewModel.Mobile
+namespace RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.Viper
 {
-   public class SurroundPresetViperMobileViewModel : ProductViewModel, IViperPSettingsListener<SURROUND_PRESET_MODE>, IViperPresetSettingsListener<SURROUND_PRESET_MODE>
+   /// <summary>
+   /// The PlayStation amplifier's surround mode screen: game, movie, music or stereo. A tap selects
+   /// the mode on the amplifier; a mode the amplifier reports moves the selection.
+   /// </summary>
+   public class SurroundPresetViperMobileViewModel : MobileProductViewModel, IPresetSettingsListener<SURROUND_PRESET_MODE>
    {
       private ObservableCollection<Option<SURROUND_PRESET_MODE>> _surroundPresetModeList;
       public SURROUND_PRESET_MODE PresetMode { get => ViperPProduct.SurroundPresetMode; set { ViperPProduct.SurroundPresetMode = value; OnPropertyChanged(nameof(PresetMode)); } }
@@ -28,7 +31,7 @@ namespace RENNONOR.ViewModel.Mobile
 
       private ICommand _backClickedCommand;
       public ICommand BackClickedCommand => this._backClickedCommand
-         ?? (this._backClickedCommand = new Command(() => Navigation.GoBack()));
+         ?? (this._backClickedCommand = new Command(() => MobileNavigation.GoBack()));
 
       public SurroundPresetViperMobileViewModel()
       {
@@ -79,6 +82,7 @@ namespace RENNONOR.ViewModel.Mobile
          {
             Name = Localized.Stereo,
             Type = SURROUND_PRESET_MODE.STEREO,
+            IsLastItem = true,
          });
          var selectedOption = GetSelectedSurroundPresetMode();
          if (selectedOption == null)
@@ -92,6 +96,18 @@ namespace RENNONOR.ViewModel.Mobile
       public void OnPresetModeChanged(SURROUND_PRESET_MODE mode)
       {
          Logger.D("OnSurroundPresetModeChanged: " + mode.String());
+         // The amplifier reports the mode it now uses: the selection follows it.
+         var reportedOption = GetSurroundPresetMode(mode);
+         if (reportedOption == null)
+         {
+            return;
+         }
+         foreach (var option in this.PresetModeList)
+         {
+            option.IsSelected = false;
+         }
+         reportedOption.IsSelected = true;
+         OptionMode = reportedOption;
       }
 
       public void OnPresetModeChanged(Option<SURROUND_PRESET_MODE> option)
@@ -109,6 +125,14 @@ namespace RENNONOR.ViewModel.Mobile
 
       public void OnPresetModeDeleted(Option<SURROUND_PRESET_MODE> mode)
       {
+      }
+
+      /// <summary>
+      /// The four surround modes are fixed: none can be edited or deleted.
+      /// </summary>
+      public void OnPresetModeEdited(Option<SURROUND_PRESET_MODE> mode)
+      {
+         OnPresetModeDeleted(mode);
       }
    }
 }
