@@ -3,6 +3,8 @@ using NAudio.CoreAudioApi;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Audio.AudioMasterVolumeManager))]
+
 namespace RENNONOR.App.WPF.Audio
 {
     /// <summary>

@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Audio.AudioPlayer))]
+
 namespace RENNONOR.App.WPF.Audio
 {
     /// <summary>

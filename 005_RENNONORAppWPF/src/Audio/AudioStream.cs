@@ -6,6 +6,8 @@ using Windows.ApplicationModel;
 using Windows.Media.SpeechRecognition;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Audio.AudioStream))]
+
 namespace RENNONOR.App.WPF.Audio
 {
     public class AudioStream : IAudioStream

@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Audio.EchoRecorder))]
+
 namespace RENNONOR.App.WPF.Audio
 {
     /// <summary>

@@ -4,6 +4,8 @@ using Xamarin.Forms;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Audio.IntervalAudioPlayer))]
+
 namespace RENNONOR.App.WPF.Audio
 {
     public class IntervalAudioPlayer : IIntervalAudioPlayer

@@ -7,6 +7,8 @@ using System.Windows.Interop;
 using Xamarin.Forms;
 using RENNONOR.Core.Hotkeys;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Hotkeys.HotkeyManager))]
+
 namespace RENNONOR.App.WPF.Hotkeys
 {
     /// <summary>

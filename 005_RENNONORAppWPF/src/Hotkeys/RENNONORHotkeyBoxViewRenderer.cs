@@ -6,6 +6,8 @@ using RENNONOR.Presentation.Desktop.View.Controls.HotkeyControls;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.HotkeyControls.HotkeyBoxView), typeof(RENNONOR.App.WPF.Hotkeys.RENNONORHotkeyBoxViewRenderer))]
+
 namespace RENNONOR.App.WPF.Hotkeys
 {
     /// <summary>

@@ -13,6 +13,8 @@ using Key = System.Windows.Input.Key;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.HotkeyControls.HotkeyEntryControl), typeof(RENNONOR.App.WPF.Hotkeys.RENNONORHotkeyEntryRenderer))]
+
 namespace RENNONOR.App.WPF.Hotkeys
 {
     /// <summary>

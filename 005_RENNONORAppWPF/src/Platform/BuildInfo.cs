@@ -2,6 +2,8 @@ using System;
 using System.Reflection;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Platform.BuildInfo))]
+
 namespace RENNONOR.App.WPF.Platform
 {
     public class BuildInfo : IBuildInfo

@@ -30,6 +30,8 @@ using RENNONOR.Core.Products.UnsupportedProducts.Luger;
 using RENNONOR.Core.Products.UnsupportedProducts.Boomstick;
 using RENNONOR.Core.Products.UnsupportedProducts.Z300;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Platform.ProductRegistry))]
+
 namespace RENNONOR.App.WPF.Platform
 {
     /// <summary>

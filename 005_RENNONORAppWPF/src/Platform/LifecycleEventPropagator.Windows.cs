@@ -1,5 +1,7 @@
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Platform.LifecycleEventPropagator))]
+
 namespace RENNONOR.App.WPF.Platform
 {
    /// <summary>

@@ -3,6 +3,8 @@ using System.Management;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Platform.PlatformInfo))]
+
 namespace RENNONOR.App.WPF.Platform
 {
     public class PlatformInfo : IPlatformInfo

@@ -8,6 +8,8 @@ using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas;
 using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Platform.PlatformUtilities))]
+
 namespace RENNONOR.App.WPF.Platform
 {
 	/// <summary>

@@ -7,6 +7,8 @@ using RENNONOR.Presentation.Desktop.View.Controls.ButtonControls;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.ButtonControls.CustomButton), typeof(RENNONOR.App.WPF.Renderers.RENNONORCustomButtonRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

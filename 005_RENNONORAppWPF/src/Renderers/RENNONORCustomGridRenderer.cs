@@ -8,6 +8,8 @@ using RENNONOR.Presentation.Desktop.View.Controls;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.CustomGridControl), typeof(RENNONOR.App.WPF.Renderers.RENNONORCustomGridRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

@@ -4,6 +4,8 @@ using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Controls;
 using static RENNONOR.Presentation.Desktop.View.Controls.CustomLabel;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.CustomLabel), typeof(RENNONOR.App.WPF.Renderers.RENNONORCustomLabelRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

@@ -8,6 +8,8 @@ using RENNONOR.Presentation.Desktop.View.Renderes;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONORGreenProgressSlider), typeof(RENNONOR.App.WPF.Renderers.RENNONORCustomSliderRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

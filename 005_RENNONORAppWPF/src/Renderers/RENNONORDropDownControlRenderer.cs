@@ -8,6 +8,8 @@ using RENNONOR.Presentation.Desktop.View.Controls.DropdownControls;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.DropdownControls.DropDownControl), typeof(RENNONOR.App.WPF.Renderers.RENNONORDropDownControlRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

@@ -4,6 +4,8 @@ using System.Windows.Controls;
 using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Controls.DropdownControls;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.DropdownControls.DropdownCell), typeof(RENNONOR.App.WPF.Renderers.RENNONORDropdownCellRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORDropdownCellRenderer : LayoutRenderer

@@ -6,6 +6,8 @@ using RENNONOR.Presentation.Desktop.View.Controls.DropdownControls;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.DropdownControls.DropdownOptionCell), typeof(RENNONOR.App.WPF.Renderers.RENNONORDropdownOptionCellRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

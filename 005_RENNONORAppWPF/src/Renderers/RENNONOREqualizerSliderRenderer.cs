@@ -7,6 +7,8 @@ using RENNONOR.Presentation.Desktop.View.Renderes;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONOREqualizerSlider), typeof(RENNONOR.App.WPF.Renderers.RENNONOREqualizerSliderRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

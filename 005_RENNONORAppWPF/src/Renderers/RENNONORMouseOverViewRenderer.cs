@@ -3,6 +3,8 @@ using System.Windows.Input;
 using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Controls;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.MouseOverView), typeof(RENNONOR.App.WPF.Renderers.RENNONORMouseOverViewRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

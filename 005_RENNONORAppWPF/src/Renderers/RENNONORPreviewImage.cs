@@ -4,6 +4,8 @@ using System.Windows.Media;
 using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Controls;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.PreviewImageControl), typeof(RENNONOR.App.WPF.Renderers.RENNONORPreviewImage))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

@@ -2,6 +2,8 @@ using System.Windows.Input;
 using System.ComponentModel;
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Slider), typeof(RENNONOR.App.WPF.Renderers.RENNONORSliderRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     /// <summary>

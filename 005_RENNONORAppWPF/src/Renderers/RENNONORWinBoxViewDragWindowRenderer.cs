@@ -2,6 +2,8 @@ using System.Windows;
 using System.Windows.Input;
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Controls.BoxViewControls.BoxViewDragWindow), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinBoxViewDragWindowRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORWinBoxViewDragWindowRenderer : BoxViewRenderer

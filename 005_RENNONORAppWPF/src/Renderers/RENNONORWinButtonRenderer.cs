@@ -1,6 +1,8 @@
 using System.Windows;
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Button), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinButtonRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORWinButtonRenderer : ButtonRenderer

@@ -5,6 +5,8 @@ using RENNONOR.Presentation.Desktop.View.Renderes;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONOREntry), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinEntryRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORWinEntryRenderer : EntryRenderer

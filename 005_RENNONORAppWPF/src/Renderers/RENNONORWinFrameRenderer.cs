@@ -3,6 +3,8 @@ using System.Windows.Media;
 using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Renderes;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONORFrame), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinFrameRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORWinFrameRenderer : FrameRenderer

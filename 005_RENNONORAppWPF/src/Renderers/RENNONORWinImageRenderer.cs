@@ -1,5 +1,7 @@
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ImageButton), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinImageRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORWinImageRenderer : ImageButtonRenderer

@@ -1,6 +1,8 @@
 using System.Windows;
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ProgressBar), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinProgressBarRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class RENNONORWinProgressBarRenderer : ProgressBarRenderer

@@ -2,6 +2,8 @@ using System.Windows.Controls;
 using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Renderes;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONOREditor), typeof(RENNONOR.App.WPF.Renderers.XEFAHWINEditorRenderer))]
+
 namespace RENNONOR.App.WPF.Renderers
 {
     public class XEFAHWINEditorRenderer : EditorRenderer

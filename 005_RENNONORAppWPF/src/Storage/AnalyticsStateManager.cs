@@ -2,6 +2,8 @@ using RENNONOR.Core;
 using RENNONOR.Core.Diagnostic;
 using RENNONOR.Core.Storage;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Storage.AnalyticsStateManager))]
+
 namespace RENNONOR.App.WPF.Storage
 {
     /// <summary>

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using RENNONOR.Core.Hotkeys;
 using RENNONOR.Core.Storage;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.Storage.HotkeysPeristanteStateManager))]
+
 namespace RENNONOR.App.WPF.Storage
 {
     /// <summary>

@@ -3,6 +3,8 @@ using RENNONOR.Core;
 using RENNONOR.Core.Diagnostic;
 using RENNONOR.Core.Platform;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.TBWin32Audio.Win32AudioManager))]
+
 namespace RENNONOR.App.WPF.TBWin32Audio
 {
     /// <summary>

@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using Windows.System;
 using RENNONOR.Presentation.Desktop.Services.WebBrowser;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.WebBrowser.WebBrowserManager))]
+
 namespace RENNONOR.App.WPF.WebBrowser
 {
     public class WebBrowserManager : IWebBrowsing

@@ -1,9 +1,11 @@
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.WinRT.USBDeviceManager))]
+
 namespace RENNONOR.App.WPF.WinRT
 {
     /// <summary>
     /// Adds nothing; all behaviour comes from the base class.
     /// </summary>
-    public class USBDeviceManager : Platform.WinRT.DependencyService.Platform.USBDeviceManager
+    public class USBDeviceManager : RENNONOR.Platform.WinRT.DependencyService.Platform.USBDeviceManager
     {
     }
 }

@@ -28,6 +28,10 @@ namespace RENNONOR.Core.Platform
 		RXDisconnectError,
 		TXNotConnectedError,
 		RXNotConnectedError,
+		MouseBootloaderLaunchFailed,
+		MouseFirmwareUpdateFailed,
+		ReceiverBootloaderLaunchFailed,
+		ReceiverFirmwareUpdateFailed,
 		UnknownError = 100,
 	}
 

@@ -164,6 +164,10 @@ namespace RENNONOR.Core.Platform
 		GIP = 4,
 		GATT = 5,
 		RFCOMM = 6,
-		UNKNOWN = 1000
+		UNKNOWN = 1000,
+
+		// The names the Windows platform (009) uses for the HID and GIP transports.
+		HID = HID_INPUT_OUTPUT,
+		LINE = GIP
 	};
 }

@@ -9,6 +9,9 @@ namespace RENNONOR.Core.Storage
         /// Selects which desktop device the hotkeys apply to.
         /// </summary>
         Dagger,
-        Longbow
+        Longbow,
+
+        // The WPF host's name for the Longbow.
+        Alduin = Longbow
     }
 }

@@ -11,7 +11,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
     /// <summary>
     /// Unmanaged language dynamic linked library communication.
     /// </summary>
-    public unsafe partial class FirmwareCommunication : IFirmwareCommunication, IDisposable
+    public partial class FirmwareCommunication : IFirmwareCommunication, IDisposable
     {
         private const int NumDpiLevels = 5;
         private const int KeyDataSize = 960;
@@ -894,7 +894,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                 // delegate whose pointer the library keeps. Calling this again swaps the handler
                 // and registers a fresh delegate. The forwarder reads _hotkeyCallbackFunc on every
                 // call.
-                this._hotkeyFunctionCallback = this.HotKeyFunctionCallbackDelegate;
+                unsafe { this._hotkeyFunctionCallback = this.HotKeyFunctionCallbackDelegate; }
                 await Task.Run(() => this._setFunctionCallback(this.DevicePid, this._hotkeyFunctionCallback)).ConfigureAwait(false);
             }
             else
@@ -1029,7 +1029,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                     // Here the active profile is read inside the Task on a pool thread, unlike in
                     // the single-value setters.
                     var profileNum = this._getCurrentProfile(this.DevicePid);
-                    return this._setYAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(dpis));
+                    unsafe { return this._setYAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(dpis)); }
                 }).ConfigureAwait(false);
             }
             else
@@ -1050,7 +1050,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                 return await Task.Run(() =>
                 {
                     var profileNum = this._getCurrentProfile(this.DevicePid);
-                    return this._setXAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(dpis));
+                    unsafe { return this._setXAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(dpis)); }
                 }).ConfigureAwait(false);
             }
             else
@@ -1074,7 +1074,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                 {
                     var profileNum = this._getCurrentProfile(this.DevicePid);
 
-                    return this._setLedData(this.DevicePid, profileNum, this.GetPointerFromArray(r), this.GetPointerFromArray(g), this.GetPointerFromArray(b), this.GetPointerFromArray(a));
+                    unsafe { return this._setLedData(this.DevicePid, profileNum, this.GetPointerFromArray(r), this.GetPointerFromArray(g), this.GetPointerFromArray(b), this.GetPointerFromArray(a)); }
                 });
             }
             else
@@ -1093,7 +1093,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                     // returned as it stands after the native call returns.
                     var dpis = new int[5];
                     var profileNum = this._getCurrentProfile(this.DevicePid);
-                    this._getYAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(ref dpis));
+                    unsafe { this._getYAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(ref dpis)); }
                     return dpis;
                 }).ConfigureAwait(false);
             }
@@ -1112,7 +1112,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                     var dpis = new int[5];
                     var profileNum = this._getCurrentProfile(this.DevicePid);
 
-                    this._getXAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(ref dpis));
+                    unsafe { this._getXAxisDpiForAllLevels(this.DevicePid, profileNum, this.GetPointerFromArray(ref dpis)); }
                     return dpis;
                 }).ConfigureAwait(false);
             }
@@ -1133,7 +1133,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
                     return false;
                 }
 
-                return await Task.Run(() => this._updateLed(this.DevicePid, this.GetPointerFromArray(colorData))).ConfigureAwait(false);
+                return await Task.Run(() => { unsafe { return this._updateLed(this.DevicePid, this.GetPointerFromArray(colorData)); } }).ConfigureAwait(false);
             }
             else
             {

@@ -4,6 +4,7 @@ using System.IO;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Utilities;
+using Utilities = RENNONOR.Core.Utilities.Utilities;
 
 namespace RENNONOR.Platform.WinRT.DependencyService.Platform
 {

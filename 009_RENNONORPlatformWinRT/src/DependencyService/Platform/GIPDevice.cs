@@ -72,6 +72,18 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform
             ));
         }
 
+        /// <summary>
+        /// The controller stays present, so the device goes back to PENDING, from which the next
+        /// Connect marks it CONNECTED again.
+        /// </summary>
+        public override void Disconnect()
+        {
+            if (ConnectionState == CONNECTION_STATE.CONNECTED)
+            {
+                ConnectionState = CONNECTION_STATE.PENDING;
+            }
+        }
+
         public override void WriteBuffer(byte[] buf, int channel)
         {
         }

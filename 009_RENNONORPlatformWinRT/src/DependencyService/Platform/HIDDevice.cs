@@ -52,7 +52,7 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform {
             // call is ignored too.
             if(devices.Count == 0) {
                 //weird, we were just enumerating and found it...??
-                OnError(new Error(GetType().Name, Error.CODE.HARDWARE_UNAVAILABLE, "Device could not be reaccessed!", Error.STATE.UNKNOWN));
+                OnError(new Error(GetType().Name, Error.CODE.HARDWARE_UNAVAILABLE, "Device could not be reaccessed!"));
                 return;
             }
 
@@ -61,6 +61,22 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform {
             _hidDevice = await HidDevice.FromIdAsync(devices[0].Id, FileAccessMode.ReadWrite);
             _hidDevice.InputReportReceived += HandleHidDeviceInputReportReceived;
             ConnectionState = CONNECTION_STATE.CONNECTED;
+        }
+
+        /// <summary>
+        /// Closes the opened device; the device stays attached, so the state goes back to
+        /// DISCONNECTED and a later Connect opens it again.
+        /// </summary>
+        public override void Disconnect() {
+            Logger.T("");
+            if(_hidDevice != null) {
+                _hidDevice.InputReportReceived -= HandleHidDeviceInputReportReceived;
+                _hidDevice.Dispose();
+                _hidDevice = null;
+            }
+            if(ConnectionState == CONNECTION_STATE.CONNECTING || ConnectionState == CONNECTION_STATE.CONNECTED) {
+                ConnectionState = CONNECTION_STATE.DISCONNECTED;
+            }
         }
 
         /// <summary>

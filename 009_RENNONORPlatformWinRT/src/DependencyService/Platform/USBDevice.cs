@@ -49,7 +49,7 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform {
             Manager = manager;
             Configuration = config;
             // No handler can be attached yet, so this sets the state without sending any event.
-            ConnectionState = CONNECTION_STATE.DISCONNECTED;
+            ConnectionState = CONNECTION_STATE.DETACHED;
             ResetState();
         }
 
@@ -110,18 +110,18 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform {
             Logger.D(String.Format("Name: '{0}', vid: 0x{1:X}, pid: 0x{2:X}, attached: {3},", Name, Vid, Pid, attached) +
                 String.Format(" ConnectionState: {0}", ConnectionState));
             if(attached) {
-                // Attaching only promotes DISCONNECTED to READY. A device that is already
-                // CONNECTING or CONNECTED keeps its state.
-                if(ConnectionState == CONNECTION_STATE.DISCONNECTED) {
+                // Attaching only promotes DETACHED to DISCONNECTED, which Core's endpoints take as
+                // newly attached. A device that is already CONNECTING or CONNECTED keeps its state.
+                if(ConnectionState == CONNECTION_STATE.DETACHED) {
                     Logger.D("Newly attached.");
-                    ConnectionState= CONNECTION_STATE.READY;
+                    ConnectionState= CONNECTION_STATE.DISCONNECTED;
                 }
             } else {
-                // Any state other than DISCONNECTED, including CONNECTED, drops to DISCONNECTED
-                // when the device is detached.
-                if(ConnectionState != CONNECTION_STATE.DISCONNECTED) {
+                // Any state other than DETACHED, including CONNECTED, drops to DETACHED when the
+                // device is detached.
+                if(ConnectionState != CONNECTION_STATE.DETACHED) {
                     Logger.D("Newly detached.");
-                    ConnectionState = CONNECTION_STATE.DISCONNECTED;
+                    ConnectionState = CONNECTION_STATE.DETACHED;
                 }
             }
         }
@@ -136,7 +136,7 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform {
                 Logger.D("Newly attached.");
                 Logger.D("Broadcasting connection stage change event for " + Name + ".");
                 CONNECTION_STATE oldState = ConnectionState;
-                ConnectionState = CONNECTION_STATE.READY;
+                ConnectionState = CONNECTION_STATE.DISCONNECTED;
                 UnsupportedConnectionStateChanged?.Invoke(this, new ConnectionStateChangedEventArgs(ConnectionState, oldState));
             }
         }

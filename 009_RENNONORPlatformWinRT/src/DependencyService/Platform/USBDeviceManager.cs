@@ -705,7 +705,7 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform
                     if (!attached && device as HIDDevice != null)
                     {
                         (device as HIDDevice).OnUnAttached();
-                        (device as HIDDevice).ConnectionState = CONNECTION_STATE.DISCONNECTED;
+                        (device as HIDDevice).ConnectionState = CONNECTION_STATE.DETACHED;
                     }
                 }
             }
@@ -718,7 +718,7 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform
             if (!attached && device as HIDDevice != null)
             {
                 (device as HIDDevice).OnUnAttached();
-                (device as HIDDevice).ConnectionState = CONNECTION_STATE.DISCONNECTED;
+                (device as HIDDevice).ConnectionState = CONNECTION_STATE.DETACHED;
             }
         }
 

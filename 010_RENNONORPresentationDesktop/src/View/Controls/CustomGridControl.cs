@@ -12,7 +12,8 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
         {
             Left,
             Right,
-            None
+            None,
+            Bottom
         }
 
         public static readonly BindableProperty TooltipTextProperty = BindableProperty.Create(nameof(TooltipText), typeof(string), typeof(CustomGridControl), string.Empty);
