@@ -29,6 +29,9 @@ namespace RENNONOR.Host.Platform.Devices
             { "quick7-mxp-blue", () => SimulatedS700v2.Quick7MXP(blue: true) },
             { "quick7-mpp", () => SimulatedS700v2.Quick7MPP() },
             { "quick7-mpp-107", () => SimulatedS700v2.Quick7MPP(fw107: true) },
+            { "airpearl", () => SimulatedAirDevice.AirPearl() },
+            { "synbuds", () => SimulatedAirDevice.SynBuds() },
+            { "airchatty", () => SimulatedAirDevice.AirChatty() },
         };
 
         public static IReadOnlyList<string> Names
@@ -74,11 +77,14 @@ namespace RENNONOR.Host.Platform.Devices
 
         /// <summary>
         /// New, unplugged devices for the names, in order; a Halo transmitter and a Halo receiver of
-        /// the same model among them are paired (the dongle relays to that headset).
+        /// the same model among them are paired (the dongle relays to that headset), and a pair of
+        /// earbuds (airpearl, synbuds) gives both earbuds, the left one first.
         /// </summary>
         public static List<SimulatedDevice> Create(IEnumerable<string> names)
         {
-            var devices = names.Select(Create).ToList();
+            var devices = names.Select(Create)
+                .SelectMany(device => device is SimulatedAirDevice air && air.Partner != null ? new SimulatedDevice[] { air, air.Partner } : new[] { device })
+                .ToList();
             var halos = devices.OfType<SimulatedHalo>().ToList();
             foreach (var transmitter in halos.Where(halo => halo.Role == HaloRole.TX))
             {

@@ -42,7 +42,8 @@ namespace RENNONOR.Tests.Support
             Environment.SetEnvironmentVariable("RENNONOR_HOST_DIR", dir);
             Environment.SetEnvironmentVariable("XAMARIN_ESSENTIALS_PREFERENCES", Path.Combine(dir, "preferences.json"));
             // No firmware server: the latest-version and release-notes lookups fail at once (they are optional).
-            Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? "http://127.0.0.1:9/");
+            // A free port, so a test can serve the backend there (FirmwareServer).
+            Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? $"http://127.0.0.1:{FreePort()}/");
             FormsHost.Init(Device.WPF);
             // RENNONOR_TEST_LOG=file: Forms' and the Core's log (debug level) go there.
             if (Environment.GetEnvironmentVariable("RENNONOR_TEST_LOG") is string log)
@@ -63,6 +64,9 @@ namespace RENNONOR.Tests.Support
             // the same values in the Essentials preferences) and the TB app's Viper custom EQs and colours.
             DependencyService.Register<IAnalyticsState, Presentation.Mobile.Storage.AnalyticsStateManager>();
             DependencyService.Register<IViperState, Presentation.Mobile.TB.Storage.ViperStateManager>();
+            DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
+            DependencyService.Get<IFilesystemManager>().Initialize();
+            GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
             GlobalState.Instance.IsAppInForeground = true;
 #if MOBILE_READY
             // What the TB app does before its screens: files, legacy state, GlobalState, logger, initializer.
@@ -80,6 +84,11 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
             RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
             RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
+            // FeedbackTests: what MobileInitializer registers for feedback and rating.
+            RENNONORLocator.Instance.Register<Presentation.Mobile.Services.Rate.IRateService, Presentation.Mobile.Services.Rate.RateManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Core.Services.Compress.ICompress, Core.Services.Compress.CompressManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.Dropbox.IDropbox, Presentation.Mobile.Services.Dropbox.DropboxManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.StoreReview.IStoreReviewManager, Presentation.Mobile.Services.StoreReview.StoreReviewManager>();
             RENNONORLocator.Instance.Build();
 #if MOBILE_READY
             mobile.RegisterMappings();
@@ -88,6 +97,15 @@ namespace RENNONOR.Tests.Support
         });
 
         static readonly TestRegistry Registry = new TestRegistry();
+
+        static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         public ProductFixture() => _ = _devices.Value;
 
