@@ -2,9 +2,11 @@
 // window (005 MainWindow) does and no more. It sets up the Forms platform stand-in, names the app to the
 // Essentials stand-in, registers the platform services as the host project would, attaches the named
 // simulated headsets (plugged in when the app's discovery finds them), creates the app class, loads and
-// launches it, and prints each page the app shows (page class, view model class, title) on standard
-// output; the platform's and the app's logs go to standard error. It runs until Ctrl+C or until standard
-// input closes, and exits with 1 if the app crashed.
+// launches it, and prints each page the app shows (page class, view model class, title), each popup it
+// opens, and each product it loads (product class, firmware version) on standard output; the platform's
+// and the app's logs go to standard error. Nobody sits at the host: as FormsHost answers an alert with its
+// accept button, a popup is answered with its last visible button (the OK of the apps' dialogs). It runs
+// until Ctrl+C or until standard input closes, and exits with 1 if the app crashed.
 //
 //     dotnet run --project examples/Host -- --app desktop|tb|evvezo [--device NAME]...
 using System;
@@ -16,11 +18,21 @@ using System.Threading;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
+using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Workflows;
+using RENNONOR.Core.Products.Workflows.EventArgs;
+using RENNONOR.Core.Products.Workflows.InputOutputs;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Desktop;
+using RENNONOR.Presentation.Mobile.Evvezo;
+using Rg.Plugins.Popup.Events;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Version = RENNONOR.Core.Products.Version;
 
 namespace RENNONOR.Host
 {
@@ -33,13 +45,13 @@ namespace RENNONOR.Host
         static readonly Dictionary<HostedApp, Func<Application>> CreateApp = new Dictionary<HostedApp, Func<Application>>
         {
             [HostedApp.TB] = () => Create("RENNONOR.Presentation.Mobile.TB.SelriMexApp, RENNONOR.Presentation.Mobile.TB"),
-            [HostedApp.Evvezo] = () => Create("RENNONOR.Presentation.Mobile.Evvezo.EvvezoApp, RENNONOR.Presentation.Mobile.Evvezo"),
+            [HostedApp.Evvezo] = () => new EvvezoApp(),
             [HostedApp.Desktop] = () =>
             {
                 _singleInstance = new Mutex(true, "RENNONOR.App.WPF");
                 if (!_singleInstance.WaitOne(TimeSpan.Zero, true))
                     return null;
-                return Create("RENNONOR.Presentation.Desktop.AudioHubApp, RENNONOR.Presentation.Desktop", _singleInstance);
+                return new AudioHubApp(_singleInstance);
             },
         };
 
@@ -64,6 +76,7 @@ namespace RENNONOR.Host
                 stop.Set();
             };
             FormsHost.PageShown += PrintPage;
+            PopupNavigation.Instance.Pushed += AnswerPopup;
             var version = typeof(Program).Assembly.GetName().Version;
             EssentialsHost.SetApp(host.PackageName, version.ToString(3), version.Revision.ToString());
             HostServices.Register(host);
@@ -101,6 +114,8 @@ namespace RENNONOR.Host
             if (host.IsPhone)
                 VersionTracking.Track();
             FormsHost.LoadApplication(app);
+            // The app has built its locator by now (in its constructor or its OnStart).
+            FormsHost.MainThread.Invoke(() => RENNONORLocator.Instance.Resolve<IWorkflowManager>().Started += PrintLoadOf);
             if (!host.IsPhone)
                 FormsHost.MainThread.Invoke(() => AppCenter.Start(host.AppCenterSecret, typeof(Analytics), typeof(Crashes)));
             HostLifecycle.Launch();
@@ -175,6 +190,34 @@ namespace RENNONOR.Host
                 ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
             }
+        }
+
+        // A load workflow has started: the app has set its Loaded handler on the product by now. The host's
+        // goes first, so that the load is printed even when the app's handler fails.
+        static void PrintLoadOf(object sender, WorkflowStartedEventArgs e)
+        {
+            if (e.Workflow.Input is LoadProductWorkflowInput load)
+                load.Product.Loaded = PrintLoaded + (load.Product.Loaded - PrintLoaded);
+        }
+
+        static void PrintLoaded(Product product, Version runningFWVersion, Version latestFWVersion, FW_RELEASE_PRIORITY priority, ReleaseNotes releaseNotes, bool forUpdateRetry) =>
+            Console.WriteLine($"product loaded: {product.GetType().FullName} firmware {runningFWVersion}");
+
+        static void AnswerPopup(object sender, PopupNavigationEventArgs e)
+        {
+            Console.WriteLine($"popup: {e.Page.GetType().FullName}  view model: {e.Page.BindingContext?.GetType().FullName ?? "(none)"}");
+            var button = Buttons(e.Page).LastOrDefault(b => b.IsVisible && b.IsEnabled);
+            if (button != null)
+                FormsHost.MainThread.Post(() => ((IButtonController)button).SendClicked());
+        }
+
+        static IEnumerable<Button> Buttons(Element element)
+        {
+            if (element is Button button)
+                yield return button;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                foreach (var inner in Buttons(child))
+                    yield return inner;
         }
 
         static void PrintPage(Page page)

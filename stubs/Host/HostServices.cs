@@ -3,7 +3,8 @@
 // MainApplication would register), on Windows 005's and 009's (009's DesktopUpdaterWrapper is the simulated
 // headsets' updater, Devices/SimulatedDesktopUpdater). Each one is a stand-in of this folder,
 // except the classes that use no platform API, which are compiled here from the host's own files: the
-// lifecycle propagators of 004 and 005 and, once their products compile, the product registries.
+// lifecycle propagators and the product registries of 004, 003 and 005, and 005's AnalyticsStateManager
+// (over a stand-in of its settings class, WpfStorage.cs).
 // (005's audio classes: Win32AudioManager, AudioMasterVolumeManager, EchoRecorder, AudioPlayer, IntervalAudioPlayer.)
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
@@ -11,6 +12,7 @@ using RENNONOR.Core.Services.AppLifeCycle;
 using RENNONOR.Core.Services.ClassicBluetoothStatus;
 using RENNONOR.Core.Services.DevicePermissions;
 using RENNONOR.Core.Services.Market;
+using RENNONOR.Core.Storage;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
 using Xamarin.Forms;
@@ -36,18 +38,22 @@ namespace RENNONOR.Host.Platform
         {
             DependencyService.Register<ICaffeine, Caffeine>();
             DependencyService.Register<IClassicBluetoothHSStatusManagerService, ClassicBluetoothHSStatus>();
-            DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator>();
+            if (app == HostedApp.Evvezo)
+            {
+                DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.Evvezo.Android.Platform.LifecycleEventPropagator>();
+                DependencyService.Register<IProductRegistry, RENNONOR.App.Evvezo.Android.Platform.ProductRegistry>();
+            }
+            else
+            {
+                DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator>();
+                DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
+            }
             DependencyService.Register<IAppLifeCycle, AppLifeCycle>();
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
             DependencyService.Register<IConnectivitySettingsService, ConnectivitySettings>();
             DependencyService.Register<IMarketService, MarketService>();
             // 008's AirPearlOTAerWrapper over the native OTA updater; the simulated earbuds take the images.
             DependencyService.Register<IGaldeLioWrapper, SimulatedGaldeLio>();
-#if HOST_PRODUCT_REGISTRIES
-            // 003 (Evvezo) has no registry of its own.
-            if (app == HostedApp.TB)
-                DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
-#endif
         }
 
         static void RegisterWindows()
@@ -60,9 +66,9 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IAudioPlayer, AudioPlayer>();
             DependencyService.Register<IIntervalAudioPlayer, IntervalAudioPlayer>();
             DependencyService.Register<IDesktopUpdaterWrapper, SimulatedDesktopUpdater>();
-#if HOST_PRODUCT_REGISTRIES
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
-#endif
+            // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
+            DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();
         }
     }
 }

@@ -1,0 +1,23 @@
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products.Endpoints;
+
+namespace RENNONOR.Core.Products.UnsupportedProducts.S6
+{
+    /// <summary>
+    /// Product stub for an unsupported device (S6Plus P TX). It logs that and exposes an endpoint for
+    /// reaching the device.
+    /// </summary>
+    public class S6PlusPTXProduct : UnsupportedProduct
+    {
+        public override USB_PID ProductIdentifier => USB_PID.S6Plus_P_TX;
+
+        public S6PlusPTXProduct()
+        {
+            Logger.T("Not supported!");
+            ApplicationEndpoint = new Endpoints.S6PlusPTXApplicationEndpoint();
+            // Handlers are registered only after the endpoint is assigned, so they bind to this
+            // device's endpoint.
+            RegisterEndpointActionHandlers();
+        }
+    }
+}
