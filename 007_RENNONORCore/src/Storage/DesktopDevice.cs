@@ -12,6 +12,10 @@ namespace RENNONOR.Core.Storage
         Longbow,
 
         // The WPF host's name for the Longbow.
-        Alduin = Longbow
+        Alduin = Longbow,
+
+        // The desktop home screen's names for the two headsets.
+        MIRITRO = Longbow,
+        STEALTH = Dagger
     }
 }

@@ -40,6 +40,7 @@ namespace RENNONOR.Presentation.Desktop.View.Dialogs
     /// </summary>
     public static readonly BindableProperty HeadCircumferenceMaxProperty = BindableProperty.Create(nameof (HeadCircumferenceMax), typeof (float), typeof (AlertSettingsDialog), 0.0f, BindingMode.OneWay);
     public static readonly BindableProperty HeadCircumferenceMinProperty = BindableProperty.Create(nameof (HeadCircumferenceMin), typeof (float), typeof (AlertSettingsDialog), 0.0f, BindingMode.OneWay);
+    private ContentView @this;
 
     private void __InitComponentRuntime()
     {

@@ -195,7 +195,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
                 else
                 {
                     // This code maps to the internet error text in GetErrorBody.
-                    var error = new Core.Error(GetType().Name, error: Core.Error.CODE.NOT_ENOUGH_SYSTEM_RESOURCES, reason: "'Not internet connection.");
+                    var error = new Core.Error(GetType().Name, Core.Error.CODE.NOT_ENOUGH_SYSTEM_RESOURCES, "'Not internet connection.");
                     UpdateFailed(Product, error);
                 }
             }
@@ -262,7 +262,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
                 FWUpdateProgress = progress;
                 // For example, 0.42 is shown as "42%", assuming PercentAsInteger scales a 0 to 1
                 // fraction.
-                FWUpdateProgressPercent = $"{Utilities.PercentAsInteger(FWUpdateProgress)}%";
+                FWUpdateProgressPercent = $"{Core.Utilities.Utilities.PercentAsInteger(FWUpdateProgress)}%";
             }
         }
         
@@ -288,7 +288,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
             AreInstrunctionsVisible = true;
             IsWaveLoading = true;
             FWUpdateProgress = 0.0f;
-            FWUpdateProgressPercent = $"{Utilities.PercentAsInteger(FWUpdateProgress)}%";
+            FWUpdateProgressPercent = $"{Core.Utilities.Utilities.PercentAsInteger(FWUpdateProgress)}%";
         }
 
         protected virtual bool FWUpdateState()
@@ -303,7 +303,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
             AreInstrunctionsVisible = true;
             IsWaveLoading = true;
             FWUpdateProgress = 0.0f;
-            FWUpdateProgressPercent = $"{Utilities.PercentAsInteger(FWUpdateProgress)}%";
+            FWUpdateProgressPercent = $"{Core.Utilities.Utilities.PercentAsInteger(FWUpdateProgress)}%";
             return true;
         }
         
@@ -319,7 +319,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
             AreInstrunctionsVisible = true;
             IsWaveLoading = true;
             FWUpdateProgress = 0.0f;
-            FWUpdateProgressPercent = $"{Utilities.PercentAsInteger(FWUpdateProgress)}%";
+            FWUpdateProgressPercent = $"{Core.Utilities.Utilities.PercentAsInteger(FWUpdateProgress)}%";
         }
 
         protected virtual void FWUpdateFailedState()

@@ -33,10 +33,10 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.Images
 
             switch (GlobalState.Instance.PlatformInfo.Platform)
             {
-                case Platform.NATIVE_PLATFORM.DESKTOP_WINDOWS:
+                case Core.Platform.NATIVE_PLATFORM.DESKTOP_WINDOWS:
                     path.Source = ImageSource.FromFile("Assets/" + imageSource + ".png");
                     break;
-                case Platform.NATIVE_PLATFORM.DESKTOP_LINUX:
+                case Core.Platform.NATIVE_PLATFORM.DESKTOP_LINUX:
                     path.Source = imageSource;
                     break;
             }

@@ -327,7 +327,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
         private void UpdateRunMode()
         {
             AppVersion = GetAppVersion();
-            DebugIsVisible = GlobalState.Instance.RunMode != GlobalState.RUN_MODE.PROD;
+            DebugIsVisible = GlobalState.Instance.RunMode != RUN_MODE.PRODUCTION;
         }
 
         public DialogDiagnosticAlertViewModel DiagnosticDialogVM { get; set; }

@@ -8,6 +8,13 @@ namespace RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs
     public class UpdateSWWorkflowInput : WorkflowInput
     {
         /// <summary>
+        /// Takes the platform the app is running on.
+        /// </summary>
+        public UpdateSWWorkflowInput() : this(GlobalState.Instance.PlatformInfo.Platform)
+        {
+        }
+
+        /// <summary>
         /// Carries the device platform that selects which release notes and update to fetch.
         /// </summary>
         public UpdateSWWorkflowInput(NATIVE_PLATFORM platform)
