@@ -60,9 +60,9 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.AutoShutOffViewModel.Halo {
                 var autoShutOffOption = CreateAutoShutOffOption(autoShutOffTime);
                 autoShutOffOption.IsSelected = autoShutOffOption.Type == PresetMode;
                 Logger.D($"AutoShutOffTime: {autoShutOffTime}");
-                base.PresetModeList.Add(autoShutOffOption);
+                PresetModeList.Add(autoShutOffOption);
             });
-            base.PresetModeList[base.PresetModeList.Count-1].IsLastItem = true;            
+            PresetModeList[PresetModeList.Count-1].IsLastItem = true;            
         }
         
         private Option<AUTO_SHUTOFF_TIME> CreateAutoShutOffOption(AUTO_SHUTOFF_TIME autoShutOffTime) {
@@ -70,7 +70,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.AutoShutOffViewModel.Halo {
                 Type = autoShutOffTime,
                 CanBeDeleted = false,
                 CanBeEdited = false,
-                Name = Utilities.LocalizedName(autoShutOffTime),
+                Name = RENNONOR.Core.ViewModel.Utilities.Utilities.LocalizedName(autoShutOffTime),
                 Id = (byte) autoShutOffTime
             };
         }

@@ -125,7 +125,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.S700v2
                     Type = p.Mode,
                     CanBeDeleted = p.Mode == GAME_PRESET_MODE.CUSTOM,
                     Name = p.Mode == GAME_PRESET_MODE.CUSTOM ? p.CustomEQ.Name : Utilities.Utilities.LocalizedName (p.Mode),
-                    Id = p.Mode == GAME_PRESET_MODE.CUSTOM ? p.CustomEQ.NameKey : 0x0,
+                    Id = p.Mode == GAME_PRESET_MODE.CUSTOM ? p.CustomEQ.NameKey : (byte)0x0,
                     IsLastItem = p.Mode == GAME_PRESET_MODE.CUSTOM_DEFAULT
                 };
                 PresetModeList.Add (cell);

@@ -32,6 +32,9 @@ namespace RENNONOR.Core.Products.Halo.IOMessages.DIAG
 			AUDIO_PATH_GAME = GAME,
 			AUDIO_PATH_MIC = MIC,
 			AUDIO_PATH_BLUETOOTH = BLUETOOTH,
+			// The mobile custom preset editors' names for the same paths.
+			VOICE = MIC,
+			BT_CHAT = BLUETOOTH,
 		}
 
 		public enum MAPPING_MODE : byte

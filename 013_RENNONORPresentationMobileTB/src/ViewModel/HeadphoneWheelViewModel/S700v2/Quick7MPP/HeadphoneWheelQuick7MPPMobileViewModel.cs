@@ -11,6 +11,8 @@ using Xamarin.Forms;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.S700v2.Quick7MPP
 {
+    using Constants = RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+
     public class HeadphoneWheelQuick7MPPMobileViewModel : HeadphoneWheelS700v2MobileViewModel
     {
         protected QuikMPPRXProduct Quick7MPPProduct { get; set; }

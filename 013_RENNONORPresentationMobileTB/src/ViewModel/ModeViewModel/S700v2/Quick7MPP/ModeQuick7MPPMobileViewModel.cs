@@ -13,6 +13,8 @@ using System.Threading.Tasks;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7MPP
 {
+    using Constants = RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+
     public class ModeQuick7MPPMobileViewModel : ModeS700v2MobileViewModel
     {
         protected QuikMPPRXProduct Quick7MPPProduct { get; set; }
