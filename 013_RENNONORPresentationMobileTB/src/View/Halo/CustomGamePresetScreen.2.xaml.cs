@@ -15,15 +15,6 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo
     public partial class CustomGamePresetScreen : ContentPage
     {
         /// <summary>
-        /// Parameterless CustomGamePresetScreen Constructor
-        /// </summary>
-        public CustomGamePresetScreen()
-        {
-            // Calls the local builder, not a XAML loader.
-            InitializeComponent();
-        }
-
-        /// <summary>
         /// Builds the whole page in code: ten sliders spanning all 21 columns, shifted by
         /// TranslationX = -206 + 46*i, so band 0 sits at -206 and band 9 at +208.
         /// </summary>
@@ -136,7 +127,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo
             }
 
             // Left scale
-            equalizerGrid.Children.Add(CreateDots(0, LayoutOptions.End, new DataTemplate(LoadLeftDotTemplate)));
+            equalizerGrid.Children.Add(CreateDots(0, LayoutOptions.End, CreateFirstPresetDotTemplate()));
             equalizerGrid.Children.Add(CreateIndicator(0, LayoutOptions.End, LayoutOptions.Start, new Thickness(0, -8, 8, 0), "+ ", LocalResources.s9dB));
             equalizerGrid.Children.Add(CreateIndicator(0, LayoutOptions.End, LayoutOptions.Center, new Thickness(0, 0, 8, 0), "  ", LocalResources.s0dB));
             equalizerGrid.Children.Add(CreateIndicator(0, LayoutOptions.End, LayoutOptions.End, new Thickness(0, 0, 8, -6), "- ", LocalResources.s9dB));
@@ -154,7 +145,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo
             }
 
             // Right scale
-            equalizerGrid.Children.Add(CreateDots(20, LayoutOptions.Start, new DataTemplate(LoadRightDotTemplate)));
+            equalizerGrid.Children.Add(CreateDots(20, LayoutOptions.Start, CreateSecondPresetDotTemplate()));
             equalizerGrid.Children.Add(CreateIndicator(20, LayoutOptions.Start, LayoutOptions.Start, new Thickness(8, -8, 0, 0), "+ ", LocalResources.s9dB));
             equalizerGrid.Children.Add(CreateIndicator(20, LayoutOptions.Start, LayoutOptions.Center, new Thickness(10, 0, 8, 4), "  ", LocalResources.s0dB));
             equalizerGrid.Children.Add(CreateIndicator(20, LayoutOptions.Start, LayoutOptions.End, new Thickness(8, 0, 0, -6), "- ", LocalResources.s9dB));

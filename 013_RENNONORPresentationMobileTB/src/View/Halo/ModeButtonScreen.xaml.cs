@@ -2,7 +2,6 @@ using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo;
 using Xamarin.Forms;
 using RENNONOR.Presentation.Mobile.TB.View.Halo.Controls;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
-using static Xamarin.Essentials.Platform;
 
 namespace RENNONOR.Presentation.Mobile.TB.View.Halo
 {

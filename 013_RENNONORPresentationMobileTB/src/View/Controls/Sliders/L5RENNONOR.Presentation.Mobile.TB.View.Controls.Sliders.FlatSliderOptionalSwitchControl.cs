@@ -8,6 +8,18 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders {
     
     public partial class FlatSliderOptionalSwitchControl : Xamarin.Forms.ContentView {
         
+        private FlatSliderOptionalSwitchControl @this;
+        private BoxView dot1, dot2, dot3, dot4, dot5, dot6, dot7, dot8, dot9, dot10, dot11;
+
+        private void __InitComponentRuntime() {
+            Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(FlatSliderOptionalSwitchControl));
+            @this = this.FindByName<FlatSliderOptionalSwitchControl>("this");
+            dot1 = this.FindByName<BoxView>("dot1"); dot2 = this.FindByName<BoxView>("dot2"); dot3 = this.FindByName<BoxView>("dot3");
+            dot4 = this.FindByName<BoxView>("dot4"); dot5 = this.FindByName<BoxView>("dot5"); dot6 = this.FindByName<BoxView>("dot6");
+            dot7 = this.FindByName<BoxView>("dot7"); dot8 = this.FindByName<BoxView>("dot8"); dot9 = this.FindByName<BoxView>("dot9");
+            dot10 = this.FindByName<BoxView>("dot10"); dot11 = this.FindByName<BoxView>("dot11");
+        }
+
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
             if (Xamarin.Forms.Internals.ResourceLoader.IsEnabled) {

@@ -6,7 +6,6 @@ using RENNONOR.Presentation.Mobile.TB.Converters;
 
 namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Dots
 {
-	[XamlFilePath("View/Halo/Dots/Dot4Screen.xaml")]
 	public partial class Dot4Screen : ContentView
 	{
 		public Dot4Screen (HomeHaloMobileViewModel vm)
