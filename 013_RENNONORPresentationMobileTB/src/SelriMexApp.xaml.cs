@@ -15,6 +15,7 @@ using RENNONOR.Core.Utilities;
 using RENNONOR.Presentation.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Mobile.Services.ShakeToLog;
 using RENNONOR.Presentation.Mobile.Storage;
+using RENNONOR.Presentation.Mobile.TB.Services.Constants;
 using RENNONOR.Presentation.Mobile.TB.Services.Initializer;
 using RENNONOR.Presentation.Mobile.TB.Services.Resign;
 using RENNONOR.Presentation.Mobile.TB.Storage;
