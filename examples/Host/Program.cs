@@ -12,8 +12,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
@@ -28,6 +26,7 @@ using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop;
 using RENNONOR.Presentation.Mobile.Evvezo;
+using RENNONOR.Presentation.Mobile.TB;
 using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -44,7 +43,7 @@ namespace RENNONOR.Host
         // 005 MainWindow's: a second instance leaves at once.
         static readonly Dictionary<HostedApp, Func<Application>> CreateApp = new Dictionary<HostedApp, Func<Application>>
         {
-            [HostedApp.TB] = () => Create("RENNONOR.Presentation.Mobile.TB.SelriMexApp, RENNONOR.Presentation.Mobile.TB"),
+            [HostedApp.TB] = () => new SelriMexApp(),
             [HostedApp.Evvezo] = () => new EvvezoApp(),
             [HostedApp.Desktop] = () =>
             {
@@ -177,21 +176,6 @@ namespace RENNONOR.Host
         }
 
         // An app class by its assembly-qualified name, for the apps whose class is not in their project yet.
-        static Application Create(string typeName, params object[] args)
-        {
-            var type = Type.GetType(typeName)
-                ?? throw new TypeLoadException($"{typeName} is not in its project yet.");
-            try
-            {
-                return (Application)Activator.CreateInstance(type, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
-            }
-        }
-
         // A load workflow has started: the app has set its Loaded handler on the product by now. The host's
         // goes first, so that the load is printed even when the app's handler fails.
         static void PrintLoadOf(object sender, WorkflowStartedEventArgs e)
