@@ -1,8 +1,5 @@
 // The diagnostics jobs of the mobile apps (011): the easter egg unlock, the log level and run mode
-// pickers (stored and applied), the shake-to-log switch and sending the log. Compiled once 011's view
-// models and MobileInitializer are in the build (MobileBaseViewModel needs Core's Air products): define
-// MOBILE_READY in this project then.
-#if MOBILE_READY
+// pickers (stored and applied), the shake-to-log switch and sending the log.
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -27,7 +24,7 @@ using Xunit;
 
 namespace RENNONOR.Tests
 {
-    // ProductFixture sets up what the TB app has set up before its about page is shown (MOBILE_READY part).
+    // ProductFixture sets up the TB app as it is before its about page is shown.
     [Collection(ProductCollection.Name)]
     public class DiagnosticsTests
     {
@@ -129,4 +126,3 @@ namespace RENNONOR.Tests
         }
     }
 }
-#endif

@@ -21,7 +21,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 using RENNONOR.Tests.Support;
-#if MOBILE_READY
 using Plugin.StoreReview;
 using Rg.Plugins.Popup.Services;
 using RENNONOR.Core.Analytics;
@@ -39,7 +38,6 @@ using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide;
 using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide.Objects;
 using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
 using RENNONOR.Presentation.Mobile.TB.Services.Constants;
-#endif
 
 namespace RENNONOR.Tests
 {
@@ -168,24 +166,6 @@ namespace RENNONOR.Tests
             Assert.Equal((1, 1), (closes, easterEggs));
         }
 
-#if MOBILE_READY
-        static void RegisterMobileScreens(ILocator locator)
-        {
-            DependencyService.Register<IConstants, ConstantsManager>();
-            locator.Register<IProductManager, ProductManager>();
-            locator.Register<IWorkflowManager, WorkflowManager>();
-            locator.Register<IAnalyticsLogger, RENNONORAnalyticsLogging>();
-            locator.Register<IMobileNavigationService, MobileNavigationService>();
-            locator.Register<IConnectStatusService, ConnectStatus>();
-            locator.Register<IDevice, DeviceManager>();
-            locator.Register<ICustomAlertDialog, CustomAlertDialogManager>();
-            locator.RegisterWithLifeTimeScope<FeedbackViewModel>();
-            locator.RegisterWithLifeTimeScope<FeedbackTypesViewModel>();
-            locator.RegisterWithLifeTimeScope<PairingGuideMenuViewModel>();
-            locator.RegisterWithLifeTimeScope<PairingGuidePopupViewModel>();
-            locator.RegisterWithoutSingleInstance<PairingGuideData>();
-        }
-
         static void OnMain(Action action)
         {
             FormsHost.MainThread.Invoke(action);
@@ -271,6 +251,5 @@ namespace RENNONOR.Tests
             Assert.NotNull(RENNONORLocator.Instance.Resolve<PairingGuidePopupViewModel>());
             OnMain(() => guide.CloseCommand.Execute(null));
         }
-#endif
     }
 }

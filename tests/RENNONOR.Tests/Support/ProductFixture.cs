@@ -1,24 +1,20 @@
-// Shared set-up for tests that load a real product over simulated headsets, as the desktop host and app do:
-// the Forms platform stand-in, the host's IODeviceManager, what Product's constructor resolves from the
-// locator (built once per process), and a Load that attaches the named headsets, lets Core's ProductManager
-// find the product and loads it. Every test class that touches DependencyService or the locator (products,
-// and the mobile app's diagnostics once MOBILE_READY is defined) joins [Collection(ProductCollection.Name)]:
-// one place sets them up and builds the locator, and the tests run one at a time.
+// Shared set-up for tests that load a real product over simulated headsets: the Forms platform stand-in,
+// the desktop and TB hosts' platform services, the TB app with the locator its initializer builds (once per
+// process; analytics go to the App Center stand-in's log in the test folder), and a Load that attaches the
+// named headsets, lets Core's ProductManager find the product and loads it. Every test class that touches
+// DependencyService or the locator joins [Collection(ProductCollection.Name)]: the tests run one at a time.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using RENNONOR.Core;
-using RENNONOR.Core.Analytics;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.ProductManager;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.EventArgs;
-using RENNONOR.Core.Storage;
-using RENNONOR.Core.ViewModel;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using Xamarin.Forms;
@@ -44,55 +40,26 @@ namespace RENNONOR.Tests.Support
             // No firmware server: the latest-version and release-notes lookups fail at once (they are optional).
             // A free port, so a test can serve the backend there (FirmwareServer).
             Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? $"http://127.0.0.1:{FreePort()}/");
+            Environment.SetEnvironmentVariable("APPCENTER_LOG", Path.Combine(dir, "appcenter.log"));
             FormsHost.Init(Device.WPF);
-            // RENNONOR_TEST_LOG=file: Forms' and the Core's log (debug level) go there.
-            if (Environment.GetEnvironmentVariable("RENNONOR_TEST_LOG") is string log)
-            {
-                FormsHost.Log = TextWriter.Synchronized(new StreamWriter(log, true) { AutoFlush = true });
-                Logger.Initialize(new NativeLogger(), new FilesystemManager(), Core.Diagnostic.LoggerLevel.DEBUG);
-            }
-#if MOBILE_READY
-            // The TB app's host services and settings stores too (DiagnosticsTests); the desktop's win below.
+            // RENNONOR_TEST_LOG=file: Forms' and the app's log go there, else nowhere.
+            var log = Environment.GetEnvironmentVariable("RENNONOR_TEST_LOG");
+            FormsHost.Log = log == null ? TextWriter.Null : TextWriter.Synchronized(new StreamWriter(log, true) { AutoFlush = true });
+            // The desktop host's platform services (Atlas reads its Windows audio through them), then the TB
+            // host's over them, and the TB app as SelriMexApp and its OnStart build it: its stores, files,
+            // legacy state, GlobalState, logger and resources, then MobileTBInitializer's locator and mappings.
+            HostServices.Register(HostedApp.Desktop);
             EssentialsHost.SetApp(HostedApp.TB.PackageName, "1.0.0", "1");
             HostServices.Register(HostedApp.TB);
-            DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
-#endif
-            // The desktop host's platform services (Atlas reads its Windows audio through them), its IODeviceManager.
-            HostServices.Register(HostedApp.Desktop);
             DependencyService.RegisterSingleton<IProductRegistry>(Registry);
-            // PersistentStateManager reads its stores once: analytics (005's WPF one is not built, 011's keeps
-            // the same values in the Essentials preferences) and the TB app's Viper custom EQs and colours.
-            DependencyService.Register<IAnalyticsState, Presentation.Mobile.Storage.AnalyticsStateManager>();
-            DependencyService.Register<IViperState, Presentation.Mobile.TB.Storage.ViperStateManager>();
-            DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
-            DependencyService.Get<IFilesystemManager>().Initialize();
-            GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
+            FormsHost.MainThread.Invoke(() =>
+            {
+                Application.Current = new Presentation.Mobile.TB.SelriMexApp();
+                var initializer = new Presentation.Mobile.TB.Services.Initializer.MobileTBInitializer();
+                initializer.RegisterServices();
+                initializer.RegisterMappings();
+            });
             GlobalState.Instance.IsAppInForeground = true;
-#if MOBILE_READY
-            // What the TB app does before its screens: files, legacy state, GlobalState, logger, initializer.
-            var filesystem = DependencyService.Get<IFilesystemManager>();
-            filesystem.Initialize();
-            LegacyPersistentState.Initialize(filesystem);
-            GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
-            GlobalState.Instance.BuildInfo = DependencyService.Get<IBuildInfo>();
-            GlobalState.Instance.RunMode = RUN_MODE.PRODUCTION;
-            Logger.Initialize(DependencyService.Get<INativeLogger>(), filesystem, Core.Diagnostic.LoggerLevel.INFO);
-            var mobile = new Presentation.Mobile.Services.Initializer.MobileInitializer();
-            mobile.RegisterServices();
-#endif
-            RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
-            RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
-            RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
-            RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
-            // FeedbackTests: what MobileInitializer registers for feedback and rating.
-            RENNONORLocator.Instance.Register<Presentation.Mobile.Services.Rate.IRateService, Presentation.Mobile.Services.Rate.RateManager>();
-            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Core.Services.Compress.ICompress, Core.Services.Compress.CompressManager>();
-            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.Dropbox.IDropbox, Presentation.Mobile.Services.Dropbox.DropboxManager>();
-            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.StoreReview.IStoreReviewManager, Presentation.Mobile.Services.StoreReview.StoreReviewManager>();
-            RENNONORLocator.Instance.Build();
-#if MOBILE_READY
-            mobile.RegisterMappings();
-#endif
             return (IODeviceManager)DependencyService.Get<IIODeviceManager>();
         });
 
@@ -212,32 +179,6 @@ namespace RENNONOR.Tests.Support
             public HashSet<Product> SupportedProducts { get; set; } = new HashSet<Product>();
 
             public HashSet<Product> UnsupportedProducts { get; } = new HashSet<Product>();
-        }
-
-        // Analytics go nowhere in the tests.
-        sealed class NoAnalytics : IAnalyticsLogger
-        {
-            public System.Diagnostics.Stopwatch StartAppTimer { get; } = new System.Diagnostics.Stopwatch();
-            public bool IsProductFound { get; set; }
-            public void StartTimeTimmer() { }
-            public void StopTimeTimmer() { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title) { }
-            public void SendLog(AnalyticsLogLevel logLevel, string title, string key, string value) { }
-            public void ProductNotFoundEvent() { }
-            public void DelayedloadEvent(string productName, Core.Products.Version fwVersion) { }
-            public void ApplySettingOnProductEvent(IAnalyticSetting setting) { }
-            public void LoadSettingOnProductEvent(IAnalyticSetting setting) { }
-            public void SocialMediaEvent(string productCodeName, SOCIAL_MEDIA socialMedia) { }
-            public void AppConnectedFromLaunchEvent(IPlatformInfo platformInfo) { }
-            public void LaunchingProductSuccessEvent(Product product) { }
-            public void AppLaunchedEvent(IPlatformInfo platformInfo) { }
-            public void AppLaunchedSuccessConnectionEvent(IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchEvent(List<string> advertisementNames, IPlatformInfo platformInfo, Product product) { }
-            public void AppConnectTimeoutFromLaunchRepeatEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppConnectFailFromLauncEvent(List<string> advertisementNames, IPlatformInfo platformInfo) { }
-            public void AppFastRelaunchEvent(IPlatformInfo platformInfo) { }
-            public void FirmwareUpdateEvent(IPlatformInfo platformInfo, Product product, Core.Products.Version fwVersionBeforeUpdate, FW_UPDATE_STATUS fwUpdateStatus) { }
-            public void SoftwareUpdateEvent(IPlatformInfo platformInfo, SW_UPDATE_STATUS swUpdateStatus) { }
         }
     }
 }
