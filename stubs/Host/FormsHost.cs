@@ -77,8 +77,9 @@ namespace RENNONOR.Host.Platform
         }
 
         // What the Android activity / WPF window does with the app it loads: shows its main page (and each
-        // main page it sets later), then starts it. Runs on the main thread.
-        public static void LoadApplication(Application application)
+        // main page it sets later), then starts it (a test that builds the app's locator itself: start false).
+        // Runs on the main thread.
+        public static void LoadApplication(Application application, bool start = true)
         {
             MainThread.Invoke(() =>
             {
@@ -89,7 +90,8 @@ namespace RENNONOR.Host.Platform
                         platform.SetPage(application.MainPage);
                 };
                 platform.SetPage(application.MainPage);
-                application.SendStart();
+                if (start)
+                    application.SendStart();
             });
         }
 

@@ -59,6 +59,8 @@ namespace RENNONOR.Tests.Support
                 initializer.RegisterServices();
                 initializer.RegisterMappings();
             });
+            // On the headless screen (pages appear as they are shown), not started: no landing page.
+            FormsHost.LoadApplication(Application.Current, start: false);
             GlobalState.Instance.IsAppInForeground = true;
             return (IODeviceManager)DependencyService.Get<IIODeviceManager>();
         });

@@ -78,9 +78,9 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.IsInputVisible = true;
             _alertDialog.IsEntryVisible = false;
             _alertDialog.IsCheckboxVisible = false;
-            // Only the tuple callback is set for OK; the cancel action stays null after the clear,
-            // so cancelling runs no callback here.
+            // Only the tuple callback is set for OK; the cancel action answers the caller's "no".
             _alertDialog.OkActionTuple = okAction;
+            _alertDialog.CancelAction = cancelAction;
 
             return true;
         }
