@@ -89,6 +89,10 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Core.Services.Compress.ICompress, Core.Services.Compress.CompressManager>();
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.Dropbox.IDropbox, Presentation.Mobile.Services.Dropbox.DropboxManager>();
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Mobile.Services.StoreReview.IStoreReviewManager, Presentation.Mobile.Services.StoreReview.StoreReviewManager>();
+            // DesktopDialogTests: the desktop view models' navigation and dialogs, as DesktopInitializer registers them.
+            RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
+            RENNONORLocator.Instance.Register<Presentation.Desktop.Services.Dialog.ICustomPairingGuideDialog, Presentation.Desktop.Services.Dialog.CustomPairingGuideDialogManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.Services.Dialog.ICustomAlertDialog, Presentation.Desktop.Services.Dialog.CustomAlertDialogManager>();
             RENNONORLocator.Instance.Build();
 #if MOBILE_READY
             mobile.RegisterMappings();

@@ -989,6 +989,11 @@ namespace RENNONOR.Core.Products.Halo
             WorkflowManager.Run(new LoadWorkflow(input));
         }
 
+        protected override void RestoreDefaults(RestoreDefaultsWorkflowInput input)
+        {
+            WorkflowManager.Run(new RestoreDefaultsWorkflow(input));
+        }
+
         protected override void OnLoaded(HashSet<ProductSetting> settings, Version runningFWVersion, Version latestFWVersion,
                                          FW_RELEASE_PRIORITY fwReleasePriority, ReleaseNotes fwReleaseNotes, bool forUpdateRetry)
         {

@@ -61,6 +61,10 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             Locator.Register<IPersistentState, PersistentStateManager>();
             Locator.Register<IWebBrowser, WebBrowserManager>();
             Locator.Register<ICustomPairingGuideDialog, CustomPairingGuideDialogManager>();
+            // A new dialog state for each view model that resolves one (alert and software alert coexist).
+            Locator.RegisterWithoutSingleInstance<ICustomAlertDialog, CustomAlertDialogManager>();
+            Locator.RegisterWithoutSingleInstance<ICustomRecoveryModeDialog, CustomRecoveryModeDialogManager>();
+            Locator.RegisterWithoutSingleInstance<IAlertCustomDialog, AlertCustomDialogManager>();
 
             //VIEW MODELS
             // One instance for the app's lifetime: GetTopViewModel resolves the shown view model

@@ -19,12 +19,14 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.Dialogs
         private string _txVersion;
         private string _rxVersion;
         private string _techSupportURL;
+        private readonly Product _product;
 
         public Action<bool> ShowAction { get; set; }
         public Action UpdateAction { get; set; }
 
         public DialogSettingsViewModel(Product product)
         {
+            _product = product;
             // Tx and Rx both show the same product firmware version.
             TxVersion = product.FirmwareVersion.ToString();
             RxVersion = product.FirmwareVersion.ToString();
@@ -167,8 +169,8 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.Dialogs
         public ICommand RestoreClickedCommand => _restoreClickedCommand
             ?? (_restoreClickedCommand = new Command(() =>
             {
-                // Clicking restore always throws.
-                throw new Exception("Pending Implementation");
+                // The headset restores its factory settings; the product broadcasts them.
+                _product.RestoreDefaults();
             }));
 
         #endregion
