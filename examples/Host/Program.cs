@@ -8,7 +8,9 @@
 // accept button, a popup is answered with its last visible button (the OK of the apps' dialogs). It runs
 // until Ctrl+C or until standard input closes, and exits with 1 if the app crashed.
 //
-//     dotnet run --project examples/Host -- --app desktop|tb|evvezo [--device NAME]...
+// --firmware-server serves the backend (stubs/FirmwareServer) at the port of RENNONOR_API_ENDPOINT.
+//
+//     dotnet run --project examples/Host -- --app desktop|tb|evvezo [--device NAME]... [--firmware-server]
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +39,7 @@ namespace RENNONOR.Host
 {
     public static class Program
     {
-        const string Usage = "usage: --app desktop|tb|evvezo [--device NAME]...";
+        const string Usage = "usage: --app desktop|tb|evvezo [--device NAME]... [--firmware-server]";
 
         // How each host creates its app (on the main thread). The desktop's single-instance mutex is
         // 005 MainWindow's: a second instance leaves at once.
@@ -65,6 +67,7 @@ namespace RENNONOR.Host
                 return 2;
             }
 
+            using var server = args.Contains("--firmware-server") ? FirmwareServer.FirmwareServer.Start(Core.Network.Constants.BASE_API_ENDPOINT_URI.Port) : null;
             var stop = new ManualResetEventSlim();
             var exitCode = 0;
             FormsHost.Init(host.RuntimePlatform);
@@ -156,6 +159,8 @@ namespace RENNONOR.Host
             devices = new List<string>();
             for (var i = 0; i < args.Length; i++)
             {
+                if (args[i] == "--firmware-server")
+                    continue;
                 if (i + 1 >= args.Length)
                     return false;
                 switch (args[i])

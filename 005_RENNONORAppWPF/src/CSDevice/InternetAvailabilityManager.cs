@@ -5,6 +5,8 @@ using RENNONOR.Presentation.Desktop.Services.CSDevice;
 
 #endregion
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.CSDevice.InternetAvailabilityManager))]
+
 namespace RENNONOR.App.WPF.CSDevice
 {
     public class InternetAvailabilityManager : IInternetAvailability

@@ -7,6 +7,8 @@ using RENNONOR.Presentation.Desktop.Services.InstallInternal;
 
 #endregion
 
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.WPF.InstallExternal.InstallExternalManager))]
+
 namespace RENNONOR.App.WPF.InstallExternal
 {
     public class InstallExternalManager : IInstallExternal

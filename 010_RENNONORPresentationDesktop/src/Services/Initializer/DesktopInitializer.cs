@@ -4,16 +4,25 @@ using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products.ProductManager;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Services.ConnectStatus;
+using RENNONOR.Core.Services.Device;
+using RENNONOR.Core.Services.InstallExternal;
 using RENNONOR.Core.Services.Initializer;
 using RENNONOR.Core.Services.WebBrowsing;
 using RENNONOR.Core.Storage;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
+using RENNONOR.Presentation.Desktop.Services.CSDevice;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
+using RENNONOR.Presentation.Desktop.Services.InstallInternal;
 using RENNONOR.Presentation.Desktop.Services.WebBrowser;
+using RENNONOR.Presentation.Desktop.View.FirmwareUpdate;
 using RENNONOR.Presentation.Desktop.View.Landing;
+using RENNONOR.Presentation.Desktop.View.SoftwareUpdate;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloP;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
+using RENNONOR.Presentation.Desktop.ViewModel.SoftwareUpdateViewModel;
 
 namespace RENNONOR.Presentation.Desktop.Services.Initializer
 {
@@ -41,6 +50,10 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             // Halo X and Halo P share one home screen.
             CSNavigationService.RegisterViewMapping(typeof(HomeHaloXViewModel), typeof(View.Halo.HomeScreen));
             CSNavigationService.RegisterViewMapping(typeof(HomeHaloPViewModel), typeof(View.Halo.HomeScreen));
+            // So do their firmware updates.
+            CSNavigationService.RegisterViewMapping(typeof(FirmwareUpdateHaloXViewModel), typeof(FirmwareUpdateScreen));
+            CSNavigationService.RegisterViewMapping(typeof(FirmwareUpdateHaloPViewModel), typeof(FirmwareUpdateScreen));
+            CSNavigationService.RegisterViewMapping(typeof(SoftwareUpdateViewModel), typeof(SoftwareUpdateScreen));
         }
 
         public void RegisterServices()
@@ -61,6 +74,8 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             Locator.Register<IPersistentState, PersistentStateManager>();
             Locator.Register<IWebBrowser, WebBrowserManager>();
             Locator.Register<ICustomPairingGuideDialog, CustomPairingGuideDialogManager>();
+            Locator.Register<IDevice, DeviceManager>();
+            Locator.Register<IInstallerExternal, InstallExternalManager>();
 
             //VIEW MODELS
             // One instance for the app's lifetime: GetTopViewModel resolves the shown view model
@@ -68,6 +83,10 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             Locator.RegisterWithLifeTimeScope<LandingViewModel>();
             Locator.RegisterWithLifeTimeScope<HomeHaloXViewModel>();
             Locator.RegisterWithLifeTimeScope<HomeHaloPViewModel>();
+            // A fresh screen state for each update.
+            Locator.RegisterWithoutSingleInstance<FirmwareUpdateHaloXViewModel>();
+            Locator.RegisterWithoutSingleInstance<FirmwareUpdateHaloPViewModel>();
+            Locator.RegisterWithoutSingleInstance<SoftwareUpdateViewModel>();
         }
     }
 }
