@@ -4,7 +4,7 @@
 // headsets' updater, Devices/SimulatedDesktopUpdater). Each one is a stand-in of this folder,
 // except the classes that use no platform API, which are compiled here from the host's own files: the
 // lifecycle propagators and the product registries of 004, 003 and 005, and 005's AnalyticsStateManager
-// (over a stand-in of its settings class, WpfStorage.cs).
+// (over a stand-in of its settings class, WpfStorage.cs) and HotkeysPeristanteStateManager (WpfHotkeyStorage.cs).
 // (005's audio classes: Win32AudioManager, AudioMasterVolumeManager, EchoRecorder, AudioPlayer, IntervalAudioPlayer.)
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
@@ -69,6 +69,8 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
             // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
             DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();
+            DependencyService.Register<IHotkeysPersistenteState, RENNONOR.App.WPF.Storage.HotkeysPeristanteStateManager>();
+            DependencyService.Register<RENNONOR.Core.Hotkeys.IHotkey, HotkeyManager>();
         }
     }
 }

@@ -505,5 +505,185 @@ namespace RENNONOR.Core.Localization {
                 return ResourceManager.GetString("s5Minutes", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Volume.
+        /// </summary>
+        public static string Volume {
+            get {
+                return ResourceManager.GetString("Volume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mic mute.
+        /// </summary>
+        public static string MicMute {
+            get {
+                return ResourceManager.GetString("MicMute", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Side tone volume.
+        /// </summary>
+        public static string SideToneVolume {
+            get {
+                return ResourceManager.GetString("SideToneVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Chat mix dial.
+        /// </summary>
+        public static string ChatMixDial {
+            get {
+                return ResourceManager.GetString("ChatMixDial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Directional balance.
+        /// </summary>
+        public static string DirectionalBalance {
+            get {
+                return ResourceManager.GetString("DirectionalBalance", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Noise gate off.
+        /// </summary>
+        public static string NoiseGateOff {
+            get {
+                return ResourceManager.GetString("NoiseGateOff", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Noise gate low.
+        /// </summary>
+        public static string NoiseGateLow {
+            get {
+                return ResourceManager.GetString("NoiseGateLow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Noise gate high.
+        /// </summary>
+        public static string NoiseGateHigh {
+            get {
+                return ResourceManager.GetString("NoiseGateHigh", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Disabled.
+        /// </summary>
+        public static string Disabled {
+            get {
+                return ResourceManager.GetString("Disabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gain control 1.
+        /// </summary>
+        public static string GainControl1 {
+            get {
+                return ResourceManager.GetString("GainControl1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gain control 2.
+        /// </summary>
+        public static string GainControl2 {
+            get {
+                return ResourceManager.GetString("GainControl2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Adaptive mix.
+        /// </summary>
+        public static string AdaptiveMix {
+            get {
+                return ResourceManager.GetString("AdaptiveMix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Chat boost volume.
+        /// </summary>
+        public static string ChatBoostVolume {
+            get {
+                return ResourceManager.GetString("ChatBoostVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Voice monitoring volume.
+        /// </summary>
+        public static string VoiceMonitoringVolume {
+            get {
+                return ResourceManager.GetString("VoiceMonitoringVolume", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Virtual surround.
+        /// </summary>
+        public static string VirtualSurround {
+            get {
+                return ResourceManager.GetString("VirtualSurround", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Change mode.
+        /// </summary>
+        public static string ChangeMode {
+            get {
+                return ResourceManager.GetString("ChangeMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Voice monitoring on/off.
+        /// </summary>
+        public static string VoiceMonitoringOnOff {
+            get {
+                return ResourceManager.GetString("VoiceMonitoringOnOff", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Office.
+        /// </summary>
+        public static string Office {
+            get {
+                return ResourceManager.GetString("Office", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Escape.
+        /// </summary>
+        public static string Escape {
+            get {
+                return ResourceManager.GetString("Escape", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Snitch.
+        /// </summary>
+        public static string Snitch {
+            get {
+                return ResourceManager.GetString("Snitch", resourceCulture);
+            }
+        }
     }
 }

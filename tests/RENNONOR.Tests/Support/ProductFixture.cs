@@ -67,6 +67,7 @@ namespace RENNONOR.Tests.Support
             DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
             DependencyService.Get<IFilesystemManager>().Initialize();
             GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
+            GlobalState.Instance.BuildInfo = DependencyService.Get<IBuildInfo>();
             GlobalState.Instance.IsAppInForeground = true;
 #if MOBILE_READY
             // What the TB app does before its screens: files, legacy state, GlobalState, logger, initializer.
@@ -84,6 +85,8 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
             RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
             RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
+            // The desktop view models' navigation (DesktopBaseViewModel resolves it), as DesktopInitializer registers it.
+            RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
             // FeedbackTests: what MobileInitializer registers for feedback and rating.
             RENNONORLocator.Instance.Register<Presentation.Mobile.Services.Rate.IRateService, Presentation.Mobile.Services.Rate.RateManager>();
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Core.Services.Compress.ICompress, Core.Services.Compress.CompressManager>();

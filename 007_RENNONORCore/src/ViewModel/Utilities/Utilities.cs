@@ -120,6 +120,10 @@ namespace RENNONOR.Core.ViewModel.Utilities
                 case IOMessages.DIAG.Constants.SHH_PRESET.FOOTSTEPS: return Localized.Footsteps;
                 case IOMessages.DIAG.Constants.SHH_PRESET.GUNSHOTS: return Localized.Gunshots;
                 case IOMessages.DIAG.Constants.SHH_PRESET.LEGACY: return Localized.Legacy;
+                case IOMessages.DIAG.Constants.SHH_PRESET.OFFICE: return Localized.Office;
+                case IOMessages.DIAG.Constants.SHH_PRESET.ESCAPE: return Localized.Escape;
+                case IOMessages.DIAG.Constants.SHH_PRESET.SNITCH: return Localized.Snitch;
+                case IOMessages.DIAG.Constants.SHH_PRESET.OFF: return Localized.Off;
                 default: return string.Empty;
             }
         }
@@ -168,6 +172,22 @@ namespace RENNONOR.Core.ViewModel.Utilities
                 case "MIC_NOISE_GATE_LEVEL": return Localized.NoiseGateVolume;
                 case "MIC_SENSITIVITY_LEVEL": return Localized.MicSensitivity;
                 case "GAME_CHAT_MIX": return Localized.GameAndChatMix;
+                case "OFF": return Localized.Off;
+                case "VOLUME": return Localized.Volume;
+                case "MIC_MUTE": return Localized.MicMute;
+                case "SIDE_TONE_VOLUME": return Localized.SideToneVolume;
+                case "CHATMIX_DIAL": return Localized.ChatMixDial;
+                case "DIRECTIONAL_BALANCE": return Localized.DirectionalBalance;
+                case "NOISE_GATE_OFF": return Localized.NoiseGateOff;
+                case "NOISE_GATE_LOW": return Localized.NoiseGateLow;
+                case "NOISE_GATE_HIGH": return Localized.NoiseGateHigh;
+                case "DISABLED": return Localized.Disabled;
+                case "ENC_GAIN_CTRL_1": return Localized.GainControl1;
+                case "ENC_GAIN_CTRL_2": return Localized.GainControl2;
+                case "ADAPTIVE_MIX": return Localized.AdaptiveMix;
+                case "CHATBOOST_VOLUME": return Localized.ChatBoostVolume;
+                case "VOICE_MONITORING_VOLUME": return Localized.VoiceMonitoringVolume;
+                case "VIRTUAL_SURROUND": return Localized.VirtualSurround;
                 default: return string.Empty;
             }
         }
@@ -185,6 +205,15 @@ namespace RENNONOR.Core.ViewModel.Utilities
                 case "MULTI_FUNCTION": return product is Products.Halo.HaloX.HaloXProduct && isXBOXMode == true ? Localized.ChatBoostOnOff : Localized.MultiFunction;
                 case "CHAT_BOOST_TOGGLE": return product is Products.Halo.HaloX.HaloXProduct && isXBOXMode == true ? Localized.ChatBoostOnOff : Localized.MultiFunction;
                 case "CHAT_BOOST_TOGGLE_FOR_PC": return Localized.ChatBoostOnOff;
+                case "OFF": return Localized.Off;
+                case "MIC_MUTE": return Localized.MicMute;
+                case "NOISE_GATE_TOGGLE": return Localized.NoiseGateOnOff;
+                case "CHATBOOST": return Localized.ChatBoostOnOff;
+                case "CHANGE_MODE": return Localized.ChangeMode;
+                case "DISABLED": return Localized.Disabled;
+                case "ADAPTIVE_MIX": return Localized.AdaptiveMix;
+                case "VOICE_MONITORING": return Localized.VoiceMonitoringOnOff;
+                case "VIRTUAL_SURROUND": return Localized.VirtualSurround;
 
                 default: return string.Empty;
             }
