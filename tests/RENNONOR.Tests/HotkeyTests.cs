@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using RENNONOR.Core.Hotkeys;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.Workflows;
+using RENNONOR.Core.Services.Validations;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Localization;
@@ -70,6 +71,30 @@ namespace RENNONOR.Tests
 
             Assert.False(hotkeys.ValidateCommand(HotkeysFunction.SuperhumanHearing, "J", CtrlAlt));
             Assert.Equal(Localized.HotkeyAlreadyInUse, hotkeys.HotkeyErrorMessage);
+        }
+
+        // On Windows the second registration of a keystroke already fails; the rule is the view model's own check.
+        [Fact]
+        public void RepeatRuleRefusesTheKeyOfAnotherFunction()
+        {
+            var rule = new NotRepeatedHotkeysRule<Tuple<string, List<KeyModifiers>>> { ListValues = new List<Tuple<string, List<KeyModifiers>>> { Tuple.Create("J", CtrlAlt) } };
+
+            Assert.False(rule.Check(Tuple.Create("J", new List<KeyModifiers>(CtrlAlt))));
+            Assert.True(rule.Check(Tuple.Create("K", CtrlAlt)));
+        }
+
+        [Fact]
+        public async Task NoiseGateHotkeyDoesNothingWhileTheMicIsMuted()
+        {
+            var tx = SimulatedHalo.HaloXTX();
+            tx.State.MicMuteEnabled = true;
+            using var halo = await _fixture.Load<HaloXTXProduct>(tx);
+            var hotkeys = (await Home(halo.Product)).HotkeysHaloVM;
+            bool gate = halo.Product.MicNoiseGateEnabled;
+
+            Assert.True(hotkeys.ValidateCommand(HotkeysFunction.MicrophoneNoiseGate, "G", CtrlAlt));
+            Assert.True(Keyboard.Press("G", KeyModifiers.Ctrl, KeyModifiers.Alt));
+            Assert.Equal(gate, halo.Product.MicNoiseGateEnabled);
         }
 
         [Fact]
