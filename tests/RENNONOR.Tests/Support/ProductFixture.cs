@@ -52,6 +52,11 @@ namespace RENNONOR.Tests.Support
             EssentialsHost.SetApp(HostedApp.TB.PackageName, "1.0.0", "1");
             HostServices.Register(HostedApp.TB);
             DependencyService.RegisterSingleton<IProductRegistry>(Registry);
+            // The desktop view models' navigation and dialogs, as DesktopInitializer registers them (before the
+            // TB initializer builds the locator).
+            RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
+            RENNONORLocator.Instance.Register<Presentation.Desktop.Services.Dialog.ICustomPairingGuideDialog, Presentation.Desktop.Services.Dialog.CustomPairingGuideDialogManager>();
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.Services.Dialog.ICustomAlertDialog, Presentation.Desktop.Services.Dialog.CustomAlertDialogManager>();
             FormsHost.MainThread.Invoke(() =>
             {
                 Application.Current = new Presentation.Mobile.TB.SelriMexApp();
