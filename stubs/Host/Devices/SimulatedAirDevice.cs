@@ -16,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
@@ -488,17 +489,47 @@ namespace RENNONOR.Host.Platform.Devices
         #region Firmware over the air
 
         /// <summary>
-        /// The image the OTA updater wrote last (also in FirmwareImages under "IMG").
+        /// The image the OTA updater wrote last (in FirmwareImages under "IMG" once the unit is back).
         /// </summary>
-        public byte[] FirmwareImage => FirmwareImages.TryGetValue("IMG", out var image) ? image : null;
+        public byte[] FirmwareImage => _writtenImage;
+
+        byte[] _writtenImage;
+        bool _awaitingScan;
 
         /// <summary>
         /// The updater has written and checked the whole image: the unit keeps it and restarts into
-        /// it (off the air for RebootDelay).
+        /// it (off the air for RebootDelay). A restarted unit is a new advertisement, found (plugged
+        /// in) only by the phone's next scan, as 008's BLEDevice is DETACHED until discovery sees it;
+        /// a pair comes back together, linked again (the primary brings its secondary).
         /// </summary>
         public void CompleteOTA(byte[] image)
         {
-            Reboot(() => CompleteFirmwareUpdate(FirmwareVersion, new Dictionary<string, byte[]> { { "IMG", (byte[])image.Clone() } }));
+            _writtenImage = (byte[])image.Clone();
+            _awaitingScan = true;
+            Post(Unplug);
+            if (Side == AIRPEARL_SIDE.SECONDARY && Partner != null)
+            {
+                return;
+            }
+            Post(() => Task.Run(async () =>
+            {
+                while (!(Xamarin.Forms.DependencyService.Get<IIODeviceManager>() is IODeviceManager manager && manager.IsDiscovering)
+                    || (Partner != null && !Partner.IsPlugged && !Partner._awaitingScan))
+                {
+                    await Task.Delay(RebootDelay).ConfigureAwait(false);
+                }
+                if (Partner != null && Partner._awaitingScan)
+                {
+                    Partner.Restarted();
+                }
+                Restarted();
+            }), RebootDelay);
+        }
+
+        void Restarted()
+        {
+            _awaitingScan = false;
+            CompleteFirmwareUpdate(FirmwareVersion, new Dictionary<string, byte[]> { { "IMG", _writtenImage } });
         }
 
         #endregion
