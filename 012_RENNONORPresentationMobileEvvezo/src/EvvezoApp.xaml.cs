@@ -44,11 +44,12 @@ namespace RENNONOR.Presentation.Mobile.Evvezo
 
         public EvvezoApp()
         {
-            // What the host does not register: the stores PersistentStateManager fetches (Evvezo
-            // has none of its own; the shared ones are the analytics and rate-app stores), the
-            // navigation after a view model resigns, and the app's links and names.
+            // What the host does not register: the stores PersistentStateManager fetches (the
+            // shared analytics and rate-app stores, and the store of the one headset Evvezo loads),
+            // the navigation after a view model resigns, and the app's links and names.
             DependencyService.Register<IAnalyticsState, AnalyticsStateManager>();
             DependencyService.Register<IRateAppState, RateAppStateManager>();
+            DependencyService.Register<ISynBudsState, Storage.SynBudsStateManager>();
             DependencyService.Register<IViewModelResignedService, ViewModelResignedManager>();
             DependencyService.Register<IConstants, ConstantsManager>();
 

@@ -15,6 +15,7 @@ using RENNONOR.Core.Services.Market;
 using RENNONOR.Core.Storage;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
+using RENNONOR.Presentation.Mobile.Services.WebBrowser;
 using Xamarin.Forms;
 
 namespace RENNONOR.Host.Platform
@@ -52,6 +53,7 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
             DependencyService.Register<IConnectivitySettingsService, ConnectivitySettings>();
             DependencyService.Register<IMarketService, MarketService>();
+            DependencyService.Register<IWebBrowsing, WebBrowser>();
             // 008's AirPearlOTAerWrapper over the native OTA updater; the simulated earbuds take the images.
             DependencyService.Register<IGaldeLioWrapper, SimulatedGaldeLio>();
         }
@@ -66,6 +68,7 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IAudioPlayer, AudioPlayer>();
             DependencyService.Register<IIntervalAudioPlayer, IntervalAudioPlayer>();
             DependencyService.Register<IDesktopUpdaterWrapper, SimulatedDesktopUpdater>();
+            DependencyService.Register<RENNONOR.Presentation.Desktop.Services.WebBrowser.IWebBrowsing, WebBrowser>();
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
             // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
             DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();

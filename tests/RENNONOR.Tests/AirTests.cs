@@ -198,7 +198,7 @@ namespace RENNONOR.Tests
         /// The backend's firmware storage for one product: the zip of its images, as the quoted
         /// base64 text DownloadImageTask decodes.
         /// </summary>
-        sealed class FirmwareServer : IDisposable
+        internal sealed class FirmwareServer : IDisposable
         {
             readonly HttpListener _listener = new HttpListener();
 

@@ -435,7 +435,7 @@ namespace RENNONOR.Core.Analytics.AppCenterLogs
                 else if (product is SynBudsProduct)
                 {
                     counter = PersistentState.GetSuccessSynBudsConnections().Value;
-                    PersistentState.StoreSuccessAirPearlConnections(++counter);
+                    PersistentState.StoreSuccessSynBudsConnections(++counter);
                 }
                 else if (product is AirPearlProduct)
                 {
@@ -1016,7 +1016,7 @@ namespace RENNONOR.Core.Analytics.AppCenterLogs
                 if (advertisementDeviceName.Contains("SYN Buds"))
                 {
                     var count = PersistentState.GetUnSuccessSynBudsConnections().Value;
-                    PersistentState.StoreUnSuccessAirPearlConnections(++count);
+                    PersistentState.StoreUnSuccessSynBudsConnections(++count);
                 }
 
                 if (advertisementDeviceName.Contains("Recon Air"))

@@ -1,0 +1,36 @@
+using RENNONOR.Core.Storage;
+using Xamarin.Essentials;
+
+namespace RENNONOR.Presentation.Mobile.Evvezo.Storage
+{
+    /// <summary>
+    /// The Evvezo app's headset store: the SYN Buds success and failure connection counts, kept in
+    /// app preferences as decimal strings, one key per count (as the TB app keeps its headsets').
+    /// </summary>
+    public class SynBudsStateManager : ISynBudsState
+    {
+        public bool? StoreSuccessSynBudsConnections(int connections)
+        {
+            Preferences.Set("SUCCESS_SYN_BUDS_CONNECTIONS", connections.ToString());
+            return true;
+        }
+
+        public int? GetSuccessSynBudsConnections()
+        {
+            string value = Preferences.Get("SUCCESS_SYN_BUDS_CONNECTIONS", string.Empty);
+            return string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value);
+        }
+
+        public bool? StoreUnSuccessSynBudsConnections(int unsuccess)
+        {
+            Preferences.Set("UNSUCCESS_SYN_BUDS_CONNECTIONS", unsuccess.ToString());
+            return true;
+        }
+
+        public int? GetUnSuccessSynBudsConnections()
+        {
+            string value = Preferences.Get("UNSUCCESS_SYN_BUDS_CONNECTIONS", string.Empty);
+            return string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value);
+        }
+    }
+}

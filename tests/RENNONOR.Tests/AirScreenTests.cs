@@ -1,0 +1,213 @@
+// Issue 10: the AirPearl/SYN Buds screens (011, shared by the Evvezo and TB apps) and the TB app's
+// AirChatty screens, each job through its view model, resolved from the TB app's locator, on a product
+// loaded over simulated earbuds.
+using System;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Air;
+using RENNONOR.Host.Platform;
+using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Mobile.ViewModel.EqualizerViewModel.AirPearl;
+using RENNONOR.Presentation.Mobile.ViewModel.FunctionsViewModel.AirPearl;
+using RENNONOR.Presentation.Mobile.ViewModel.HomeViewModel.AirPearl;
+using RENNONOR.Presentation.Mobile.ViewModel.RestoreSettings.AirPearl;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.AirChatty;
+using RENNONOR.Tests.Support;
+using Xunit;
+using AirPearlUpdate = RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel.AirPearl.FirmwareUpdateViewModel;
+using AirChattyUpdate = RENNONOR.Presentation.Mobile.TB.ViewModel.FirmwareUpdateViewModel.AirChatty.FirmwareUpdateViewModel;
+
+namespace RENNONOR.Tests
+{
+    [Collection(ProductCollection.Name)]
+    public class AirScreenTests
+    {
+        readonly ProductFixture _fixture;
+
+        public AirScreenTests(ProductFixture fixture) => _fixture = fixture;
+
+        static T Screen<T>() where T : class => RENNONORLocator.Instance.Resolve<T>();
+
+        [Fact]
+        public async Task HomeShowsTheBatteryEachEarbudReports()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            Assert.Equal(80, home.LeftBateryPercentage);
+
+            air.Device<SimulatedAirDevice>().ReportBatteryLevels(40, 30);
+
+            await Until(() => home.LeftBateryPercentage == 40 && home.RightBateryPercentage == 30);
+        }
+
+        [Fact]
+        public async Task GameModeSwitchReachesTheEarbuds()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+
+            home.IsGameModeOn = true;
+
+            await Until(() => air.Device<SimulatedAirDevice>().State.GameModeEnabled);
+        }
+
+        [Fact]
+        public async Task PickedPresetReachesTheEarbudsAndHomeShowsItsName()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            var equalizer = Screen<EqualizerViewModel>();
+            await equalizer.Start(air.Product);
+            home.OnDisappearing();
+
+            equalizer.PresetClickedCommand.Execute(equalizer.PresetModeList.Single(o => !o.IsTitle && o.Type == AUDIO_PRESET_MODE.BASS_BOOST));
+
+            await Until(() => air.Device<SimulatedAirDevice>().State.AudioPreset == AUDIO_PRESET_MODE.BASS_BOOST);
+            home.OnAppearing();
+            await Until(() => home.EqualizerName == Presentation.Mobile.ViewModel.Utilities.Utilities.LocalizedName(AUDIO_PRESET_MODE.BASS_BOOST));
+        }
+
+        [Fact]
+        public async Task DraggingOneTapFunctionOntoAnotherSwapsThemOnTheEarbuds()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var functions = Screen<FunctionsViewModel>();
+            await functions.Start(air.Product);
+
+            functions.StartDragFunctionCommand.Execute(functions.LeftPlayPauseFunction);
+            functions.CompleteDragActionCommand.Execute(functions.LeftGameModeFunction);
+
+            var state = air.Device<SimulatedAirDevice>().State;
+            await Until(() => state.ButtonFunctions.LeftSinglePress == BUTTON_FUNCTION.GAME_MODE);
+            Assert.Equal(BUTTON_FUNCTION.PLAY_PAUSE, state.ButtonFunctions.LeftDoublePressThenLongHold);
+            Assert.Equal(ButtonFunctions.DefaultButtonFunctions().RightSinglePress, state.ButtonFunctions.RightSinglePress);
+        }
+
+        [Fact]
+        public async Task RestoreShowsItsProgressAndLeavesTheEarbudsAtFactorySettings()
+        {
+            var earbuds = SimulatedAirDevice.AirPearl();
+            earbuds.State.AudioPreset = AUDIO_PRESET_MODE.VOCAL_BOOST;
+            earbuds.State.GameModeEnabled = true;
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var restore = Screen<RestoreSettingsViewModel>();
+            await restore.Start(air.Product);
+
+            restore.OnAppearing();
+
+            await Until(() => restore.RestoreSettingsProgressPercent == "100 %");
+            Assert.Equal(AUDIO_PRESET_MODE.SIGNATURE_SOUND, earbuds.State.AudioPreset);
+            Assert.False(earbuds.State.GameModeEnabled);
+        }
+
+        [Fact]
+        public async Task FirmwareUpdateWritesBothEarbudsAndShowsItComplete()
+        {
+            var left = Encoding.ASCII.GetBytes(new string('L', 9000));
+            var right = Encoding.ASCII.GetBytes(new string('R', 9500));
+            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_PEARL_TB, ("SA_L_1.3.0.img", left), ("SA_R_1.3.0.img", right));
+            var earbuds = SimulatedAirDevice.AirPearl();
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var update = Screen<AirPearlUpdate>();
+            await update.Start(air.Product);
+            update.OnAppearing();
+
+            update.UpdateFWClickedCommand.Execute(null);
+
+            await Until(() => update.IsVisibleFirmwareComplete, 60);
+            Assert.False(air.Product.IsUpdating);
+            Assert.Equal(left, earbuds.FirmwareImage);
+            Assert.Equal(right, earbuds.Partner.FirmwareImage);
+        }
+
+        [Fact]
+        public async Task FirmwareUpdateWaitsWhileAnEarbudBatteryIsLow()
+        {
+            var earbuds = SimulatedAirDevice.AirPearl();
+            earbuds.State.RightBatteryPercent = 50;
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var update = new AirPearlUpdate();
+            await update.Start(air.Product);
+
+            update.UpdateFWClickedCommand.Execute(null);
+
+            Assert.False(air.Product.IsUpdating);
+            Assert.False(update.IsVisibleUpdatingFirmware);
+        }
+
+        [Fact]
+        public async Task AboutPageLinksOpenTheAppsPages()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            var constants = Xamarin.Forms.DependencyService.Get<Presentation.Mobile.ViewModel.Utilities.IConstants>();
+
+            home.FAQClickedCommand.Execute(null);
+            home.TwitterClickedCommand.Execute(null);
+
+            await Until(() => FormsHost.OpenedUris.Any(u => u.ToString() == constants.FAQLink)
+                && FormsHost.OpenedUris.Any(u => u.ToString() == constants.TwitterLink));
+        }
+
+        [Fact]
+        public async Task EvvezoPairingGuideLearnMoreOpensTheFAQ()
+        {
+            var guide = new Presentation.Mobile.Evvezo.ViewModel.PairingGuide.PairingGuideViewModel();
+            Assert.Equal("SYN Buds Air", guide.Guide.Title2);
+
+            guide.LearnMoreCommand.Execute(null);
+
+            await Until(() => FormsHost.OpenedUris.Any(u => u.ToString() == guide.Guide.Link));
+        }
+
+        [Fact]
+        public async Task AirChattyHomeShowsItsBattery()
+        {
+            var unit = SimulatedAirDevice.AirChatty();
+            unit.State.BatteryMillivolts = 3900;
+            using var chatty = await _fixture.Load<AirChattyProduct>(unit);
+            var home = Screen<HomeAirChattyViewModel>();
+
+            await home.Start(chatty.Product);
+            home.OnAppearing();
+
+            Assert.Equal("60%", home.PowerPercentText);
+        }
+
+        [Fact]
+        public async Task AirChattyFirmwareUpdateWritesTheUnit()
+        {
+            var image = Encoding.ASCII.GetBytes(new string('C', 8000));
+            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_CHATTY, ("ACT-RX_1.1.0.img", image));
+            var unit = SimulatedAirDevice.AirChatty();
+            using var chatty = await _fixture.Load<AirChattyProduct>(unit);
+            var update = Screen<AirChattyUpdate>();
+            await update.Start(chatty.Product);
+            update.OnAppearing();
+
+            update.UpdateFWClickedCommand.Execute(null);
+
+            await Until(() => update.IsVisibleFirmwareComplete, 60);
+            Assert.Equal(image, unit.FirmwareImage);
+        }
+
+        static async Task Until(Func<bool> condition, int seconds = 20)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > deadline)
+                    throw new TimeoutException();
+                await Task.Delay(20);
+            }
+        }
+    }
+}
