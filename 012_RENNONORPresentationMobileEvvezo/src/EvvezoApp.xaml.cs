@@ -49,7 +49,7 @@ namespace RENNONOR.Presentation.Mobile.Evvezo
             // the navigation after a view model resigns, and the app's links and names.
             DependencyService.Register<IAnalyticsState, AnalyticsStateManager>();
             DependencyService.Register<IRateAppState, RateAppStateManager>();
-            DependencyService.Register<ISynBudsState, Storage.SynBudsStateManager>();
+            DependencyService.Register<ISynBudsState, SynBudsStateManager>();
             DependencyService.Register<IViewModelResignedService, ViewModelResignedManager>();
             DependencyService.Register<IConstants, ConstantsManager>();
 

@@ -106,6 +106,7 @@ namespace RENNONOR.Presentation.Mobile.TB
 			DependencyService.Register<IRateAppState, RateAppStateManager>();
 			DependencyService.Register<IAirChattyState, AirChattyStateManager>();
 			DependencyService.Register<IAirPearlState, AirPearlStateManager>();
+			DependencyService.Register<ISynBudsState, SynBudsStateManager>();
 			DependencyService.Register<IE800State, E800StateManager>();
 			DependencyService.Register<IHaloState, HaloStateManager>();
 			DependencyService.Register<IQuick7State, Quick7StateManager>();

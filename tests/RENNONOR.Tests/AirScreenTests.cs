@@ -75,6 +75,35 @@ namespace RENNONOR.Tests
         }
 
         [Fact]
+        public async Task SavedCustomEQIsCountedForTheRatingPrompt()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            await Screen<EqualizerViewModel>().Start(air.Product);
+            var stored = Screen<Core.Storage.IPersistentState>();
+            var saves = stored.GetNumberCustomEQSave();
+
+            Screen<Presentation.Mobile.ViewModel.CustomEqViewModel.AirPearl.CustomEQViewModel>().SaveClickedCommand.Execute(null);
+
+            await Until(() => stored.GetNumberCustomEQSave() == saves + 1);
+        }
+
+        [Fact]
+        public async Task CustomEQTakesTheNameGivenInItsDialog()
+        {
+            var customEQ = Screen<Presentation.Mobile.ViewModel.CustomEqViewModel.AirPearl.CustomEQViewModel>();
+
+            FormsHost.MainThread.Invoke(() => customEQ.ShowAlertClickedCommand.Execute(null));
+            FormsHost.MainThread.Invoke(() =>
+            {
+                var dialog = (Presentation.Mobile.ViewModel.Dialogs.AlertSwitchDialogViewModel)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last().BindingContext;
+                dialog.EntryText = "Gym";
+                dialog.OkButtonClickedCommand.Execute(null);
+            });
+
+            await Until(() => customEQ.Title == "GYM");
+        }
+
+        [Fact]
         public async Task DraggingOneTapFunctionOntoAnotherSwapsThemOnTheEarbuds()
         {
             using var air = await _fixture.Load<AirPearlProduct>("airpearl");
@@ -128,6 +157,23 @@ namespace RENNONOR.Tests
         }
 
         [Fact]
+        public async Task FirmwareUpdateWithoutAnImageOnTheServerShowsTheError()
+        {
+            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_CHATTY, ("ACT-RX_1.1.0.img", new byte[100]));
+            var earbuds = SimulatedAirDevice.AirPearl();
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var update = new AirPearlUpdate();
+            await update.Start(air.Product);
+            update.OnAppearing();
+
+            update.UpdateFWClickedCommand.Execute(null);
+
+            await Until(() => update.IsVisibleErrorInstructions);
+            Assert.False(air.Product.IsUpdating);
+            Assert.Null(earbuds.FirmwareImage);
+        }
+
+        [Fact]
         public async Task FirmwareUpdateWaitsWhileAnEarbudBatteryIsLow()
         {
             var earbuds = SimulatedAirDevice.AirPearl();
@@ -166,6 +212,20 @@ namespace RENNONOR.Tests
             guide.LearnMoreCommand.Execute(null);
 
             await Until(() => FormsHost.OpenedUris.Any(u => u.ToString() == guide.Guide.Link));
+        }
+
+        [Fact]
+        public void SynBudsConnectionIsCountedUnderSynBuds()
+        {
+            var stored = Screen<Core.Storage.IPersistentState>();
+            stored.StoreLastUsedHeadset(BLE_BASENAME.SYN_BUDS);
+            var synBuds = stored.GetSuccessSynBudsConnections();
+            var airPearl = stored.GetSuccessAirPearlConnections();
+
+            Screen<Core.Analytics.IAnalyticsLogger>().AppLaunchedSuccessConnectionEvent(Core.GlobalState.Instance.PlatformInfo, new SynBudsProduct());
+
+            Assert.Equal(synBuds + 1, stored.GetSuccessSynBudsConnections());
+            Assert.Equal(airPearl, stored.GetSuccessAirPearlConnections());
         }
 
         [Fact]

@@ -1,11 +1,11 @@
 using RENNONOR.Core.Storage;
 using Xamarin.Essentials;
 
-namespace RENNONOR.Presentation.Mobile.Evvezo.Storage
+namespace RENNONOR.Presentation.Mobile.Storage
 {
     /// <summary>
-    /// The Evvezo app's headset store: the SYN Buds success and failure connection counts, kept in
-    /// app preferences as decimal strings, one key per count (as the TB app keeps its headsets').
+    /// The SYN Buds success and failure connection counts (the Evvezo app loads them; both apps report
+    /// every model's counts), kept in app preferences as decimal strings, one key per count.
     /// </summary>
     public class SynBudsStateManager : ISynBudsState
     {
