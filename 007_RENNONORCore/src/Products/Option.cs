@@ -26,6 +26,7 @@ namespace RENNONOR.Core.Products
         bool _isInEditMode;
         bool _isEmptyItem;
         bool _isUnsavedItem;
+        bool _hideItem;
 
         public Option()
         {
@@ -116,6 +117,15 @@ namespace RENNONOR.Core.Products
         {
             get => _isUnsavedItem;
             set => SetProperty(ref _isUnsavedItem, value);
+        }
+
+        /// <summary>
+        /// An entry kept in the list but not shown (the drop-down and toggle templates collapse it).
+        /// </summary>
+        public bool HideItem
+        {
+            get => _hideItem;
+            set => SetProperty(ref _hideItem, value);
         }
 
         void SetProperty<TValue>(ref TValue field, TValue value, [CallerMemberName] string propertyName = null)
