@@ -41,6 +41,7 @@ namespace RENNONOR.Tests.Support
             // A free port, so a test can serve the backend there (FirmwareServer).
             Environment.SetEnvironmentVariable("RENNONOR_API_ENDPOINT", Environment.GetEnvironmentVariable("RENNONOR_API_ENDPOINT") ?? $"http://127.0.0.1:{FreePort()}/");
             Environment.SetEnvironmentVariable("APPCENTER_LOG", Path.Combine(dir, "appcenter.log"));
+            Environment.SetEnvironmentVariable("DROPBOX_ROOT", Path.Combine(dir, "dropbox"));
             FormsHost.Init(Device.WPF);
             // RENNONOR_TEST_LOG=file: Forms' and the app's log go there, else nowhere.
             var log = Environment.GetEnvironmentVariable("RENNONOR_TEST_LOG");

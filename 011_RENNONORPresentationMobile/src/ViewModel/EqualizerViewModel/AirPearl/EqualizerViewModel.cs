@@ -250,6 +250,10 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.EqualizerViewModel.AirPearl
             {
                 await Device.InvokeOnMainThreadAsync(() =>
                 {
+                    if (CustomAlertDialogs == null)
+                    {
+                        CustomAlertDialogs = Core.Locator.RENNONORLocator.Instance.Resolve<Services.Dialog.ICustomAlertDialog>();
+                    }
                     CustomAlertDialogs.BuildEnjoyAppDialog(
                         (param) => { CustomAlertDialogs.RateAppDialog(); },
                         async (param) => { RateService.PosposeRateApp(); await MobileNavigation.NavigateToAsync<FeedbackViewModel.FeedbackViewModel, FEEDBACK_MODE>(FEEDBACK_MODE.MAIN);});
