@@ -69,6 +69,7 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
             // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
             DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();
+            DependencyService.Register<IHotkeysPersistenteState, RENNONOR.App.WPF.Storage.HotkeysPeristanteStateManager>();
         }
     }
 }

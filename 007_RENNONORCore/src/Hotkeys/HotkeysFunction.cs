@@ -31,6 +31,19 @@ namespace RENNONOR.Core.Hotkeys
 		MasterVolumeMute = MasterMute,
 		MicrophoneMute = MicMute,
 		MicrophoneNoiseGate = NoiseGate,
-		MicrophoneMonitoring = VariableMicMonitoring
+		MicrophoneMonitoring = VariableMicMonitoring,
+
+		// The Atlas hotkeys tab's names of the functions above.
+		D_AUDIO = DAudio,
+		CHAT_BOOST = ChatBoost,
+		GAME_BASS_BOOST = GameBassBoost,
+		GAME_LEVEL = GameDialogLevel,
+		GAME_TREBLE_BOOST = GameTrebleBoost,
+		GAME_SPATIALIZER = GameSpetializer,
+		MASTER_MUTE = MasterMute,
+		MIC_MUTE = MicMute,
+		NOISE_GATE = NoiseGate,
+		VARIABLE_MIC_MONITORING = VariableMicMonitoring,
+		SUPER_HUMAN_HEARING = SuperhumanHearing
 	}
 }

@@ -11,6 +11,7 @@ using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
 using RENNONOR.Presentation.Desktop.Services.WebBrowser;
 using RENNONOR.Presentation.Desktop.View.Landing;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
@@ -41,6 +42,8 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             // Halo X and Halo P share one home screen.
             CSNavigationService.RegisterViewMapping(typeof(HomeHaloXViewModel), typeof(View.Halo.HomeScreen));
             CSNavigationService.RegisterViewMapping(typeof(HomeHaloPViewModel), typeof(View.Halo.HomeScreen));
+            // Dagger and Longbow share the Atlas home screen.
+            CSNavigationService.RegisterViewMapping(typeof(HomeAtlasViewModel), typeof(View.Atlas.HomeScreen));
         }
 
         public void RegisterServices()
@@ -68,6 +71,7 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             Locator.RegisterWithLifeTimeScope<LandingViewModel>();
             Locator.RegisterWithLifeTimeScope<HomeHaloXViewModel>();
             Locator.RegisterWithLifeTimeScope<HomeHaloPViewModel>();
+            Locator.RegisterWithLifeTimeScope<HomeAtlasViewModel>();
         }
     }
 }

@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RENNONOR.Core.Products;
@@ -71,17 +71,17 @@ namespace RENNONOR.Presentation.Desktop.View.Atlas
     ///   HeadphoneWheelActions
     /// </summary>
     public static readonly BindableProperty HeadsetWheelActionsProperty =
-      BindableProperty.Create(nameof(HeadsetWheelActions), typeof(List<Option<byte>>),
-        typeof(HeadsetDescriptionControl), new List<Option<byte>>(), BindingMode.OneWay);
+      BindableProperty.Create(nameof(HeadsetWheelActions), typeof(ObservableCollection<Option<byte>>),
+        typeof(HeadsetDescriptionControl), new ObservableCollection<Option<byte>>(), BindingMode.OneWay);
 
     /// <summary>
     ///   Summary: List of Actions for the scroll wheel
     /// </summary>
-    public List<Option<byte>> HeadsetWheelActions
+    public ObservableCollection<Option<byte>> HeadsetWheelActions
     {
       // The default list is built once by the static field, so every instance without a bound
       // value shares that one list. Assign a new list rather than adding to the default.
-      get { return (List<Option<byte>>)GetValue(HeadsetWheelActionsProperty); }
+      get { return (ObservableCollection<Option<byte>>)GetValue(HeadsetWheelActionsProperty); }
       set { SetValue(HeadsetWheelActionsProperty, value); }
     }
 
@@ -115,16 +115,16 @@ namespace RENNONOR.Presentation.Desktop.View.Atlas
     ///   HeadphoneButtonActions
     /// </summary>
     public static readonly BindableProperty HeadsetButtonActionsProperty =
-      BindableProperty.Create(nameof(HeadsetButtonActions), typeof(List<Option<byte>>),
-        typeof(HeadsetDescriptionControl), new List<Option<byte>>(), BindingMode.OneWay);
+      BindableProperty.Create(nameof(HeadsetButtonActions), typeof(ObservableCollection<Option<byte>>),
+        typeof(HeadsetDescriptionControl), new ObservableCollection<Option<byte>>(), BindingMode.OneWay);
 
     /// <summary>
     ///   Summary: List of Actions for the headset button
     /// </summary>
-    public List<Option<byte>> HeadsetButtonActions
+    public ObservableCollection<Option<byte>> HeadsetButtonActions
     {
       // The default list is created once and shared by all instances, as with the wheel actions.
-      get { return (List<Option<byte>>)GetValue(HeadsetButtonActionsProperty); }
+      get { return (ObservableCollection<Option<byte>>)GetValue(HeadsetButtonActionsProperty); }
       set { SetValue(HeadsetButtonActionsProperty, value); }
     }
 
@@ -158,16 +158,16 @@ namespace RENNONOR.Presentation.Desktop.View.Atlas
     ///   Auto Shut Off Times
     /// </summary>
     public static readonly BindableProperty TimeItemsProperty = BindableProperty.Create(nameof(TimeItems),
-      typeof(List<Option<byte>>),
-      typeof(HeadsetDescriptionControl), new List<Option<byte>>(), BindingMode.OneWay);
+      typeof(ObservableCollection<Option<byte>>),
+      typeof(HeadsetDescriptionControl), new ObservableCollection<Option<byte>>(), BindingMode.OneWay);
 
     /// <summary>
     ///   Summary: List of Time Items
     /// </summary>
-    public List<Option<byte>> TimeItems
+    public ObservableCollection<Option<byte>> TimeItems
     {
       // The default list is created once and shared by all instances, as with the wheel actions.
-      get { return (List<Option<byte>>)GetValue(TimeItemsProperty); }
+      get { return (ObservableCollection<Option<byte>>)GetValue(TimeItemsProperty); }
       set { SetValue(TimeItemsProperty, value); }
     }
 

@@ -14,7 +14,7 @@ namespace RENNONOR.Core.Products.Atlas.Endpoints
 
         Dictionary<string, object> _ioDeviceConfiguration;
 
-        Dictionary<string, object> IODeviceConfiguration
+        public Dictionary<string, object> IODeviceConfiguration
         {
             get
             {

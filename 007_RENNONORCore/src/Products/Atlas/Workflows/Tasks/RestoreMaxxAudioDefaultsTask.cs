@@ -5,12 +5,15 @@ using RENNONOR.Core.Utilities;
 namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
 {
     /// <summary>
-    /// StartExecution does nothing and never calls OnFinished or OnFailed.
+    /// StartExecution restores nothing: the Core has no way to the MaxxAudio settings (as
+    /// GetAllMaxxAudioSettingsTask reads none). It finishes at once, as RestoreDIAGDefaultsTask
+    /// does, rather than holding the restore workflow until its timeout.
     /// </summary>
     public class RestoreMaxxAudioDefaultsTask : WorkflowTask
     {
         protected override void StartExecution()
         {
+            OnFinished();
         }
 
         protected override bool CancelExecution()
