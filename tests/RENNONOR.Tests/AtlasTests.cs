@@ -3,13 +3,18 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
+using RENNONOR.Core;
+using RENNONOR.Core.Hotkeys;
+using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Atlas;
 using RENNONOR.Core.Products.Atlas.Workflows;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.EventArgs;
 using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas;
 using RENNONOR.Tests.Support;
+using Xamarin.Forms;
 using Xunit;
 using Version = RENNONOR.Core.Products.Version;
 
@@ -98,6 +103,7 @@ namespace RENNONOR.Tests
             Assert.False(longbow.State.MicMonitorEnabled);
         }
 
+        // No reset waits for a task that never ends: the restore takes moments, not a task's timeout.
         [Fact]
         public async Task RestoreDefaultsResetsTheWindowsAudioAndReportsIt()
         {
@@ -105,7 +111,7 @@ namespace RENNONOR.Tests
             longbow.Audio.SetMicVolume(0.2f);
             longbow.Audio.SetMicMuted(true);
             var product = await Load<LongbowTXProduct>(longbow);
-            var restored = Finished<RestoreLongbowDefaultsWorkflow>(product, TimeSpan.FromSeconds(30));
+            var restored = Finished<RestoreLongbowDefaultsWorkflow>(product, TimeSpan.FromSeconds(5));
 
             product.RestoreDefaults();
 
@@ -135,16 +141,50 @@ namespace RENNONOR.Tests
             Assert.Equal(0.6f, product.BatteryInfo.PercentFull, 3);
         }
 
+        // The Atlas home runs over the landing's fake load (a debug run mode): over a headset its MaxxAudio
+        // settings (boosts, SHH, chat boost, equalizers) never arrive, the Core having no way to them.
         [Fact]
-        public void FakeLoadKeepsTheMaxxAudioEqualizerItIsGiven()
+        public async Task DashboardSwitchOnTheAtlasHomeSetsTheProduct()
         {
-            var product = new DaggerProduct();
-            product.Load(true);
+            var product = FakeLoaded<LongbowTXProduct>();
+            var home = await Home(product);
+            var shh = product.SHHEnabled;
 
-            var equalizer = new MaxxAudioEqualizer(0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f);
-            product.GameEqualizer = equalizer;
+            home.IsSuperhumanHearingOn = !shh;
 
-            Assert.Equal(equalizer, product.GameEqualizer);
+            Assert.Equal(!shh, product.SHHEnabled);
+        }
+
+        // The Advanced audio tab's band writes the selected path's MaxxAudio equalizer, keeping the other bands.
+        [Fact]
+        public async Task TenBandEqualizerBandWritesTheSelectedMaxxAudioEqualizer()
+        {
+            var product = FakeLoaded<DaggerProduct>();
+            var home = await Home(product);
+            var chat = product.ChatEqualizer;
+            home.EQClickedCommand.Execute("CHAT");
+
+            home.Band1_0K = 0.9f;
+
+            Assert.Equal(0.9f, product.ChatEqualizer.Band_1K);
+            Assert.Equal(chat.Band_63M, product.ChatEqualizer.Band_63M);
+            Assert.Equal(chat.Band_16K, product.ChatEqualizer.Band_16K);
+        }
+
+        // The hotkeys tab assigns a combination as its HotkeyControl does: validate (registers it), then the key.
+        [Fact]
+        public async Task HotkeyAssignedOnTheAtlasHomeIsStoredForTheHeadset()
+        {
+            var product = FakeLoaded<DaggerProduct>();
+            var home = await Home(product);
+            var modifiers = new List<KeyModifiers> { KeyModifiers.Control, KeyModifiers.Shift };
+
+            Assert.True(home.ValidateCommand(HotkeysFunction.MIC_MUTE, "M", modifiers));
+            home.MicMuteKeyModifiers = modifiers;
+            home.MicMuteKey = "M";
+
+            Assert.Equal("M", product.MicMuteMacro.Item1);
+            Assert.Equal(modifiers, product.MicMuteMacro.Item2);
         }
 
         #region Setup
@@ -157,6 +197,37 @@ namespace RENNONOR.Tests
             var loaded = await _fixture.Load<T>(device);
             _loaded.Add(loaded);
             return loaded.Product;
+        }
+
+        // As the landing's FakeLoadClickedCommand loads it.
+        static T FakeLoaded<T>() where T : AtlasProduct, new()
+        {
+            var product = new T();
+            product.Load(updateFW: true, activateUpdate: false, startDiscovery: true);
+            return product;
+        }
+
+        // The Atlas home as the navigation starts it on a loaded product (the host's hotkeys and build info).
+        static async Task<HomeAtlasViewModel> Home(AtlasProduct product)
+        {
+            if (DependencyService.Get<IHotkey>() == null)
+                DependencyService.RegisterSingleton<IHotkey>(new Hotkeys());
+            GlobalState.Instance.BuildInfo ??= DependencyService.Get<IBuildInfo>();
+            var home = new HomeAtlasViewModel();
+            await home.Start(product);
+            return home;
+        }
+
+        // Until the host's IHotkey stand-in lands: a combination is free unless registered already.
+        sealed class Hotkeys : IHotkey
+        {
+            readonly HashSet<string> _registered = new HashSet<string>();
+            public bool IsHotkeysTabOpen { get; set; }
+            public Action<Tuple<string, List<KeyModifiers>>> HotkeyIsUseAction { get; set; }
+            public bool IsHotkeysEnabled { get; set; }
+            public bool Register(string key, List<KeyModifiers> modifiers, Action action) => _registered.Add(key + string.Join("+", modifiers));
+            public bool Unregister(string key, List<KeyModifiers> modifiers) => _registered.Remove(key + string.Join("+", modifiers));
+            public void AddMonitorForEventsMatchingMask() { }
         }
 
         static Task<WorkflowFinishedEventArgs> AppliedSetting(Product product) => Finished<ApplySettingWorkflow>(product, TimeSpan.FromSeconds(10));

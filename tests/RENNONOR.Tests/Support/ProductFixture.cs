@@ -56,6 +56,8 @@ namespace RENNONOR.Tests.Support
             {
                 Application.Current = new Presentation.Mobile.TB.SelriMexApp();
                 var initializer = new Presentation.Mobile.TB.Services.Initializer.MobileTBInitializer();
+                // AtlasTests: the desktop's navigation, which the desktop home view models resolve.
+                RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
                 initializer.RegisterServices();
                 initializer.RegisterMappings();
             });

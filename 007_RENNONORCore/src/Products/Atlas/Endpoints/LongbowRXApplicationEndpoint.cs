@@ -14,7 +14,7 @@ namespace RENNONOR.Core.Products.Atlas.Endpoints
 
         Dictionary<string, object> _ioDeviceConfiguration;
 
-        public Dictionary<string, object> IODeviceConfiguration
+        Dictionary<string, object> IODeviceConfiguration
         {
             get
             {

@@ -42,11 +42,6 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
                     {
                         deviceConfiguration = (product.ApplicationEndpoint as DaggerApplicationEndpoint).CNXIODeviceConfiguration;
                     }
-                    else if (product is LongbowRXProduct)
-                    {
-                        // The receiver on USB is the headset's own audio device.
-                        deviceConfiguration = (product.ApplicationEndpoint as LongbowRXApplicationEndpoint).IODeviceConfiguration;
-                    }
                     else
                     {
                         // Unsupported product types fail here, but execution still falls through
