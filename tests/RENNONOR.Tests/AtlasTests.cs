@@ -187,6 +187,19 @@ namespace RENNONOR.Tests
             Assert.Equal(modifiers, product.MicMuteMacro.Item2);
         }
 
+        // The Longbow header's auto shut-off pick (its wheel and button picks have no product member to reach).
+        [Fact]
+        public async Task LongbowAutoShutOffPickOnTheAtlasHomeSetsTheProduct()
+        {
+            var product = FakeLoaded<LongbowTXProduct>();
+            var home = await Home(product);
+            var pick = home.AutoShutOffAction.FunctionList.First(option => (AUTO_SHUTOFF_TIME)option.Type != product.AutoShutoffTime);
+
+            home.AutoShutOffAction.FunctionMode = pick;
+
+            Assert.Equal((AUTO_SHUTOFF_TIME)pick.Type, product.AutoShutoffTime);
+        }
+
         #region Setup
 
         // Each test's headsets are pulled out after it, so the next test's Windows audio is its own.
