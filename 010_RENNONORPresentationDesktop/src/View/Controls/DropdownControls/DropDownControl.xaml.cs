@@ -41,15 +41,15 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.DropdownControls
         /// Items, so give each control its own collection.
         /// </summary>
         public static readonly BindableProperty ItemsProperty =
-            BindableProperty.Create("Items", typeof(ObservableCollection<string>),
+            BindableProperty.Create("Items", typeof(System.Collections.Generic.IList<string>),
                 typeof(DropDownControl), new ObservableCollection<string>(),
                     BindingMode.OneWay, null);
 
-        public ObservableCollection<string> Items
+        public System.Collections.Generic.IList<string> Items
         {
             get
             {
-                return GetValue(ItemsProperty) as ObservableCollection<string>;
+                return GetValue(ItemsProperty) as System.Collections.Generic.IList<string>;
             }
 
             set
