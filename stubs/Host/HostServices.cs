@@ -66,6 +66,7 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IAudioPlayer, AudioPlayer>();
             DependencyService.Register<IIntervalAudioPlayer, IntervalAudioPlayer>();
             DependencyService.Register<IDesktopUpdaterWrapper, SimulatedDesktopUpdater>();
+            DependencyService.Register<RENNONOR.Presentation.Desktop.Services.WebBrowser.IWebBrowsing, WebBrowsing>();
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
             // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
             DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();

@@ -8,11 +8,13 @@ using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
 using RENNONOR.Presentation.Desktop.ViewModel.Dialogs;
-using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo.Utilities;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Tests.Support;
 using Xunit;
+using DesktopLocalized = RENNONOR.Presentation.Desktop.Localization.Localized;
 
 namespace RENNONOR.Tests
 {
@@ -23,7 +25,12 @@ namespace RENNONOR.Tests
     {
         readonly ProductFixture _fixture;
 
-        public DesktopDialogTests(ProductFixture fixture) => _fixture = fixture;
+        public DesktopDialogTests(ProductFixture fixture)
+        {
+            _fixture = fixture;
+            // What the desktop app sets before its screens (their version label).
+            Core.GlobalState.Instance.BuildInfo ??= Xamarin.Forms.DependencyService.Get<Core.Platform.IBuildInfo>();
+        }
 
         // J30: Restore in the Halo settings dialog brings the headset back to its factory settings, and
         // the product reports them.
@@ -46,6 +53,34 @@ namespace RENNONOR.Tests
             Assert.Equal(defaults.ANCEnabled, halo.Product.ANCEnabled);
         }
 
+        // J29: the settings dialog's links open the privacy policy, the FAQs and the support page of the
+        // headset's model (Halo X here) in the browser.
+        [Fact]
+        public async Task SettingsDialogLinksOpenTheModelsPages()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var settings = new DesktopSettingsDialog(halo.Product);
+            var opened = FormsHost.OpenedUris.Count;
+
+            OnMain(() =>
+            {
+                settings.PrivacyPolicyClickedCommand.Execute(null);
+                settings.FAQsClickedCommand.Execute(null);
+                settings.TechSupportClickedCommand.Execute(null);
+            });
+
+            var links = new[] { DesktopLocalized.PrivacyPolicyLink, DesktopLocalized.FAQLink, Core.Localization.Localized.SupportLinkX };
+            Assert.Equal(links.Select(link => new Uri(link)), FormsHost.OpenedUris.Skip(opened));
+        }
+
+        // The settings dialog with the browser DesktopInitializer registers (IWebBrowser: the desktop
+        // WebBrowserManager over the host's IWebBrowsing).
+        sealed class DesktopSettingsDialog : DialogSettingsViewModel
+        {
+            public DesktopSettingsDialog(Core.Products.Product product) : base(product) =>
+                WebBrowser = new Presentation.Desktop.Services.WebBrowser.WebBrowserManager();
+        }
+
         // J36 through the alert dialog: Save as new asks for a name in the dialog; OK saves the curve on
         // the headset under that name and the dialog turns into the confirmation.
         [Fact]
@@ -54,10 +89,12 @@ namespace RENNONOR.Tests
             var tx = SimulatedHalo.HaloXTX();
             tx.State.Game.SavedPresets[2] = new HaloNBandPreset("Arena", new byte[] { 60, 58, 56, 54, 52, 50, 48, 46, 44, 42 });
             using var halo = await _fixture.Load<HaloXTXProduct>(tx);
-            var equalizer = new EqualizerHaloXViewModel { IEqualizerPresetsAction = new EqualizerHaloPresetsAction() };
+            var home = new HomeHaloXViewModel();
+            await home.Start(halo.Product);
+            var equalizer = home.EqualizerHaloVM;
             var shown = new System.Collections.Generic.List<bool>();
             equalizer.InitEqualizerAlertDialogIsVisibleAction(shown.Add);
-            OnMain(() => equalizer.Start(halo.Product));
+            OnMain(home.OnAppearing);
             var presets = (EqualizerHaloPresetsAction)equalizer.IEqualizerPresetsAction;
             var pick = _fixture.Outcomes<ApplySettingWorkflow>(2);
             OnMain(() => presets.FunctionMode = presets.FunctionList.Single(option => option.Name == "Arena"));
@@ -67,7 +104,8 @@ namespace RENNONOR.Tests
             var dialog = equalizer.CustomEqualizerAlertDialog;
             Assert.True(dialog.IsAlertDialogVisible && dialog.IsInputTxtVisible);
             dialog.InputTxt = "Mine";
-            var save = _fixture.Outcomes<ApplySettingWorkflow>();
+            // The save, then the product makes the saved preset the active one.
+            var save = _fixture.Outcomes<ApplySettingWorkflow>(2);
             OnMain(() => ((CustomAlertDialogManager)dialog).OkClickedCommand.Execute(null));
             Assert.All(await save, Assert.Null);
 
@@ -80,8 +118,6 @@ namespace RENNONOR.Tests
         [Fact]
         public void PairingGuideButtonShowsTheGuide()
         {
-            // What the app sets before its landing page (the version shown on it).
-            Core.GlobalState.Instance.BuildInfo ??= Xamarin.Forms.DependencyService.Get<Core.Platform.IBuildInfo>();
             var landing = new LandingViewModel();
             var shown = new System.Collections.Generic.List<bool>();
             landing.InitPairingGuideDialogIsVisibleAction(shown.Add);
@@ -93,6 +129,61 @@ namespace RENNONOR.Tests
 
             Assert.False(guide.IsPairingGuideDialogVisible);
             Assert.Equal(new[] { true, false }, shown.Distinct());
+        }
+
+        // J12, J56: five taps on the landing page's version open the diagnostics dialog; picking the
+        // Debug run mode there sets it app-wide and offers the fake-load buttons on the landing page.
+        [Fact]
+        public void EasterEggOpensDiagnosticsWhoseRunModeReachesTheLanding()
+        {
+            var before = Core.GlobalState.Instance.RunMode;
+            Core.GlobalState.Instance.RunMode = Core.RUN_MODE.Release;
+            try
+            {
+                var landing = new LandingViewModel();
+                for (int tap = 0; tap < 5; tap++)
+                    OnMain(() => landing.EasterEggsClickedCommand.Execute(null));
+                var diagnostics = landing.DiagnosticDialogVM;
+                Assert.True(diagnostics.IsDiagnosticsDialogVisible);
+
+                OnMain(() => diagnostics.SelectedRunMode = "Debug");
+
+                Assert.Equal(Core.RUN_MODE.Debug, Core.GlobalState.Instance.RunMode);
+                Assert.True(landing.IsFakeLoadEnabled);
+            }
+            finally
+            {
+                Core.GlobalState.Instance.RunMode = before;
+            }
+        }
+
+        // J58: in the NOTIGERED run mode the Halo home's diagnostics dialog offers Reset TX, which resets
+        // the transmitter.
+        [Fact]
+        public async Task DiagnosticsResetTXResetsTheTransmitter()
+        {
+            var before = Core.GlobalState.Instance.RunMode;
+            Core.GlobalState.Instance.RunMode = Core.RUN_MODE.NOTIGERED;
+            try
+            {
+                using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+                var home = new HomeHaloXViewModel();
+                await home.Start(halo.Product);
+                OnMain(() => home.ShowDiagnosticsClickedCommand.Execute(null));
+                Assert.True(home.DiagnosticDialogVM.IsResetTXVisible);
+                var tx = halo.Device<SimulatedHalo>();
+                tx.ClearReceivedFrames();
+
+                var reset = _fixture.Outcomes<ResetTXWorkflow>();
+                OnMain(() => home.DiagnosticDialogVM.ResetTXClickedCommand.Execute(null));
+                Assert.All(await reset, Assert.Null);
+
+                Assert.Contains(tx.ReceivedFrames, frame => frame[0] == (byte)COMMAND_ID.RESET_COMMAND);
+            }
+            finally
+            {
+                Core.GlobalState.Instance.RunMode = before;
+            }
         }
 
         static void OnMain(Action action)

@@ -1648,6 +1648,15 @@ namespace RENNONOR.Presentation.Desktop.Localization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Reset TX.
+        /// </summary>
+        public static string ResetTX {
+            get {
+                return ResourceManager.GetString("ResetTX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Restore.
         /// </summary>
         public static string Restore {

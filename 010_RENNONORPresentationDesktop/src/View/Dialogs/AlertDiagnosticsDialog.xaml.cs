@@ -195,6 +195,25 @@ namespace RENNONOR.Presentation.Desktop.View.Dialogs
         }
 
         /// <summary>
+        /// The reset TX button (run mode NOTIGERED only) and what it runs.
+        /// </summary>
+        public static readonly BindableProperty IsResetTXVisibleProperty = BindableProperty.Create(nameof(IsResetTXVisible), typeof(bool), typeof(AlertDiagnosticsDialog), false);
+
+        public bool IsResetTXVisible
+        {
+            get => (bool)GetValue(IsResetTXVisibleProperty);
+            set => SetValue(IsResetTXVisibleProperty, value);
+        }
+
+        public static readonly BindableProperty ResetTXClickedCommandProperty = BindableProperty.Create(nameof(ResetTXClickedCommand), typeof(ICommand), typeof(AlertDiagnosticsDialog));
+
+        public ICommand ResetTXClickedCommand
+        {
+            get => (ICommand)GetValue(ResetTXClickedCommandProperty);
+            set => SetValue(ResetTXClickedCommandProperty, value);
+        }
+
+        /// <summary>
         /// Shows or hides the whole dialog.
         /// </summary>
         public static readonly BindableProperty IsAlertDialogVisibleProperty = BindableProperty.Create(propertyName: nameof(IsAlertDialogVisible),
