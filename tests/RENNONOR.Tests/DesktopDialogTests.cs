@@ -109,6 +109,7 @@ namespace RENNONOR.Tests
             OnMain(() => ((CustomAlertDialogManager)dialog).OkClickedCommand.Execute(null));
             Assert.All(await save, Assert.Null);
 
+            Leave(home);
             Assert.Contains(tx.State.Game.SavedPresets, preset => preset.Name == "Mine");
             Assert.True(dialog.IsAlertDialogVisible && !dialog.IsInputTxtVisible);
             Assert.Equal(new[] { true, false, true }, shown);
@@ -176,6 +177,9 @@ namespace RENNONOR.Tests
 
                 var reset = _fixture.Outcomes<ResetTXWorkflow>();
                 OnMain(() => home.DiagnosticDialogVM.ResetTXClickedCommand.Execute(null));
+                // The reset unloads the product a moment later, which would take the screen back to
+                // the landing page: there is none here.
+                Leave(home);
                 Assert.All(await reset, Assert.Null);
 
                 Assert.Contains(tx.ReceivedFrames, frame => frame[0] == (byte)COMMAND_ID.RESET_COMMAND);
@@ -185,6 +189,13 @@ namespace RENNONOR.Tests
                 Core.GlobalState.Instance.RunMode = before;
             }
         }
+
+        // What the page's disappearing does: the screen lets go of the product and its manager.
+        static void Leave(HomeHaloXViewModel home) => OnMain(() =>
+        {
+            home.OnDisappearing();
+            home.Dispose();
+        });
 
         static void OnMain(Action action)
         {
