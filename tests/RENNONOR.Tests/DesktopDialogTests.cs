@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.Workflows;
 using RENNONOR.Host.Platform;
