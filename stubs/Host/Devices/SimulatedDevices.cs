@@ -32,6 +32,7 @@ namespace RENNONOR.Host.Platform.Devices
             { "airpearl", () => SimulatedAirDevice.AirPearl() },
             { "synbuds", () => SimulatedAirDevice.SynBuds() },
             { "airchatty", () => SimulatedAirDevice.AirChatty() },
+            { "elite800-rx", () => new SimulatedElite800() },
         };
 
         public static IReadOnlyList<string> Names

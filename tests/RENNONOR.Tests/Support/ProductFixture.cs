@@ -67,6 +67,7 @@ namespace RENNONOR.Tests.Support
             DependencyService.Register<IRateAppState, Presentation.Mobile.Storage.RateAppStateManager>();
             DependencyService.Get<IFilesystemManager>().Initialize();
             GlobalState.Instance.PlatformInfo = DependencyService.Get<IPlatformInfo>();
+            GlobalState.Instance.BuildInfo = DependencyService.Get<IBuildInfo>();
             GlobalState.Instance.IsAppInForeground = true;
 #if MOBILE_READY
             // What the TB app does before its screens: files, legacy state, GlobalState, logger, initializer.
@@ -83,7 +84,13 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.Register<IWorkflowManager, WorkflowManager>();
             RENNONORLocator.Instance.Register<IAnalyticsLogger, NoAnalytics>();
             RENNONORLocator.Instance.Register<IPersistentState, PersistentStateManager>();
-            RENNONORLocator.Instance.Register<IProductManager, ProductManager>();
+            // The app has one product manager; here it is the last Load's (UpdateTests: the Halo update finds the
+            // other unit among its products).
+            RENNONORLocator.Instance.Register<IProductManager, CurrentProductManager>();
+            // UpdateTests: what DesktopInitializer registers for the update screens.
+            RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
+            RENNONORLocator.Instance.Register<Core.Services.Device.IDevice, Presentation.Desktop.Services.CSDevice.DeviceManager>();
+            RENNONORLocator.Instance.Register<Core.Services.InstallExternal.IInstallerExternal, Presentation.Desktop.Services.InstallInternal.InstallExternalManager>();
             // FeedbackTests: what MobileInitializer registers for feedback and rating.
             RENNONORLocator.Instance.Register<Presentation.Mobile.Services.Rate.IRateService, Presentation.Mobile.Services.Rate.RateManager>();
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Core.Services.Compress.ICompress, Core.Services.Compress.CompressManager>();
@@ -130,7 +137,7 @@ namespace RENNONOR.Tests.Support
         {
             var product = new T();
             var available = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            var manager = new ProductManager { ProductAvailable = p => available.TrySetResult(true) };
+            var manager = CurrentProductManager.Current = new ProductManager { ProductAvailable = p => available.TrySetResult(true) };
             var loaded = new TaskCompletionSource<Core.Products.Version>(TaskCreationOptions.RunContinuationsAsynchronously);
             product.Loaded = (p, running, latest, priority, notes, retry) => loaded.TrySetResult(running);
             product.LoadFailed = (p, error, retry) => loaded.TrySetException(new Exception($"Load failed: {error}"));
@@ -205,6 +212,19 @@ namespace RENNONOR.Tests.Support
                     device.Unplug();
                 Product.UnregisterWorkflowEventHandlers();
             }
+        }
+
+        sealed class CurrentProductManager : IProductManager
+        {
+            internal static ProductManager Current = new ProductManager();
+            public Action<Product> ProductAvailable { get => Current.ProductAvailable; set => Current.ProductAvailable = value; }
+            public Action<Product> UnsupportedProductAvailable { get => Current.UnsupportedProductAvailable; set => Current.UnsupportedProductAvailable = value; }
+            public Action<Product> ProductUnavailable { get => Current.ProductUnavailable; set => Current.ProductUnavailable = value; }
+            public HashSet<Product> AllProducts => Current.AllProducts;
+            public HashSet<Product> AvailableProducts => Current.AvailableProducts;
+            public bool UnloadAvailableProducts() => Current.UnloadAvailableProducts();
+            public void StartDiscovery() => Current.StartDiscovery();
+            public void StopDiscovery() => Current.StopDiscovery();
         }
 
         sealed class TestRegistry : IProductRegistry

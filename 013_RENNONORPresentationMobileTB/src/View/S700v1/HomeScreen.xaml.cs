@@ -40,6 +40,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.S700v1
             // page views and whatever state they hold.
             if (_s700v1VM.Pages == null)
             {
+                _s700v1VM.FWCheckUpdatesPrompt();
                 _s700v1VM.Pages = new ObservableCollection<CarouselPageMobileViewModel>
                 {
                     new CarouselPageMobileViewModel

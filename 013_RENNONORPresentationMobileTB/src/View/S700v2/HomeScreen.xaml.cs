@@ -49,6 +49,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.S700v2
             // once, so later visits reuse the same page views.
             if (_s700v2VM.Pages is null)
             {
+                _s700v2VM.FWCheckUpdatesPrompt();
                 _s700v2VM.Pages = new ObservableCollection<CarouselPageMobileViewModel>
                 {
                     new CarouselPageMobileViewModel

@@ -43,6 +43,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Viper
             // survive repeated appearances; later visits just reattach them.
             if (_viperVM.Pages == null)
             {
+                _viperVM.FWCheckUpdatesPrompt();
                 _viperVM.Pages = new ObservableCollection<CarouselPageMobileViewModel>
                 {
                     new CarouselPageMobileViewModel

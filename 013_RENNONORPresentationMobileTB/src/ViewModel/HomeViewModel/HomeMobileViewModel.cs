@@ -4,6 +4,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;
+using RENNONOR.Core.Utilities;
 using RENNONOR.Core.ViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.HomeViewModel;
 using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
@@ -49,6 +50,26 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel
         public virtual void OnAppearing()
         {
             IsFirmwareUpdate = CheckFirmwareUpdate();
+        }
+
+        /// <summary>
+        /// The firmware prompt, once per view model when the screen first builds its pages (as 001's
+        /// home screens did): a newer firmware than the headset's (FWCheckUpdates) is offered with a
+        /// link to where it is updated; a mandatory one cannot be dismissed.
+        /// </summary>
+        public void FWCheckUpdatesPrompt()
+        {
+            try
+            {
+                FWCheckUpdates(Product);
+            }
+            catch (FirmwareUpdateException e)
+            {
+                Logger.I(e.Message);
+                ShowUpdateFWMessage(e.Title, e.Body, Mobile.Localization.Localized.LearnMore,
+                    e.IsHighPriority ? null : Mobile.Localization.Localized.Dismiss,
+                    async ok => await Xamarin.Essentials.Launcher.OpenAsync(e.Link), null);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Halo.HaloX;
+using RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs;
+using RENNONOR.Core.Products.Workflows.AppVersion.Update;
+using RENNONOR.Core.Products.Workflows.EventArgs;
+using RENNONOR.Core.Services.InstallExternal;
+using RENNONOR.Core.Utilities;
+using RENNONOR.Host.Platform;
+using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Desktop.Localization;
+using RENNONOR.Presentation.Desktop.Services.Dialog;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
+using RENNONOR.Tests.Support;
+using Xunit;
+using Server = RENNONOR.FirmwareServer.FirmwareServer;
+
+namespace RENNONOR.Tests
+{
+    // Issues 7 and 12: firmware and software updates against the firmware server stand-in, which serves
+    // Halo firmware 1.3.0 (the simulated Halos run 1.2.14) and the desktop installer.
+    [Collection(ProductCollection.Name)]
+    public class UpdateTests
+    {
+        readonly ProductFixture _fixture;
+
+        public UpdateTests(ProductFixture fixture) => _fixture = fixture;
+
+        static Server StartServer() => Server.Start(Core.Network.Constants.BASE_API_ENDPOINT_URI.Port);
+
+        [Fact]
+        public async Task NewerServerFirmwareShowsTheHomeUpdatePrompt()
+        {
+            using var server = StartServer();
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var dialog = new Dialogs();
+            var home = new HomeHaloXViewModel { Product = halo.Product, CustomAlertDialog = dialog };
+
+            home.FWUpdateAlertDialogClickedCommand.Execute(null);
+
+            Assert.Equal(Localized.FirmwareUpdate, await dialog.Shown.Task.WaitAsync(ProductFixture.Timeout));
+            Assert.Equal("-Clearer microphone", dialog.TextAreaTxt.First().ReleaseTextRow);
+            Assert.Throws<FirmwareUpdateException>(() => home.FWCheckUpdates(halo.Product));
+        }
+
+        [Fact]
+        public async Task FirmwareUpdateFlashesTransmitterAndReceiverWithProgress()
+        {
+            using var server = StartServer();
+            using var tx = await _fixture.Load<HaloXTXProduct>("halox-tx", "halox-rx");
+            using var rx = await _fixture.Load<HaloXRXProduct>(new string[0]);
+            var dialog = new Dialogs { PressUpdate = true };
+            var update = new FirmwareUpdateHaloXViewModel { CustomBeforeFWUpdateDialog = dialog, CustomAlertDialog = dialog, CustomRecoveryModeDialog = dialog };
+            var progress = new List<float>();
+            update.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(update.FWUpdateProgress)) progress.Add(update.FWUpdateProgress); };
+            await update.Start(tx.Product);
+
+            update.OnAppearing();
+
+            Assert.Equal(Localized.FirmwareUpdateCompleted, await dialog.Shown.Task.WaitAsync(TimeSpan.FromSeconds(60)));
+            Assert.Contains(progress, p => p > 0 && p < 1);
+            // The dongle and the headset on USB.
+            foreach (var device in tx.Devices)
+            {
+                Assert.Equal("1.3.0", device.FirmwareVersion.ToString());
+                Assert.StartsWith("Halo firmware 1.3.0", System.Text.Encoding.UTF8.GetString(device.FirmwareImages["FW"]));
+            }
+        }
+
+        [Fact]
+        public async Task SoftwareUpdateDownloadsTheInstallerAndHandsItToTheInstaller()
+        {
+            using var server = StartServer();
+            var finished = new TaskCompletionSource<UpdateDownloadSWWorkflowOutput>();
+            EventHandler<WorkflowFinishedEventArgs> onFinished = (s, e) => finished.TrySetResult(e.Output as UpdateDownloadSWWorkflowOutput);
+            _fixture.Workflows.Finished += onFinished;
+            try
+            {
+                _fixture.Workflows.Run(new UpdateSWWorkflow(new UpdateSWWorkflowInput(NATIVE_PLATFORM.WPF)));
+                var output = await finished.Task.WaitAsync(ProductFixture.Timeout);
+
+                RENNONORLocator.Instance.Resolve<IInstallerExternal>().InstallExternal(output.FullPath);
+
+                Assert.Equal(output.FullPath, InstallExternal.Installed.Last());
+                Assert.StartsWith("Audio Hub 2.0.0 installer", File.ReadAllText(output.FullPath));
+            }
+            finally
+            {
+                _fixture.Workflows.Finished -= onFinished;
+            }
+        }
+
+        // The TB app (its own process, as in StartTests) with the server: a newer firmware pops up a prompt on
+        // the Viper home, whose Learn more (the host presses a popup's last button) opens the app link; a
+        // plugged-in Elite 800 (unsupported) pops up the offer of its own app, whose OK opens the store.
+        [Theory]
+        [InlineData("viper-x", "[essentials] open https://www.example.com/app")]
+        [InlineData("elite800-rx", "[platform] open https://play.google.com/store/apps/details?id=com.example.e800app")]
+        public void MobilePromptOpensWhereTheUpdateIs(string device, string opened)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "rennonor-update-" + Guid.NewGuid().ToString("N"));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+            foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "RENNONOR.Host.dll"), "--app", "tb", "--device", device, "--firmware-server" })
+                start.ArgumentList.Add(arg);
+            start.Environment["RENNONOR_HOST_DIR"] = dir;
+            start.Environment["XAMARIN_ESSENTIALS_PREFERENCES"] = Path.Combine(dir, "preferences.json");
+            var lines = new BlockingCollection<string>();
+            using var host = new Process { StartInfo = start };
+            host.OutputDataReceived += (s, e) => { };
+            host.ErrorDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+            host.Start();
+            host.BeginOutputReadLine();
+            host.BeginErrorReadLine();
+            try
+            {
+                var deadline = DateTime.UtcNow.AddSeconds(60);
+                string line = null;
+                while (line != opened && DateTime.UtcNow < deadline)
+                    lines.TryTake(out line, TimeSpan.FromSeconds(1));
+                Assert.Equal(opened, line);
+            }
+            finally
+            {
+                host.StandardInput.Close();
+                if (!host.WaitForExit(60000))
+                    host.Kill(true);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // The user at the desktop dialogs: reports the first dialog shown after the pre-update warning and,
+        // when asked to, presses that warning's Update button.
+        sealed class Dialogs : ICustomAlertDialog, ICustomRecoveryModeDialog, IAlertCustomDialog
+        {
+            public readonly TaskCompletionSource<string> Shown = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+            public bool PressUpdate;
+            Action<bool> _update;
+            public bool IsAlertDialogVisible { get; set; }
+            public bool IsSecondaryButtonVisible { get; set; }
+            public string OkTxt { get; set; }
+            public string SecondaryTxt { get; set; }
+            public string HeaderTxt { get; set; }
+            public string BodyTxt { get; set; }
+            public string CaptionTxt { get; set; }
+            public bool IsTextAreaTxtVisible { get; set; }
+            public List<ReleaseNoteRow> TextAreaTxt { get; set; }
+            public string InputTxtPlaceholder { get; set; }
+            public string InputTxt { get; set; }
+            public bool IsInputTxtVisible { get; set; }
+            public bool IsRecoveryModeDialogVisible { get; set; }
+            public bool IsTransmitter { get; set; }
+            public bool IsAlertCustomDialogVisible { get; set; }
+            public Action<bool> ShowAction { get; set; }
+
+            public void BuildSimpleDialog(string headerTxt, string bodyTxt, string okTxt, List<ReleaseNoteRow> textAreaTxt = null, Action<bool> okAction = null, string secondaryTxt = null, Action<bool> secondaryAction = null, Action<bool> easterEggsAction = null, string captionTxt = null)
+            {
+                HeaderTxt = headerTxt;
+                TextAreaTxt = textAreaTxt;
+            }
+
+            public void BuildTextAreaSimpleDialog(string headerTxt, string bodyTxt, string okTxt, Action<object> okAction, List<ReleaseNoteRow> textAreaTxt = null, string secondaryTxt = null, Action<bool> secondaryAction = null, Action<bool> easterEggsAction = null) => HeaderTxt = headerTxt;
+
+            public void BuildSimpleDialog(string headerTxt, string okTxt, string inputTxt, string inputTxtPlaceholder, Action<string> okAction, List<ReleaseNoteRow> textAreaTxt = null, string secondaryTxt = null, Action<bool> secondaryAction = null, Action<bool> easterEggsAction = null) => HeaderTxt = headerTxt;
+
+            public void BuildRecoveryModeDialog(bool isTransmitter, Action<bool> tryAgainAction, Action<bool> easterEggsAction = null) => HeaderTxt = "recovery mode";
+
+            public void BuildAlertCustomDialog(string title, string subtitle, string description, string imageSource, string buttonText, Action<bool> updateAction, Action<bool> easterEggsAction = null) => _update = updateAction;
+
+            public void Show()
+            {
+                if (_update != null)
+                {
+                    var update = _update;
+                    _update = null;
+                    if (PressUpdate)
+                        update(true);
+                    return;
+                }
+                Shown.TrySetResult(HeaderTxt);
+            }
+
+            public void Close() { }
+
+            public void Clear() { }
+        }
+    }
+}
