@@ -25,6 +25,8 @@ namespace RENNONOR.Presentation.Desktop.View.FirmwareUpdate
 
             _updateVM.InitAlertDialogContext(() => alertDialog.BindingContext = _updateVM.CustomAlertDialog);
             _updateVM.InitAlertDialogIsVisibleAction(isVisible => alertDialog.IsAlertDialogVisible = isVisible);
+            _updateVM.InitAlertCustomDialogContext(() => beforeUpdateDialog.BindingContext = _updateVM.CustomBeforeFWUpdateDialog);
+            _updateVM.InitAlertCustomDialogVisibleAction(isVisible => beforeUpdateDialog.IsVisible = isVisible);
             _updateVM.InitRecoveryModeDialogContext(() => recoveryModeDialog.BindingContext = _updateVM.CustomRecoveryModeDialog);
             _updateVM.InitRecoveryModeDialogIsVisibleAction(isVisible => recoveryModeDialog.IsRecoveryModeDialogVisible = isVisible);
             _updateVM.InitAlertDiagnosticsContext(() => alertDiagnosticsDialog.BindingContext = _updateVM.DiagnosticDialogVM);
