@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs;
 using RENNONOR.Core.Products.Workflows.AppVersion.Update;
@@ -18,7 +19,10 @@ using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Localization;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.SoftwareUpdateViewModel;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using RENNONOR.Tests.Support;
 using Xunit;
@@ -53,26 +57,61 @@ namespace RENNONOR.Tests
         }
 
         [Fact]
-        public async Task FirmwareUpdateFlashesTransmitterAndReceiverWithProgress()
+        public Task HaloXFirmwareUpdateFlashesTransmitterAndReceiverWithProgress() =>
+            FlashesTransmitterAndReceiver<HaloXTXProduct, HaloXRXProduct>(new FirmwareUpdateHaloXViewModel(), "halox-tx", "halox-rx");
+
+        [Fact]
+        public Task HaloPFirmwareUpdateFlashesTransmitterAndReceiverWithProgress() =>
+            FlashesTransmitterAndReceiver<HaloPTXProduct, HaloPRXProduct>(new FirmwareUpdateHaloPViewModel(), "halop-tx", "halop-rx");
+
+        // The update screen over the dongle and the headset on USB: the user presses Update on the warning,
+        // the images come from the server, the updater flashes both, and the screen reports progress and then
+        // the completed update.
+        async Task FlashesTransmitterAndReceiver<TTX, TRX>(FirmwareUpdateViewModel update, string tx, string rx) where TTX : Product, new() where TRX : Product, new()
         {
             using var server = StartServer();
-            using var tx = await _fixture.Load<HaloXTXProduct>("halox-tx", "halox-rx");
-            using var rx = await _fixture.Load<HaloXRXProduct>(new string[0]);
+            using var transmitter = await _fixture.Load<TTX>(tx, rx);
+            using var receiver = await _fixture.Load<TRX>(new string[0]);
             var dialog = new Dialogs { PressUpdate = true };
-            var update = new FirmwareUpdateHaloXViewModel { CustomBeforeFWUpdateDialog = dialog, CustomAlertDialog = dialog, CustomRecoveryModeDialog = dialog };
+            update.CustomBeforeFWUpdateDialog = dialog;
+            update.CustomAlertDialog = dialog;
+            update.CustomRecoveryModeDialog = dialog;
             var progress = new List<float>();
             update.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(update.FWUpdateProgress)) progress.Add(update.FWUpdateProgress); };
-            await update.Start(tx.Product);
+            await update.Start(transmitter.Product);
 
             update.OnAppearing();
 
             Assert.Equal(Localized.FirmwareUpdateCompleted, await dialog.Shown.Task.WaitAsync(TimeSpan.FromSeconds(60)));
             Assert.Contains(progress, p => p > 0 && p < 1);
             // The dongle and the headset on USB.
-            foreach (var device in tx.Devices)
+            foreach (var device in transmitter.Devices)
             {
                 Assert.Equal("1.3.0", device.FirmwareVersion.ToString());
                 Assert.StartsWith("Halo firmware 1.3.0", System.Text.Encoding.UTF8.GetString(device.FirmwareImages["FW"]));
+            }
+        }
+
+        [Fact]
+        public async Task FirmwareUpdateWithoutInternetShowsTheErrorAndFlashesNothing()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var dialog = new Dialogs { PressUpdate = true };
+            var update = new FirmwareUpdateHaloXViewModel { CustomBeforeFWUpdateDialog = dialog, CustomAlertDialog = dialog, CustomRecoveryModeDialog = dialog };
+            await update.Start(halo.Product);
+            Xamarin.Essentials.Connectivity.SetNetworkAccess(Xamarin.Essentials.NetworkAccess.None);
+            try
+            {
+                update.OnAppearing();
+
+                Assert.Equal(Localized.Error, await dialog.Shown.Task.WaitAsync(ProductFixture.Timeout));
+                Assert.Equal(Localized.FWUpdateInternetError, dialog.BodyTxt);
+                Assert.False(halo.Product.IsUpdating);
+                Assert.Equal("1.2.14", halo.Device<SimulatedHalo>().FirmwareVersion.ToString());
+            }
+            finally
+            {
+                Xamarin.Essentials.Connectivity.SetNetworkAccess(Xamarin.Essentials.NetworkAccess.Internet);
             }
         }
 
@@ -97,6 +136,20 @@ namespace RENNONOR.Tests
             {
                 _fixture.Workflows.Finished -= onFinished;
             }
+        }
+
+        [Fact]
+        public async Task SoftwareUpdateWithTheServerDownShowsTheErrorAndInstallsNothing()
+        {
+            var dialog = new Dialogs();
+            var update = new SoftwareUpdateViewModel { CustomAlertDialog = dialog };
+            var installed = InstallExternal.Installed.Count;
+
+            update.OnAppearing();
+
+            Assert.Equal(Localized.Error, await dialog.Shown.Task.WaitAsync(ProductFixture.Timeout));
+            Assert.Equal(Localized.FWUpdateGeneralError, dialog.BodyTxt);
+            Assert.Equal(installed, InstallExternal.Installed.Count);
         }
 
         // The TB app (its own process, as in StartTests) with the server: a newer firmware pops up a prompt on
@@ -164,6 +217,7 @@ namespace RENNONOR.Tests
             public void BuildSimpleDialog(string headerTxt, string bodyTxt, string okTxt, List<ReleaseNoteRow> textAreaTxt = null, Action<bool> okAction = null, string secondaryTxt = null, Action<bool> secondaryAction = null, Action<bool> easterEggsAction = null, string captionTxt = null)
             {
                 HeaderTxt = headerTxt;
+                BodyTxt = bodyTxt;
                 TextAreaTxt = textAreaTxt;
             }
 
