@@ -60,14 +60,14 @@ namespace RENNONOR.Host.Platform
         {
             DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.WPF.Platform.LifecycleEventPropagator>();
             DependencyService.Register<IPlatformUtilities, PlatformUtilities>();
+            DependencyService.Register<Presentation.Desktop.Services.InstallInternal.IInstallExternal, InstallExternal>();
+            DependencyService.Register<Presentation.Desktop.Services.CSDevice.IInternetAvailability, InternetAvailability>();
             DependencyService.Register<IWin32AudioManager, Win32AudioManager>();
             DependencyService.Register<IAudioMasterVolume, AudioMasterVolume>();
             DependencyService.Register<IEchoRecorder, EchoRecorder>();
             DependencyService.Register<IAudioPlayer, AudioPlayer>();
             DependencyService.Register<IIntervalAudioPlayer, IntervalAudioPlayer>();
             DependencyService.Register<IDesktopUpdaterWrapper, SimulatedDesktopUpdater>();
-            DependencyService.Register<Presentation.Desktop.Services.InstallInternal.IInstallExternal, InstallExternal>();
-            DependencyService.Register<Presentation.Desktop.Services.CSDevice.IInternetAvailability, InternetAvailability>();
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
             // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
             DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();
