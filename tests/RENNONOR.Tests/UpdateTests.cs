@@ -14,7 +14,6 @@ using RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs;
 using RENNONOR.Core.Products.Workflows.AppVersion.Update;
 using RENNONOR.Core.Products.Workflows.EventArgs;
 using RENNONOR.Core.Services.InstallExternal;
-using RENNONOR.Core.Utilities;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Localization;
@@ -53,7 +52,12 @@ namespace RENNONOR.Tests
 
             Assert.Equal(Localized.FirmwareUpdate, await dialog.Shown.Task.WaitAsync(ProductFixture.Timeout));
             Assert.Equal("-Clearer microphone", dialog.TextAreaTxt.First().ReleaseTextRow);
-            Assert.Throws<FirmwareUpdateException>(() => home.FWCheckUpdates(halo.Product));
+            // And at once when the home screen shows (priority high: it can be put off).
+            var shown = new Dialogs();
+            home.CustomAlertDialog = shown;
+            home.FWCheckUpdatesPrompt();
+            Assert.Equal(Localized.FirmwareUpdate, await shown.Shown.Task.WaitAsync(ProductFixture.Timeout));
+            Assert.Equal(Localized.Later, shown.SecondaryTxt);
         }
 
         [Fact]
@@ -218,6 +222,7 @@ namespace RENNONOR.Tests
             {
                 HeaderTxt = headerTxt;
                 BodyTxt = bodyTxt;
+                SecondaryTxt = secondaryTxt;
                 TextAreaTxt = textAreaTxt;
             }
 

@@ -41,6 +41,7 @@ namespace RENNONOR.Presentation.Desktop.View.Halo {
             _homeVM.EqualizerHaloVM.InitEqualizerAlertDialogIsVisibleAction(new Action<bool>(EqualizerTab.SetIsEqualizerAlertDialogVisible));
 
             _homeVM.OnAppearing();
+            _homeVM.FWCheckUpdatesPrompt();
         }
 
         protected override void OnDisappearing() {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using RENNONOR.Core;
 using RENNONOR.Core.Products.Halo;
+using RENNONOR.Core.Utilities;
 using RENNONOR.Presentation.Desktop.Localization;
 using RENNONOR.Presentation.Desktop.ViewModel.Dialogs;
 namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo
@@ -75,6 +76,25 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo
             {
                 Logger.D($"Unable to perform update with LatestFWVersion: {Product.LatestFirmwareVersion} " +
                          $" and CurrentFWVersion {Product.FirmwareVersion}", "C:\\action-runners\\RENNONOR-WPF\\_work\\rennonor\\rennonor\\rennonor\\RENNONOR.Presentation.Desktop\\ViewModel\\HomeViewModel\\Halo\\HomeDialogsHaloViewModel.cs", "FWUpdateAlertDialogCommand", 45);
+            }
+        }
+
+        /// <summary>
+        /// The firmware prompt when the home screen shows: a newer firmware of high priority, or a
+        /// headset in bootloader mode (FWCheckUpdates), is offered at once with its release notes; a
+        /// very high priority one cannot be put off.
+        /// </summary>
+        public void FWCheckUpdatesPrompt()
+        {
+            try
+            {
+                FWCheckUpdates(Product);
+            }
+            catch (FirmwareUpdateException e)
+            {
+                Logger.I(e.Message);
+                ShowAlertDialog(e.Title, e.Body, Localized.UpdateNow, e.IsHighPriority ? "" : Localized.Later,
+                    e.ReleaseNotes?.ReleaseNoteRows, args => { OkFirmwareUpdateAction(); }, args => { CancelFWUpdateAction(); });
             }
         }
 
