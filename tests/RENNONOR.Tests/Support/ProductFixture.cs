@@ -58,6 +58,13 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
             RENNONORLocator.Instance.Register<Presentation.Desktop.Services.Dialog.ICustomPairingGuideDialog, Presentation.Desktop.Services.Dialog.CustomPairingGuideDialogManager>();
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.Services.Dialog.ICustomAlertDialog, Presentation.Desktop.Services.Dialog.CustomAlertDialogManager>();
+            // UpdateTests: the desktop update screens' internet check and installer, as DesktopInitializer has them.
+            RENNONORLocator.Instance.Register<Core.Services.InstallExternal.IInstallerExternal, Presentation.Desktop.Services.InstallInternal.InstallExternalManager>();
+            // The app has one product manager, which found the loaded product; here it is the last Load's (the
+            // Halo update finds the other unit among its products). The app's own registration comes later, so
+            // the locator hands this one out in its place.
+            var builder = (Autofac.ContainerBuilder)typeof(RENNONORLocator).GetField("_containerBuilder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(RENNONORLocator.Instance);
+            Autofac.RegistrationExtensions.RegisterDecorator<IProductManager>(builder, (context, parameters, app) => new CurrentProductManager());
             FormsHost.MainThread.Invoke(() =>
             {
                 Application.Current = new Presentation.Mobile.TB.SelriMexApp();
@@ -105,7 +112,7 @@ namespace RENNONOR.Tests.Support
         {
             var product = new T();
             var available = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            var manager = new ProductManager { ProductAvailable = p => available.TrySetResult(true) };
+            var manager = CurrentProductManager.Current = new ProductManager { ProductAvailable = p => available.TrySetResult(true) };
             var loaded = new TaskCompletionSource<Core.Products.Version>(TaskCreationOptions.RunContinuationsAsynchronously);
             product.Loaded = (p, running, latest, priority, notes, retry) => loaded.TrySetResult(running);
             product.LoadFailed = (p, error, retry) => loaded.TrySetException(new Exception($"Load failed: {error}"));
@@ -180,6 +187,19 @@ namespace RENNONOR.Tests.Support
                     device.Unplug();
                 Product.UnregisterWorkflowEventHandlers();
             }
+        }
+
+        sealed class CurrentProductManager : IProductManager
+        {
+            internal static ProductManager Current = new ProductManager();
+            public Action<Product> ProductAvailable { get => Current.ProductAvailable; set => Current.ProductAvailable = value; }
+            public Action<Product> UnsupportedProductAvailable { get => Current.UnsupportedProductAvailable; set => Current.UnsupportedProductAvailable = value; }
+            public Action<Product> ProductUnavailable { get => Current.ProductUnavailable; set => Current.ProductUnavailable = value; }
+            public HashSet<Product> AllProducts => Current.AllProducts;
+            public HashSet<Product> AvailableProducts => Current.AvailableProducts;
+            public bool UnloadAvailableProducts() => Current.UnloadAvailableProducts();
+            public void StartDiscovery() => Current.StartDiscovery();
+            public void StopDiscovery() => Current.StopDiscovery();
         }
 
         sealed class TestRegistry : IProductRegistry

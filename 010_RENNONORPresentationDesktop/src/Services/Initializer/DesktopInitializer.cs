@@ -19,6 +19,7 @@ using RENNONOR.Presentation.Desktop.View.Landing;
 using RENNONOR.Presentation.Desktop.View.SoftwareUpdate;
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
@@ -54,6 +55,8 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             CSNavigationService.RegisterViewMapping(typeof(FirmwareUpdateHaloXViewModel), typeof(FirmwareUpdateScreen));
             CSNavigationService.RegisterViewMapping(typeof(FirmwareUpdateHaloPViewModel), typeof(FirmwareUpdateScreen));
             CSNavigationService.RegisterViewMapping(typeof(SoftwareUpdateViewModel), typeof(SoftwareUpdateScreen));
+            // Dagger and Longbow share the Atlas home screen.
+            CSNavigationService.RegisterViewMapping(typeof(HomeAtlasViewModel), typeof(View.Atlas.HomeScreen));
         }
 
         public void RegisterServices()
@@ -91,6 +94,7 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             Locator.RegisterWithoutSingleInstance<FirmwareUpdateHaloXViewModel>();
             Locator.RegisterWithoutSingleInstance<FirmwareUpdateHaloPViewModel>();
             Locator.RegisterWithoutSingleInstance<SoftwareUpdateViewModel>();
+            Locator.RegisterWithLifeTimeScope<HomeAtlasViewModel>();
         }
     }
 }
