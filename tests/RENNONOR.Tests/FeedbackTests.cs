@@ -11,6 +11,7 @@ using RENNONOR.Core.Products.Air;
 using RENNONOR.Core.Products.S700v2;
 using RENNONOR.Core.Services.Resign;
 using RENNONOR.Core.Storage;
+using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Mobile.Services.Rate;
@@ -35,7 +36,7 @@ using static RENNONOR.Tests.DiagnosticsTests;
 namespace RENNONOR.Tests
 {
     /// <summary>
-    /// Feedback, the rate-app prompt and the pairing guides, as the TB app joins them.
+    /// The about page's feedback and links, the rate-app prompt and the pairing guides, as the TB app joins them.
     /// </summary>
     [Collection(ProductCollection.Name)]
     public class FeedbackTests
@@ -100,6 +101,21 @@ namespace RENNONOR.Tests
             await Shown<Presentation.Mobile.TB.View.S700v2.HomeScreen>();
             Assert.NotNull(Stored.GetDateTimeUserSentImproveFeedback());
             Preferences.Remove("DATE_USER_HAS_SENT_IMPROVE_FEEDBACK");
+        }
+
+        // The about page's privacy policy and social links open the app's addresses.
+        [Fact]
+        public async Task AboutPageLinksOpenTheAppsAddresses()
+        {
+            using var s700 = await _fixture.Load<S700v2PProduct>("s700v2-p");
+            var about = await Home<Presentation.Mobile.TB.View.S700v2.HomeScreen, Presentation.Mobile.TB.ViewModel.HomeViewModel.HomeMobileViewModel>(s700.Product);
+            var opened = FormsHost.OpenedUris.Count;
+
+            OnMain(() => about.PrivacyPolicyClickedCommand.Execute(null));
+            OnMain(() => about.TwitterClickedCommand.Execute(null));
+
+            var constants = DependencyService.Get<IConstants>();
+            Assert.Equal(new[] { constants.PrivacyPolicyLink, constants.TwitterLink }, FormsHost.OpenedUris.Skip(opened).Select(uri => uri.OriginalString));
         }
 
         // AirPearl's custom EQ: the save that reaches the run mode's count asks whether the user enjoys
