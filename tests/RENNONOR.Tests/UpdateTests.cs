@@ -160,10 +160,12 @@ namespace RENNONOR.Tests
         }
 
         // The TB app (its own process, as in StartTests) with the server: a newer firmware pops up a prompt on
-        // the Viper home, whose Learn more (the host presses a popup's last button) opens the app link; a
+        // the Viper home (and the S700v2 P's, whose PID comes from its running firmware), whose Learn more (the
+        // host presses a popup's last button) opens the app link; a
         // plugged-in Elite 800 (unsupported) pops up the offer of its own app, whose OK opens the store.
         [Theory]
         [InlineData("viper-x", "[essentials] open https://www.example.com/app")]
+        [InlineData("s700v2-p", "[essentials] open https://www.example.com/app")]
         [InlineData("elite800-rx", "[platform] open https://play.google.com/store/apps/details?id=com.example.e800app")]
         public void MobilePromptOpensWhereTheUpdateIs(string device, string opened)
         {

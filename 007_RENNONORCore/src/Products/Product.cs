@@ -36,7 +36,7 @@ namespace RENNONOR.Core.Products
         public bool IsConnecting = false;
         public Action<Product, CONNECTION_STATE> ProductConnectionStateChanged { get; set; }
         public Action<Error> EndpointError { get; set; }
-        public Version FirmwareVersion { get; protected set; }
+        public Version FirmwareVersion { get; protected internal set; }
         public Version LatestFirmwareVersion { get; set; }
         public FW_RELEASE_PRIORITY LatestFirmwarePriority { get; set; }
         public ReleaseNotes LatestFirmwareReleaseNotes { get; set; }

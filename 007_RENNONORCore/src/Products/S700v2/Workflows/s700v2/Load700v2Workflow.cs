@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using RENNONOR.Core.Products.S700v2.IOMessages.DIAG;
 using RENNONOR.Core.Products.S700v2.Workflows.Tasks;
 using RENNONOR.Core.Products.Workflows;
@@ -24,6 +25,15 @@ namespace RENNONOR.Core.Products.S700v2.Workflows.s700v2
 
         public Load700v2Workflow(LoadProductWorkflowInput input) : base(input)
         {
+        }
+
+        public override void OnTaskFinished(WorkflowTask task, Dictionary<string, object> output)
+        {
+            // The P takes its PID from its running firmware (S700v2PProduct.ProductIdentifier): it is
+            // stored before the latest-version and release-notes lookups ask for that PID.
+            if (task == GetRunningFWVersionTask && ((LoadProductWorkflowInput)Input).Product is S700v2PProduct product && task.Output.TryGetValue("runningFWVersion", out var version))
+                product.FirmwareVersion = (Version)version;
+            base.OnTaskFinished(task, output);
         }
 
         protected override void ConfigureTasks()
