@@ -32,6 +32,9 @@ namespace RENNONOR.Tests
 
         static T Screen<T>() where T : class => RENNONORLocator.Instance.Resolve<T>();
 
+        // The backend stand-in: firmware 1.3.0 (AirPearl, SYN Buds) and 1.1.0 (AirChatty), recommended.
+        static IDisposable StartServer() => FirmwareServer.FirmwareServer.Start(Core.Network.Constants.BASE_API_ENDPOINT_URI.Port);
+
         [Fact]
         public async Task HomeShowsTheBatteryEachEarbudReports()
         {
@@ -137,11 +140,28 @@ namespace RENNONOR.Tests
         }
 
         [Fact]
+        public async Task NewerFirmwareIsPromptedAndTheDialogOpensTheUpdateScreen()
+        {
+            using var server = StartServer();
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+
+            FormsHost.MainThread.Invoke(home.FWCheckUpdatesPrompt);
+            FormsHost.MainThread.Invoke(() =>
+            {
+                var dialog = (Presentation.Mobile.ViewModel.Dialogs.AlertSwitchDialogViewModel)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last().BindingContext;
+                Assert.Equal(Presentation.Mobile.Localization.Localized.FirmwareUpdateAvailableTitle, dialog.TitleLabel);
+                dialog.OkButtonClickedCommand.Execute(null);
+            });
+
+            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext is AirPearlUpdate update && update.Product == air.Product);
+        }
+
+        [Fact]
         public async Task FirmwareUpdateWritesBothEarbudsAndShowsItComplete()
         {
-            var left = Encoding.ASCII.GetBytes(new string('L', 9000));
-            var right = Encoding.ASCII.GetBytes(new string('R', 9500));
-            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_PEARL_TB, ("SA_L_1.3.0.img", left), ("SA_R_1.3.0.img", right));
+            using var server = StartServer();
             var earbuds = SimulatedAirDevice.AirPearl();
             using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
             var update = Screen<AirPearlUpdate>();
@@ -152,8 +172,8 @@ namespace RENNONOR.Tests
 
             await Until(() => update.IsVisibleFirmwareComplete, 60);
             Assert.False(air.Product.IsUpdating);
-            Assert.Equal(left, earbuds.FirmwareImage);
-            Assert.Equal(right, earbuds.Partner.FirmwareImage);
+            Assert.Equal("AirPearl left earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.FirmwareImage));
+            Assert.Equal("AirPearl right earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.Partner.FirmwareImage));
         }
 
         [Fact]
@@ -245,8 +265,7 @@ namespace RENNONOR.Tests
         [Fact]
         public async Task AirChattyFirmwareUpdateWritesTheUnit()
         {
-            var image = Encoding.ASCII.GetBytes(new string('C', 8000));
-            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_CHATTY, ("ACT-RX_1.1.0.img", image));
+            using var server = StartServer();
             var unit = SimulatedAirDevice.AirChatty();
             using var chatty = await _fixture.Load<AirChattyProduct>(unit);
             var update = Screen<AirChattyUpdate>();
@@ -256,7 +275,7 @@ namespace RENNONOR.Tests
             update.UpdateFWClickedCommand.Execute(null);
 
             await Until(() => update.IsVisibleFirmwareComplete, 60);
-            Assert.Equal(image, unit.FirmwareImage);
+            Assert.Equal("AirChatty firmware 1.1.0\n", Encoding.ASCII.GetString(unit.FirmwareImage));
         }
 
         static async Task Until(Func<bool> condition, int seconds = 20)

@@ -52,6 +52,7 @@ namespace RENNONOR.Presentation.Mobile.View.AirPearl
         {
             if (_homeVM.Pages == null)
             {
+                _homeVM.FWCheckUpdatesPrompt();
                 _homeVM.Pages = new ObservableCollection<CarouselPageMobileViewModel>
                 {
                     new CarouselPageMobileViewModel

@@ -74,6 +74,24 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.HomeViewModel.AirPearl
             IsFirmwareUpdateVisible = CheckFirmwareUpdate();
         }
 
+        /// <summary>
+        /// The firmware prompt, once per view model when the screen first builds its pages (as 001's
+        /// home screens did): a newer recommended or mandatory firmware (FWCheckUpdates) is offered,
+        /// and as the earbuds update in the app, the dialog's button opens the update screen.
+        /// </summary>
+        public void FWCheckUpdatesPrompt()
+        {
+            try
+            {
+                FWCheckUpdates(Product);
+            }
+            catch (Core.Utilities.FirmwareUpdateException e)
+            {
+                Logger.I(e.Message);
+                ShowUpdateFWMessage(e.Title, e.Body, e.IsHighPriority, ok => NavigateToFirmwareUpdateScreen(Product), cancel => { });
+            }
+        }
+
         public void OnDisappearing()
         {
             if (AirPearlProduct != null && AirPearlProduct.SettingsListener == this)
