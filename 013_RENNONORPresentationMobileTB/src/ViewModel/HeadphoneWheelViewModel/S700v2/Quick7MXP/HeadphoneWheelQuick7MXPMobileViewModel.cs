@@ -10,6 +10,13 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.S700
         {
         }
 
+        // The screen selects the function the headset has, as the S700v2 X screen does.
+        public override System.Threading.Tasks.Task Start(Product product)
+        {
+            PresetMode = ((S700v2Product)product).RemappableEncoderFunction;
+            return base.Start(product);
+        }
+
         protected override void OnPresetModeChanged(DUAL_MODE mode, Option<S700V2_REMAPPABLE_ENCODER_FUNCTION> newOption)
         {
             S700v2Product.RemappableEncoderFunction = newOption.Type;

@@ -16,6 +16,13 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7M
         /// <summary>
         /// There is a single stored function here, so the mode argument is ignored.
         /// </summary>
+        // The screen selects the function the headset has, as the S700v2 X screen does.
+        public override System.Threading.Tasks.Task Start(Product product)
+        {
+            PresetMode = ((S700v2Product)product).RemappableButtonFunction;
+            return base.Start(product);
+        }
+
         protected override void OnPresetModeChanged(DUAL_MODE mode, Option<S700V2_REMAPPABLE_BUTTON_FUNCTION> newOption)
         {
             S700v2Product.RemappableButtonFunction = newOption.Type;

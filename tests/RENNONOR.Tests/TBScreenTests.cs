@@ -1,0 +1,279 @@
+// Issue 9: the TB app's screens over simulated headsets, as the app joins them: the landing page
+// resigns to the product's home (TB ViewModelResignedManager), a tap on a home dot page navigates
+// (MobileTBInitializer's mappings and registrations) and the screen's command reaches the headset.
+#if MOBILE_READY
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.S700v1;
+using RENNONOR.Core.Products.S700v1.Workflows;
+using RENNONOR.Core.Products.S700v2;
+using RENNONOR.Core.Products.S700v2.Quick7MPP;
+using RENNONOR.Core.Products.S700v2.Quick7MXP;
+using RENNONOR.Core.Products.S700v2.Workflows;
+using RENNONOR.Core.Products.S700v2.Workflows.Quick7MPP;
+using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+using RENNONOR.Host.Platform;
+using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Mobile.TB;
+using RENNONOR.Presentation.Mobile.TB.Services.Resign;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.S700v2;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.S700v1;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.S700v2;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v1;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v2;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v2.Quick7MPP;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7MPP;
+using RENNONOR.Presentation.Mobile.ViewModel;
+using RENNONOR.Tests.Support;
+using Xamarin.Forms;
+using Xunit;
+
+namespace RENNONOR.Tests
+{
+    [Collection(ProductCollection.Name)]
+    public class TBScreenTests
+    {
+        readonly ProductFixture _fixture;
+
+        public TBScreenTests(ProductFixture fixture)
+        {
+            _fixture = fixture;
+            _ = App.Value;
+        }
+
+        // The TB app's resources (its styles, colours, converters) over a navigation page of its own: the
+        // app is not started, as the fixture has built the locator and the landing page would discover.
+        static readonly Lazy<Application> App = new Lazy<Application>(() =>
+        {
+            Application app = null;
+            FormsHost.MainThread.Invoke(() =>
+            {
+                var resources = new SelriMexApp().Resources;
+                app = Application.Current = new Application { Resources = resources, MainPage = new NavigationPage(new ContentPage()) };
+            });
+            FormsHost.LoadApplication(app);
+            return app;
+        });
+
+        // The view model of the page on top, after the main thread has run what was queued.
+        static object Top()
+        {
+            FormsHost.WaitForIdle();
+            object vm = null;
+            FormsHost.MainThread.Invoke(() => vm = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext);
+            return vm;
+        }
+
+        // What the landing page does once the product is loaded: the app's resign service shows its home.
+        static T Home<T>(Product product)
+        {
+            new ViewModelResignedManager().OnViewModelResigned(product, null, null);
+            return Assert.IsType<T>(Top());
+        }
+
+        // A tap: the command runs on the main thread; returns the view model then on top.
+        static object Tap(ICommand command, object parameter = null)
+        {
+            FormsHost.MainThread.Invoke(() => command.Execute(parameter));
+            return Top();
+        }
+
+        // The change starts count apply workflows of that type, and each of them finishes.
+        async Task Reaches<TWorkflow>(Action change, int count = 1) where TWorkflow : Core.Products.Workflows.Workflow
+        {
+            var outcomes = _fixture.Outcomes<TWorkflow>(count);
+            change();
+            Assert.All(await outcomes, Assert.Null);
+        }
+
+        // S700v1 (items 32-36)
+
+        [Fact]
+        public async Task S700v1GamePresetPickReachesTheHeadsetAndShowsOnHome()
+        {
+            using var s = await _fixture.Load<S700v1XProduct>("s700v1-x");
+            var home = Home<HomeS700v1XMobileViewModel>(s.Product);
+            var presets = Assert.IsType<GamePresetS700v1MobileViewModel>(Tap(home.GamePresetClickedCommand));
+
+            await Reaches<ApplyS700v1SettingWorkflow>(() => Tap(presets.PresetClickedCommand, presets.PresetModeList.Single(o => o.Type == AUDIO_PRESET_MODE.VOCAL_BOOST)));
+            Assert.Equal(AUDIO_PRESET_MODE.VOCAL_BOOST, s.Device<SimulatedS700v1>().State.GamePresetMode);
+            Assert.Same(home, Tap(presets.BackClickedCommand));
+            Assert.Equal(Presentation.Mobile.ViewModel.Utilities.Utilities.LocalizedName(AUDIO_PRESET_MODE.VOCAL_BOOST), home.GamePresetName);
+        }
+
+        [Fact]
+        public async Task S700v1PSurroundPresetPickReachesTheHeadset()
+        {
+            using var s = await _fixture.Load<S700v1PProduct>("s700v1-p");
+            var home = Home<HomeS700v1PMobileViewModel>(s.Product);
+            var surround = Assert.IsType<SurroundPresetS700v1MobileViewModel>(Tap(home.SurroundPresetClickedCommand));
+
+            await Reaches<ApplyS700v1SettingWorkflow>(() => Tap(surround.PresetClickedCommand, surround.PresetModeList.Single(o => o.Type == SURROUND_PRESET_MODE.MUSIC)));
+            Assert.Equal(SURROUND_PRESET_MODE.MUSIC, s.Device<SimulatedS700v1>().State.SurroundPresetMode);
+        }
+
+        // The switches and sliders of the dot pages (bound two-way to the home view model).
+        [Theory]
+        [InlineData(nameof(HomeS700v1ViewModel.IsChatBoostEnabled), true)]
+        [InlineData(nameof(HomeS700v1ViewModel.IsSHHEnabled), true)]
+        [InlineData(nameof(HomeS700v1ViewModel.IsMicNoiseGateEnabled), true)]
+        [InlineData(nameof(HomeS700v1ViewModel.MicMonitorLevel), 0.3f)]
+        [InlineData(nameof(HomeS700v1ViewModel.TonesLevel), 0.2f)]
+        [InlineData(nameof(HomeS700v1ViewModel.VoicePromptsLevel), 1f)]
+        public async Task S700v1DotPageSettingReachesTheHeadset(string property, object value)
+        {
+            using var s = await _fixture.Load<S700v1PProduct>("s700v1-p");
+            var home = Home<HomeS700v1PMobileViewModel>(s.Product);
+            await Reaches<ApplyS700v1SettingWorkflow>(() => Set(home, property, value));
+            var state = s.Device<SimulatedS700v1>().State;
+            object expected = property switch
+            {
+                nameof(home.IsChatBoostEnabled) => state.ChatBoostEnabled,
+                nameof(home.IsSHHEnabled) => state.SHHEnabled,
+                nameof(home.IsMicNoiseGateEnabled) => state.MicNoiseGateEnabled,
+                nameof(home.MicMonitorLevel) => state.MicMonitorLevel == 3,
+                nameof(home.TonesLevel) => state.TonesLevel == 2,
+                _ => state.VoicePromptsLevel == 7,
+            };
+            Assert.Equal(true, expected);
+        }
+
+        // S700v2 and Quick7 (items 37-42)
+
+        [Fact]
+        public async Task S700v2GamePresetPickReachesTheHeadset()
+        {
+            using var s = await _fixture.Load<S700v2PProduct>("s700v2-p");
+            var home = Home<HomeS700v2PMobileViewModel>(s.Product);
+            var presets = Assert.IsType<GamePresetS700v2MobileViewModel>(Tap(home.GamePresetClickedCommand));
+
+            var fps = presets.PresetModeList.Single(o => o.Type == GAME_PRESET_MODE.FPS);
+            await Reaches<Apply700v2SettingWorkflow>(() => Tap(presets.PresetClickedCommand, fps));
+            Assert.Equal(GAME_PRESET_MODE.FPS, s.Device<SimulatedS700v2>().State.GamePresetMode);
+        }
+
+        // Editing the custom preset: the sliders preview it, Save stores it on the headset.
+        [Fact]
+        public async Task S700v2CustomPresetEditedAndSavedIsStoredOnTheHeadset()
+        {
+            using var s = await _fixture.Load<S700v2XProduct>("s700v2-x");
+            var home = Home<HomeS700v2XMobileViewModel>(s.Product);
+            var presets = Assert.IsType<GamePresetS700v2MobileViewModel>(Tap(home.GamePresetClickedCommand));
+            var custom = Assert.IsType<CustomGamePresetS700v2MobileViewModel>(Tap(presets.PresetEditedCommand, presets.PresetModeList.Last()));
+
+            await Reaches<Apply700v2SettingWorkflow>(() => Set(custom, nameof(custom.GameBassBoostValue), 0.75f));
+            Assert.Equal(3, s.Device<SimulatedS700v2>().State.PreviewCustomEQ.Low);
+            // Saved a moment later (within a second of the preview the product would queue the store,
+            // and the play replaces a queued setting of its type): stored, then played.
+            await Task.Delay(1100);
+            await Reaches<Apply700v2SettingWorkflow>(() => Tap(custom.SaveClickedCommand), 2);
+            Assert.Equal(3, s.Device<SimulatedS700v2>().State.StoredCustomEQ.Low);
+            Assert.Equal(GAME_PRESET_MODE.CUSTOM, s.Device<SimulatedS700v2>().State.GamePresetMode);
+            Assert.Same(presets, Top());
+        }
+
+        [Theory]
+        [InlineData("s700v2-x")]
+        [InlineData("s700v2-p")]
+        [InlineData("quick7-mxp")]
+        public async Task ButtonFunctionPickReachesTheHeadset(string device)
+        {
+            using var s = await LoadS700v2(device);
+            var home = (HomeS700v2ViewModel)Top();
+            dynamic mode = Tap(home.ModeClickedCommand);
+
+            var pick = ((System.Collections.Generic.IEnumerable<Option<S700V2_REMAPPABLE_BUTTON_FUNCTION>>)mode.PresetModeList).Last();
+            await Reaches<Apply700v2SettingWorkflow>(() => Tap(mode.PresetClickedCommand, pick));
+            Assert.Equal((byte)pick.Type, s.Device<SimulatedS700v2>().State.ButtonFunctions[0]);
+        }
+
+        // The headset's wheel has a function the screen lists (see the report: the S700v2 headset
+        // reports MIC_MONITOR_LEVEL, which the P lists not, and picking then fails).
+        [Theory]
+        [InlineData("s700v2-x", S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_LEVEL)]
+        [InlineData("s700v2-p", S700V2_REMAPPABLE_ENCODER_FUNCTION.MASTER_VOLUME)]
+        [InlineData("quick7-mxp", S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_LEVEL)]
+        public async Task WheelFunctionPickReachesTheHeadset(string device, S700V2_REMAPPABLE_ENCODER_FUNCTION current)
+        {
+            using var s = await LoadS700v2(device, (byte)current);
+            var home = (HomeS700v2ViewModel)Top();
+            dynamic wheel = Tap(home.WheelClickedCommand);
+
+            var pick = ((System.Collections.Generic.IEnumerable<Option<S700V2_REMAPPABLE_ENCODER_FUNCTION>>)wheel.PresetModeList).Last();
+            await Reaches<Apply700v2SettingWorkflow>(() => Tap(wheel.PresetClickedCommand, pick));
+            Assert.Equal((byte)pick.Type, s.Device<SimulatedS700v2>().State.EncoderFunctions[0]);
+        }
+
+        // The MPP keeps a button and a wheel function per transmitter mode: the console tab writes the console slot.
+        [Fact]
+        public async Task Quick7MPPConsoleTabPicksReachTheConsoleSlots()
+        {
+            using var s = await _fixture.Load<QuikMPPRXProduct>("quick7-mpp");
+            var home = Home<HomeQuick7MPPViewModel>(s.Product);
+            var mode = Assert.IsType<ModeQuick7MPPMobileViewModel>(Tap(home.ModeClickedCommand));
+            Tap(mode.ConsoleClickedCommand);
+
+            var pick = mode.PresetModeList.Single(o => o.Type == S700V2_REMAPPABLE_BUTTON_FUNCTION.DPAD_TO_AD);
+            await Reaches<ApplyMPPSettingWorkflow>(() => Tap(mode.PresetClickedCommand, pick));
+            Assert.Equal((byte)MPP_REMAPPABLE_BUTTON_FUNCTION.DPAD_TO_AD, s.Device<SimulatedS700v2>().State.ButtonFunctions[2]);
+        }
+
+        [Theory]
+        [InlineData(nameof(HomeS700v2ViewModel.IsChatBoostEnabled), true)]
+        [InlineData(nameof(HomeS700v2ViewModel.IsSHHEnabled), true)]
+        [InlineData(nameof(HomeS700v2ViewModel.SHHLevel), 0.8f)]
+        [InlineData(nameof(HomeS700v2ViewModel.IsMicMonitorEnabled), false)]
+        [InlineData(nameof(HomeS700v2ViewModel.MicMonitorLevel), 0.25f)]
+        [InlineData(nameof(HomeS700v2ViewModel.IsMicNoiseGateEnabled), true)]
+        [InlineData(nameof(HomeS700v2ViewModel.TonesLevel), 1f)]
+        [InlineData(nameof(HomeS700v2ViewModel.VoicePromptsLevel), 1f)]
+        public async Task S700v2DotPageSettingReachesTheHeadset(string property, object value)
+        {
+            using var s = await _fixture.Load<S700v2XProduct>("s700v2-x");
+            var home = Home<HomeS700v2XMobileViewModel>(s.Product);
+            await Reaches<Apply700v2SettingWorkflow>(() => Set(home, property, value));
+            var state = s.Device<SimulatedS700v2>().State;
+            object expected = property switch
+            {
+                nameof(home.IsChatBoostEnabled) => state.ChatBoostEnabled,
+                nameof(home.IsSHHEnabled) => state.SHHEnabled,
+                nameof(home.SHHLevel) => state.SHHLevel == 80,
+                nameof(home.IsMicMonitorEnabled) => !state.MicMonitorEnabled,
+                nameof(home.MicMonitorLevel) => state.MicMonitorLevel == 4,
+                nameof(home.IsMicNoiseGateEnabled) => state.MicNoiseGateEnabled,
+                nameof(home.TonesLevel) => state.TonesLevel == 0,
+                _ => state.VoicePromptsLevel == 0,
+            };
+            Assert.Equal(true, expected);
+        }
+
+        Task<ProductFixture.Loaded<S700v2Product>> LoadS700v2(string name, byte wheel = 0)
+        {
+            var device = (SimulatedS700v2)SimulatedDevices.Create(name);
+            device.State.EncoderFunctions[0] = wheel;
+            return name switch
+            {
+                "s700v2-x" => Shown<S700v2XProduct, S700v2Product>(device),
+                "s700v2-p" => Shown<S700v2PProduct, S700v2Product>(device),
+                _ => Shown<Quik7MXPRXBlackProduct, S700v2Product>(device),
+            };
+        }
+
+        // Loads the product and shows its home (the resign service picks it).
+        async Task<ProductFixture.Loaded<TBase>> Shown<T, TBase>(SimulatedDevice device) where T : TBase, new() where TBase : Product
+        {
+            var s = await _fixture.Load<T>(device);
+            new ViewModelResignedManager().OnViewModelResigned(s.Product, null, null);
+            Top();
+            return new ProductFixture.Loaded<TBase>(s.Product, s.Devices, s.FirmwareVersion);
+        }
+
+        // A switch or slider moved on a dot page: the bound property set on the main thread.
+        static void Set(object viewModel, string property, object value) =>
+            FormsHost.MainThread.Invoke(() => viewModel.GetType().GetProperty(property).SetValue(viewModel, value));
+    }
+}
+#endif
