@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using RENNONOR.Core.Products;
+using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products.S700v1;
 using RENNONOR.Core.Products.S700v1.Workflows;
 using RENNONOR.Core.Products.S700v2;
@@ -14,7 +15,10 @@ using RENNONOR.Core.Products.S700v2.Quick7MPP;
 using RENNONOR.Core.Products.S700v2.Quick7MXP;
 using RENNONOR.Core.Products.S700v2.Workflows;
 using RENNONOR.Core.Products.S700v2.Workflows.Quick7MPP;
+using RENNONOR.Core.Products.Viper;
+using RENNONOR.Core.Storage;
 using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
+using ViperApply = RENNONOR.Core.Products.Viper.Workflows.ApplySettingWorkflow;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Mobile.TB;
@@ -25,6 +29,16 @@ using RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.S700v2;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v1;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v2;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v2.Quick7MPP;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.Dynamic.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.LedColor.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomColorPreset.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.LedModePreset.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.StreamPreset.Viper;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomStreamPreset.Viper;
+using Utilities = RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities.Utilities;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7MPP;
 using RENNONOR.Presentation.Mobile.ViewModel;
 using RENNONOR.Tests.Support;
@@ -246,6 +260,186 @@ namespace RENNONOR.Tests
                 nameof(home.IsMicNoiseGateEnabled) => state.MicNoiseGateEnabled,
                 nameof(home.TonesLevel) => state.TonesLevel == 0,
                 _ => state.VoicePromptsLevel == 0,
+            };
+            Assert.Equal(true, expected);
+        }
+
+        // Viper X/P (items 43-52)
+
+        // A fresh amp, no saved custom EQs or colours, its home shown.
+        async Task<ProductFixture.Loaded<T>> Viper<T>(string device) where T : ViperProduct, new()
+        {
+            var state = RENNONORLocator.Instance.Resolve<IPersistentState>();
+            state.StoreViperGameCustomEQs(new System.Collections.Generic.List<CustomEQ>());
+            state.StoreViperStreamCustomEQs(new System.Collections.Generic.List<CustomEQ>());
+            state.StoreViperLedColors(new System.Collections.Generic.List<LEDColor>());
+            var s = await _fixture.Load<T>(device);
+            new ViewModelResignedManager().OnViewModelResigned(s.Product, null, null);
+            Assert.IsAssignableFrom<HomeViperViewModel>(Top());
+            return s;
+        }
+
+        [Fact]
+        public async Task ViperGamePresetPickReachesTheAmp()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var presets = Assert.IsType<GamePresetViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).GamePresetClickedCommand));
+
+            // The standard presets are listed by name.
+            await Reaches<ViperApply>(() => Tap(presets.PresetClickedCommand, presets.PresetModeList.Single(o => o.Name == Presentation.Mobile.TB.TB_Localization.Localized.Game)));
+            Assert.Equal(AUDIO_PRESET_MODE.GAME, s.Device<SimulatedViper>().State.Game.Mode);
+        }
+
+        // New preset: the sliders preview, the name and Save store it on the amp and list it.
+        [Fact]
+        public async Task ViperCustomGamePresetIsSavedOnTheAmpAndListed()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var presets = Assert.IsType<GamePresetViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).GamePresetClickedCommand));
+            var custom = Assert.IsType<CustomGamePresetViperMobileViewModel>(Tap(presets.NewPresetCommand));
+
+            await Reaches<ViperApply>(() => Set(custom, nameof(custom.BassValue), 0.25f));
+            Set(custom, nameof(custom.EQName), "Night");
+            await Task.Delay(1100);
+            await Reaches<ViperApply>(() => Tap(custom.SaveClickedCommand));
+            var amp = s.Device<SimulatedViper>().State.Game;
+            Assert.Equal(16, amp.CustomEQ.Low);
+            Assert.Same(presets, Top());
+            Assert.True(presets.PresetModeList.Single(o => o.Name == "Night").IsSelected);
+        }
+
+        [Fact]
+        public async Task ViperPSurroundPresetPickReachesTheAmp()
+        {
+            using var s = await Viper<ViperPProduct>("viper-p");
+            var home = Assert.IsType<HomeViperPMobileViewModel>(Top());
+            var surround = Assert.IsType<SurroundPresetViperMobileViewModel>(Tap(home.SurroundPresetClickedCommand));
+
+            await Reaches<ViperApply>(() => Tap(surround.PresetClickedCommand, surround.PresetModeList.Single(o => o.Type == SURROUND_PRESET_MODE.MOVIE)));
+            Assert.Equal(SURROUND_PRESET_MODE.MOVIE, s.Device<SimulatedViper>().State.SurroundPresetMode);
+            Tap(surround.BackClickedCommand);
+            Assert.Equal(Utilities.LocalizedName(SURROUND_PRESET_MODE.MOVIE), home.SurroundModeName);
+        }
+
+        // Dot 2's four dynamic screens each show the game/chat mix, which reaches the amp.
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        public async Task ViperDynamicScreenMixReachesTheAmp(int n)
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var home = (HomeViperViewModel)Top();
+            var command = (ICommand)home.GetType().GetProperty($"Dynamic{n}ClickedCommand").GetValue(home);
+            var dynamic = Assert.IsAssignableFrom<DynamicViperMobileViewModel>(Tap(command));
+
+            await Reaches<ViperApply>(() => Set(dynamic, nameof(dynamic.GameChatMix), 0.3f));
+            Assert.Equal(30, s.Device<SimulatedViper>().State.GameChatMix);
+        }
+
+        [Fact]
+        public async Task ViperLEDColourPickReachesTheAmp()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var colours = Assert.IsType<LedColorViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).LEDColorClickedCommand));
+
+            var pick = colours.PresetModeList.Last(o => !o.IsTitle && !o.IsSelected);
+            await Reaches<ViperApply>(() => Tap(colours.PresetClickedCommand, pick));
+            Assert.Equal((byte)Math.Round(pick.Type.R * 255), s.Device<SimulatedViper>().State.LEDColor.R);
+        }
+
+        // New colour: the picker previews it, the name and Save store it on the amp.
+        [Fact]
+        public async Task ViperCustomLEDColourIsSavedOnTheAmp()
+        {
+            using var s = await Viper<ViperPProduct>("viper-p");
+            var colours = Assert.IsType<LedColorViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).LEDColorClickedCommand));
+            var custom = Assert.IsType<CustomColorPresetViperMobileViewModel>(Tap(colours.NewPresetCommand));
+
+            await Reaches<ViperApply>(() => FormsHost.MainThread.Invoke(() => custom.OnLEDColorChanged(Color.FromRgb(0, 255, 0))));
+            Set(custom, nameof(custom.LEDColorName), "Green");
+            await Task.Delay(1100);
+            await Reaches<ViperApply>(() => Tap(custom.SaveClickedCommand));
+            var amp = s.Device<SimulatedViper>().State.LEDColor;
+            Assert.Equal((0, 255, 0), (amp.R, amp.G, amp.B));
+            Assert.Contains(amp.NameKey, s.Device<SimulatedViper>().State.SavedLEDColors.Keys);
+            Assert.Contains(colours.PresetModeList, o => o.Name == "Green");
+        }
+
+        [Fact]
+        public async Task ViperLEDModePickReachesTheAmp()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var modes = Assert.IsType<LedModePresetViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).LEDModeClickedCommand));
+
+            await Reaches<ViperApply>(() => Tap(modes.PresetClickedCommand, modes.PresetModeList.Single(o => o.Type == LED_MODE.AUDIO_METER)));
+            Assert.Equal(LED_MODE.AUDIO_METERING, s.Device<SimulatedViper>().State.LEDMode);
+        }
+
+        [Fact]
+        public async Task ViperStreamPresetPickReachesTheAmp()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var presets = Assert.IsType<StreamPresetViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).StreamPresetClickedCommand));
+
+            await Reaches<ViperApply>(() => Tap(presets.PresetClickedCommand, presets.PresetModeList.First(o => o.Type == AUDIO_PRESET_MODE.MUSIC && !o.IsTitle)));
+            Assert.Equal(AUDIO_PRESET_MODE.MUSIC, s.Device<SimulatedViper>().State.Stream.Mode);
+        }
+
+        [Fact]
+        public async Task ViperCustomStreamPresetIsSavedOnTheAmp()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var presets = Assert.IsType<StreamPresetViperMobileViewModel>(Tap(((HomeViperViewModel)Top()).StreamPresetClickedCommand));
+            var custom = Assert.IsType<CustomStreamPresetViperMobileViewModel>(Tap(presets.NewPresetCommand));
+
+            await Reaches<ViperApply>(() => Set(custom, nameof(custom.TrebleValue), 1f));
+            Set(custom, nameof(custom.EQName), "Voice");
+            await Task.Delay(1100);
+            await Reaches<ViperApply>(() => Tap(custom.SaveClickedCommand));
+            Assert.Equal(64, s.Device<SimulatedViper>().State.Stream.CustomEQ.High);
+            Assert.Contains(presets.PresetModeList, o => o.Name == "Voice");
+        }
+
+        // Dot 4's configuration switch flips the amp between its PC and console modes.
+        [Fact]
+        public async Task ViperConfigurationSwitchReachesTheAmp()
+        {
+            using var s = await Viper<ViperPProduct>("viper-p");
+            var home = (HomeViperViewModel)Top();
+            var before = s.Device<SimulatedViper>().State.MCUMode;
+
+            await Reaches<Core.Products.Viper.Workflows.ApplyMCUModeWorkflow>(() => Tap(home.MCUModeClickedCommand));
+            var after = s.Device<SimulatedViper>().State.MCUMode;
+            Assert.NotEqual(before, after);
+            Assert.Equal(after == MCU_MODE.VIPERP_PS4, home.IsMCUModeConsole);
+        }
+
+        [Theory]
+        [InlineData(nameof(HomeViperViewModel.IsChatBoostEnabled), true)]
+        [InlineData(nameof(HomeViperViewModel.IsSuperhumanHearingEnabled), true)]
+        [InlineData(nameof(HomeViperViewModel.IsMicNoiseGateEnabled), true)]
+        [InlineData(nameof(HomeViperViewModel.MicMonitorLevel), 0.9f)]
+        [InlineData(nameof(HomeViperViewModel.TonesLevel), 0.2f)]
+        [InlineData(nameof(HomeViperViewModel.VoicePromptsLevel), 1f)]
+        [InlineData(nameof(HomeViperViewModel.StreamOutGameLevel), 0.25f)]
+        [InlineData(nameof(HomeViperViewModel.LEDBrightness), 1f)]
+        public async Task ViperDotPageSettingReachesTheAmp(string property, object value)
+        {
+            using var s = await Viper<ViperPProduct>("viper-p");
+            await Reaches<ViperApply>(() => Set(Top(), property, value));
+            var amp = s.Device<SimulatedViper>().State;
+            object expected = property switch
+            {
+                nameof(HomeViperViewModel.IsChatBoostEnabled) => amp.ChatBoostEnabled,
+                nameof(HomeViperViewModel.IsSuperhumanHearingEnabled) => amp.SHHEnabled,
+                nameof(HomeViperViewModel.IsMicNoiseGateEnabled) => amp.MicNoiseGateEnabled,
+                nameof(HomeViperViewModel.MicMonitorLevel) => amp.MicMonitorLevel == 9,
+                nameof(HomeViperViewModel.TonesLevel) => amp.TonesLevel == 2,
+                nameof(HomeViperViewModel.VoicePromptsLevel) => amp.VoicePromptsLevel == 7,
+                nameof(HomeViperViewModel.StreamOutGameLevel) => amp.StreamOutGameLevel == 4,
+                _ => amp.LEDBrightness == 15,
             };
             Assert.Equal(true, expected);
         }

@@ -634,6 +634,12 @@ namespace RENNONOR.Presentation.Mobile.TB.TB_Localization {
             }
         }
         
+        public static string Pure {
+            get {
+                return ResourceManager.GetString("Pure", resourceCulture);
+            }
+        }
+        
         public static string Movie {
             get {
                 return ResourceManager.GetString("Movie", resourceCulture);

@@ -9,6 +9,11 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities
 {
     public static class Utilities
     {
+        /// <summary>
+        /// The custom LED colour screen's picker stands on the app's background.
+        /// </summary>
+        public static Xamarin.Forms.Color ColorPickerBackground => (Xamarin.Forms.Color)Xamarin.Forms.Application.Current.Resources["Background"];
+
         public static string LocalizedName(this AUDIO_PRESET_TITLE mode)
         {
             switch (mode)
@@ -19,6 +24,26 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities
                     return Localized.CustomEQ;
                 default:
                     return Localized.CustomEQ;
+            }
+        }
+
+        /// <summary>
+        /// The Viper presets by their names; the others as the shared screens name them.
+        /// </summary>
+        public static string LocalizedName(this AUDIO_PRESET_MODE mode)
+        {
+            switch (mode)
+            {
+                case AUDIO_PRESET_MODE.PURE:
+                    return Localized.Pure;
+                case AUDIO_PRESET_MODE.MUSIC:
+                    return Localized.Music;
+                case AUDIO_PRESET_MODE.MOVIE:
+                    return Localized.Movie;
+                case AUDIO_PRESET_MODE.GAME:
+                    return Localized.Game;
+                default:
+                    return Mobile.ViewModel.Utilities.Utilities.LocalizedName(mode);
             }
         }
 

@@ -47,6 +47,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.Vi
 				// Order is treble, mid, bass, the same as in the preview.
 				var gp = new AudioPreset(new CustomEQ(TrebleValue, MidValue, BassValue));
 				gp.CustomEQ.Name = EQName;
+				// A new EQ: the product saves it under a key of its own (a key marks one already saved).
+				gp.CustomEQ.NameKey = 0;
 				ViperProduct.CommitCustomEQGamePresetCreationTransaction(gp);
 				NavigateToPreviousScreen();
 			}

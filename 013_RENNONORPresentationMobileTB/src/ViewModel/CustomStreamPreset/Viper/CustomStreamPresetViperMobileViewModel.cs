@@ -55,6 +55,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomStreamPreset.Viper
                 {
                     CustomEQ = { Name = EQName }
                 };
+                // A new EQ: the product saves it under a key of its own (a key marks one already saved).
+                customEQStreamPreset.CustomEQ.NameKey = 0;
 
                 ViperProduct.CommitCustomEQStreamPresetCreationTransaction(customEQStreamPreset);
                 NavigateToPreviousScreen();

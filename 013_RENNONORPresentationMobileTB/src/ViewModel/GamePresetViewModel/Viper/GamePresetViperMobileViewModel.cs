@@ -294,7 +294,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.Viper
                 CanBeDeleted = preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ,
                 Name = preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ
                     ? preset.CustomEQ.Name
-                    : Mobile.ViewModel.Utilities.Utilities.LocalizedName(preset.Mode),
+                    : Utilities.Utilities.LocalizedName(preset.Mode),
                 Id = preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ ? preset.CustomEQ.NameKey : (byte)0
             };
         }

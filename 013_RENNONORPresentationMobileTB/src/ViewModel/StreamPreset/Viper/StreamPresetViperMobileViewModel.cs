@@ -124,7 +124,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.StreamPreset.Viper
            return new Option<AUDIO_PRESET_MODE> {
                 Type = preset.Mode,
                CanBeDeleted = preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ,
-                Name = (preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ) ? preset.CustomEQ.Name : preset.Mode.LocalizedName(),
+                Name = (preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ) ? preset.CustomEQ.Name : Utilities.Utilities.LocalizedName(preset.Mode),
                Id = (preset.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ) ? preset.CustomEQ.NameKey : (byte)0
             };
        }
