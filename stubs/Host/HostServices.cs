@@ -47,6 +47,7 @@ namespace RENNONOR.Host.Platform
             {
                 DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator>();
                 DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
+                DependencyService.Register<RENNONOR.Presentation.Mobile.Services.ScreenOrientation.IScreenOrientationService, ScreenOrientation>();
             }
             DependencyService.Register<IAppLifeCycle, AppLifeCycle>();
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();

@@ -16,6 +16,11 @@ using RENNONOR.Core.Products.S700v2.Quick7MXP;
 using RENNONOR.Core.Products.S700v2.Workflows;
 using RENNONOR.Core.Products.S700v2.Workflows.Quick7MPP;
 using RENNONOR.Core.Products.Viper;
+using RENNONOR.Core.Products.Halo.HaloP;
+using RENNONOR.Core.Products.Halo.HaloX;
+using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using static RENNONOR.Core.ViewModel.HaloViewModel.Types;
+using HaloApply = RENNONOR.Core.Products.Halo.Workflows.ApplySettingWorkflow;
 using RENNONOR.Core.Storage;
 using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
 using ViperApply = RENNONOR.Core.Products.Viper.Workflows.ApplySettingWorkflow;
@@ -39,6 +44,16 @@ using RENNONOR.Presentation.Mobile.TB.ViewModel.LedModePreset.Viper;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.StreamPreset.Viper;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomStreamPreset.Viper;
 using Utilities = RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities.Utilities;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.SuperHumanHearingPresetViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.AutoShutOffViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo.HaloP;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.Halo;
+using RENNONOR.Presentation.Mobile.View.Dialogs;
+using RENNONOR.Presentation.Mobile.ViewModel.Dialogs;
+using Rg.Plugins.Popup.Services;
+using RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7MPP;
 using RENNONOR.Presentation.Mobile.ViewModel;
 using RENNONOR.Tests.Support;
@@ -86,6 +101,15 @@ namespace RENNONOR.Tests
         {
             new ViewModelResignedManager().OnViewModelResigned(product, null, null);
             return Assert.IsType<T>(Top());
+        }
+
+        // Read on the main thread once it has run what was queued (the screens' lists change there).
+        static T OnMain<T>(Func<T> read)
+        {
+            FormsHost.WaitForIdle();
+            T value = default;
+            FormsHost.MainThread.Invoke(() => value = read());
+            return value;
         }
 
         // A tap: the command runs on the main thread; returns the view model then on top.
@@ -443,6 +467,208 @@ namespace RENNONOR.Tests
             };
             Assert.Equal(true, expected);
         }
+
+        // Halo X/P (items 53-67)
+
+        // The home shown, and its sliders settled (each reports its value 300 ms after it moved).
+        async Task<ProductFixture.Loaded<T>> Halo<T>(SimulatedDevice device) where T : Product, new()
+        {
+            var s = await _fixture.Load<T>(device);
+            new ViewModelResignedManager().OnViewModelResigned(s.Product, null, null);
+            Assert.IsAssignableFrom<HomeHaloMobileViewModel>(Top());
+            await Task.Delay(500);
+            return s;
+        }
+
+        Task<ProductFixture.Loaded<T>> Halo<T>(string device) where T : Product, new() => Halo<T>(SimulatedDevices.Create(device));
+
+        [Fact]
+        public async Task HaloSHHPresetPickReachesTheHeadset()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            var shh = Assert.IsType<SHHHaloMobileViewModel>(Tap(home.SHHPresetClickedCommand));
+
+            await Reaches<HaloApply>(() => Tap(shh.PresetClickedCommand, shh.PresetModeList.Single(o => o.Type == SHH_PRESET.ESCAPE && !o.IsTitle && !o.IsSubtitle)));
+            Assert.Equal(SHH_PRESET.ESCAPE, s.Device<SimulatedHalo>().State.SHHPreset);
+            Tap(shh.BackClickedCommand);
+            Assert.Equal(Core.ViewModel.Utilities.Utilities.LocalizedName(SHH_PRESET.ESCAPE), home.SHHPresetTitle);
+        }
+
+        [Fact]
+        public async Task HaloAutoShutOffPickReachesTheHeadset()
+        {
+            using var s = await Halo<HaloPRXProduct>("halop-rx");
+            var off = Assert.IsType<AutoShutOffHaloMobileViewModel>(Tap(((HomeHaloMobileViewModel)Top()).AutoShutOffClickedCommand));
+
+            var pick = off.PresetModeList.Last(o => !o.IsTitle && !o.IsSelected);
+            await Reaches<HaloApply>(() => Tap(off.PresetClickedCommand, pick));
+            Assert.Equal((byte)pick.Type, s.Device<SimulatedHalo>().State.AutoShutoffTime);
+        }
+
+        // The wheel and the button have a function per transmitter mode; the console tab writes the
+        // console one. (The headset's functions are ones the screens list: see the report.)
+        [Fact]
+        public async Task HaloWheelConsoleTabPickReachesTheHeadset()
+        {
+            var rx = SimulatedHalo.HaloXRX();
+            rx.State.RemappedConsoleModeEncoderFunction = REMAPPABLE_ENCODER_FUNCTION.VOLUME;
+            using var s = await Halo<HaloXRXProduct>(rx);
+            var wheel = Assert.IsType<HeadphoneWheelHaloXMobileViewModel>(Tap(((HomeHaloMobileViewModel)Top()).WheelClickedCommand));
+            Tap(wheel.ConsoleClickedCommand);
+
+            var pick = wheel.PresetModeList.Last(o => !o.IsSelected);
+            await Reaches<HaloApply>(() => Tap(wheel.PresetClickedCommand, pick));
+            Assert.Equal(pick.Type, s.Device<SimulatedHalo>().State.RemappedConsoleModeEncoderFunction);
+        }
+
+        [Fact]
+        public async Task HaloButtonPCTabPickReachesTheHeadset()
+        {
+            var rx = SimulatedHalo.HaloPRX();
+            rx.State.RemappedPCModeButtonFunction = REMAPPABLE_BUTTON_FUNCTION.OFF;
+            using var s = await Halo<HaloPRXProduct>(rx);
+            var mode = Assert.IsType<ModeHaloPMobileViewModel>(Tap(((HomeHaloMobileViewModel)Top()).ModeClickedCommand));
+            Tap(mode.PCClickedCommand);
+
+            var pick = mode.PresetModeList.Last(o => !o.IsSelected);
+            await Reaches<HaloApply>(() => Tap(mode.PresetClickedCommand, pick));
+            Assert.Equal(pick.Type, s.Device<SimulatedHalo>().State.RemappedPCModeButtonFunction);
+        }
+
+        // Dot 1's basic game EQ: a built-in preset, then the custom one's bass slider.
+        [Fact]
+        public async Task HaloBasicGameEQReachesTheHeadset()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            var game = s.Device<SimulatedHalo>().State.Game;
+            Tap(home.BasicGameClickedCommand);
+
+            await Reaches<HaloApply>(() => Tap(home.GamePresetClickedCommand, OnMain(() => home.PresetModeList.Single(o => o.Type == GAME_OPTION_PRESET.BASS_BOOST))));
+            Assert.Equal((byte)GAME_BASIC_EQ.BASS_BOOST, game.BasicPreset);
+            await Reaches<HaloApply>(() => Tap(home.GamePresetClickedCommand, OnMain(() => home.PresetModeList.Single(o => o.Type == GAME_OPTION_PRESET.CUSTOM))));
+            Assert.True(home.IsGameSlidersEnable);
+            await Reaches<HaloApply>(() => Tap(home.OnBassBoostSliderChanged, 0.6f));
+            Assert.Equal(60, game.BassBoostLevel);
+        }
+
+        // Dot 1's advanced game EQ: add opens the rotate popup, then the landscape editor; a band
+        // moved and saved under a name lands in a slot of the headset and is listed.
+        [Fact]
+        public async Task HaloNewAdvancedGamePresetIsSavedOnTheHeadset()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            var game = s.Device<SimulatedHalo>().State.Game;
+            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
+            Assert.Equal(EQ_MODE.NBAND, game.EQMode);
+
+            Tap(home.AddGamePresetClickedCommand);
+            var editor = await Shows<CustomGamePresetHaloMobileViewModel>();
+            await Reaches<HaloApply>(() => FormsHost.MainThread.Invoke(() =>
+            {
+                editor.S1kHzBand = 60f;
+                editor.OnS1kHzBandChanged.Execute(60f);
+            }));
+            Tap(editor.SaveClickedCommand);
+            await Reaches<HaloApply>(() => Answer("Raid"), 2);
+            Assert.Equal("Raid", game.SavedPresets[0].Name);
+            // "Saved": back home (the editor left the headset on its basic EQ), the advanced tab lists
+            // it as the active preset.
+            Answer();
+            Assert.Same(home, await Shows<HomeHaloMobileViewModel>());
+            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
+            Assert.True(OnMain(() => home.PresetModeList.Single(o => o.Name == "Raid").IsSelected));
+        }
+
+        [Fact]
+        public async Task HaloBasicMicAndBluetoothEQPicksReachTheHeadset()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            var state = s.Device<SimulatedHalo>().State;
+            Tap(home.BasicMicClickedCommand);
+            Tap(home.BasicBluetoothClickedCommand);
+
+            await Reaches<HaloApply>(() => Tap(home.MicPresetClickedCommand, OnMain(() => home.MicPresetModeList.Single(o => o.Type == MIC_OPTION_PRESET.CLARITY))));
+            await Reaches<HaloApply>(() => Tap(home.BluetoothPresetClickedCommand, OnMain(() => home.BluetoothPresetModeList.Single(o => o.Type == BLUETOOTH_OPTION_PRESET.VOCAL_BOOST))));
+            Assert.Equal(MIC_BASIC_EQ.CLARITY, state.MicBasicPreset);
+            Assert.Equal(BLUETOOTH_BASIC_EQ.VOCAL_BOOST, state.BluetoothBasicPreset);
+        }
+
+        // The switches of dots 1, 2 and 4 (bound two-way) and their sliders moved (a slider reports
+        // its value through its command once it has rested 300 ms).
+        [Theory]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsSHHEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsANCEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsMicMuteEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsNoiseGateEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsMicMonitorEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsChatBoostEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.TonesLevel), 2f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.VoicePromptsLevel), 10f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnSHHSliderChanged), 0.3f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnANCSliderChanged), 0.4f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged), 0.2f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnNoiseGateSliderChanged), 0.6f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnMicMonitoringVolumeSliderChanged), 0.7f)]
+        public async Task HaloDotPageSettingReachesTheHeadset(string property, object value)
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = Top();
+            await Reaches<HaloApply>(() => FormsHost.MainThread.Invoke(() =>
+            {
+                if (home.GetType().GetProperty(property).GetValue(home) is ICommand command)
+                    Sliders((HomeHaloMobileViewModel)home).Single(c => c.OnSliderValueChanged == command).Value = (float)value;
+                else
+                    home.GetType().GetProperty(property).SetValue(home, value);
+            }));
+            var h = s.Device<SimulatedHalo>().State;
+            object expected = property switch
+            {
+                nameof(HomeHaloMobileViewModel.IsSHHEnabled) => h.SHHEnabled,
+                nameof(HomeHaloMobileViewModel.IsANCEnabled) => h.ANCEnabled,
+                nameof(HomeHaloMobileViewModel.IsMicMuteEnabled) => h.MicMuteEnabled,
+                nameof(HomeHaloMobileViewModel.IsNoiseGateEnabled) => h.MicNoiseGateEnabled,
+                nameof(HomeHaloMobileViewModel.IsMicMonitorEnabled) => h.MicMonitorEnabled,
+                nameof(HomeHaloMobileViewModel.IsChatBoostEnabled) => h.ChatBoostEnabled,
+                nameof(HomeHaloMobileViewModel.TonesLevel) => h.TonesLevel == 20,
+                nameof(HomeHaloMobileViewModel.VoicePromptsLevel) => h.VoicePromptsLevel == 70,
+                nameof(HomeHaloMobileViewModel.OnSHHSliderChanged) => h.SHHLevel == 30,
+                nameof(HomeHaloMobileViewModel.OnANCSliderChanged) => h.ANCLevel == 40,
+                nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged) => h.MicSensitivityLevel == 20,
+                nameof(HomeHaloMobileViewModel.OnNoiseGateSliderChanged) => h.MicNoiseGateThreshold == 60,
+                _ => h.MicMonitorLevel == 70,
+            };
+            Assert.Equal(true, expected);
+            await Task.Delay(500);
+        }
+
+        // The sliders of the home's dot pages.
+        static System.Collections.Generic.IEnumerable<FlatSliderOptionalSwitchControl> Sliders(HomeHaloMobileViewModel home) =>
+            home.Pages.SelectMany(page => Descendants((Element)page.PageContent)).OfType<FlatSliderOptionalSwitchControl>();
+
+        static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
+
+        // The view model of a page pushed later (the rotate popup opens the editor after 3 s).
+        static async Task<T> Shows<T>()
+        {
+            var deadline = DateTime.UtcNow + ProductFixture.Timeout;
+            while (!(Top() is T) && DateTime.UtcNow < deadline)
+                await Task.Delay(100);
+            return Assert.IsAssignableFrom<T>(Top());
+        }
+
+        // The app's dialog (a popup) answered with its OK, a name typed first if it asks one.
+        static void Answer(string text = null) => FormsHost.MainThread.Invoke(() =>
+        {
+            var dialog = (AlertSwitchDialogViewModel)PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Last().BindingContext;
+            if (text != null)
+                dialog.EntryText = text;
+            dialog.OkButtonClickedCommand.Execute(null);
+        });
 
         Task<ProductFixture.Loaded<S700v2Product>> LoadS700v2(string name, byte wheel = 0)
         {

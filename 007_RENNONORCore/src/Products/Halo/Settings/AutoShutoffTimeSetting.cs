@@ -20,9 +20,10 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Defers to the base comparison; Time is not compared here.
+		/// Compares Time, as the other settings compare their value (the read-back that verifies an
+		/// apply is another instance).
 		/// </summary>
-		public override bool Equals(object another) => base.Equals(another);
+		public override bool Equals(object another) => another is AutoShutoffTimeSetting setting ? Time == setting.Time : base.Equals(another);
 
 		/// <summary>
 		/// The hash is the minute count itself, so 15 minutes hashes to 15.

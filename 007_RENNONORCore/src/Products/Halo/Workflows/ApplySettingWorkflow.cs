@@ -31,6 +31,9 @@ namespace RENNONOR.Core.Products.Halo.Workflows
         protected override void ConfigureTasks()
         {
             base.ConfigureTasks();
+            // The Halo apply task reads the setting under this key too (a read-only mic/Bluetooth
+            // preset takes the curve the headset answers with).
+            ApplySettingTask.StaticInput["appliedSetting"] = ((ApplySettingWorkflowInput)Input).Setting;
             // Both readback tasks cast these inputs to bool; an apply is no load.
             GetSettingsTask.StaticInput[WORKFLOW_KEY.LOADING] = false;
             GetSettingsTask.StaticInput[WORKFLOW_KEY.VERIFYING] = true;

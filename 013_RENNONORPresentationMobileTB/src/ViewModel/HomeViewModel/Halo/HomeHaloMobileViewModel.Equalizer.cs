@@ -226,6 +226,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo
         public void SetPresetModeList()
         {
             if (HaloProduct == null) return;
+            // The product's listeners call from its workflow thread; the list is bound to the screen.
+            if (Device.IsInvokeRequired) { Device.BeginInvokeOnMainThread(SetPresetModeList); return; }
 
             FillPresetList(PresetModeList, IsBasicGamePresetButtonClicked, HaloProduct.AllGameBasicEQs.Select(eq => (byte)eq),
                 preset => preset.LocalizedName(), HaloProduct.AllSavedGameAdvancedEQs,
@@ -351,6 +353,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo
         public void SetMicPresetModeList()
         {
             if (HaloProduct == null) return;
+            // The product's listeners call from its workflow thread; the list is bound to the screen.
+            if (Device.IsInvokeRequired) { Device.BeginInvokeOnMainThread(SetMicPresetModeList); return; }
 
             FillPresetList(MicPresetModeList, IsBasicMicPresetButtonClicked, HaloProduct.AllMicBasicEQs.Select(eq => (byte)eq),
                 preset => preset.LocalizedName(), HaloProduct.AllSavedMicAdvancedEQs,
@@ -419,6 +423,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo
         public void SetBluetoothPresetModeList()
         {
             if (HaloProduct == null) return;
+            // The product's listeners call from its workflow thread; the list is bound to the screen.
+            if (Device.IsInvokeRequired) { Device.BeginInvokeOnMainThread(SetBluetoothPresetModeList); return; }
 
             FillPresetList(BluetoothPresetModeList, IsBasicBluetoothPresetButtonClicked, HaloProduct.AllBluetoothBasicEQs.Select(eq => (byte)eq),
                 preset => preset.LocalizedName(), HaloProduct.AllSavedBluetoothAdvancedEQs,
