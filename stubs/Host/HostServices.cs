@@ -48,6 +48,7 @@ namespace RENNONOR.Host.Platform
             {
                 DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator>();
                 DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
+                DependencyService.Register<RENNONOR.Presentation.Mobile.Services.ScreenOrientation.IScreenOrientationService, ScreenOrientation>();
             }
             DependencyService.Register<IAppLifeCycle, AppLifeCycle>();
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
@@ -70,7 +71,7 @@ namespace RENNONOR.Host.Platform
             DependencyService.Register<IAudioPlayer, AudioPlayer>();
             DependencyService.Register<IIntervalAudioPlayer, IntervalAudioPlayer>();
             DependencyService.Register<IDesktopUpdaterWrapper, SimulatedDesktopUpdater>();
-            DependencyService.Register<RENNONOR.Presentation.Desktop.Services.WebBrowser.IWebBrowsing, WebBrowsing>();
+            DependencyService.Register<Presentation.Desktop.Services.WebBrowser.IWebBrowsing, WebBrowser>();
             DependencyService.Register<IProductRegistry, RENNONOR.App.WPF.Platform.ProductRegistry>();
             // Read by Core's PersistentStateManager; the phone apps register 011's themselves.
             DependencyService.Register<IAnalyticsState, RENNONOR.App.WPF.Storage.AnalyticsStateManager>();
