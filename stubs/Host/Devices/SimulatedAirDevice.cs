@@ -500,14 +500,14 @@ namespace RENNONOR.Host.Platform.Devices
         /// The updater has written and checked the whole image: the unit keeps it and restarts into
         /// it (off the air for RebootDelay). A restarted unit is a new advertisement, found (plugged
         /// in) only by the phone's next scan, as 008's BLEDevice is DETACHED until discovery sees it;
-        /// a pair comes back together, linked again (the primary brings its secondary).
+        /// a pair restarted together comes back together, linked again (the primary brings its secondary).
         /// </summary>
         public void CompleteOTA(byte[] image)
         {
             _writtenImage = (byte[])image.Clone();
             _awaitingScan = true;
             Post(Unplug);
-            if (Side == AIRPEARL_SIDE.SECONDARY && Partner != null)
+            if (Side == AIRPEARL_SIDE.SECONDARY && Partner != null && Partner._awaitingScan)
             {
                 return;
             }
