@@ -1,7 +1,6 @@
 // Issue 9: the TB app's screens over simulated headsets, as the app joins them: the landing page
 // resigns to the product's home (TB ViewModelResignedManager), a tap on a home dot page navigates
 // (MobileTBInitializer's mappings and registrations) and the screen's command reaches the headset.
-#if MOBILE_READY
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -26,7 +25,6 @@ using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
 using ViperApply = RENNONOR.Core.Products.Viper.Workflows.ApplySettingWorkflow;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
-using RENNONOR.Presentation.Mobile.TB;
 using RENNONOR.Presentation.Mobile.TB.Services.Resign;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.S700v2;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.S700v1;
@@ -67,25 +65,7 @@ namespace RENNONOR.Tests
     {
         readonly ProductFixture _fixture;
 
-        public TBScreenTests(ProductFixture fixture)
-        {
-            _fixture = fixture;
-            _ = App.Value;
-        }
-
-        // The TB app's resources (its styles, colours, converters) over a navigation page of its own: the
-        // app is not started, as the fixture has built the locator and the landing page would discover.
-        static readonly Lazy<Application> App = new Lazy<Application>(() =>
-        {
-            Application app = null;
-            FormsHost.MainThread.Invoke(() =>
-            {
-                var resources = new SelriMexApp().Resources;
-                app = Application.Current = new Application { Resources = resources, MainPage = new NavigationPage(new ContentPage()) };
-            });
-            FormsHost.LoadApplication(app);
-            return app;
-        });
+        public TBScreenTests(ProductFixture fixture) => _fixture = fixture;
 
         // The view model of the page on top, after the main thread has run what was queued.
         static object Top()
@@ -578,7 +558,8 @@ namespace RENNONOR.Tests
             // it as the active preset.
             Answer();
             Assert.Same(home, await Shows<HomeHaloMobileViewModel>());
-            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
+            Tap(home.AdvanceGameClickedCommand);
+            await Until(() => game.EQMode == EQ_MODE.NBAND);
             Assert.True(OnMain(() => home.PresetModeList.Single(o => o.Name == "Raid").IsSelected));
         }
 
@@ -652,6 +633,15 @@ namespace RENNONOR.Tests
         static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
+        // Waits until the condition holds (the headset got what was queued for it).
+        static async Task Until(Func<bool> condition)
+        {
+            var deadline = DateTime.UtcNow + ProductFixture.Timeout;
+            while (!condition() && DateTime.UtcNow < deadline)
+                await Task.Delay(100);
+            Assert.True(condition());
+        }
+
         // The view model of a page pushed later (the rotate popup opens the editor after 3 s).
         static async Task<T> Shows<T>()
         {
@@ -696,4 +686,3 @@ namespace RENNONOR.Tests
             FormsHost.MainThread.Invoke(() => viewModel.GetType().GetProperty(property).SetValue(viewModel, value));
     }
 }
-#endif
