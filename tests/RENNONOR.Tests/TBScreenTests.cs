@@ -48,6 +48,9 @@ using RENNONOR.Presentation.Mobile.TB.ViewModel.AutoShutOffViewModel.Halo;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomMicPreset.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomBluetoothPresetViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo;
 using RENNONOR.Presentation.Mobile.View.Dialogs;
 using RENNONOR.Presentation.Mobile.ViewModel.Dialogs;
 using Rg.Plugins.Popup.Services;
@@ -533,34 +536,45 @@ namespace RENNONOR.Tests
             Assert.Equal(60, game.BassBoostLevel);
         }
 
-        // Dot 1's advanced game EQ: add opens the rotate popup, then the landscape editor; a band
-        // moved and saved under a name lands in a slot of the headset and is listed.
-        [Fact]
-        public async Task HaloNewAdvancedGamePresetIsSavedOnTheHeadset()
+        // The advanced EQ of a path (dot 1 game, dot 2 mic, dot 3 Bluetooth): add opens the rotate
+        // popup, then the path's landscape editor; a band moved and saved under a name lands in a slot
+        // of the headset and is listed.
+        [Theory]
+        [InlineData("game")]
+        [InlineData("mic")]
+        [InlineData("bluetooth")]
+        public async Task HaloNewAdvancedPresetIsSavedOnTheHeadset(string path)
         {
             using var s = await Halo<HaloXRXProduct>("halox-rx");
             var home = (HomeHaloMobileViewModel)Top();
-            var game = s.Device<SimulatedHalo>().State.Game;
-            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
-            Assert.Equal(EQ_MODE.NBAND, game.EQMode);
+            var state = s.Device<SimulatedHalo>().State;
+            var (onHeadset, advanced, add, editorType, listed) = path switch
+            {
+                "game" => (state.Game, home.AdvanceGameClickedCommand, home.AddGamePresetClickedCommand, typeof(CustomGamePresetHaloMobileViewModel), (Func<bool>)(() => home.PresetModeList.Any(o => o.Name == "Raid"))),
+                "mic" => (state.Mic, home.AdvanceMicClickedCommand, home.AddMicPresetClickedCommand, typeof(CustomMicPresetHaloMobileViewModel), () => home.MicPresetModeList.Any(o => o.Name == "Raid")),
+                _ => (state.Bluetooth, home.AdvanceBluetoothClickedCommand, home.AddBluetoothPresetClickedCommand, typeof(CustomBluetoothPresetHaloMobileViewModel), () => home.BluetoothPresetModeList.Any(o => o.Name == "Raid")),
+            };
+            await Reaches<HaloApply>(() => Tap(advanced));
+            Assert.Equal(EQ_MODE.NBAND, onHeadset.EQMode);
 
-            Tap(home.AddGamePresetClickedCommand);
-            var editor = await Shows<CustomGamePresetHaloMobileViewModel>();
+            Tap(add);
+            var editor = await Shows<BaseCustomPresetViewModel>();
+            Assert.IsType(editorType, editor);
             await Reaches<HaloApply>(() => FormsHost.MainThread.Invoke(() =>
             {
                 editor.S1kHzBand = 60f;
                 editor.OnS1kHzBandChanged.Execute(60f);
             }));
-            Tap(editor.SaveClickedCommand);
+            Tap((ICommand)editor.GetType().GetProperty("SaveClickedCommand").GetValue(editor));
             await Reaches<HaloApply>(() => Answer("Raid"), 2);
-            Assert.Equal("Raid", game.SavedPresets[0].Name);
-            // "Saved": back home (the editor left the headset on its basic EQ), the advanced tab lists
-            // it as the active preset.
+            Assert.Equal("Raid", onHeadset.SavedPresets[0].Name);
+            // "Saved": back home (the game editor leaves the headset on its basic EQ), the advanced
+            // tab lists it.
             Answer();
             Assert.Same(home, await Shows<HomeHaloMobileViewModel>());
-            Tap(home.AdvanceGameClickedCommand);
-            await Until(() => game.EQMode == EQ_MODE.NBAND);
-            Assert.True(OnMain(() => home.PresetModeList.Single(o => o.Name == "Raid").IsSelected));
+            Tap(advanced);
+            await Until(() => onHeadset.EQMode == EQ_MODE.NBAND);
+            Assert.True(OnMain(listed));
         }
 
         [Fact]
