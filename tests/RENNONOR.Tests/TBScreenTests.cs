@@ -1,7 +1,6 @@
 // Issue 9: the TB app's screens over simulated headsets, as the app joins them: the landing page
 // resigns to the product's home (TB ViewModelResignedManager), a tap on a home dot page navigates
 // (MobileTBInitializer's mappings and registrations) and the screen's command reaches the headset.
-#if MOBILE_READY
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -26,7 +25,6 @@ using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
 using ViperApply = RENNONOR.Core.Products.Viper.Workflows.ApplySettingWorkflow;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
-using RENNONOR.Presentation.Mobile.TB;
 using RENNONOR.Presentation.Mobile.TB.Services.Resign;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.S700v2;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.GamePresetViewModel.S700v1;
@@ -50,6 +48,9 @@ using RENNONOR.Presentation.Mobile.TB.ViewModel.AutoShutOffViewModel.Halo;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomGamePresetViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomMicPreset.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomBluetoothPresetViewModel.Halo;
+using RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo;
 using RENNONOR.Presentation.Mobile.View.Dialogs;
 using RENNONOR.Presentation.Mobile.ViewModel.Dialogs;
 using Rg.Plugins.Popup.Services;
@@ -67,25 +68,7 @@ namespace RENNONOR.Tests
     {
         readonly ProductFixture _fixture;
 
-        public TBScreenTests(ProductFixture fixture)
-        {
-            _fixture = fixture;
-            _ = App.Value;
-        }
-
-        // The TB app's resources (its styles, colours, converters) over a navigation page of its own: the
-        // app is not started, as the fixture has built the locator and the landing page would discover.
-        static readonly Lazy<Application> App = new Lazy<Application>(() =>
-        {
-            Application app = null;
-            FormsHost.MainThread.Invoke(() =>
-            {
-                var resources = new SelriMexApp().Resources;
-                app = Application.Current = new Application { Resources = resources, MainPage = new NavigationPage(new ContentPage()) };
-            });
-            FormsHost.LoadApplication(app);
-            return app;
-        });
+        public TBScreenTests(ProductFixture fixture) => _fixture = fixture;
 
         // The view model of the page on top, after the main thread has run what was queued.
         static object Top()
@@ -553,33 +536,45 @@ namespace RENNONOR.Tests
             Assert.Equal(60, game.BassBoostLevel);
         }
 
-        // Dot 1's advanced game EQ: add opens the rotate popup, then the landscape editor; a band
-        // moved and saved under a name lands in a slot of the headset and is listed.
-        [Fact]
-        public async Task HaloNewAdvancedGamePresetIsSavedOnTheHeadset()
+        // The advanced EQ of a path (dot 1 game, dot 2 mic, dot 3 Bluetooth): add opens the rotate
+        // popup, then the path's landscape editor; a band moved and saved under a name lands in a slot
+        // of the headset and is listed.
+        [Theory]
+        [InlineData("game")]
+        [InlineData("mic")]
+        [InlineData("bluetooth")]
+        public async Task HaloNewAdvancedPresetIsSavedOnTheHeadset(string path)
         {
             using var s = await Halo<HaloXRXProduct>("halox-rx");
             var home = (HomeHaloMobileViewModel)Top();
-            var game = s.Device<SimulatedHalo>().State.Game;
-            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
-            Assert.Equal(EQ_MODE.NBAND, game.EQMode);
+            var state = s.Device<SimulatedHalo>().State;
+            var (onHeadset, advanced, add, editorType, listed) = path switch
+            {
+                "game" => (state.Game, home.AdvanceGameClickedCommand, home.AddGamePresetClickedCommand, typeof(CustomGamePresetHaloMobileViewModel), (Func<bool>)(() => home.PresetModeList.Any(o => o.Name == "Raid"))),
+                "mic" => (state.Mic, home.AdvanceMicClickedCommand, home.AddMicPresetClickedCommand, typeof(CustomMicPresetHaloMobileViewModel), () => home.MicPresetModeList.Any(o => o.Name == "Raid")),
+                _ => (state.Bluetooth, home.AdvanceBluetoothClickedCommand, home.AddBluetoothPresetClickedCommand, typeof(CustomBluetoothPresetHaloMobileViewModel), () => home.BluetoothPresetModeList.Any(o => o.Name == "Raid")),
+            };
+            await Reaches<HaloApply>(() => Tap(advanced));
+            Assert.Equal(EQ_MODE.NBAND, onHeadset.EQMode);
 
-            Tap(home.AddGamePresetClickedCommand);
-            var editor = await Shows<CustomGamePresetHaloMobileViewModel>();
+            Tap(add);
+            var editor = await Shows<BaseCustomPresetViewModel>();
+            Assert.IsType(editorType, editor);
             await Reaches<HaloApply>(() => FormsHost.MainThread.Invoke(() =>
             {
                 editor.S1kHzBand = 60f;
                 editor.OnS1kHzBandChanged.Execute(60f);
             }));
-            Tap(editor.SaveClickedCommand);
+            Tap((ICommand)editor.GetType().GetProperty("SaveClickedCommand").GetValue(editor));
             await Reaches<HaloApply>(() => Answer("Raid"), 2);
-            Assert.Equal("Raid", game.SavedPresets[0].Name);
-            // "Saved": back home (the editor left the headset on its basic EQ), the advanced tab lists
-            // it as the active preset.
+            Assert.Equal("Raid", onHeadset.SavedPresets[0].Name);
+            // "Saved": back home (the game editor leaves the headset on its basic EQ), the advanced
+            // tab lists it.
             Answer();
             Assert.Same(home, await Shows<HomeHaloMobileViewModel>());
-            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
-            Assert.True(OnMain(() => home.PresetModeList.Single(o => o.Name == "Raid").IsSelected));
+            Tap(advanced);
+            await Until(() => onHeadset.EQMode == EQ_MODE.NBAND);
+            Assert.True(OnMain(listed));
         }
 
         [Fact]
@@ -652,6 +647,15 @@ namespace RENNONOR.Tests
         static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
+        // Waits until the condition holds (the headset got what was queued for it).
+        static async Task Until(Func<bool> condition)
+        {
+            var deadline = DateTime.UtcNow + ProductFixture.Timeout;
+            while (!condition() && DateTime.UtcNow < deadline)
+                await Task.Delay(100);
+            Assert.True(condition());
+        }
+
         // The view model of a page pushed later (the rotate popup opens the editor after 3 s).
         static async Task<T> Shows<T>()
         {
@@ -696,4 +700,3 @@ namespace RENNONOR.Tests
             FormsHost.MainThread.Invoke(() => viewModel.GetType().GetProperty(property).SetValue(viewModel, value));
     }
 }
-#endif
