@@ -1,9 +1,25 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.Workflows;
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products;
+using RENNONOR.Core.Services.ConnectStatus;
+using RENNONOR.Presentation.Desktop.Interfaces;
+using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Desktop;
+using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
+using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.Utilities;
+using Xamarin.Forms;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.Utilities;
 using RENNONOR.Presentation.Desktop.ViewModel.DashboardViewModel.Halo.HaloX;
@@ -12,6 +28,7 @@ using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo.Utilities;
 using RENNONOR.Tests.Support;
 using Xunit;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
+using DesktopLocalized = RENNONOR.Presentation.Desktop.Localization.Localized;
 
 namespace RENNONOR.Tests
 {
@@ -71,6 +88,154 @@ namespace RENNONOR.Tests
             Assert.True(presets.IsEQModeDeletable);
         }
 
+        // J13: a tab's tap shows that tab (app-wide CurrentTab, the tab's view model refreshed) and tells
+        // the global hotkeys whether the hotkeys tab is open.
+        [Fact]
+        public async Task TabTapShowsTheTab()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var home = await Home(halo.Product);
+            try
+            {
+                OnMain(() => home.TabCommand("Hotkeys"));
+                Assert.Equal((int)Tabs.Hotkeys, AudioHubApp.CurrentTab);
+                Assert.True(((HotkeyManager)home.HotkeysHaloVM.HotKeyManager).IsHotkeysTabOpen);
+
+                OnMain(() => home.TabCommand("AudioSettings"));
+                Assert.Equal(Tabs.AudioSettings, home.SelectedTab);
+                Assert.Equal((int)Tabs.AudioSettings, AudioHubApp.CurrentTab);
+                Assert.False(((HotkeyManager)home.HotkeysHaloVM.HotKeyManager).IsHotkeysTabOpen);
+            }
+            finally { Leave(home); }
+        }
+
+        // J19: pulling the headset out takes the home screen back to the landing page (navigation root).
+        [Fact]
+        public async Task UnpluggingTheHeadsetGoesBackToTheLanding()
+        {
+            var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var navigation = Navigation.Create();
+            var home = new RecordedHome(navigation);
+            await home.Start(halo.Product);
+            OnMain(home.OnAppearing);
+
+            halo.Devices[0].Unplug();
+            await Navigation.Of(navigation).Called("GoRoot").WaitAsync(ProductFixture.Timeout);
+            Leave(home);
+            halo.Dispose();
+            Assert.Equal(IConnectStatusService.AppConnectStatus.NotConnected, RENNONORLocator.Instance.Resolve<IConnectStatusService>().ConnectedStatus);
+        }
+
+        // J20, J21: the header shows the headset's battery, its PC mode and firmware; the dashboard mirrors
+        // the Halo X's chat boost and game/chat mix as the headset reports them.
+        [Fact]
+        public async Task HeaderAndDashboardShowWhatTheHeadsetReports()
+        {
+            var tx = SimulatedHalo.HaloXTX();
+            tx.State.BatteryPercentage = 42;
+            tx.State.ChatBoostEnabled = true;
+            tx.State.GameChatMixLevel = 30;
+            using var halo = await _fixture.Load<HaloXTXProduct>(tx);
+            var home = await Home(halo.Product);
+            Leave(home);
+
+            var header = home.HeadsetDescriptionVM;
+            Assert.Equal(halo.Product.BatteryInfo.PercentFull, header.BatteryPercent);
+            Assert.NotEqual(0, header.BatteryPercent);
+            Assert.True(header.IsConnected);
+            Assert.Equal(DesktopLocalized.PCMode, header.TransmitterMode);
+            Assert.Equal(halo.FirmwareVersion.ToString(), header.TxVersion);
+            Assert.True(home.DashboardHaloVM.IsChatBoostEnabled);
+            Assert.Equal(halo.Product.GameChatMixLevelSetting, home.DashboardHaloVM.GameAndChatMixLevel);
+            Assert.NotEqual(0f, home.DashboardHaloVM.GameAndChatMixLevel);
+        }
+
+        // J22: the header's volume button mutes the Windows master volume (the headset's playback).
+        [Fact]
+        public async Task VolumeButtonMutesTheMasterVolume()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var header = new HeadsetDescriptionHaloXViewModel();
+            // The host's master volume, made (as the app's first home screen makes it) with the headset plugged in.
+            header.AudioMasterVolume = DependencyService.Get<IAudioMasterVolume>(DependencyFetchTarget.NewInstance);
+            header.Start(halo.Product);
+
+            header.VolumeClickedCommand.Execute(null);
+
+            Assert.True(halo.Device<SimulatedHalo>().Audio.PlaybackMuted);
+        }
+
+        // J23, J25, J26: the dashboard's game preset, superhuman hearing preset and switch, mic preset,
+        // mic mute and noise gate threshold reach the headset.
+        [Fact]
+        public async Task DashboardPresetsAndMicReachTheHeadset()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var dashboard = Dashboard(halo.Product);
+            var state = halo.Device<SimulatedHalo>().State;
+
+            var game = Pick(dashboard.GamePresetsAction, halo.Product.GameBasicEQ);
+            await Apply(() => dashboard.GamePresetsAction.FunctionMode = game);
+            var shh = Pick(dashboard.SHHPresetsAction, halo.Product.SHHPreset);
+            await Apply(() => dashboard.SHHPresetsAction.FunctionMode = shh);
+            await Apply(() => dashboard.IsSHHEnabled = !state.SHHEnabled);
+            var mic = Pick(dashboard.MicPresetsAction, halo.Product.MicBasicEQ);
+            await Apply(() => dashboard.MicPresetsAction.FunctionMode = mic);
+            await Apply(() => dashboard.IsMicMuteEnabled = true);
+            await Apply(() => dashboard.SliderMicNoiseGateValueChanged.Execute(0.4f));
+
+            Assert.Equal(game.Type, (byte)state.GameBasicPreset);
+            Assert.Equal(shh.Type, (byte)state.SHHPreset);
+            Assert.Equal(halo.Product.SHHEnabled, state.SHHEnabled);
+            Assert.Equal(mic.Type, (byte)state.MicBasicPreset);
+            Assert.True(state.MicMuteEnabled);
+            Assert.Equal(40, state.MicNoiseGateThreshold);
+        }
+
+        // J40, J41, J43: the customize tab's auto shut-off, tones slider and console-mode wheel reach the headset.
+        [Fact]
+        public async Task CustomizeShutOffTonesAndConsoleWheelReachTheHeadset()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var customize = new CustomizeHaloXViewModel
+            {
+                AutoShutOffPresetsAction = new HaloAutoShutOffPresetsActions(),
+                ConsoleWheelPresetAction = new HaloConsoleWheelPresetActions(true),
+            };
+            customize.Start(halo.Product);
+            var state = halo.Device<SimulatedHalo>().State;
+
+            var shutOff = Pick(customize.AutoShutOffPresetsAction, (Core.ViewModel.HaloViewModel.Types.AUTO_SHUTOFF_TIME)halo.Product.AutoShutoffTime);
+            await Apply(() => customize.AutoShutOffPresetsAction.FunctionMode = shutOff);
+            await Apply(() => customize.SliderToneValueChanged.Execute(0.3f));
+            var wheel = Pick(customize.ConsoleWheelPresetAction, halo.Product.ConsoleModeRemappableEncoderFunction);
+            await Apply(() => customize.ConsoleWheelPresetAction.FunctionMode = wheel);
+
+            Assert.Equal(shutOff.Type, state.AutoShutoffTime);
+            Assert.Equal(3, state.TonesLevel); // step 3 of 10
+            Assert.Equal((REMAPPABLE_ENCODER_FUNCTION)wheel.Type, state.RemappedConsoleModeEncoderFunction);
+        }
+
+        // J28: the settings dialog's Update button opens the Halo X firmware update screen for the product.
+        [Fact]
+        public async Task SettingsUpdateOpensTheFirmwareUpdate()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var navigation = Navigation.Create();
+            var home = new RecordedHome(navigation);
+            await home.Start(halo.Product);
+            try
+            {
+                OnMain(() => home.SettingsClickedCommand.Execute(null));
+                OnMain(() => home.SettingDialogVM.UpdateClickedCommand.Execute(null));
+            }
+            finally { Leave(home); }
+
+            var call = await Navigation.Of(navigation).Called("NavigateToAsync").WaitAsync(ProductFixture.Timeout);
+            Assert.Equal(typeof(FirmwareUpdateHaloXViewModel), call.Method.GetGenericArguments()[0]);
+            Assert.Same(halo.Product, call.Arguments[0]);
+        }
+
         static DashboardHaloXViewModel Dashboard(HaloXProduct product)
         {
             var dashboard = new DashboardHaloXViewModel
@@ -81,6 +246,65 @@ namespace RENNONOR.Tests
             };
             dashboard.Start(product);
             return dashboard;
+        }
+
+        // An entry of the drop-down other than the headset's current one.
+        static Option<byte> Pick<T>(IModeListener<T> action, T current) where T : struct =>
+            action.FunctionList.First(option => option.Type != Convert.ToByte(current));
+
+        static async Task<HomeHaloXViewModel> Home(HaloXProduct product)
+        {
+            var home = new HomeHaloXViewModel();
+            await home.Start(product);
+            OnMain(home.OnAppearing);
+            return home;
+        }
+
+        // What the page's disappearing does; before the headset goes (see DesktopDialogTests).
+        static void Leave(HomeHaloXViewModel home) => OnMain(() =>
+        {
+            home.OnDisappearing();
+            home.Dispose();
+        });
+
+        static void OnMain(Action action)
+        {
+            FormsHost.MainThread.Invoke(action);
+            FormsHost.WaitForIdle();
+        }
+
+        // The home screen with the app's navigation recorded instead of performed.
+        sealed class RecordedHome : HomeHaloXViewModel
+        {
+            public RecordedHome(ICSNavigationService navigation) => CSNavigation = navigation;
+        }
+
+        public class Navigation : DispatchProxy
+        {
+            readonly List<(MethodInfo Method, object[] Arguments)> _calls = new List<(MethodInfo, object[])>();
+
+            public static ICSNavigationService Create() => DispatchProxy.Create<ICSNavigationService, Navigation>();
+
+            public static Navigation Of(ICSNavigationService proxy) => (Navigation)(object)proxy;
+
+            public async Task<(MethodInfo Method, object[] Arguments)> Called(string name)
+            {
+                while (true)
+                {
+                    lock (_calls)
+                        foreach (var call in _calls)
+                            if (call.Method.Name == name)
+                                return call;
+                    await Task.Delay(50);
+                }
+            }
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                lock (_calls)
+                    _calls.Add((method, args));
+                return method.ReturnType == typeof(Task) ? Task.CompletedTask : null;
+            }
         }
 
         // Makes the change and waits until the apply workflows it starts have succeeded.

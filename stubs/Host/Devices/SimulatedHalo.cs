@@ -47,6 +47,9 @@ namespace RENNONOR.Host.Platform.Devices
             Model = model;
             Role = role;
             FirmwareVersion = firmwareVersion ?? new Version { Major = 1, Minor = 2, Release = 14 };
+            // While plugged in, the dongle (or the headset on USB) is also a Windows audio device.
+            Audio = new USBAudioDevice(description, (ushort)USB_VID.SELRIMEX, (ushort)productId);
+            ConnectionStateChanged += (sender, e) => { if (e.NewState == RENNONOR.Core.Platform.CONNECTION_STATE.DETACHED) Audio.Unplug(); };
             if (role == HaloRole.RX)
             {
                 _settings = new HaloSettings();
@@ -127,6 +130,10 @@ namespace RENNONOR.Host.Platform.Devices
         /// The headset a transmitter relays to (the receiver itself for a receiver).
         /// </summary>
         public SimulatedHalo Headset => Role == HaloRole.RX ? this : _headset;
+
+        public USBAudioDevice Audio { get; }
+
+        protected override void OnPlugged() => Audio.Plug();
 
         #region Requests
 

@@ -20,9 +20,9 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Defers to the base comparison; Time is not compared here.
+		/// Equal when the minutes are (the read-back of an applied time verifies it).
 		/// </summary>
-		public override bool Equals(object another) => base.Equals(another);
+		public override bool Equals(object another) => another is AutoShutoffTimeSetting setting && setting.Time == Time;
 
 		/// <summary>
 		/// The hash is the minute count itself, so 15 minutes hashes to 15.

@@ -191,9 +191,9 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks
         {
             if (receivedMsg is SetReadOnlyEQPresetIncomingMessage msg)
             {
-                // The cast assumes the input stored under "appliedSetting" is a
+                // The cast assumes the input stored under "setting" is a
                 // ReadOnlyEQModeSetting; any other type throws here.
-                var epreadOnlyEQModeSetting = (ReadOnlyEQModeSetting)FirstInputMatchingKey("appliedSetting");
+                var epreadOnlyEQModeSetting = (ReadOnlyEQModeSetting)FirstInputMatchingKey("setting");
                 // The reply's values replace the applied setting's AdvancedEQ only when the
                 // setting does not need verification. The path and index come from the sent
                 // message.
