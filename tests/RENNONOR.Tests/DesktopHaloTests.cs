@@ -8,12 +8,15 @@ using RENNONOR.Core.Products.Halo.Workflows;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
+using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Services.ConnectStatus;
 using RENNONOR.Presentation.Desktop.Interfaces;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
+using RENNONOR.Presentation.Desktop.Services.Dialog;
+using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo;
@@ -234,6 +237,146 @@ namespace RENNONOR.Tests
             var call = await Navigation.Of(navigation).Called("NavigateToAsync").WaitAsync(ProductFixture.Timeout);
             Assert.Equal(typeof(FirmwareUpdateHaloXViewModel), call.Method.GetGenericArguments()[0]);
             Assert.Same(halo.Product, call.Arguments[0]);
+        }
+
+        // J32: the audio path buttons switch the tab's presets and curve to the mic path.
+        [Fact]
+        public async Task AudioPathButtonSwitchesToTheMicPresets()
+        {
+            var (tx, halo, home) = await EqualizerOnArena();
+            var equalizer = home.EqualizerHaloVM;
+            try
+            {
+                OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_MIC"));
+            }
+            finally { await Close(home, halo); }
+
+            Assert.Equal(AUDIO_PATH.MIC, equalizer.AudioPath);
+            Assert.Equal(AUDIO_PATH.MIC, ((EqualizerHaloPresetsAction)equalizer.IEqualizerPresetsAction).AudioPath);
+        }
+
+        // J34, J35: moving a band previews it on the headset; Reset aborts the preview (the saved curve again).
+        [Fact]
+        public async Task BandEditPreviewsAndResetRestoresTheCurve()
+        {
+            var (tx, halo, home) = await EqualizerOnArena();
+            var equalizer = home.EqualizerHaloVM;
+            var arena = (byte[])tx.State.Game.ActiveValues.Clone();
+            try
+            {
+                MoveBand(equalizer);
+                await Until(() => tx.State.Game.ActiveValues[5] != arena[5]);
+
+                OnMain(() => equalizer.ResetPresetClickedCommand.Execute(null));
+                await Until(() => tx.State.Game.ActiveValues[5] == arena[5]);
+            }
+            finally { await Close(home, halo); }
+            Assert.Equal(arena, tx.State.Game.ActiveValues);
+        }
+
+        // J36: Save writes the edited curve over the active saved preset on the headset.
+        [Fact]
+        public async Task SaveWritesTheEditOverTheSavedPreset()
+        {
+            var (tx, halo, home) = await EqualizerOnArena();
+            var equalizer = home.EqualizerHaloVM;
+            var arena = tx.State.Game.SavedPresets[2].Values[5];
+            try
+            {
+                MoveBand(equalizer);
+                await Until(() => tx.State.Game.ActiveValues[5] != arena);
+                OnMain(() => equalizer.SaveNewPresetClickedCommand.Execute(null));
+                await Until(() => tx.State.Game.SavedPresets[2].Values[5] != arena);
+            }
+            finally { await Close(home, halo); }
+            Assert.Equal("Arena", tx.State.Game.SavedPresets[2].Name);
+            Assert.Equal(tx.State.Game.ActiveValues[5], tx.State.Game.SavedPresets[2].Values[5]);
+        }
+
+        // J37: Delete asks first; Yes removes the saved preset from the headset.
+        [Fact]
+        public async Task DeleteAsksAndRemovesTheSavedPreset()
+        {
+            var (tx, halo, home) = await EqualizerOnArena();
+            var equalizer = home.EqualizerHaloVM;
+            try
+            {
+                OnMain(() => equalizer.DeleteEQModeClickedCommand.Execute(null));
+                var dialog = (CustomAlertDialogManager)equalizer.CustomEqualizerAlertDialog;
+                Assert.True(dialog.IsAlertDialogVisible);
+                Assert.False(tx.State.Game.SavedPresets[2].IsEmpty);
+
+                OnMain(() => dialog.OkClickedCommand.Execute(null));
+                await Until(() => tx.State.Game.SavedPresets[2].IsEmpty);
+            }
+            finally { await Close(home, halo); }
+        }
+
+        // J38: leaving the game path with an unsaved edit asks first; Yes switches to the mic path.
+        [Fact]
+        public async Task UnsavedEditAsksBeforeSwitchingPath()
+        {
+            var (tx, halo, home) = await EqualizerOnArena();
+            var equalizer = home.EqualizerHaloVM;
+            try
+            {
+                MoveBand(equalizer);
+                await Until(() => halo.Product.CheckIfGameHasUnsavedPreset());
+                OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_MIC"));
+                var dialog = (CustomAlertDialogManager)equalizer.CustomEqualizerAlertDialog;
+                Assert.Equal(DesktopLocalized.UnsaveChangesTitle, dialog.HeaderTxt);
+                Assert.Equal(AUDIO_PATH.GAME, equalizer.AudioPath);
+
+                OnMain(() => dialog.OkClickedCommand.Execute(null));
+            }
+            finally { await Close(home, halo); }
+            Assert.Equal(AUDIO_PATH.MIC, equalizer.AudioPath);
+        }
+
+        // The home screen over a Halo X whose saved slot 2 ("Arena") is picked on the audio settings tab.
+        async Task<(SimulatedHalo, ProductFixture.Loaded<HaloXTXProduct>, HomeHaloXViewModel)> EqualizerOnArena()
+        {
+            var tx = SimulatedHalo.HaloXTX();
+            tx.State.Game.SavedPresets[2] = new HaloNBandPreset("Arena", new byte[] { 60, 58, 56, 54, 52, 50, 48, 46, 44, 42 });
+            var halo = await _fixture.Load<HaloXTXProduct>(tx);
+            var home = await Home(halo.Product);
+            var presets = (EqualizerHaloPresetsAction)home.EqualizerHaloVM.IEqualizerPresetsAction;
+            await Apply(() => OnMain(() => presets.FunctionMode = presets.FunctionList.Single(option => option.Name == "Arena")), 2);
+            return (tx, halo, home);
+        }
+
+        // Leaves the screen and pulls the headset out once no setting is being applied (one applied after
+        // would fail on the pulled-out headset and hold up the next test's workflows).
+        async Task Close(HomeHaloXViewModel home, IDisposable halo)
+        {
+            var manager = (WorkflowManager)_fixture.Workflows;
+            var idle = DateTime.UtcNow;
+            var deadline = idle + ProductFixture.Timeout;
+            while (DateTime.UtcNow - idle < TimeSpan.FromSeconds(1.5) && DateTime.UtcNow < deadline)
+            {
+                if (manager.RunningWorkflow is ApplySettingWorkflow)
+                    idle = DateTime.UtcNow;
+                await Task.Delay(50);
+            }
+            Leave(home);
+            halo.Dispose();
+        }
+
+        // The 1 kHz slider moved up by 4, as the slider's value binding and its changed command do.
+        static void MoveBand(EqualizerHaloViewModel equalizer) => OnMain(() =>
+        {
+            equalizer.F1Band += 4;
+            equalizer.OnF1BandChanged.Execute(equalizer.F1Band);
+        });
+
+        static async Task Until(Func<bool> condition)
+        {
+            var deadline = DateTime.UtcNow + ProductFixture.Timeout;
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < deadline, "timed out");
+                await Task.Delay(50);
+            }
         }
 
         static DashboardHaloXViewModel Dashboard(HaloXProduct product)
