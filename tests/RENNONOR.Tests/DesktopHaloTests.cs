@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -16,6 +17,8 @@ using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop;
 using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
+using RENNONOR.Presentation.Desktop.View.Controls;
+using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo.HaloX;
@@ -331,6 +334,35 @@ namespace RENNONOR.Tests
             }
             finally { await Close(home, halo); }
             Assert.Equal(AUDIO_PATH.MIC, equalizer.AudioPath);
+        }
+
+        // J39: the tab's mic test records the headset's microphone into the tab's temporary file, stops, and
+        // plays the recording back (the control's buttons over the host's recorder).
+        [Fact]
+        public async Task MicTestRecordsAndPlaysBack()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var equalizer = new EqualizerHaloXViewModel { IEqualizerPresetsAction = new EqualizerHaloPresetsAction() };
+            equalizer.Start(halo.Product);
+            var recorder = (EchoRecorder)DependencyService.Get<IEchoRecorder>();
+            File.Delete(equalizer.RecordingPathFile);
+            RecordTestingMic mic = null;
+            OnMain(() => mic = new RecordTestingMic { PathFile = equalizer.RecordingPathFile });
+
+            OnMain(() => Tap(mic, "micButton"));
+            Assert.Equal(AudioRecordState.Recording, recorder.RecordingState);
+            OnMain(() => Tap(mic, "stopButton"));
+            Assert.True(File.Exists(equalizer.RecordingPathFile));
+            OnMain(() => Tap(mic, "playButton"));
+            Assert.Equal(AudioPlaybackState.Playing, recorder.PlaybackState);
+        }
+
+        // A tap on the control's named button, as Forms delivers it to the button's tap recognizers.
+        static void Tap(Element control, string name)
+        {
+            var button = control.FindByName<Xamarin.Forms.View>(name);
+            foreach (var tap in button.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                tap.SendTapped(button);
         }
 
         // The home screen over a Halo X whose saved slot 2 ("Arena") is picked on the audio settings tab.

@@ -11,6 +11,7 @@ namespace RENNONOR.Core.Platform
 		Authorized,
 		Unknown,
 		NotDetermined,
-		GRANTED
+		// What 005's recorder reports for granted access: the Authorized case of its callers.
+		GRANTED = Authorized
 	}
 }
