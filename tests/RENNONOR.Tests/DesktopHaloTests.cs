@@ -171,7 +171,7 @@ namespace RENNONOR.Tests
             Assert.True(halo.Device<SimulatedHalo>().Audio.PlaybackMuted);
         }
 
-        // J23, J25, J26: the dashboard's game preset, superhuman hearing preset and switch, mic preset,
+        // J23, J25, J26: the dashboard's game preset and advanced mode, superhuman hearing preset and switch, mic preset,
         // mic mute and noise gate threshold reach the headset.
         [Fact]
         public async Task DashboardPresetsAndMicReachTheHeadset()
@@ -189,6 +189,7 @@ namespace RENNONOR.Tests
             await Apply(() => dashboard.MicPresetsAction.FunctionMode = mic);
             await Apply(() => dashboard.IsMicMuteEnabled = true);
             await Apply(() => dashboard.SliderMicNoiseGateValueChanged.Execute(0.4f));
+            await Apply(() => dashboard.IsBasicGameActive = false);
 
             Assert.Equal(game.Type, (byte)state.GameBasicPreset);
             Assert.Equal(shh.Type, (byte)state.SHHPreset);
@@ -196,6 +197,7 @@ namespace RENNONOR.Tests
             Assert.Equal(mic.Type, (byte)state.MicBasicPreset);
             Assert.True(state.MicMuteEnabled);
             Assert.Equal(40, state.MicNoiseGateThreshold);
+            Assert.Equal(EQ_MODE.NBAND, state.GameEQMode);
         }
 
         // J40, J41, J43: the customize tab's auto shut-off, tones slider and console-mode wheel reach the headset.
