@@ -24,7 +24,6 @@ using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX
 using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
-using RENNONOR.Presentation.Desktop.ViewModel.Utilities;
 using Xamarin.Forms;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.Utilities;
@@ -47,6 +46,7 @@ namespace RENNONOR.Tests
 
         public DesktopHaloTests(ProductFixture fixture) => _fixture = fixture;
 
+        // J23 (boost sliders), J24.
         [Fact]
         public async Task DashboardSliderAndSwitchReachTheHeadset()
         {
@@ -61,6 +61,7 @@ namespace RENNONOR.Tests
             Assert.Equal(halo.Product.ANCEnabled, state.ANCEnabled);
         }
 
+        // J42.
         [Fact]
         public async Task CustomizeDropDownPickReachesTheHeadset()
         {
@@ -75,6 +76,7 @@ namespace RENNONOR.Tests
             Assert.Equal((REMAPPABLE_BUTTON_FUNCTION)pick.Type, halo.Device<SimulatedHalo>().State.RemappedPCModeButtonFunction);
         }
 
+        // J33.
         [Fact]
         public async Task EqualizerPresetPickMakesTheSavedPresetActive()
         {
