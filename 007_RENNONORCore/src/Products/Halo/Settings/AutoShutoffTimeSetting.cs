@@ -20,10 +20,9 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Compares Time, as the other settings compare their value (the read-back that verifies an
-		/// apply is another instance).
+		/// Equal when the minutes are (the read-back of an applied time verifies it).
 		/// </summary>
-		public override bool Equals(object another) => another is AutoShutoffTimeSetting setting ? Time == setting.Time : base.Equals(another);
+		public override bool Equals(object another) => another is AutoShutoffTimeSetting setting && setting.Time == Time;
 
 		/// <summary>
 		/// The hash is the minute count itself, so 15 minutes hashes to 15.
