@@ -211,15 +211,13 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)pick.Type, s.Device<SimulatedS700v2>().State.ButtonFunctions[0]);
         }
 
-        // The headset's wheel has a function the screen lists (see the report: the S700v2 headset
-        // reports MIC_MONITOR_LEVEL, which the P lists not, and picking then fails).
         [Theory]
-        [InlineData("s700v2-x", S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_LEVEL)]
-        [InlineData("s700v2-p", S700V2_REMAPPABLE_ENCODER_FUNCTION.MASTER_VOLUME)]
-        [InlineData("quick7-mxp", S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_LEVEL)]
-        public async Task WheelFunctionPickReachesTheHeadset(string device, S700V2_REMAPPABLE_ENCODER_FUNCTION current)
+        [InlineData("s700v2-x")]
+        [InlineData("s700v2-p")]
+        [InlineData("quick7-mxp")]
+        public async Task WheelFunctionPickReachesTheHeadset(string device)
         {
-            using var s = await LoadS700v2(device, (byte)current);
+            using var s = await LoadS700v2(device);
             var home = (HomeS700v2ViewModel)Top();
             dynamic wheel = Tap(home.WheelClickedCommand);
 
@@ -490,13 +488,11 @@ namespace RENNONOR.Tests
         }
 
         // The wheel and the button have a function per transmitter mode; the console tab writes the
-        // console one. (The headset's functions are ones the screens list: see the report.)
+        // console one.
         [Fact]
         public async Task HaloWheelConsoleTabPickReachesTheHeadset()
         {
-            var rx = SimulatedHalo.HaloXRX();
-            rx.State.RemappedConsoleModeEncoderFunction = REMAPPABLE_ENCODER_FUNCTION.VOLUME;
-            using var s = await Halo<HaloXRXProduct>(rx);
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
             var wheel = Assert.IsType<HeadphoneWheelHaloXMobileViewModel>(Tap(((HomeHaloMobileViewModel)Top()).WheelClickedCommand));
             Tap(wheel.ConsoleClickedCommand);
 
@@ -508,9 +504,7 @@ namespace RENNONOR.Tests
         [Fact]
         public async Task HaloButtonPCTabPickReachesTheHeadset()
         {
-            var rx = SimulatedHalo.HaloPRX();
-            rx.State.RemappedPCModeButtonFunction = REMAPPABLE_BUTTON_FUNCTION.OFF;
-            using var s = await Halo<HaloPRXProduct>(rx);
+            using var s = await Halo<HaloPRXProduct>("halop-rx");
             var mode = Assert.IsType<ModeHaloPMobileViewModel>(Tap(((HomeHaloMobileViewModel)Top()).ModeClickedCommand));
             Tap(mode.PCClickedCommand);
 
@@ -674,10 +668,9 @@ namespace RENNONOR.Tests
             dialog.OkButtonClickedCommand.Execute(null);
         });
 
-        Task<ProductFixture.Loaded<S700v2Product>> LoadS700v2(string name, byte wheel = 0)
+        Task<ProductFixture.Loaded<S700v2Product>> LoadS700v2(string name)
         {
             var device = (SimulatedS700v2)SimulatedDevices.Create(name);
-            device.State.EncoderFunctions[0] = wheel;
             return name switch
             {
                 "s700v2-x" => Shown<S700v2XProduct, S700v2Product>(device),

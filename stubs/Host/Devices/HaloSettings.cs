@@ -180,8 +180,11 @@ namespace RENNONOR.Host.Platform.Devices
     {
         readonly Dictionary<Constants.AUDIO_PATH, HaloAudioPathSettings> _paths = new Dictionary<Constants.AUDIO_PATH, HaloAudioPathSettings>();
 
-        public HaloSettings()
+        readonly HaloModel _model;
+
+        public HaloSettings(HaloModel model = HaloModel.HaloX)
         {
+            _model = model;
             foreach (Constants.AUDIO_PATH path in Enum.GetValues(typeof(Constants.AUDIO_PATH)))
             {
                 _paths[path] = new HaloAudioPathSettings(path);
@@ -295,10 +298,11 @@ namespace RENNONOR.Host.Platform.Devices
                 MasterVolume = 70;
                 MicNoiseGateEnabled = false;
                 AutoShutoffTime = 30;
-                RemappedConsoleModeEncoderFunction = Constants.REMAPPABLE_ENCODER_FUNCTION.GAME_CHAT_MIX;
-                RemappedPCModeEncoderFunction = Constants.REMAPPABLE_ENCODER_FUNCTION.GAME_CHAT_MIX;
-                RemappedConsoleModeButtonFunction = Constants.REMAPPABLE_BUTTON_FUNCTION.ANC_ENABLED_TOGGLE;
-                RemappedPCModeButtonFunction = Constants.REMAPPABLE_BUTTON_FUNCTION.ANC_ENABLED_TOGGLE;
+                // Functions the model's own screens list (the first each lists).
+                RemappedConsoleModeEncoderFunction = _model == HaloModel.HaloX ? Constants.REMAPPABLE_ENCODER_FUNCTION.DISABLED : Constants.REMAPPABLE_ENCODER_FUNCTION.OFF;
+                RemappedPCModeEncoderFunction = RemappedConsoleModeEncoderFunction;
+                RemappedConsoleModeButtonFunction = _model == HaloModel.HaloX ? Constants.REMAPPABLE_BUTTON_FUNCTION.DISABLED : Constants.REMAPPABLE_BUTTON_FUNCTION.OFF;
+                RemappedPCModeButtonFunction = RemappedConsoleModeButtonFunction;
                 ANCEnabled = false;
                 ANCLevel = 50;
                 MicSensitivityLevel = 50;

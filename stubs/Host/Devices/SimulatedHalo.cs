@@ -49,7 +49,7 @@ namespace RENNONOR.Host.Platform.Devices
             FirmwareVersion = firmwareVersion ?? new Version { Major = 1, Minor = 2, Release = 14 };
             if (role == HaloRole.RX)
             {
-                _settings = new HaloSettings();
+                _settings = new HaloSettings(model);
             }
             else
             {

@@ -36,6 +36,21 @@ namespace RENNONOR.Host.Platform.Devices
             Model = model;
             FirmwareVersion = firmwareVersion;
             State = new S700v2Settings();
+            // Out of the box the wheel and button have a function the model's own screens list (the
+            // first each lists; the S700v2 X's mock starts on CHAT_LEVEL for the same reason).
+            if (IsMPP)
+            {
+                for (int slot = 1; slot < S700v2Settings.REMAP_SLOT_COUNT; slot++)
+                {
+                    State.EncoderFunctions[slot] = (byte)MPP_REMAPPABLE_ENCODER_FUNCTION.PlaybackVolume;
+                    State.ButtonFunctions[slot] = (byte)MPP_REMAPPABLE_BUTTON_FUNCTION.REMAPPABLE_BACK_PADDLES;
+                }
+            }
+            else
+            {
+                State.EncoderFunctions[S700v2DIAG.REMAP_SLOT_DEFAULT] = (byte)(model == S700v2Model.S700v2P
+                    ? S700V2_REMAPPABLE_ENCODER_FUNCTION.MASTER_VOLUME : S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_LEVEL);
+            }
         }
 
         #region Variants
