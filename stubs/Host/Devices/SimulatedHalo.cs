@@ -52,7 +52,7 @@ namespace RENNONOR.Host.Platform.Devices
             ConnectionStateChanged += (sender, e) => { if (e.NewState == RENNONOR.Core.Platform.CONNECTION_STATE.DETACHED) Audio.Unplug(); };
             if (role == HaloRole.RX)
             {
-                _settings = new HaloSettings();
+                _settings = new HaloSettings(model);
             }
             else
             {
