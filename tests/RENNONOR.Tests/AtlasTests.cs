@@ -78,12 +78,16 @@ namespace RENNONOR.Tests
         {
             var longbow = SimulatedAtlas.LongbowTX();
             var product = await Load<LongbowTXProduct>(longbow);
+            var ended = _fixture.Outcomes<ApplySettingWorkflow>();
 
             product.MicMonitoringEnabled = true;
 
             await Until(() => longbow.State.MicMonitorEnabled);
             // [0xDD, size 7, group 6, config 0x0D (mic monitor), on]
             Assert.Contains(longbow.ReceivedFrames, frame => frame.Take(5).SequenceEqual(new byte[] { 0xDD, 0x07, 0x06, 0x0D, 0x01 }));
+            // Its read-back (Windows' sidetone) never shows the switch: the apply ends only after its verify
+            // retries, and must not outlive the test (the next load's queue clearing cannot cancel it).
+            await ended;
         }
 
         [Fact]
