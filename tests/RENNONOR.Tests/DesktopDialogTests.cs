@@ -14,6 +14,7 @@ using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Tests.Support;
 using Xunit;
 using DesktopLocalized = RENNONOR.Presentation.Desktop.Localization.Localized;
+using static RENNONOR.Tests.Support.ProductFixture;
 
 namespace RENNONOR.Tests
 {
@@ -190,16 +191,11 @@ namespace RENNONOR.Tests
         }
 
         // What the page's disappearing does: the screen lets go of the product and its manager.
-        static void Leave(HomeHaloXViewModel home) => OnMain(() =>
+        internal static void Leave(HomeHaloXViewModel home) => OnMain(() =>
         {
             home.OnDisappearing();
             home.Dispose();
         });
 
-        static void OnMain(Action action)
-        {
-            FormsHost.MainThread.Invoke(action);
-            FormsHost.WaitForIdle();
-        }
     }
 }

@@ -34,6 +34,8 @@ using RENNONOR.Tests.Support;
 using Xunit;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using DesktopLocalized = RENNONOR.Presentation.Desktop.Localization.Localized;
+using static RENNONOR.Tests.Support.ProductFixture;
+using static RENNONOR.Tests.DesktopDialogTests;
 
 namespace RENNONOR.Tests
 {
@@ -439,18 +441,7 @@ namespace RENNONOR.Tests
             return home;
         }
 
-        // What the page's disappearing does; before the headset goes (see DesktopDialogTests).
-        static void Leave(HomeHaloXViewModel home) => OnMain(() =>
-        {
-            home.OnDisappearing();
-            home.Dispose();
-        });
 
-        static void OnMain(Action action)
-        {
-            FormsHost.MainThread.Invoke(action);
-            FormsHost.WaitForIdle();
-        }
 
         // The home screen with the app's navigation recorded instead of performed.
         sealed class RecordedHome : HomeHaloXViewModel

@@ -32,6 +32,7 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static RENNONOR.Tests.Support.ProductFixture;
 
 namespace RENNONOR.Tests
 {
@@ -44,11 +45,6 @@ namespace RENNONOR.Tests
 
         static IPersistentState Stored => RENNONORLocator.Instance.Resolve<IPersistentState>();
 
-        internal static void OnMain(Action action)
-        {
-            FormsHost.MainThread.Invoke(action);
-            FormsHost.WaitForIdle();
-        }
 
         // The page on top of the app's navigation once it is a TPage.
         internal static async Task<TPage> Shown<TPage>() where TPage : Page

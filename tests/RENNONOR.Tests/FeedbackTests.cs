@@ -32,6 +32,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 using static RENNONOR.Tests.DiagnosticsTests;
+using static RENNONOR.Tests.Support.ProductFixture;
 
 namespace RENNONOR.Tests
 {

@@ -91,6 +91,13 @@ namespace RENNONOR.Tests.Support
 
         public ProductFixture() => _ = _devices.Value;
 
+        // Runs the action on the app's main thread, as a tap or the page would, and waits for what it posts.
+        public static void OnMain(Action action)
+        {
+            FormsHost.MainThread.Invoke(action);
+            FormsHost.WaitForIdle();
+        }
+
         public IODeviceManager Devices => _devices.Value;
 
         public IWorkflowManager Workflows => RENNONORLocator.Instance.Resolve<IWorkflowManager>();
