@@ -69,7 +69,7 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.PairingGuide
         /// The guide of one headset. The learn-more link is the app's FAQ page; the Elite SuperAmp
         /// rows add the SuperAmp banners.
         /// </summary>
-        private PairingGuideData CreatePairingGuideData(string headsetName)
+        public static PairingGuideData CreatePairingGuideData(string headsetName)
         {
             IConstants constants = DependencyService.Get<IConstants>();
 

@@ -1,9 +1,8 @@
 using System.Windows.Input;
 using Xamarin.Forms;
-using RENNONOR.Presentation.Mobile.Localization;
 using RENNONOR.Presentation.Mobile.ViewModel;
+using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide;
 using RENNONOR.Presentation.Mobile.ViewModel.PairingGuide.Objects;
-using RENNONOR.Presentation.Mobile.ViewModel.Utilities;
 using EvvezoLocalized = RENNONOR.Presentation.Mobile.Evvezo.Evvezo_Localization.Localized;
 
 namespace RENNONOR.Presentation.Mobile.Evvezo.ViewModel.PairingGuide
@@ -22,22 +21,8 @@ namespace RENNONOR.Presentation.Mobile.Evvezo.ViewModel.PairingGuide
 
         public PairingGuideViewModel()
         {
-            Guide = new PairingGuideData
-            {
-                Title1 = Localized.PairingGuide.ToUpper(),
-                Title2 = EvvezoLocalized.SynBudsAir,
-                SubTitle = string.Format(Localized.PairingGuideSubTitle, EvvezoLocalized.SynBudsAir),
-                Image = "im_pairing_guide",
-                TextArea1 = Localized.PairingGuideText,
-                TextAreaBulletTitle = Localized.PairingGuideBulletTitle,
-                TextAreaBullet1 = Localized.PairingGuideBullet1,
-                TextAreaBullet2 = Localized.PairingGuideBullet2,
-                TextAreaBullet3 = Localized.PairingGuideBullet3,
-                TextAreaBullet2Title = Localized.PairingGuideBullet2Title,
-                TextAreaBullet4 = Localized.PairingGuideBullet4,
-                TextAreaBullet5 = Localized.PairingGuideBullet5,
-                Link = DependencyService.Get<IConstants>()?.FAQLink
-            };
+            Guide = PairingGuideMenuViewModel.CreatePairingGuideData(EvvezoLocalized.SynBudsAir);
+            Guide.Title1 = Guide.Title1.ToUpper();
         }
 
         public PairingGuideData Guide { get; }
