@@ -175,6 +175,21 @@ namespace RENNONOR.Tests
             Assert.True(halo.Device<SimulatedHalo>().Audio.PlaybackMuted);
         }
 
+        // J17 (issue 18 item 3): the home footer's Twitch icon (the home's TwitchClickedCommand, as the
+        // screen binds it) opens the Twitch page in the browser.
+        [Fact]
+        public async Task FooterTwitchIconOpensTheTwitchPage()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var home = await Home(halo.Product);
+            var opened = FormsHost.OpenedUris.Count;
+
+            OnMain(() => home.TwitchClickedCommand.Execute(null));
+            Leave(home);
+
+            Assert.Equal("www.twitch.tv", FormsHost.OpenedUris.Skip(opened).Single().Host);
+        }
+
         // J23, J25, J26: the dashboard's game preset and advanced mode, superhuman hearing preset and switch, mic preset,
         // mic mute and noise gate threshold reach the headset.
         [Fact]

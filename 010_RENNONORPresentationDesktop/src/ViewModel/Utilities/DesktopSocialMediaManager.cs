@@ -91,6 +91,15 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.Utilities
             await socialMediaManager.SelriMexBlogClicked();
         }
 
+        public async Task TwitchClicked()
+        {
+            if (socialMediaManager == null)
+            {
+                socialMediaManager = new SocialMediaManager();
+            }
+            await socialMediaManager.TwitchClicked();
+        }
+
         public async Task SelriMexTechSupportClicked()
         {
             IConstants constants = DependencyService.Get<IConstants>();

@@ -1729,6 +1729,11 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
 
         public async Task TwitchClicked()
         {
+            if (_socialMediaManager == null)
+            {
+                _socialMediaManager = new DesktopSocialMediaManager();
+            }
+            await _socialMediaManager.TwitchClicked();
         }
 
         public async Task OpenBrowserInApp(string uri)

@@ -441,11 +441,14 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo
 
             await _socialMediaManager.SelriMexBlogClicked();
         }
-        /// <summary>
-        /// Empty; the Twitch command completes without opening anything.
-        /// </summary>
         public async Task TwitchClicked()
         {
+            if (_socialMediaManager == null)
+            {
+                _socialMediaManager = new DesktopSocialMediaManager();
+            }
+
+            await _socialMediaManager.TwitchClicked();
         }
         public async Task OpenBrowserInApp(string uri)
         {
