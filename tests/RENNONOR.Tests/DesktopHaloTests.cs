@@ -175,6 +175,28 @@ namespace RENNONOR.Tests
             Assert.True(halo.Device<SimulatedHalo>().Audio.PlaybackMuted);
         }
 
+        // J22 (issue 18 item 2): dragging the header's volume slider sets the Windows master volume.
+        [Fact]
+        public async Task VolumeSliderSetsTheMasterVolume()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var home = await Home(halo.Product);
+            // The host's master volume, made (as the app's first home screen makes it) with the headset plugged in.
+            home.HeadsetDescriptionVM.AudioMasterVolume = DependencyService.Get<IAudioMasterVolume>(DependencyFetchTarget.NewInstance);
+            try
+            {
+                OnMain(() =>
+                {
+                    var volume = DiagnosticsTests.Controls<VolumeControl>(Page(home)).Single();
+                    DiagnosticsTests.Controls<Slider>(volume).Single().Value = 0.3;
+                });
+            }
+            finally { Leave(home); }
+
+            Assert.Equal(0.3f, home.HeadsetDescriptionVM.AudioMasterVolume.MasterVolumeLevel);
+            Assert.Equal(0.3f, halo.Device<SimulatedHalo>().Audio.PlaybackVolume);
+        }
+
         // J23, J25, J26: the dashboard's game preset and advanced mode, superhuman hearing preset and switch, mic preset,
         // mic mute and noise gate threshold reach the headset.
         [Fact]
@@ -432,6 +454,21 @@ namespace RENNONOR.Tests
         // An entry of the drop-down other than the headset's current one.
         static Option<byte> Pick<T>(IModeListener<T> action, T current) where T : struct =>
             action.FunctionList.First(option => option.Type != Convert.ToByte(current));
+
+        // The home's page, made under the desktop app's resources (AudioHubApp.xaml, without the rest of
+        // the desktop app's start: the tests' app is the TB one).
+        static Presentation.Desktop.View.Halo.HomeScreen Page(HomeHaloXViewModel home)
+        {
+            var app = Application.Current;
+            try
+            {
+                var desktop = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(AudioHubApp));
+                typeof(Application).GetConstructor(Type.EmptyTypes).Invoke(desktop, null);
+                typeof(AudioHubApp).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(desktop, null);
+                return new Presentation.Desktop.View.Halo.HomeScreen { BindingContext = home };
+            }
+            finally { Application.Current = app; }
+        }
 
         static async Task<HomeHaloXViewModel> Home(HaloXProduct product)
         {

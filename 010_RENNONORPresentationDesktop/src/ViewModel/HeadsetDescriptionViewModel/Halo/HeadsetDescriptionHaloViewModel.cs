@@ -97,6 +97,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Ha
 
         void UpdateMasterVolume(float masterVolume)
         {
+            AudioMasterVolume.MasterVolumeLevel = masterVolume;
         }
 
         public virtual void OnTXStateChanged(TX_STATE state)
@@ -124,6 +125,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Ha
 
                 _volumeValue = value;
                 OnPropertyChanged();
+                UpdateMasterVolume(value);
             }
         }
 
