@@ -264,6 +264,23 @@ namespace RENNONOR.Tests
             Assert.Equal(AUDIO_PATH.MIC, ((EqualizerHaloPresetsAction)equalizer.IEqualizerPresetsAction).AudioPath);
         }
 
+        // Issue 19 item 1 (J32): on a factory headset (basic game EQ, nothing edited) the path switch asks
+        // nothing and shows the mic path.
+        [Fact]
+        public async Task FactoryBasicPathSwitchesWithoutAsking()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var home = await Home(halo.Product);
+            var equalizer = home.EqualizerHaloVM;
+            try
+            {
+                OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_MIC"));
+                Assert.Null(equalizer.CustomEqualizerAlertDialog);
+            }
+            finally { await Close(home, halo); }
+            Assert.Equal(AUDIO_PATH.MIC, equalizer.AudioPath);
+        }
+
         // J34, J35: moving a band previews it on the headset; Reset aborts the preview (the saved curve again).
         [Fact]
         public async Task BandEditPreviewsAndResetRestoresTheCurve()

@@ -376,11 +376,11 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo
             if (AudioPath == selectedAudioPath)
                 return;
 
-            // For game, the product reports unsaved state directly. For mic and Bluetooth, any
-            // preset that is not read-only counts as unsaved.
+            // For game, the product reports unsaved state in the advanced (N-band) mode, as the
+            // preset list does. For mic and Bluetooth, any preset that is not read-only counts as unsaved.
             var isThereUnsavedPreset = AudioPath switch
             {
-                AUDIO_PATH.AUDIO_PATH_GAME => HaloProduct.CheckIfGameHasUnsavedPreset(),
+                AUDIO_PATH.AUDIO_PATH_GAME => HaloProduct.GameEQMode == EQ_MODE.NBAND && HaloProduct.CheckIfGameHasUnsavedPreset(),
                 AUDIO_PATH.AUDIO_PATH_MIC => !HaloProduct.CheckIfMicIsReadOnlyPreset(),
                 AUDIO_PATH.AUDIO_PATH_BLUETOOTH => !HaloProduct.CheckIfBluetoothIsReadOnlyPreset(),
                 _ => false,
