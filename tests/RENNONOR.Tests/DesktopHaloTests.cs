@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.Workflows;
 using RENNONOR.Core.Locator;
@@ -23,6 +24,7 @@ using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using Xamarin.Forms;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.HaloX;
@@ -158,6 +160,27 @@ namespace RENNONOR.Tests
             Assert.True(home.DashboardHaloVM.IsChatBoostEnabled);
             Assert.Equal(halo.Product.GameChatMixLevelSetting, home.DashboardHaloVM.GameAndChatMixLevel);
             Assert.NotEqual(0f, home.DashboardHaloVM.GameAndChatMixLevel);
+        }
+
+        // J20 on a Halo P (issue 18 item 6, issue 21 item 3) with no firmware server (the fixture's): the running
+        // version is kept, so the chat boost and game/chat mix are read, shown and written.
+        [Fact]
+        public async Task HaloPChatMixWithoutFirmwareServer()
+        {
+            var tx = SimulatedHalo.HaloPTX();
+            tx.State.ChatBoostEnabled = true;
+            tx.State.GameChatMixLevel = 30;
+            using var halo = await _fixture.Load<HaloPTXProduct>(tx);
+            var home = new HomeHaloPViewModel();
+            await home.Start(halo.Product);
+            OnMain(home.OnAppearing);
+            Leave(home);
+
+            Assert.Equal(tx.FirmwareVersion, halo.Product.FirmwareVersion);
+            Assert.True(home.DashboardHaloVM.IsChatBoostEnabled);
+            Assert.Equal(0.3f, home.DashboardHaloVM.GameAndChatMixLevel);
+            await Apply(() => home.DashboardHaloVM.SliderGameChatMixValueChanged.Execute(0.7f));
+            Assert.Equal(70, tx.State.GameChatMixLevel);
         }
 
         // J22: the header's volume button mutes the Windows master volume (the headset's playback).

@@ -87,8 +87,8 @@ namespace RENNONOR.Core.Products.Halo.Workflows
 
         /// <summary>
         /// One chain, each task the only child of the next: connect, running version, latest
-        /// version, release notes (they pass "runningFWVersion" on to the settings task, which a
-        /// Halo P needs), settings, read-only presets (reads "settings"), saved N-band presets
+        /// version, release notes, settings (a Halo P needs the running version, stored on the
+        /// product in OnTaskFinished), read-only presets (reads "settings"), saved N-band presets
         /// (reads "settings" for the TX state), active N-band curves (reads the saved presets).
         /// </summary>
         protected override void CreateGraph()
@@ -107,6 +107,15 @@ namespace RENNONOR.Core.Products.Halo.Workflows
             GetNBandSettingsTask.AddChild(VeryfyLoadingReadonlyPresetsTask);
             // Moves the settings task from the root under the read-only presets task.
             VeryfyLoadingReadonlyPresetsTask.AddChild(GetSettingsTask);
+        }
+
+        public override void OnTaskFinished(WorkflowTask task, Dictionary<string, object> output)
+        {
+            // Stored once read: the release-notes task passes "runningFWVersion" on only when its
+            // optional lookup succeeds, and the settings task reads it (Halo P chat boost and mix).
+            if (task == GetRunningFWVersionTask && task.Output.TryGetValue("runningFWVersion", out var version))
+                ((LoadProductWorkflowInput)Input).Product.FirmwareVersion = (Version)version;
+            base.OnTaskFinished(task, output);
         }
 
         /// <summary>
