@@ -158,6 +158,20 @@ namespace RENNONOR.Tests
             }
         }
 
+        // Issue 19 item 4 (J55, J56): the diagnostics dialog's run mode and log level pickers (their items
+        // as the landing page binds them) list each mode and level once, not their alias names again.
+        [Fact]
+        public void DiagnosticsPickersListEachRunModeAndLogLevelOnce()
+        {
+            var landing = new LandingViewModel();
+            for (int tap = 0; tap < 5; tap++)
+                OnMain(() => landing.EasterEggsClickedCommand.Execute(null));
+            var diagnostics = landing.DiagnosticDialogVM;
+
+            Assert.Equal(new[] { "Production", "Staging", "Development", "Store", "Notigered", "Testflight", "Androidbeta", "Androidalpha", "Custom", "Then_by_days" }, diagnostics.RunModes);
+            Assert.Equal(new[] { "Trace", "Debug", "Info", "Warn", "Error", "Critical", "Off" }, diagnostics.LogLevels);
+        }
+
         // J58: in the NOTIGERED run mode the Halo home's diagnostics dialog offers Reset TX, which resets
         // the transmitter.
         [Fact]

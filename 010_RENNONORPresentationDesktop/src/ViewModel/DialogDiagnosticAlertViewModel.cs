@@ -120,7 +120,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel
         {
             ObservableCollection<string> result = new ObservableCollection<string>();
             Enum.GetValues(typeof(RUN_MODE))
-                .Cast<RUN_MODE>().Select(runMode => Utilities.Utilities.FirstCharToUpper(runMode.ToString()))
+                .Cast<RUN_MODE>().Distinct().Select(runMode => Utilities.Utilities.FirstCharToUpper(runMode.ToString()))
                 .ToList()
                 .ForEach(item => result.Add(item));
             return result;
@@ -130,7 +130,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel
         {
             ObservableCollection<string> result = new ObservableCollection<string>();
             Enum.GetValues(typeof(LoggerLevel))
-                .Cast<LoggerLevel>().Select(logLvl => Utilities.Utilities.FirstCharToUpper(logLvl.ToString()))
+                .Cast<LoggerLevel>().Distinct().Select(logLvl => Utilities.Utilities.FirstCharToUpper(logLvl.ToString()))
                 .ToList()
                 .ForEach(item => result.Add(item));
             return result;
