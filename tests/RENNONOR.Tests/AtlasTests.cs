@@ -204,6 +204,22 @@ namespace RENNONOR.Tests
             Assert.Equal((AUTO_SHUTOFF_TIME)pick.Type, product.AutoShutoffTime);
         }
 
+        // Issue 20 item 1: the settings dialog's head size shows in inches in inch mode, and what is typed there is
+        // stored in the product's cm.
+        [Fact]
+        public async Task HeadSizeTypedInInchesOnTheAtlasHomeIsStoredInCentimetres()
+        {
+            var product = FakeLoaded<DaggerProduct>();
+            var home = await Home(product);
+
+            home.InchButtonClickedCommand.Execute(null);
+            Assert.Equal(product.NXHeadCircumference / 2.54, double.Parse(home.HeadCircumference), 1);
+            home.HeadCircumference = "22";
+            home.DialogSettingsCloseClickedCommand.Execute(null);
+
+            Assert.Equal(55.9f, product.NXHeadCircumference, 3);
+        }
+
         #region Setup
 
         // Each test's headsets are pulled out after it, so the next test's Windows audio is its own.

@@ -1159,7 +1159,19 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
 
 		private void SetMetricsType(MetricType metricType)
 		{
+			// The head sizes shown are turned into the picked unit, the one the close reads them in.
+			if (MetricTypeButton != metricType)
+			{
+				HeadCircumference = ConvertShownValue(HeadCircumference, metricType);
+				HeadInterAuralArc = ConvertShownValue(HeadInterAuralArc, metricType);
+			}
 			MetricTypeButton = metricType;
+		}
+
+		private String ConvertShownValue(String value, MetricType metricType)
+		{
+			float.TryParse(value, out float number);
+			return Math.Round(metricType == MetricType.inch ? number / 2.54 : number * 2.54, 1, MidpointRounding.AwayFromZero).ToString();
 		}
 
         /// <summary>
@@ -1179,9 +1191,9 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
 			// Text that does not parse gives 0, which the later clamp raises to the minimum.
 			float.TryParse(value, out numberConverted);
 
-			// In inch mode the number is divided by 2.54, then rounded to one decimal with halves
-			// away from zero; for example 22 becomes 8.66 and is stored as 8.7.
-			return (float)Math.Round((double)(MetricTypeButton == MetricType.inch ? (float)(numberConverted / 2.54) : numberConverted), 1, MidpointRounding.AwayFromZero);
+			// In inch mode the number is multiplied by 2.54 (to cm), then rounded to one decimal with
+			// halves away from zero; for example 22 becomes 55.88 and is stored as 55.9.
+			return (float)Math.Round((double)(MetricTypeButton == MetricType.inch ? (float)(numberConverted * 2.54) : numberConverted), 1, MidpointRounding.AwayFromZero);
 		}
 
         /// <summary>
