@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using RENNONOR.Core;
 using RENNONOR.Core.Hotkeys;
@@ -157,6 +158,21 @@ namespace RENNONOR.Tests
             home.IsSuperhumanHearingOn = !shh;
 
             Assert.Equal(!shh, product.SHHEnabled);
+        }
+
+        // Issue 20 item 2: the dashboard's noise gate threshold slider reads back its pick, held for the
+        // headset between -140 (0) and -30 (1).
+        [Fact]
+        public async Task NoiseGateThresholdPickOnTheAtlasHomeReadsBack()
+        {
+            var product = FakeLoaded<DaggerProduct>();
+            var home = await Home(product);
+
+            home.MicrophoneNoiseGateThresholdIntensity = 0.2f;
+
+            Assert.Equal(0.2f, product.MicNoiseGateThreshold, 3);
+            var held = typeof(AtlasProduct).GetField("_micNoiseGateThresholdSetting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(product);
+            Assert.Equal(-118.0, (double)held.GetType().GetProperty("SerializedThreshold").GetValue(held), 3);
         }
 
         // The Advanced audio tab's band writes the selected path's MaxxAudio equalizer, keeping the other bands.

@@ -30,8 +30,8 @@ namespace RENNONOR.Core.Products.Atlas.Settings
             }
             private set {
                 float difference = Math.Abs(MinThreshold - MaxThreshold);
-                // Normalized 0.5 gives -30 - 110 * 0.5 = -85. Values outside 0..1 are not clamped.
-                SerializedThreshold = MaxThreshold - difference * value;
+                // Normalized 0.5 gives -140 + 110 * 0.5 = -85. Values outside 0..1 are not clamped.
+                SerializedThreshold = MinThreshold + difference * value;
             }
         }
 
