@@ -3,6 +3,7 @@
 // files under data/ (copied beside the assembly as FirmwareServer/data):
 //   GET FirmwareVersion?id=N, FirmwareReleaseNote?productId=N, AppVersion?platform=P,
 //   ApplicationVersion?platform=P, ApplicationReleaseNotes?platform=P  ->  data/<name>/<value>.json as it is
+//       (ApplicationVersion answers the latest app release's priority, a FW_RELEASE_PRIORITY number: 3 is HIGH)
 //   GET storage?file=F&storageType=T  ->  data/storage/<T>/<F> as a JSON string of its base64 bytes
 //       (what DownloadBase64FileTask decodes)
 // A missing file is answered 404. The Core builds some paths with a doubled slash; they are taken as one.

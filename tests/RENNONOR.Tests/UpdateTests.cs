@@ -4,16 +4,20 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
+using RENNONOR.Core;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
+using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs;
 using RENNONOR.Core.Products.Workflows.AppVersion.Update;
 using RENNONOR.Core.Products.Workflows.EventArgs;
 using RENNONOR.Core.Services.InstallExternal;
+using RENNONOR.Core.Services.Resign;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
 using RENNONOR.Presentation.Desktop.Localization;
@@ -23,8 +27,12 @@ using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloP
 using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.SoftwareUpdateViewModel;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
 using RENNONOR.Tests.Support;
 using Xunit;
+using static RENNONOR.Tests.Support.ProductFixture;
+using static RENNONOR.Tests.DesktopDialogTests;
+using Recorder = RENNONOR.Tests.DesktopHaloTests.Navigation;
 using Server = RENNONOR.FirmwareServer.FirmwareServer;
 
 namespace RENNONOR.Tests
@@ -157,6 +165,99 @@ namespace RENNONOR.Tests
             Assert.Equal(Localized.Error, await dialog.Shown.Task.WaitAsync(ProductFixture.Timeout));
             Assert.Equal(Localized.FWUpdateGeneralError, dialog.BodyTxt);
             Assert.Equal(installed, InstallExternal.Installed.Count);
+        }
+
+        // Issue 18 item 1, J11: the server has a newer app version (2.0.0; the app runs 1.0.0) of high priority:
+        // once the landing page has loaded the Halo, its software alert offers it with its release notes (Later
+        // too), and Update opens the software update screen (whose download reaches the installer: above).
+        [Fact]
+        public Task NewerAppVersionShowsTheLandingsAlertWhoseUpdateOpensTheUpdateScreen() => OnTheLanding(StartServer, async landing =>
+        {
+            var alert = await landing.Alert();
+            Assert.Equal(Localized.SoftwareUpdate, alert.HeaderTxt);
+            Assert.Equal(Localized.Later, alert.SecondaryTxt);
+            Assert.Equal("-Firmware updates for Halo X and Halo P", alert.TextAreaTxt.Single().ReleaseTextRow);
+
+            OnMain(() => alert.OkClickedCommand.Execute(null));
+
+            var (opened, _) = await landing.Navigated.Called("NavigateToAsync").WaitAsync(ProductFixture.Timeout);
+            Assert.Equal(typeof(SoftwareUpdateViewModel), opened.GetGenericArguments().Single());
+        });
+
+        // Issue 18 item 1, J16: Later on the landing's software alert goes on to the home screen with the priority
+        // and the notes, where the new version's icon shows and opens the software prompt with the notes.
+        [Fact]
+        public Task LaterOnTheLandingsAlertGoesHomeWhoseIconOffersTheUpdate() => OnTheLanding(StartServer, async landing =>
+        {
+            var alert = await landing.Alert();
+            OnMain(() => alert.SecondaryClickedCommand.Execute(null));
+            var (_, resigned) = await landing.Resigned.Called("OnViewModelResigned").WaitAsync(ProductFixture.Timeout);
+            var home = new HomeHaloXViewModel();
+            await home.Start(Tuple.Create((Product)resigned[0], (FW_RELEASE_PRIORITY)resigned[1], (ReleaseNotes)resigned[2]));
+
+            OnMain(() => home.SWUpdateAlertDialogClickedCommand.Execute(null));
+            var prompt = home.SoftwareUpdateAlertDialog;
+            Leave(home);
+
+            Assert.True(home.SwUpdateIsVisible);
+            Assert.True(prompt.IsAlertDialogVisible);
+            Assert.Equal("-Firmware updates for Halo X and Halo P", prompt.TextAreaTxt.Single().ReleaseTextRow);
+        });
+
+        // Issue 18 item 1: with the server down the landing goes on to the home screen, with no software offer.
+        [Fact]
+        public Task WithTheServerDownTheLandingGoesHomeWithNoSoftwareOffer() => OnTheLanding(() => null, async landing =>
+        {
+            var (_, resigned) = await landing.Resigned.Called("OnViewModelResigned").WaitAsync(ProductFixture.Timeout);
+
+            Assert.Equal(FW_RELEASE_PRIORITY.NONE, (FW_RELEASE_PRIORITY)resigned[1]);
+            Assert.Null(resigned[2]);
+            Assert.Null(landing.CustomSWAlertDialog);
+        });
+
+        // The landing page on the desktop (its platform) loading the plugged-in Halo X (loaded and unloaded first,
+        // as when its home screen has closed), with the server started or not; its navigation is recorded.
+        async Task OnTheLanding(Func<Server> startServer, Func<RecordedLanding, Task> test)
+        {
+            var platform = GlobalState.Instance.PlatformInfo;
+            GlobalState.Instance.PlatformInfo = new PlatformInfo(NATIVE_PLATFORM.WPF);
+            using var server = startServer();
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var unloaded = _fixture.Outcomes<UnloadProductWorkflow>();
+            halo.Product.Unload();
+            await unloaded;
+            var landing = new RecordedLanding();
+            try
+            {
+                OnMain(landing.OnAppearing);
+                await test(landing);
+            }
+            finally
+            {
+                GlobalState.Instance.PlatformInfo = platform;
+            }
+        }
+
+        sealed class RecordedLanding : LandingViewModel
+        {
+            readonly TaskCompletionSource<bool> _alertShown = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            public RecordedLanding()
+            {
+                CSNavigation = Recorder.Create();
+                ViewModelResignedService = DispatchProxy.Create<IViewModelResignedService, Recorder>();
+                InitAlertSWDialogIsVisibleAction(visible => _alertShown.TrySetResult(visible));
+            }
+
+            public Recorder Navigated => Recorder.Of(CSNavigation);
+
+            public Recorder Resigned => (Recorder)(object)ViewModelResignedService;
+
+            public async Task<CustomAlertDialogManager> Alert()
+            {
+                Assert.True(await _alertShown.Task.WaitAsync(ProductFixture.Timeout));
+                return (CustomAlertDialogManager)CustomSWAlertDialog;
+            }
         }
 
         // The TB app (its own process, as in StartTests) with the server: a newer firmware pops up a prompt on

@@ -4,10 +4,15 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using RENNONOR.Core;
+using RENNONOR.Core.Network;
+using RENNONOR.Core.Network.Client;
+using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Atlas;
 using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
+using RENNONOR.Core.Products.Workflows.AppVersion.Tasks;
+using RENNONOR.Core.Utilities;
 using RENNONOR.Core.ViewModel;
 using Version = RENNONOR.Core.Products.Version;
 
@@ -150,8 +155,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel
             product.GipProductConnected = null;
             Device.BeginInvokeOnMainThread(() => IsXBOXModeVisible = false);
 
-            // Resigning hands the product to the home screen that matches its type.
-            Resign(new ViewModelResults(product));
+            CheckSoftwareUpdate(product);
         }
 
         private void OnProductLoadFailed(Product product, Error error, bool forUpdateRetry)
@@ -251,6 +255,75 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel
             }
 
             LoadProduct(product, mock: true);
+        }
+
+        #endregion
+
+        #region Software update
+
+        /// <summary>
+        /// Once a product has loaded, the backend is asked for the app's latest version on this
+        /// platform and, when it is newer than the running one, for its release priority and notes.
+        /// SWCheckUpdates keeps them for the home screen or asks at once, in the software alert:
+        /// Update opens the software update screen, Later (not offered for a forced release) goes on
+        /// to the home screen. Without an answer from the backend the home screen follows, with no
+        /// offer. Resigning hands the product to the home screen that matches its type.
+        /// </summary>
+        private async void CheckSoftwareUpdate(Product product)
+        {
+            try
+            {
+                var platform = GlobalState.Instance.PlatformInfo.Platform;
+                var platformName = Core.ViewModel.Utilities.Utilities.LocalizedName(platform);
+                var appVersionService = new AppVersionService(new HttpClientService());
+                var running = System.Version.Parse(GlobalState.Instance.BuildInfo.VersionString);
+                var runningVersion = new Version { Major = running.Major, Minor = running.Minor, Release = running.Build };
+                var latestVersion = await appVersionService.GetAppVersionAsync<Version>(platformName);
+                Logger.I($"software running: {runningVersion}, latest: {latestVersion}");
+
+                if (latestVersion > runningVersion)
+                {
+                    var priority = await appVersionService.GetAppSoftwareVersionAsync<FW_RELEASE_PRIORITY>(platformName);
+                    SWCheckUpdates(priority, await FetchSoftwareReleaseNotes(platform, runningVersion, latestVersion));
+                }
+            }
+            catch (SoftwareUpdateException e)
+            {
+                Logger.I(e.Message);
+                // Passed on with the priority, so the home screen's software prompt shows them too.
+                SoftwareReleaseNotes = e.ReleaseNotes;
+                ShowAlertSWDialog(e.Title, e.Body, Localization.Localized.UpdateNow, e.IsHighPriority ? "" : Localization.Localized.Later, e.ReleaseNotes?.ReleaseNoteRows,
+                                  okAction: update => CSNavigation.NavigateToAsync<SoftwareUpdateViewModel.SoftwareUpdateViewModel>(),
+                                  secondaryAction: later => Resign(new ViewModelResults(product)));
+                return;
+            }
+            catch (Exception e)
+            {
+                Logger.W($"Unable to determine the latest software version: {e.Message}");
+            }
+
+            Resign(new ViewModelResults(product));
+        }
+
+        /// <summary>
+        /// The latest version's release notes in the app's language (else English), as Core's
+        /// GetSWReleaseNotesTask reads them from the backend; null when it finds none.
+        /// </summary>
+        private static Task<ReleaseNotes> FetchSoftwareReleaseNotes(NATIVE_PLATFORM platform, Version runningVersion, Version latestVersion)
+        {
+            var releaseNotes = new TaskCompletionSource<ReleaseNotes>();
+            var task = new GetSWReleaseNotesTask
+            {
+                Finished = (finished, output) => releaseNotes.TrySetResult(output["swReleaseNotes"] as ReleaseNotes),
+                Failed = (failed, error, critical) => releaseNotes.TrySetResult(null),
+            };
+            Enum.TryParse(System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, true, out DEVELOPMENT_LANGUAGE language);
+            task.StaticInput["platform"] = platform;
+            task.StaticInput["runningSWVersion"] = runningVersion;
+            task.StaticInput["latestSWVersion"] = latestVersion;
+            task.StaticInput["runningLanguage"] = language;
+            task.Start();
+            return releaseNotes.Task;
         }
 
         #endregion
