@@ -264,23 +264,26 @@ namespace RENNONOR.Tests
             Assert.Equal(AUDIO_PATH.MIC, ((EqualizerHaloPresetsAction)equalizer.IEqualizerPresetsAction).AudioPath);
         }
 
-        // J34, J35: moving a band previews it on the headset; Reset aborts the preview (the saved curve again).
-        [Fact]
-        public async Task BandEditPreviewsAndResetRestoresTheCurve()
+        // J34, J35: moving a band previews it on the headset; Reset aborts the preview: the saved curve again, and
+        // (issue 19 item 2) on a factory headset in BASIC mode the basic preset's curve again.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task BandEditPreviewsAndResetRestoresTheCurve(bool basic)
         {
-            var (tx, halo, home) = await EqualizerOnArena();
+            var (tx, halo, home) = basic ? await FactoryEqualizer() : await EqualizerOnArena();
             var equalizer = home.EqualizerHaloVM;
-            var arena = (byte[])tx.State.Game.ActiveValues.Clone();
+            var before = (byte[])tx.State.Game.ActiveValues.Clone();
             try
             {
                 MoveBand(equalizer);
-                await Until(() => tx.State.Game.ActiveValues[5] != arena[5]);
+                await Until(() => tx.State.Game.ActiveValues[5] != before[5]);
 
                 OnMain(() => equalizer.ResetPresetClickedCommand.Execute(null));
-                await Until(() => tx.State.Game.ActiveValues[5] == arena[5]);
+                await Until(() => tx.State.Game.ActiveValues[5] == before[5]);
             }
             finally { await Close(home, halo); }
-            Assert.Equal(arena, tx.State.Game.ActiveValues);
+            Assert.Equal(before, tx.State.Game.ActiveValues);
         }
 
         // J36: Save writes the edited curve over the active saved preset on the headset.
@@ -381,6 +384,14 @@ namespace RENNONOR.Tests
             var presets = (EqualizerHaloPresetsAction)home.EqualizerHaloVM.IEqualizerPresetsAction;
             await Apply(() => OnMain(() => presets.FunctionMode = presets.FunctionList.Single(option => option.Name == "Arena")), 2);
             return (tx, halo, home);
+        }
+
+        // A factory Halo X (the game path in BASIC mode on a basic preset) on the audio settings tab.
+        async Task<(SimulatedHalo, ProductFixture.Loaded<HaloXTXProduct>, HomeHaloXViewModel)> FactoryEqualizer()
+        {
+            var tx = SimulatedHalo.HaloXTX();
+            var halo = await _fixture.Load<HaloXTXProduct>(tx);
+            return (tx, halo, await Home(halo.Product));
         }
 
         // Leaves the screen and pulls the headset out once no setting is being applied (one applied after

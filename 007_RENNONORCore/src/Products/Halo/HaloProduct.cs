@@ -439,9 +439,10 @@ namespace RENNONOR.Core.Products.Halo
 
             if (setting != null)
             {
-                setting.EQOrigin = NBandEQSetting.EQ_ORIGIN.APPLY_SELECT;
-                // Aborting re-selects the preset stashed when the preview began, with verification
-                // so the device confirms the restore.
+                // Aborting re-selects the saved preset stashed when the preview began, or writes back
+                // the stashed curve of an unsaved or basic one (its slot holds nothing to select),
+                // with verification so the device confirms the restore.
+                setting.EQOrigin = IsValidCacheAdvancedPreset(path) ? NBandEQSetting.EQ_ORIGIN.APPLY_SELECT : NBandEQSetting.EQ_ORIGIN.APPLY_RESTORE;
                 setting.Active = GetCachedAdvancedEQ(path);
 
                 if (setting.Active != null)
@@ -838,6 +839,7 @@ namespace RENNONOR.Core.Products.Halo
                         break;
                     }
 
+                case NBandEQSetting.EQ_ORIGIN.APPLY_RESTORE:
                 case NBandEQSetting.EQ_ORIGIN.READBACK_RESTORE:
                     {
                         targetSetting = CachedNBandSetting(path);

@@ -273,13 +273,10 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks
                                 }
                             case NBandEQSetting.EQ_ORIGIN.APPLY_RESTORE:
                                 {
-                                    // The loop runs once per band but sends the first valid band
-                                    // each time, so the same message repeats AllBands.Length
-                                    // times.
+                                    // Restore sends every band of the curve, one message each.
                                     for(int index = 0; index < msg.Active.AllBands.Length; index++)
                                     {
-                                        var value = msg.Active.FirstValidBand();
-                                        msgs.Add(new SetActiveNBandEQValueOutgoingMessage(msg.Active.Path, value.Item1, NBandEQSetting.SerializedBand(value.Item2).Value));
+                                        msgs.Add(new SetActiveNBandEQValueOutgoingMessage(msg.Active.Path, (byte)index, NBandEQSetting.SerializedBand(msg.Active.BandValueAtIndex(index)).Value));
                                     }
                                     break;
                                 }

@@ -290,12 +290,13 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.NBands
             Logger.D($"Verifying setting {ProductSetting}");
             if (productSetting is NBandEQSetting nbandSetting)
             {
-                // Only preview and select origins trigger a read of the active EQ; other origins
-                // send nothing.
+                // Only preview, select and restore origins trigger a read of the active EQ; other
+                // origins send nothing.
                 switch (nbandSetting.EQOrigin)
                 {
                     case NBandEQSetting.EQ_ORIGIN.APPLY_PREVIEW:
                     case NBandEQSetting.EQ_ORIGIN.APPLY_SELECT:
+                    case NBandEQSetting.EQ_ORIGIN.APPLY_RESTORE:
                         var audioPath = nbandSetting.Active.Path;
                         SendMessage(new GetActiveNBandEQValuesOutgoingMessage(audioPath));
                         break;
@@ -311,6 +312,7 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.NBands
                 {
                     case NBandEQSetting.EQ_ORIGIN.APPLY_PREVIEW:
                     case NBandEQSetting.EQ_ORIGIN.APPLY_SELECT:
+                    case NBandEQSetting.EQ_ORIGIN.APPLY_RESTORE:
                         if (receivedMsg is GetActiveNBandEQValuesIncomingMessage)
                         {
                             _incomingMessage = (IncomingDIAGMessage)receivedMsg;
