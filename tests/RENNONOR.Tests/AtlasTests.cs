@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -218,6 +219,33 @@ namespace RENNONOR.Tests
             home.AutoShutOffAction.FunctionMode = pick;
 
             Assert.Equal((AUTO_SHUTOFF_TIME)pick.Type, product.AutoShutoffTime);
+        }
+
+        // Issue 20 item 4: each row of the dashboard's NX, SHH and chat boost mode pickers and the Longbow auto shut-off
+        // picker shows its label, and its pick holds the mode's byte (the modes' 0 to 2, ONE_HOUR 2 and DISABLED 1).
+        [Fact]
+        public async Task ModePickersOnTheAtlasHomeNameEachRowAndPickItsByte()
+        {
+            var product = FakeLoaded<LongbowTXProduct>();
+            var home = await Home(product);
+            var pickers = new (ObservableCollection<Option<byte>> Rows, Action<Option<byte>> Pick, Func<byte> Held, byte[] Bytes)[]
+            {
+                (home.NXAction.FunctionList, row => home.NXAction.FunctionMode = row, () => (byte)product.NXMode, new byte[] { 0, 1, 2 }),
+                (home.SHHAction.FunctionList, row => home.SHHAction.FunctionMode = row, () => (byte)product.SHHMode, new byte[] { 0, 1, 2 }),
+                (home.ChatBoostAction.FunctionList, row => home.ChatBoostAction.FunctionMode = row, () => (byte)product.ChatBoostMode, new byte[] { 0, 1, 2 }),
+                (home.AutoShutOffAction.FunctionList, row => home.AutoShutOffAction.FunctionMode = row, () => (byte)product.AutoShutoffTime, new byte[] { 2, 1 }),
+            };
+
+            foreach (var (rows, pick, held, bytes) in pickers)
+            {
+                Assert.Equal(bytes, rows.Select(row => row.Type));
+                foreach (var row in rows)
+                {
+                    Assert.False(string.IsNullOrWhiteSpace(row.Name));
+                    pick(row);
+                    Assert.Equal(row.Type, held());
+                }
+            }
         }
 
         // Issue 20 item 1: the settings dialog's head size shows in inches in inch mode, and what is typed there is

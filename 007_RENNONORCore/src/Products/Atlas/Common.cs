@@ -9,10 +9,10 @@ namespace RENNONOR.Core.Products.Atlas
 		GAME,
 		MOVIE,
 		MUSIC,
-		// Modes listed by AtlasProduct; no byte is given for them, so they take 3 to 5.
-		SimHRTF,
-		NxMode,
-		HybridMode
+		// AtlasProduct's names for the three modes above.
+		SimHRTF = GAME,
+		NxMode = MOVIE,
+		HybridMode = MUSIC
 	}
 
 	public enum SSH_MODE : byte
@@ -20,10 +20,10 @@ namespace RENNONOR.Core.Products.Atlas
 		LEGACY,
 		FOOTSTEPS_BOOST, 
 		GUNSHOTS_BOOST,
-		// Modes listed by AtlasProduct; no byte is given for them, so they take 3 to 5.
-		Stock,
-		Movie,
-		Game,
+		// AtlasProduct's names for the three modes above.
+		Stock = LEGACY,
+		Movie = FOOTSTEPS_BOOST,
+		Game = GUNSHOTS_BOOST,
 		// The desktop's names for the three modes above.
 		OFF = LEGACY,
 		FOOTSTEPS = FOOTSTEPS_BOOST,
@@ -35,10 +35,10 @@ namespace RENNONOR.Core.Products.Atlas
 		BOLD,
 		DYNAMIC,
 		ACTIVE,
-		// Modes listed by AtlasProduct; no byte is given for them, so they take 3 to 5.
-		Stock,
-		Movies,
-		Music,
+		// AtlasProduct's names for the three modes above.
+		Stock = BOLD,
+		Movies = DYNAMIC,
+		Music = ACTIVE,
 		// The desktop's names for the three modes above.
 		BOLD_CHAT = BOLD,
 		DYNAMIC_CHAT = DYNAMIC,

@@ -1474,7 +1474,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
         private List<string> GetAvailableNXModes()
         {
             return Enum.GetValues(typeof(NX_MODE)).Cast<NX_MODE>().Select(nxMode =>
-                ViewModel.Utilities.Utilities.CapitalizeFirstLetter(nxMode)).ToList();
+                ViewModel.Utilities.Utilities.CapitalizeFirstLetter(nxMode)).Distinct().ToList();
         }
 
         public List<string> AvailableNXCameras

@@ -94,13 +94,14 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas.Utilities
                 _ => ""
             };
         /// <summary>
-        /// Only two times have names; the number is joined to the localized unit, giving "10 "
-        /// followed by the minutes word, and any other value shows blank.
+        /// A time is named by its minutes joined to the localized unit, giving "10 " followed by the
+        /// minutes word; any other value shows blank.
         /// </summary>
         public static string FriendlyName(this AUTO_SHUTOFF_TIME function)
             => function switch
             {
                 AUTO_SHUTOFF_TIME.MINUTES_10 => "10" + " " + Localized.Minutes,
+                AUTO_SHUTOFF_TIME.ONE_HOUR => "60" + " " + Localized.Minutes,
                 AUTO_SHUTOFF_TIME.DISABLED => Localized.Disabled,
                 _ => ""
             };
