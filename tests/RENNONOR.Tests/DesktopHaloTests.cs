@@ -401,11 +401,14 @@ namespace RENNONOR.Tests
             finally { await Close(home, halo); }
         }
 
-        // J38: leaving the game path with an unsaved edit asks first; Yes switches to the mic path.
-        [Fact]
-        public async Task UnsavedEditAsksBeforeSwitchingPath()
+        // J38: leaving the game path with an unsaved edit (of a saved preset, or of a basic one) asks first;
+        // Yes switches to the mic path.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task UnsavedEditAsksBeforeSwitchingPath(bool basic)
         {
-            var (tx, halo, home) = await EqualizerOnArena();
+            var (tx, halo, home) = basic ? await FactoryEqualizer() : await EqualizerOnArena();
             var equalizer = home.EqualizerHaloVM;
             try
             {

@@ -377,10 +377,12 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo
                 return;
 
             // For game, the product reports unsaved state in the advanced (N-band) mode, as the
-            // preset list does. For mic and Bluetooth, any preset that is not read-only counts as unsaved.
+            // preset list does, or once a band edit has put the list on its unsaved entry. For mic
+            // and Bluetooth, any preset that is not read-only counts as unsaved.
             var isThereUnsavedPreset = AudioPath switch
             {
-                AUDIO_PATH.AUDIO_PATH_GAME => HaloProduct.GameEQMode == EQ_MODE.NBAND && HaloProduct.CheckIfGameHasUnsavedPreset(),
+                AUDIO_PATH.AUDIO_PATH_GAME => (HaloProduct.GameEQMode == EQ_MODE.NBAND || IEqualizerPresetsAction.Mode == (byte)Core.ViewModel.HaloViewModel.Types.GAME_OPTION_PRESET.UNSAVED)
+                                              && HaloProduct.CheckIfGameHasUnsavedPreset(),
                 AUDIO_PATH.AUDIO_PATH_MIC => !HaloProduct.CheckIfMicIsReadOnlyPreset(),
                 AUDIO_PATH.AUDIO_PATH_BLUETOOTH => !HaloProduct.CheckIfBluetoothIsReadOnlyPreset(),
                 _ => false,
