@@ -204,6 +204,21 @@ namespace RENNONOR.Tests
             Assert.Equal((AUTO_SHUTOFF_TIME)pick.Type, product.AutoShutoffTime);
         }
 
+        // Issue 20 item 3: the settings dialog's Restore on a fake-loaded product reports its mock settings
+        // (levels drawn below 1) at once, as its apply skips the device, instead of failing "not connected".
+        [Fact]
+        public async Task RestoreOnAFakeLoadedAtlasHomeBringsItsMockSettingsBack()
+        {
+            var product = FakeLoaded<LongbowTXProduct>();
+            var home = await Home(product);
+            home.MasterVolumeIntensity = 1f;
+
+            home.RestoreButtonClickedCommand.Execute(null);
+
+            Assert.True(home.MasterVolumeIntensity < 1f);
+            Assert.Equal(product.MasterVolumeLevel, home.MasterVolumeIntensity);
+        }
+
         #region Setup
 
         // Each test's headsets are pulled out after it, so the next test's Windows audio is its own.

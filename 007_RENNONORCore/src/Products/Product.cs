@@ -123,8 +123,8 @@ namespace RENNONOR.Core.Products
         public virtual double MinSettingApplicationPeriod { get { return 1000; } }
 
         /// <summary>
-        /// Read only by Load with mock set to true. These settings are reported as if they had been
-        /// read from the device.
+        /// Read by Load with mock set to true and by RestoreDefaults on a mock-loaded product. These
+        /// settings are reported as if they had been read from the device.
         /// </summary>
         protected virtual HashSet<ProductSetting> MockSettings { get { throw (new MissingMethodException("Template method. Override in subclass.")); } }
 
@@ -401,6 +401,14 @@ namespace RENNONOR.Core.Products
         public virtual void RestoreDefaults()
         {
             Logger.I(string.Format("[Product] RestoreDefaults(): {0}", GetType().Name));
+
+            // No device is involved here, as in ApplySetting: the mock settings are reported as
+            // the restored ones.
+            if (IsMockLoaded)
+            {
+                OnRestoreDefaultsCompleted(MockSettings);
+                return;
+            }
 
             RestoreDefaults(new RestoreDefaultsWorkflowInput(this));
         }
