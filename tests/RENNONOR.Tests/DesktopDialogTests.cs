@@ -1,14 +1,23 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.Workflows;
 using RENNONOR.Host.Platform;
 using RENNONOR.Host.Platform.Devices;
+using RENNONOR.Presentation.Desktop;
+using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.Services.Dialog;
+using RENNONOR.Presentation.Desktop.Services.Initializer;
+using RENNONOR.Presentation.Desktop.View.Dialogs;
+using RENNONOR.Presentation.Desktop.View.Dialogs.Halo;
+using RENNONOR.Presentation.Desktop.View.Landing;
 using RENNONOR.Presentation.Desktop.ViewModel.Dialogs;
 using RENNONOR.Presentation.Desktop.ViewModel.EqualizerViewModel.Halo.Utilities;
 using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
+using RENNONOR.Presentation.Desktop.ViewModel.Utilities;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
 using static RENNONOR.Core.Products.Halo.IOMessages.DIAG.Constants;
 using RENNONOR.Tests.Support;
@@ -158,6 +167,46 @@ namespace RENNONOR.Tests
             }
         }
 
+        // Issue 18 item 4 (J7, J12): the headset unplugged, the Halo home goes back to the landing (GoRoot on
+        // Windows builds a new landing page); the pairing guide and the easter-egg diagnostics open on that page.
+        [Fact]
+        public async Task LandingShownAgainAfterUnpluggingOpensItsDialogs()
+        {
+            var platform = Core.GlobalState.Instance.PlatformInfo;
+            var app = Xamarin.Forms.Application.Current;
+            var desktop = DesktopResources();
+            Core.GlobalState.Instance.PlatformInfo = new PlatformInfo(Core.Platform.NATIVE_PLATFORM.WINDOWS);
+            var navigation = Core.Locator.RENNONORLocator.Instance.Resolve<ICSNavigationService>();
+            try
+            {
+                // Loaded ahead of the landing page, whose discovery would plug the headset in before Load listens.
+                using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+                new DesktopInitializer { CSNavigationService = navigation }.RegisterMappings();
+                OnMain(async () => await navigation.SetNewNavigationPageAsync<LandingViewModel>());
+                // The home pushed over the landing page, as the landing's resign does (a plain page for its screen).
+                var home = new HomeHaloXViewModel();
+                await home.Start(halo.Product);
+                OnMain(async () => await app.MainPage.Navigation.PushAsync(new Xamarin.Forms.ContentPage { BindingContext = home }));
+
+                halo.Devices[0].Unplug();
+                var page = await DiagnosticsTests.Shown<LandingPage>();
+                Leave(home);
+                var landing = (LandingViewModel)page.BindingContext;
+
+                OnMain(() => landing.PairingGuideClickedCommand.Execute(null));
+                Assert.True(((PairingGuideDialog)page.FindByName("alertPairingGuideDialog")).IsVisible);
+                for (int tap = 0; tap < 5; tap++)
+                    OnMain(() => landing.EasterEggsClickedCommand.Execute(null));
+                Assert.True(((AlertDiagnosticsDialog)page.FindByName("alertDiagnosticsDialog")).IsVisible);
+            }
+            finally
+            {
+                Core.Locator.RENNONORLocator.Instance.Resolve<Core.Products.ProductManager.IProductManager>().StopDiscovery();
+                OnMain(() => app.Resources.MergedDictionaries.Remove(desktop));
+                Core.GlobalState.Instance.PlatformInfo = platform;
+            }
+        }
+
         // J58: in the NOTIGERED run mode the Halo home's diagnostics dialog offers Reset TX, which resets
         // the transmitter.
         [Fact]
@@ -188,6 +237,24 @@ namespace RENNONOR.Tests
             {
                 Core.GlobalState.Instance.RunMode = before;
             }
+        }
+
+        // What AudioHubApp gives the desktop pages, in the app shown here: its resources (AudioHubApp.xaml)
+        // and the screen names the navigation logs.
+        static Xamarin.Forms.ResourceDictionary DesktopResources()
+        {
+            Xamarin.Forms.DependencyService.Register<IConstants, ConstantsManager>();
+            Xamarin.Forms.ResourceDictionary resources = null;
+            OnMain(() =>
+            {
+                var app = Xamarin.Forms.Application.Current;
+                var desktop = (AudioHubApp)RuntimeHelpers.GetUninitializedObject(typeof(AudioHubApp));
+                typeof(Xamarin.Forms.Application).GetConstructor(Type.EmptyTypes).Invoke(desktop, null);
+                typeof(AudioHubApp).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(desktop, null);
+                Xamarin.Forms.Application.Current = app;
+                app.Resources.MergedDictionaries.Add(resources = desktop.Resources);
+            });
+            return resources;
         }
 
         // What the page's disappearing does: the screen lets go of the product and its manager.

@@ -58,6 +58,8 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.Register<Presentation.Desktop.Mobile.Services.Navigation.ICSNavigationService, Presentation.Desktop.Mobile.Services.Navigation.CSNavigationService>();
             RENNONORLocator.Instance.Register<Presentation.Desktop.Services.Dialog.ICustomPairingGuideDialog, Presentation.Desktop.Services.Dialog.CustomPairingGuideDialogManager>();
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.Services.Dialog.ICustomAlertDialog, Presentation.Desktop.Services.Dialog.CustomAlertDialogManager>();
+            // DesktopDialogTests: the landing view model, a new one for each landing page as DesktopInitializer has it.
+            RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.ViewModel.LandingViewModel.LandingViewModel>();
             // UpdateTests: the desktop update screens' internet check and installer, as DesktopInitializer has them.
             RENNONORLocator.Instance.Register<Core.Services.InstallExternal.IInstallerExternal, Presentation.Desktop.Services.InstallInternal.InstallExternalManager>();
             // The app has one product manager, which found the loaded product; here it is the last Load's (the
