@@ -55,6 +55,7 @@ using RENNONOR.Presentation.Mobile.View.Dialogs;
 using RENNONOR.Presentation.Mobile.ViewModel.Dialogs;
 using Rg.Plugins.Popup.Services;
 using RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders;
+using RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerSlider;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7MPP;
 using RENNONOR.Presentation.Mobile.ViewModel;
 using RENNONOR.Tests.Support;
@@ -569,6 +570,29 @@ namespace RENNONOR.Tests
             Tap(advanced);
             await Until(() => onHeadset.EQMode == EQ_MODE.NBAND);
             Assert.True(OnMain(listed));
+        }
+
+        // Issue 21 item 2: on a new preset, a band slider moved lights Reset, whose press brings the
+        // starting curve back on the headset.
+        [Fact]
+        public async Task HaloNewAdvancedPresetResetRestoresTheStartingCurve()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            var mic = s.Device<SimulatedHalo>().State.Mic;
+            await Reaches<HaloApply>(() => Tap(home.AdvanceMicClickedCommand));
+            var start = (byte[])mic.ActiveValues.Clone();
+            Tap(home.AddMicPresetClickedCommand);
+            var editor = await Shows<CustomMicPresetHaloMobileViewModel>();
+            var page = OnMain(() => Descendants(Application.Current.MainPage.Navigation.NavigationStack.Last()).ToList());
+            var band = page.OfType<EqualizerSliderControl>().Single(c => c.OnSliderValueChanged == editor.OnS1kHzBandChanged);
+            var reset = page.OfType<Button>().Single(b => b.Command == editor.ResetClickedCommand);
+
+            await Reaches<HaloApply>(() => FormsHost.MainThread.Invoke(() => Descendants(band).OfType<Slider>().Single().Value = 3));
+            Assert.NotEqual(start, mic.ActiveValues);
+            Assert.Equal(1d, OnMain(() => reset.Opacity));
+            FormsHost.MainThread.Invoke(() => ((IButtonController)reset).SendClicked());
+            await Until(() => mic.ActiveValues.SequenceEqual(start));
         }
 
         [Fact]

@@ -450,6 +450,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo
                 return;
             }
 
+            EqChanged = true;
             AdvancedEQ previewEQ = GetCurrentPreset(AudioPath);
             HaloProduct.PreviewAdvancedEQ(bandIndx, previewEQ);
         }
