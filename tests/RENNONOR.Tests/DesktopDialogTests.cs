@@ -255,7 +255,7 @@ namespace RENNONOR.Tests
 
         // What AudioHubApp gives the desktop pages, in the app shown here: its resources (AudioHubApp.xaml)
         // and the screen names the navigation logs.
-        static Xamarin.Forms.ResourceDictionary DesktopResources()
+        internal static Xamarin.Forms.ResourceDictionary DesktopResources()
         {
             Xamarin.Forms.DependencyService.Register<IConstants, ConstantsManager>();
             Xamarin.Forms.ResourceDictionary resources = null;

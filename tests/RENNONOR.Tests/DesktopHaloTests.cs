@@ -223,9 +223,10 @@ namespace RENNONOR.Tests
             home.HeadsetDescriptionVM.AudioMasterVolume = DependencyService.Get<IAudioMasterVolume>(DependencyFetchTarget.NewInstance);
             try
             {
+                var page = Page(home);
                 OnMain(() =>
                 {
-                    var volume = DiagnosticsTests.Controls<VolumeControl>(Page(home)).Single();
+                    var volume = DiagnosticsTests.Controls<VolumeControl>(page).Single();
                     DiagnosticsTests.Controls<Slider>(volume).Single().Value = 0.3;
                 });
             }
@@ -528,15 +529,14 @@ namespace RENNONOR.Tests
         // the desktop app's start: the tests' app is the TB one).
         static Presentation.Desktop.View.Halo.HomeScreen Page(HomeHaloXViewModel home)
         {
-            var app = Application.Current;
-            try
+            var desktop = DesktopResources();
+            Presentation.Desktop.View.Halo.HomeScreen page = null;
+            OnMain(() =>
             {
-                var desktop = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(AudioHubApp));
-                typeof(Application).GetConstructor(Type.EmptyTypes).Invoke(desktop, null);
-                typeof(AudioHubApp).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(desktop, null);
-                return new Presentation.Desktop.View.Halo.HomeScreen { BindingContext = home };
-            }
-            finally { Application.Current = app; }
+                page = new Presentation.Desktop.View.Halo.HomeScreen { BindingContext = home };
+                Application.Current.Resources.MergedDictionaries.Remove(desktop);
+            });
+            return page;
         }
 
         static async Task<HomeHaloXViewModel> Home(HaloXProduct product)
