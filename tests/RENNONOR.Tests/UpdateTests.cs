@@ -122,6 +122,47 @@ namespace RENNONOR.Tests
             }
         }
 
+        // Issue 19 item 3: with only the dongle plugged (the headset pulled out), Update shows the
+        // receiver-not-plugged message.
+        [Fact]
+        public async Task FirmwareUpdateWithoutTheReceiverShowsItsMessage()
+        {
+            using var server = StartServer();
+            using var transmitter = await _fixture.Load<HaloXTXProduct>("halox-tx", "halox-rx");
+            using var receiver = await _fixture.Load<HaloXRXProduct>(new string[0]);
+            transmitter.Devices[1].Unplug();
+            var dialog = new Dialogs { PressUpdate = true };
+            var update = new FirmwareUpdateHaloXViewModel { CustomBeforeFWUpdateDialog = dialog, CustomAlertDialog = dialog, CustomRecoveryModeDialog = dialog };
+            await update.Start(transmitter.Product);
+            FormsHost.MainThread.Invoke(() => Xamarin.Forms.Application.Current.MainPage ??= new Xamarin.Forms.NavigationPage(new Xamarin.Forms.ContentPage()));
+
+            update.OnAppearing();
+
+            Assert.Equal(Localized.Error, await dialog.Shown.Task.WaitAsync(TimeSpan.FromSeconds(60)));
+            Assert.Equal(Localized.FWUpdateRXNotPlugError, dialog.BodyTxt);
+        }
+
+        // Issue 19 item 3: an updater that reports the dongle's bootloader did not come up (the unit is left in
+        // recovery mode) brings up the recovery mode dialog, the transmitter's, not the general error.
+        [Fact]
+        public async Task FirmwareUpdateOfAUnitLeftInRecoveryModeShowsTheRecoveryDialog()
+        {
+            using var server = StartServer();
+            using var transmitter = await _fixture.Load<HaloXTXProduct>("halox-tx", "halox-rx");
+            using var receiver = await _fixture.Load<HaloXRXProduct>(new string[0]);
+            var dialog = new Dialogs { PressUpdate = true };
+            var recovery = new CustomRecoveryModeDialogManager();
+            var shown = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            recovery.PropertyChanged += (s, e) => { if (recovery.IsRecoveryModeDialogVisible) shown.TrySetResult(recovery.IsTransmitter); };
+            var update = new FirmwareUpdateHaloXViewModel { CustomBeforeFWUpdateDialog = dialog, CustomAlertDialog = dialog, CustomRecoveryModeDialog = recovery };
+            await update.Start(transmitter.Product);
+            SimulatedDesktopUpdater.NextFailure = DesktopUpdaterStatus.MouseBootloaderLaunchFailed;
+
+            update.OnAppearing();
+
+            Assert.True(await shown.Task.WaitAsync(ProductFixture.Timeout));
+        }
+
         [Fact]
         public async Task SoftwareUpdateDownloadsTheInstallerAndHandsItToTheInstaller()
         {

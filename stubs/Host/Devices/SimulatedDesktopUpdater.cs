@@ -48,6 +48,13 @@ namespace RENNONOR.Host.Platform.Devices
         public int ProgressSteps { get; set; } = 10;
 
         /// <summary>
+        /// A status the next run reports after releasing the products, instead of flashing (a test's
+        /// own call; e.g. MouseBootloaderLaunchFailed, as the native updater reports a transmitter whose
+        /// bootloader did not come up, left in recovery mode). Cleared once reported.
+        /// </summary>
+        public static DesktopUpdaterStatus? NextFailure { get; set; }
+
+        /// <summary>
         /// The run started by the last Update.
         /// </summary>
         public Task Running { get; private set; } = Task.CompletedTask;
@@ -103,6 +110,12 @@ namespace RENNONOR.Host.Platform.Devices
             {
                 UnregisterIODeviceEventHandlers();
                 await Task.Delay(StepDelay).ConfigureAwait(false);
+                if (NextFailure is DesktopUpdaterStatus failure)
+                {
+                    NextFailure = null;
+                    Fail(failure);
+                    return;
+                }
 
                 if (!await Flash(_txProduct, _txFWDirectoryPath, false).ConfigureAwait(false))
                 {

@@ -450,8 +450,10 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
             {
                 Core.Error.CODE.NOT_ENOUGH_SYSTEM_RESOURCES => Localized.FWUpdateInternetError,
                 Core.Error.CODE.FW_RECV_MINIMUM_NOT_PLUGGED => Localized.FWUpdateRXNotPlugError,
+                Core.Error.CODE.HALO_RX_INVALID_STATUS => Localized.FWUpdateRXNotPlugError,
                 Core.Error.CODE.FW_WRONG_PRODUCT_TYPE => Localized.FWUpdateRXNotPlugError,
                 Core.Error.CODE.FW_TRANS_MINIMUM_NOT_PLUGGED => Localized.FWUpdateTXNotPlugError,
+                Core.Error.CODE.HALO_TX_INVALID_STATUS => Localized.FWUpdateTXNotPlugError,
                 Core.Error.CODE.FW_NEWER_VERSION_NEEDED => Localized.FWUpdateTXNotPlugError,
                 _ => Localized.FWUpdateGeneralError,
             };

@@ -69,7 +69,17 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.Update
 
         private void OnUpdaterWrapperFailed(DesktopUpdaterStatus status)
         {
-            OnFailed(new Error(GetType().Name, Error.CODE.UNKNOWN, $"Desktop updater returned status: {status}."), false);
+            var code = status switch
+            {
+                DesktopUpdaterStatus.TXNotConnectedError => Error.CODE.FW_TRANS_MINIMUM_NOT_PLUGGED,
+                DesktopUpdaterStatus.RXNotConnectedError => Error.CODE.FW_RECV_MINIMUM_NOT_PLUGGED,
+                // A unit whose bootloader did not come up is left in recovery mode: OLD is the
+                // transmitter's, NEW the receiver's (the firmware update screen's recovery dialog).
+                DesktopUpdaterStatus.MouseBootloaderLaunchFailed => Error.CODE.FW_RECOVERY_MODE_OLD,
+                DesktopUpdaterStatus.ReceiverBootloaderLaunchFailed => Error.CODE.FW_RECOVERY_MODE_NEW,
+                _ => Error.CODE.UNKNOWN,
+            };
+            OnFailed(new Error(GetType().Name, code, $"Desktop updater returned status: {status}."), false);
         }
     }
 }
