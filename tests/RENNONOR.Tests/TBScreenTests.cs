@@ -241,6 +241,32 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)MPP_REMAPPABLE_BUTTON_FUNCTION.DPAD_TO_AD, s.Device<SimulatedS700v2>().State.ButtonFunctions[2]);
         }
 
+        // Issue 22 item 3: the home and the wheel and button screens name each listed function that has a localized string.
+        [Fact]
+        public async Task S700v2PAndQuick7MPPFunctionsAreNamed()
+        {
+            static string Row(dynamic screen, object type) => ((System.Collections.Generic.IEnumerable<dynamic>)screen.PresetModeList).Single(o => o.Type.Equals(type)).Name;
+            using (var s = await _fixture.Load<S700v2PProduct>("s700v2-p"))
+            {
+                var home = Home<HomeS700v2PMobileViewModel>(s.Product);
+                Assert.Equal(Presentation.Mobile.Localization.Localized.MasterVolume, OnMain(() => home.HeadphoneWheelName));
+                dynamic wheel = Tap(home.WheelClickedCommand);
+                Assert.Equal(Presentation.Mobile.Localization.Localized.MasterVolume, Row(wheel, S700V2_REMAPPABLE_ENCODER_FUNCTION.MASTER_VOLUME));
+                Assert.Equal(Core.Localization.Localized.ChatBoostVolume, Row(wheel, S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_BOOST_LEVEL));
+                Tap(wheel.BackClickedCommand);
+                Assert.Equal(Presentation.Mobile.TB.TB_Localization.Localized.MicMonitor, Row(Tap(home.ModeClickedCommand), S700V2_REMAPPABLE_BUTTON_FUNCTION.MIC_MONITOR_ENABLED_TOGGLE));
+            }
+            using (var s = await _fixture.Load<QuikMPPRXProduct>("quick7-mpp"))
+            {
+                var home = Home<HomeQuick7MPPViewModel>(s.Product);
+                dynamic wheel = Tap(home.WheelClickedCommand);
+                Assert.Equal(Presentation.Mobile.Localization.Localized.ChatVolume, Row(wheel, S700V2_REMAPPABLE_ENCODER_FUNCTION.ChatVolume));
+                await Reaches<ApplyMPPSettingWorkflow>(() => Tap(wheel.PresetClickedCommand, wheel.PresetModeList[2]));
+                Tap(wheel.BackClickedCommand);
+                Assert.Equal(Presentation.Mobile.Localization.Localized.ChatVolume, OnMain(() => home.HeadphoneWheelName));
+            }
+        }
+
         [Theory]
         [InlineData(nameof(HomeS700v2ViewModel.IsChatBoostEnabled), true)]
         [InlineData(nameof(HomeS700v2ViewModel.IsSHHEnabled), true)]

@@ -107,7 +107,12 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities
                 case S700V2_REMAPPABLE_ENCODER_FUNCTION.BLUETOOTH_VOLUME:
                     return Localization.Localized.BluetoothVolume;
                 case S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_VOLUME:
+                case S700V2_REMAPPABLE_ENCODER_FUNCTION.ChatVolume:
                     return Localization.Localized.ChatVolume;
+                case S700V2_REMAPPABLE_ENCODER_FUNCTION.MASTER_VOLUME:
+                    return Localization.Localized.MasterVolume;
+                case S700V2_REMAPPABLE_ENCODER_FUNCTION.CHAT_BOOST_LEVEL:
+                    return Core.Localization.Localized.ChatBoostVolume;
                 default:
                     return string.Empty;
             }
@@ -125,6 +130,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities
                     return Localized.MicNoiseGate;
                 case S700V2_REMAPPABLE_BUTTON_FUNCTION.CHAT_BOOST:
                     return Localized.ChatBoost;
+                case S700V2_REMAPPABLE_BUTTON_FUNCTION.MIC_MONITOR_ENABLED_TOGGLE:
+                    return Localized.MicMonitor;
                 default:
                     return string.Empty;
             }
@@ -140,6 +147,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Utilities
                     return Localized.SuperhumanHearingVolume;
                 case MPP_REMAPPABLE_ENCODER_FUNCTION.BLUETOOTH_VOLUME:
                     return Localization.Localized.BluetoothVolume;
+                case MPP_REMAPPABLE_ENCODER_FUNCTION.ChatVolume:
+                    return Localization.Localized.ChatVolume;
                 default:
                     return string.Empty;
             }
