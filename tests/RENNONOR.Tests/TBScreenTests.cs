@@ -275,10 +275,8 @@ namespace RENNONOR.Tests
         // A fresh amp, no saved custom EQs or colours, its home shown.
         async Task<ProductFixture.Loaded<T>> Viper<T>(string device) where T : ViperProduct, new()
         {
-            var state = RENNONORLocator.Instance.Resolve<IPersistentState>();
-            state.StoreViperGameCustomEQs(new System.Collections.Generic.List<CustomEQ>());
-            state.StoreViperStreamCustomEQs(new System.Collections.Generic.List<CustomEQ>());
-            state.StoreViperLedColors(new System.Collections.Generic.List<LEDColor>());
+            foreach (var key in new[] { "ViperGameCustomEQs", "ViperStreamCustomEQs", "ViperLEDColors" })
+                Xamarin.Essentials.Preferences.Remove(key);
             var s = await _fixture.Load<T>(device);
             new ViewModelResignedManager().OnViewModelResigned(s.Product, null, null);
             Assert.IsAssignableFrom<HomeViperViewModel>(Top());

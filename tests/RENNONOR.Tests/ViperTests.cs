@@ -31,15 +31,13 @@ namespace RENNONOR.Tests
         public void Dispose() => _loaded?.Dispose();
 
         /// <summary>
-        /// A new product of that type over a new amp, loaded; the saved custom EQs and colours start
-        /// empty.
+        /// A new product of that type over a new amp, loaded; no custom EQs or colours saved yet, as on
+        /// a fresh install.
         /// </summary>
         async Task<T> Load<T>(SimulatedViper amp) where T : ViperProduct, new()
         {
-            var state = RENNONORLocator.Instance.Resolve<IPersistentState>();
-            state.StoreViperGameCustomEQs(new List<CustomEQ>());
-            state.StoreViperStreamCustomEQs(new List<CustomEQ>());
-            state.StoreViperLedColors(new List<LEDColor>());
+            foreach (var key in new[] { "ViperGameCustomEQs", "ViperStreamCustomEQs", "ViperLEDColors" })
+                Xamarin.Essentials.Preferences.Remove(key);
             var loaded = await _fixture.Load<T>(amp);
             _loaded = loaded;
             return loaded.Product;
