@@ -191,7 +191,7 @@ namespace RENNONOR.Tests
         }
 
         // What the page's disappearing does: the screen lets go of the product and its manager.
-        internal static void Leave(HomeHaloXViewModel home) => OnMain(() =>
+        internal static void Leave(Presentation.Desktop.ViewModel.HomeViewModel.Halo.HomeHaloViewModel home) => OnMain(() =>
         {
             home.OnDisappearing();
             home.Dispose();

@@ -24,6 +24,10 @@ using RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel.Halo.HaloX
 using RENNONOR.Presentation.Desktop.ViewModel.HeadsetDescriptionViewModel.Halo.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo;
 using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloX;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo.HaloP;
+using RENNONOR.Presentation.Desktop.ViewModel.LandingViewModel;
+using RENNONOR.Core.Products.Halo;
+using RENNONOR.Core.Services.Resign;
 using Xamarin.Forms;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.HaloX;
 using RENNONOR.Presentation.Desktop.ViewModel.CustomizeViewModel.Utilities;
@@ -134,6 +138,44 @@ namespace RENNONOR.Tests
             Leave(home);
             halo.Dispose();
             Assert.Equal(IConnectStatusService.AppConnectStatus.NotConnected, RENNONORLocator.Instance.Resolve<IConnectStatusService>().ConnectedStatus);
+        }
+
+        // Issue 18 item 5 (J10): in the Debug run mode the landing's fake load hands a mock Halo to the Halo home,
+        // whose audio settings tab shows the mock's active mic and Bluetooth curves.
+        [Theory]
+        [InlineData("HaloX")]
+        [InlineData("HaloP")]
+        public async Task FakeLoadReachesTheHaloHomeWithItsMicAndBluetoothPresets(string button)
+        {
+            var before = Core.GlobalState.Instance.RunMode;
+            Core.GlobalState.Instance.RunMode = Core.RUN_MODE.Debug;
+            var resigned = DispatchProxy.Create<IViewModelResignedService, Navigation>();
+            try
+            {
+                OnMain(() => new RecordedLanding(resigned).FakeLoadClickedCommand.Execute(button));
+            }
+            finally { Core.GlobalState.Instance.RunMode = before; }
+            var product = (HaloProduct)(await ((Navigation)(object)resigned).Called("OnViewModelResigned").WaitAsync(ProductFixture.Timeout)).Arguments[0];
+            // The home the app's resign service navigates to for it, started as its page is.
+            HomeHaloViewModel home = product is HaloXProduct ? new HomeHaloXViewModel() : new HomeHaloPViewModel();
+            await home.Start(product);
+            OnMain(home.OnAppearing);
+            var equalizer = home.EqualizerHaloVM;
+            try
+            {
+                OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_MIC"));
+                // Leaving the game path's unsaved curve asks first.
+                OnMain(() => ((CustomAlertDialogManager)equalizer.CustomEqualizerAlertDialog).OkClickedCommand.Execute(null));
+                Assert.Equal(product.ActiveMicAdvancedEQ.AllBands, Curve(equalizer));
+                OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_BLUETOOTH"));
+                Assert.Equal(product.ActiveBluetoothAdvancedEQ.AllBands, Curve(equalizer));
+            }
+            finally
+            {
+                Leave(home);
+                // Nothing unloads a mock; it would take the next tests' workflows of its model as its own.
+                product.UnregisterWorkflowEventHandlers();
+            }
         }
 
         // J20, J21: the header shows the headset's battery, its PC mode and firmware; the dashboard mirrors
@@ -442,6 +484,16 @@ namespace RENNONOR.Tests
         }
 
 
+
+        // The ten bands the audio settings tab shows.
+        static float?[] Curve(EqualizerHaloViewModel e) =>
+            new float?[] { e.F31_5Band, e.F63Band, e.F125Band, e.F250Band, e.F500Band, e.F1Band, e.F2Band, e.F4Band, e.F8Band, e.F16Band };
+
+        // The landing page with the app's resign (its navigation to the product's home) recorded instead of performed.
+        sealed class RecordedLanding : LandingViewModel
+        {
+            public RecordedLanding(IViewModelResignedService resigned) => ViewModelResignedService = resigned;
+        }
 
         // The home screen with the app's navigation recorded instead of performed.
         sealed class RecordedHome : HomeHaloXViewModel

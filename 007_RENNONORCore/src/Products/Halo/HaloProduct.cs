@@ -1620,7 +1620,9 @@ namespace RENNONOR.Core.Products.Halo
             UnregisterWorkflowEventHandlers();
             RegisterWorkflowEventHandlers();
 
-            StartPollSettingsTimer();
+            // A mock-loaded product has no headset to poll (OnLoaded starts no polling for it).
+            if (!IsMockLoaded)
+                StartPollSettingsTimer();
         }
 
         #endregion Product
@@ -2186,9 +2188,25 @@ namespace RENNONOR.Core.Products.Halo
                 settings.Add(new TrebleBoostLevelSetting(0, Core.Utilities.Utilities.Random(0f, 1f)));
                 settings.Add(new BassBoostLevelSetting(0, Core.Utilities.Utilities.Random(0f, 1f)));
                 settings.Add(new DialogBoostLevelSetting(0, Core.Utilities.Utilities.Random(0f, 1f)));
+                // A load also reads each path's N-band EQ: its active curve and its ten saved slots.
+                settings.Add(new GameNBandEQSetting(MockActiveAdvancedEQ(AUDIO_PATH.GAME), MockSavedAdvancedEQs(AUDIO_PATH.GAME)));
+                settings.Add(new MicNBandEQSetting(MockActiveAdvancedEQ(AUDIO_PATH.MIC), MockSavedAdvancedEQs(AUDIO_PATH.MIC)));
+                settings.Add(new BluetoothNBandEQSetting(MockActiveAdvancedEQ(AUDIO_PATH.BLUETOOTH), MockSavedAdvancedEQs(AUDIO_PATH.BLUETOOTH)));
                 return settings;
             }
         }
+
+        /// <summary>
+        /// A random curve of the serialized band values a headset sends.
+        /// </summary>
+        private static AdvancedEQ MockActiveAdvancedEQ(AUDIO_PATH path) =>
+            NBandEQSetting.Equalizer(Enumerable.Range(0, 10).Select(band => Core.Utilities.Utilities.Random((byte)0, (byte)100)).ToArray(), path);
+
+        /// <summary>
+        /// Ten empty slots (no name, no curve), as a headset reports slots it has nothing saved in.
+        /// </summary>
+        private static Dictionary<int, AdvancedEQ> MockSavedAdvancedEQs(AUDIO_PATH path) =>
+            Enumerable.Range(0, 10).ToDictionary(slot => slot, slot => new AdvancedEQ(null, path, (byte)slot));
         #endregion Mimic Product Settings
     }
 }
