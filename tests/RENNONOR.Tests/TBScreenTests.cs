@@ -514,6 +514,20 @@ namespace RENNONOR.Tests
             Assert.Equal(pick.Type, s.Device<SimulatedHalo>().State.RemappedPCModeButtonFunction);
         }
 
+        // Issue 21 item 3 (item 54): the Halo P's Dot1 game/chat mix row binds the home's command, which
+        // reaches the headset with no firmware server. The row is a FlatSliderOptionalSwitchControl (item
+        // 1 mends it), so the command it holds is run rather than its slider moved.
+        [Fact]
+        public async Task HaloPGameChatMixReachesTheHeadset()
+        {
+            using var s = await _fixture.Load<HaloPRXProduct>("halop-tx", "halop-rx");
+            var home = Home<Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo.HaloP.HomeHaloPMobileViewModel>(s.Product);
+            await Task.Delay(500);
+            var mix = OnMain(() => Sliders(home).Single(c => c.Text == Core.Localization.Localized.GameAndChatMix).OnSliderValueChanged);
+            await Reaches<HaloApply>(() => Tap(mix, 0.3f));
+            Assert.Equal(30, s.Device<SimulatedHalo>().State.GameChatMixLevel);
+        }
+
         // Dot 1's basic game EQ: a built-in preset, then the custom one's bass slider.
         [Fact]
         public async Task HaloBasicGameEQReachesTheHeadset()

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using System.Windows.Input;
 using RENNONOR.Core;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo;
@@ -10,6 +11,7 @@ using RENNONOR.Presentation.Mobile.TB.TB_Localization;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.Halo.HaloP;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo.HaloP;
+using Xamarin.Forms;
 using Localized = RENNONOR.Presentation.Mobile.Localization.Localized;
 
 namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo.HaloP
@@ -22,6 +24,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo.HaloP
     {
         private bool _isChatBoostEnabled;
         private float _gameAndChatMixLevel;
+
+        private ICommand _onGameAndChatMixSliderChanged;
 
         protected override async void WheelCommand()
         {
@@ -183,6 +187,12 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo.HaloP
                 HaloPProduct.GameChatMixLevelSetting = value;
             }
         }
+
+        /// <summary>
+        /// The Dot1 mix slider's report; the value goes through GameAndChatMixLevel to the product.
+        /// </summary>
+        public ICommand OnGameAndChatMixSliderChanged => _onGameAndChatMixSliderChanged ??
+                                               (_onGameAndChatMixSliderChanged = new Command(value => GameAndChatMixLevel = (float) value));
         #endregion
 
     }
