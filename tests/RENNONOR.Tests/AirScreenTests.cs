@@ -48,6 +48,27 @@ namespace RENNONOR.Tests
             await Until(() => home.LeftBateryPercentage == 40 && home.RightBateryPercentage == 30);
         }
 
+        // Issue 22 item 4: the home's left/right battery bars follow the earbuds' levels (the bar's
+        // two-way fill wrote its 0..1 factor back into the level, and the level's own write-back cut
+        // the page's binding).
+        [Fact]
+        public async Task HomeBatteryBarsFollowTheEarbuds()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            Presentation.Mobile.View.AirPearl.Dots.Dot1Screen page = null;
+            ProductFixture.OnMain(() => page = new Presentation.Mobile.View.AirPearl.Dots.Dot1Screen(home));
+
+            air.Device<SimulatedAirDevice>().ReportBatteryLevels(40, 30);
+
+            await Until(() => home.LeftBateryPercentage == 40 && home.RightBateryPercentage == 30);
+            string shown = null;
+            ProductFixture.OnMain(() => shown = string.Join(" ", DiagnosticsTests.Controls<Presentation.Mobile.View.Controls.BatteryStatus.BatteryStatusLevel>(page)
+                .Select(bar => $"{bar.Title} {((Xamarin.Forms.Label)bar.FindByName("PercentageLbl")).Text} {((Presentation.Mobile.View.Controls.CustomProgressBarControl)bar.FindByName("progressBar")).Percentage}")));
+            Assert.Equal($"{Presentation.Mobile.Localization.Localized.Right} 30% 0.3 {Presentation.Mobile.Localization.Localized.Left} 40% 0.4", shown);
+        }
+
         [Fact]
         public async Task GameModeSwitchReachesTheEarbuds()
         {

@@ -10,8 +10,9 @@ namespace RENNONOR.Presentation.Mobile.View.Controls.BatteryStatus
     public partial class BatteryStatusLevel : StackLayout
     {
         /// <summary>
-        /// Control that shows Title, the Percentage as text and a gradient bar. Every property is
-        /// declared TwoWay, so a host binding can receive values written back by the control.
+        /// Control that shows Title, the Percentage as text and a gradient bar. Every property but
+        /// Percentage is declared TwoWay, so a host binding can receive values written back by the
+        /// control; Percentage is OneWay, as a write-back would replace the host's one-way binding.
         /// </summary>
         public static readonly BindableProperty TitleProperty = BindableProperty.Create("Title"
             , typeof(string)
@@ -28,7 +29,7 @@ namespace RENNONOR.Presentation.Mobile.View.Controls.BatteryStatus
             , typeof(double)
             , typeof(BatteryStatusLevel)
             , null
-            , BindingMode.TwoWay
+            , BindingMode.OneWay
             , null
             , OnPercentagePropertyChanged);
 
