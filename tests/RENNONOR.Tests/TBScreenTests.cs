@@ -55,6 +55,8 @@ using RENNONOR.Presentation.Mobile.View.Dialogs;
 using RENNONOR.Presentation.Mobile.ViewModel.Dialogs;
 using Rg.Plugins.Popup.Services;
 using RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders;
+using RENNONOR.Presentation.Mobile.TB.TB_Localization;
+using RENNONOR.Presentation.Mobile.ViewModel.HomeViewModel;
 using RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.S700v2.Quick7MPP;
 using RENNONOR.Presentation.Mobile.ViewModel;
 using RENNONOR.Tests.Support;
@@ -136,19 +138,20 @@ namespace RENNONOR.Tests
             Assert.Equal(SURROUND_PRESET_MODE.MUSIC, s.Device<SimulatedS700v1>().State.SurroundPresetMode);
         }
 
-        // The switches and sliders of the dot pages (bound two-way to the home view model).
+        // The switches and sliders of the dot pages (bound two-way to the home view model); a row named
+        // by its title goes through the dot page's control (issue 21 item 1).
         [Theory]
         [InlineData(nameof(HomeS700v1ViewModel.IsChatBoostEnabled), true)]
         [InlineData(nameof(HomeS700v1ViewModel.IsSHHEnabled), true)]
         [InlineData(nameof(HomeS700v1ViewModel.IsMicNoiseGateEnabled), true)]
-        [InlineData(nameof(HomeS700v1ViewModel.MicMonitorLevel), 0.3f)]
-        [InlineData(nameof(HomeS700v1ViewModel.TonesLevel), 0.2f)]
-        [InlineData(nameof(HomeS700v1ViewModel.VoicePromptsLevel), 1f)]
-        public async Task S700v1DotPageSettingReachesTheHeadset(string property, object value)
+        [InlineData(nameof(HomeS700v1ViewModel.MicMonitorLevel), 0.3f, nameof(Localized.MicMonitor))]
+        [InlineData(nameof(HomeS700v1ViewModel.TonesLevel), 0.2f, nameof(Localized.TonesLevel))]
+        [InlineData(nameof(HomeS700v1ViewModel.VoicePromptsLevel), 1f, nameof(Localized.VoicePromptsLevel))]
+        public async Task S700v1DotPageSettingReachesTheHeadset(string property, object value, string row = null)
         {
             using var s = await _fixture.Load<S700v1PProduct>("s700v1-p");
             var home = Home<HomeS700v1PMobileViewModel>(s.Product);
-            await Reaches<ApplyS700v1SettingWorkflow>(() => Set(home, property, value));
+            await Reaches<ApplyS700v1SettingWorkflow>(() => Move(home, property, value, row));
             var state = s.Device<SimulatedS700v1>().State;
             object expected = property switch
             {
@@ -242,18 +245,18 @@ namespace RENNONOR.Tests
 
         [Theory]
         [InlineData(nameof(HomeS700v2ViewModel.IsChatBoostEnabled), true)]
-        [InlineData(nameof(HomeS700v2ViewModel.IsSHHEnabled), true)]
+        [InlineData(nameof(HomeS700v2ViewModel.IsSHHEnabled), true, nameof(Localized.SuperhumanHearing))]
         [InlineData(nameof(HomeS700v2ViewModel.SHHLevel), 0.8f)]
-        [InlineData(nameof(HomeS700v2ViewModel.IsMicMonitorEnabled), false)]
-        [InlineData(nameof(HomeS700v2ViewModel.MicMonitorLevel), 0.25f)]
+        [InlineData(nameof(HomeS700v2ViewModel.IsMicMonitorEnabled), false, nameof(Localized.MicMonitor))]
+        [InlineData(nameof(HomeS700v2ViewModel.MicMonitorLevel), 0.25f, nameof(Localized.MicMonitor))]
         [InlineData(nameof(HomeS700v2ViewModel.IsMicNoiseGateEnabled), true)]
-        [InlineData(nameof(HomeS700v2ViewModel.TonesLevel), 1f)]
-        [InlineData(nameof(HomeS700v2ViewModel.VoicePromptsLevel), 1f)]
-        public async Task S700v2DotPageSettingReachesTheHeadset(string property, object value)
+        [InlineData(nameof(HomeS700v2ViewModel.TonesLevel), 1f, nameof(Localized.TonesLevel))]
+        [InlineData(nameof(HomeS700v2ViewModel.VoicePromptsLevel), 1f, nameof(Localized.VoicePromptsLevel))]
+        public async Task S700v2DotPageSettingReachesTheHeadset(string property, object value, string row = null)
         {
             using var s = await _fixture.Load<S700v2XProduct>("s700v2-x");
             var home = Home<HomeS700v2XMobileViewModel>(s.Product);
-            await Reaches<Apply700v2SettingWorkflow>(() => Set(home, property, value));
+            await Reaches<Apply700v2SettingWorkflow>(() => Move(home, property, value, row));
             var state = s.Device<SimulatedS700v2>().State;
             object expected = property switch
             {
@@ -425,15 +428,15 @@ namespace RENNONOR.Tests
         [InlineData(nameof(HomeViperViewModel.IsChatBoostEnabled), true)]
         [InlineData(nameof(HomeViperViewModel.IsSuperhumanHearingEnabled), true)]
         [InlineData(nameof(HomeViperViewModel.IsMicNoiseGateEnabled), true)]
-        [InlineData(nameof(HomeViperViewModel.MicMonitorLevel), 0.9f)]
-        [InlineData(nameof(HomeViperViewModel.TonesLevel), 0.2f)]
-        [InlineData(nameof(HomeViperViewModel.VoicePromptsLevel), 1f)]
-        [InlineData(nameof(HomeViperViewModel.StreamOutGameLevel), 0.25f)]
-        [InlineData(nameof(HomeViperViewModel.LEDBrightness), 1f)]
-        public async Task ViperDotPageSettingReachesTheAmp(string property, object value)
+        [InlineData(nameof(HomeViperViewModel.MicMonitorLevel), 0.9f, nameof(Localized.MicMonitor))]
+        [InlineData(nameof(HomeViperViewModel.TonesLevel), 0.2f, nameof(Localized.TonesLevel))]
+        [InlineData(nameof(HomeViperViewModel.VoicePromptsLevel), 1f, nameof(Localized.VoicePromptsLevel))]
+        [InlineData(nameof(HomeViperViewModel.StreamOutGameLevel), 0.25f, nameof(Localized.StreamOutGameLevel))]
+        [InlineData(nameof(HomeViperViewModel.LEDBrightness), 1f, nameof(Localized.LEDBrightness))]
+        public async Task ViperDotPageSettingReachesTheAmp(string property, object value, string row = null)
         {
             using var s = await Viper<ViperPProduct>("viper-p");
-            await Reaches<ViperApply>(() => Set(Top(), property, value));
+            await Reaches<ViperApply>(() => Move((BaseHomeViewModel)Top(), property, value, row));
             var amp = s.Device<SimulatedViper>().State;
             object expected = property switch
             {
@@ -587,34 +590,29 @@ namespace RENNONOR.Tests
         }
 
         // The switches of dots 1, 2 and 4 (bound two-way) and their sliders moved (a slider reports
-        // its value through its command once it has rested 300 ms).
+        // its value through its command once it has rested 300 ms); a row named by its title goes
+        // through the dot page's control (issue 21 item 1; the mic sensitivity track ends at 0.95).
         [Theory]
-        [InlineData(nameof(HomeHaloMobileViewModel.IsSHHEnabled), true)]
-        [InlineData(nameof(HomeHaloMobileViewModel.IsANCEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsSHHEnabled), true, nameof(Localized.SuperhumanHearing))]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsANCEnabled), true, nameof(Localized.ActiveNoiseCancellation))]
         [InlineData(nameof(HomeHaloMobileViewModel.IsMicMuteEnabled), true)]
-        [InlineData(nameof(HomeHaloMobileViewModel.IsNoiseGateEnabled), true)]
-        [InlineData(nameof(HomeHaloMobileViewModel.IsMicMonitorEnabled), true)]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsNoiseGateEnabled), true, nameof(Localized.NoiseGate))]
+        [InlineData(nameof(HomeHaloMobileViewModel.IsMicMonitorEnabled), true, nameof(Localized.MonitorVolume))]
         [InlineData(nameof(HomeHaloMobileViewModel.IsChatBoostEnabled), true)]
-        [InlineData(nameof(HomeHaloMobileViewModel.TonesLevel), 2f)]
-        [InlineData(nameof(HomeHaloMobileViewModel.VoicePromptsLevel), 10f)]
-        [InlineData(nameof(HomeHaloMobileViewModel.OnSHHSliderChanged), 0.3f)]
-        [InlineData(nameof(HomeHaloMobileViewModel.OnANCSliderChanged), 0.4f)]
-        [InlineData(nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged), 0.2f)]
-        [InlineData(nameof(HomeHaloMobileViewModel.OnNoiseGateSliderChanged), 0.6f)]
-        [InlineData(nameof(HomeHaloMobileViewModel.OnMicMonitoringVolumeSliderChanged), 0.7f)]
-        public async Task HaloDotPageSettingReachesTheHeadset(string property, object value)
+        [InlineData(nameof(HomeHaloMobileViewModel.TonesLevel), 0.2f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.VoicePromptsLevel), 1f)]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnSHHSliderChanged), 0.3f, nameof(Localized.SuperhumanHearing))]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnANCSliderChanged), 0.4f, nameof(Localized.ActiveNoiseCancellation))]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged), 0.2f, nameof(Localized.MicSensitivity))]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnNoiseGateSliderChanged), 0.6f, nameof(Localized.NoiseGate))]
+        [InlineData(nameof(HomeHaloMobileViewModel.OnMicMonitoringVolumeSliderChanged), 0.7f, nameof(Localized.MonitorVolume))]
+        public async Task HaloDotPageSettingReachesTheHeadset(string property, object value, string row = null)
         {
             using var s = await Halo<HaloXRXProduct>("halox-rx");
-            var home = Top();
-            await Reaches<HaloApply>(() => FormsHost.MainThread.Invoke(() =>
-            {
-                if (home.GetType().GetProperty(property).GetValue(home) is ICommand command)
-                    Sliders((HomeHaloMobileViewModel)home).Single(c => c.OnSliderValueChanged == command).Value = (float)value;
-                else
-                    home.GetType().GetProperty(property).SetValue(home, value);
-            }));
+            var home = (BaseHomeViewModel)Top();
+            await Reaches<HaloApply>(() => Move(home, property, value, row));
             var h = s.Device<SimulatedHalo>().State;
-            object expected = property switch
+            await Until(() => property switch
             {
                 nameof(HomeHaloMobileViewModel.IsSHHEnabled) => h.SHHEnabled,
                 nameof(HomeHaloMobileViewModel.IsANCEnabled) => h.ANCEnabled,
@@ -622,20 +620,19 @@ namespace RENNONOR.Tests
                 nameof(HomeHaloMobileViewModel.IsNoiseGateEnabled) => h.MicNoiseGateEnabled,
                 nameof(HomeHaloMobileViewModel.IsMicMonitorEnabled) => h.MicMonitorEnabled,
                 nameof(HomeHaloMobileViewModel.IsChatBoostEnabled) => h.ChatBoostEnabled,
-                nameof(HomeHaloMobileViewModel.TonesLevel) => h.TonesLevel == 20,
-                nameof(HomeHaloMobileViewModel.VoicePromptsLevel) => h.VoicePromptsLevel == 70,
+                nameof(HomeHaloMobileViewModel.TonesLevel) => h.TonesLevel == 2,
+                nameof(HomeHaloMobileViewModel.VoicePromptsLevel) => h.VoicePromptsLevel == 7,
                 nameof(HomeHaloMobileViewModel.OnSHHSliderChanged) => h.SHHLevel == 30,
                 nameof(HomeHaloMobileViewModel.OnANCSliderChanged) => h.ANCLevel == 40,
-                nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged) => h.MicSensitivityLevel == 20,
+                nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged) => h.MicSensitivityLevel == 19,
                 nameof(HomeHaloMobileViewModel.OnNoiseGateSliderChanged) => h.MicNoiseGateThreshold == 60,
                 _ => h.MicMonitorLevel == 70,
-            };
-            Assert.Equal(true, expected);
+            });
             await Task.Delay(500);
         }
 
         // The sliders of the home's dot pages.
-        static System.Collections.Generic.IEnumerable<FlatSliderOptionalSwitchControl> Sliders(HomeHaloMobileViewModel home) =>
+        static System.Collections.Generic.IEnumerable<FlatSliderOptionalSwitchControl> Sliders(BaseHomeViewModel home) =>
             home.Pages.SelectMany(page => Descendants((Element)page.PageContent)).OfType<FlatSliderOptionalSwitchControl>();
 
         static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
@@ -691,5 +688,25 @@ namespace RENNONOR.Tests
         // A switch or slider moved on a dot page: the bound property set on the main thread.
         static void Set(object viewModel, string property, object value) =>
             FormsHost.MainThread.Invoke(() => viewModel.GetType().GetProperty(property).SetValue(viewModel, value));
+
+        // With a row (its title's key), that row of the home's dot pages moved as a user does (issue 21
+        // item 1): its switch tapped (a bool) or its slider dragged to that fraction of its track (the
+        // switch turned on first: the slider takes no drag while it is off).
+        static void Move(BaseHomeViewModel home, string property, object value, string row)
+        {
+            if (row == null)
+                Set(home, property, value);
+            else FormsHost.MainThread.Invoke(() =>
+            {
+                var control = Sliders(home).Single(c => c.Text == Localized.ResourceManager.GetString(row));
+                var slider = Descendants(control).OfType<Slider>().Single();
+                var toggle = Descendants(control).OfType<Image>().Single(i => i.GestureRecognizers.Any());
+                if (!(value is float) || !control.Checked)
+                    ((TapGestureRecognizer)toggle.GestureRecognizers[0]).SendTapped(toggle);
+                Assert.True(control.IsEnabled && (value is float ? !slider.InputTransparent : toggle.IsVisible));
+                if (value is float to)
+                    slider.Value = slider.Maximum * to;
+            });
+        }
     }
 }

@@ -293,8 +293,8 @@ namespace RENNONOR.Host.Platform.Devices
                 SHHLevel = 50;
                 MicMonitorLevel = 50;
                 MicMonitorEnabled = false;
-                TonesLevel = 50;
-                VoicePromptsLevel = 50;
+                TonesLevel = 5; // steps of 10 and 7, as the Core's TonesLevelSetting and VoicePromptsLevelSetting take them
+                VoicePromptsLevel = 4;
                 MasterVolume = 70;
                 MicNoiseGateEnabled = false;
                 AutoShutoffTime = 30;

@@ -42,7 +42,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
             nameof(Value),
             typeof(double),
             typeof(FlatSliderOptionalSwitchControl),
-            default(double),
+            default(double), BindingMode.TwoWay,
             propertyChanged: OnValueChanged);
 
         public static readonly BindableProperty MinValueProperty = BindableProperty.Create(
@@ -62,7 +62,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
             nameof(MaxValue),
             typeof(double),
             typeof(FlatSliderOptionalSwitchControl),
-            100.0,
+            1d,
             propertyChanged: (bo, ov, nv) =>
             {
                 FlatSliderOptionalSwitchControl control = (FlatSliderOptionalSwitchControl)bo;
@@ -117,14 +117,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
             nameof(Checked),
             typeof(bool),
             typeof(FlatSliderOptionalSwitchControl),
-            true,
-            propertyChanged: (bo, ov, nv) =>
-            {
-                var control = (FlatSliderOptionalSwitchControl)bo;
-                // Dims or restores the dots from the new switch state directly;
-                // IsPresetSectionEnabled is not recomputed here.
-                control.OnDotsChanged((bool)nv, control);
-            });
+            true, BindingMode.TwoWay, propertyChanged: OnValueChanged);
 
         public static readonly BindableProperty IsControlEnabledProperty = BindableProperty.Create(
             nameof(IsControlEnabled),
