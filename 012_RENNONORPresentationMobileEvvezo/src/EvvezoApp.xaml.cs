@@ -145,9 +145,10 @@ namespace RENNONOR.Presentation.Mobile.Evvezo
             var landingViewModel = RENNONORLocator.Instance.Resolve<LandingViewModel>();
             if (Device.RuntimePlatform == Device.Android)
             {
-                // On Android, a permanently denied permission is not checked again. Other
-                // platforms always recheck.
-                if (landingViewModel.AndroidSLPermissionType != SL_PERMISSION_TYPE.PermanentlyDenied)
+                // On Android, a permanently denied permission is not asked again unless the
+                // platform now reports it granted (in the app's settings). Other platforms always recheck.
+                if (landingViewModel.AndroidSLPermissionType != SL_PERMISSION_TYPE.PermanentlyDenied
+                    || DependencyService.Get<IPermissionsManagerService>().ArePermissionsAccepted())
                 {
                     await landingViewModel.CheckPermissions(true);
                 }

@@ -111,6 +111,44 @@ namespace RENNONOR.Tests
             Assert.All(await outcomes, Assert.Null);
         }
 
+        // Issue 22 item 7 (mobile item 1): on the phone, the Bluetooth permission denied for good, the landing's
+        // Open settings; back in the foreground still denied, the error stays; granted there, the landing's
+        // discovery starts, finds the headset (switched on) and loads it: its home shows.
+        [Fact]
+        public async Task PermissionGrantedInTheSettingsLoadsTheHeadsetOnReturn()
+        {
+            var permissions = (PermissionsManager)DependencyService.Get<Core.Services.DevicePermissions.IPermissionsManagerService>();
+            (permissions.Status, permissions.Answer) = (null, Core.Services.DevicePermissions.SL_PERMISSION_TYPE.PermanentlyDenied);
+            using var s = await _fixture.Load<S700v2PProduct>("s700v2-p");
+            var headset = s.Devices.Single();
+            headset.Unplug();
+            FormsHost.Init(Device.Android);
+            try
+            {
+                Tap(new Command(async () => await RENNONORLocator.Instance.Resolve<Presentation.Mobile.Services.Navigation.IMobileNavigationService>()
+                    .SetNewNavigationPageAsync<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>()));
+                Answer();
+                var landing = await DiagnosticsTests.Shown<Presentation.Mobile.View.Landing.LandingPage>();
+                var openSettings = Descendants(landing).OfType<Button>().Single(b => b.Text == Presentation.Mobile.Localization.Localized.OpenSettings);
+
+                foreach (var granted in new[] { false, true })
+                {
+                    Assert.True(OnMain(() => openSettings.IsVisible));
+                    Tap(openSettings.Command);
+                    HostLifecycle.MoveToBackground();
+                    permissions.Status = granted ? Core.Services.DevicePermissions.SL_PERMISSION_TYPE.Granted : permissions.Status;
+                    HostLifecycle.MoveToForeground();
+                }
+                await Until(() => _fixture.Devices.IsDiscovering);
+                headset.Plug();
+                await Shows<HomeS700v2PMobileViewModel>();
+            }
+            finally
+            {
+                FormsHost.Init(Device.WPF);
+            }
+        }
+
         // S700v1 (items 32-36)
 
         [Fact]

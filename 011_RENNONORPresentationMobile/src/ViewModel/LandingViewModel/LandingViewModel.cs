@@ -1037,8 +1037,8 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.LandingViewModel
                                                     {
                                                         _connectivitySettings.OpenAHSettings();
                                                         // Opening app settings marks the state as
-                                                        // PermanentlyDenied. Nothing here checks again when
-                                                        // the user returns; that depends on the next Start.
+                                                        // PermanentlyDenied: back in the foreground, the app
+                                                        // checks again only once the platform reports it granted.
                                                         AndroidSLPermissionType = SL_PERMISSION_TYPE.PermanentlyDenied;
                                                     }));
 
