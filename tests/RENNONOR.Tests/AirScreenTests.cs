@@ -174,6 +174,18 @@ namespace RENNONOR.Tests
             Assert.False(air.Product.IsUpdating);
             Assert.Equal("AirPearl left earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.FirmwareImage));
             Assert.Equal("AirPearl right earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.Partner.FirmwareImage));
+
+            // Issue 22 item 5: after Done, the earbuds found and loaded again (as the landing does) run the
+            // images' version, and their home shows it.
+            update.DoneClickedCommand.Execute(null);
+            air.Product.StartDiscovery();
+            await Until(() => air.Product.IsAvailable && !air.Product.IsLoaded);
+            air.Product.StopDiscovery();
+            air.Product.Load();
+            await Until(() => air.Product.IsLoaded);
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            Assert.Equal("1.3.0", home.FirmwareVersion);
         }
 
         [Fact]

@@ -15,6 +15,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using RENNONOR.Core;
@@ -526,10 +528,19 @@ namespace RENNONOR.Host.Platform.Devices
             }), RebootDelay);
         }
 
+        /// <summary>
+        /// The unit runs the version its image names: the images served (FirmwareServer's data) are
+        /// the text "&lt;unit&gt; firmware &lt;major&gt;.&lt;minor&gt;.&lt;release&gt;". An image naming
+        /// none leaves the unit on its version.
+        /// </summary>
         void Restarted()
         {
             _awaitingScan = false;
-            CompleteFirmwareUpdate(FirmwareVersion, new Dictionary<string, byte[]> { { "IMG", _writtenImage } });
+            var named = Regex.Match(Encoding.ASCII.GetString(_writtenImage), @"firmware (\d+)\.(\d+)\.(\d+)");
+            var version = named.Success
+                ? new Version { Major = int.Parse(named.Groups[1].Value), Minor = int.Parse(named.Groups[2].Value), Release = int.Parse(named.Groups[3].Value) }
+                : FirmwareVersion;
+            CompleteFirmwareUpdate(version, new Dictionary<string, byte[]> { { "IMG", _writtenImage } });
         }
 
         #endregion
