@@ -14,12 +14,13 @@ using RENNONOR.Core.Platform;
 using RENNONOR.Presentation.Mobile.Evvezo;
 
 // The platform services of this app that the shared code fetches from the DependencyService: its
-// own lifecycle propagator and product registry, and 008's permission and connectivity services,
-// which this app uses as they are (008's platform services carry their attributes in their files).
+// own lifecycle propagator and product registry, and 008's permission, connectivity and app lifecycle
+// services, which this app uses as they are (008's platform services carry their attributes in their files).
 [assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Evvezo.Android.Platform.LifecycleEventPropagator))]
 [assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Evvezo.Android.Platform.ProductRegistry))]
 [assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Platform.Android.DependencyService.PermissionBase))]
 [assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Platform.Android.DependencyService.ConnectivitySettingsBase))]
+[assembly: Xamarin.Forms.Dependency(typeof(RENNONOR.App.Platform.Android.DependencyService.AppLifeCycleBase))]
 
 namespace RENNONOR.App.Evvezo.Android
 {

@@ -1,6 +1,6 @@
 // Stand-in for what the host projects register in Xamarin.Forms' DependencyService before they create the
-// app: on a phone 008's [assembly: Dependency] classes and 004's platform classes (which 004's missing
-// MainApplication would register), on Windows 005's and 009's (009's DesktopUpdaterWrapper is the simulated
+// app: on a phone 008's [assembly: Dependency] classes and the platform classes 004's or 003's MainActivity
+// registers, on Windows 005's and 009's (009's DesktopUpdaterWrapper is the simulated
 // headsets' updater, Devices/SimulatedDesktopUpdater). Each one is a stand-in of this folder,
 // except the classes that use no platform API, which are compiled here from the host's own files: the
 // lifecycle propagators and the product registries of 004, 003 and 005, and 005's AnalyticsStateManager
@@ -50,6 +50,7 @@ namespace RENNONOR.Host.Platform
                 DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
                 DependencyService.Register<RENNONOR.Presentation.Mobile.Services.ScreenOrientation.IScreenOrientationService, ScreenOrientation>();
             }
+            // 004 registers its AppLifeCycle, 003 the 008 AppLifeCycleBase that 004's wraps.
             DependencyService.Register<IAppLifeCycle, AppLifeCycle>();
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
             DependencyService.Register<IConnectivitySettingsService, ConnectivitySettings>();
