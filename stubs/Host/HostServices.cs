@@ -49,12 +49,12 @@ namespace RENNONOR.Host.Platform
                 DependencyService.Register<ILifecycleEventPropagator, RENNONOR.App.TB.Android.Platform.LifecycleEventPropagator>();
                 DependencyService.Register<IProductRegistry, RENNONOR.App.TB.Android.Platform.ProductRegistry>();
                 DependencyService.Register<RENNONOR.Presentation.Mobile.Services.ScreenOrientation.IScreenOrientationService, ScreenOrientation>();
+                DependencyService.Register<IMarketService, MarketService>();
             }
             // 004 registers its AppLifeCycle, 003 the 008 AppLifeCycleBase that 004's wraps.
             DependencyService.Register<IAppLifeCycle, AppLifeCycle>();
             DependencyService.Register<IPermissionsManagerService, PermissionsManager>();
             DependencyService.Register<IConnectivitySettingsService, ConnectivitySettings>();
-            DependencyService.Register<IMarketService, MarketService>();
             DependencyService.Register<IWebBrowsing, WebBrowser>();
             // 008's AirPearlOTAerWrapper over the native OTA updater; the simulated earbuds take the images.
             DependencyService.Register<IGaldeLioWrapper, SimulatedGaldeLio>();
