@@ -1,8 +1,14 @@
 // Stand-in for 005's PlatformUtilities: the window actions the desktop screens hand to the host. There is
 // no window here: the host keeps the state the window is in and logs each action; minimizing and hiding
-// the window deactivate the app and restoring it activates it again, as WPF reports to 005's App. (005
-// also pauses the Atlas demo audio and head tracking then; the Atlas products do not compile yet.)
+// the window deactivate the app and restoring it activates it again, as WPF reports to 005's App. As 005
+// does, minimizing and hiding also quiet the Atlas home's demo audio and head tracking, and restoring on the
+// head tracking tab turns them back on.
+using RENNONOR.Core.Locator;
+using RENNONOR.Core.Products.Atlas;
+using RENNONOR.Presentation.Desktop;
+using RENNONOR.Presentation.Desktop.Mobile.Services.Navigation;
 using RENNONOR.Presentation.Desktop.Services.PlatformUtilities;
+using RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas;
 
 namespace RENNONOR.Host.Platform
 {
@@ -37,6 +43,22 @@ namespace RENNONOR.Host.Platform
             var previous = WindowState;
             WindowState = state;
             FormsHost.Log.WriteLine($"[platform] window {state}");
+            var atlas = RENNONORLocator.Instance.Resolve<ICSNavigationService>().GetTopViewModel() as HomeAtlasViewModel;
+            if (atlas?.Product is AtlasProduct product)
+            {
+                if (state != WindowState.Normal)
+                {
+                    if (AudioHubApp.CurrentTab == 3 && atlas.NXEnabled)
+                        product.EnableNXDemoAudio(false);
+                    product.EnableNXHeadOrientationStream(false);
+                    product.EnableNXCameraPreviewStream(false);
+                }
+                else if (AudioHubApp.CurrentTab == 3 && product.NXCamera != null)
+                {
+                    product.EnableNXDemoAudio(true);
+                    product.EnableNXHeadOrientationStream(true);
+                }
+            }
             if (previous == WindowState.Normal && state != WindowState.Normal)
                 HostLifecycle.MoveToBackground();
             else if (previous != WindowState.Normal && state == WindowState.Normal)
