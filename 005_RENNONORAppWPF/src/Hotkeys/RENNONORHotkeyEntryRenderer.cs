@@ -59,7 +59,7 @@ namespace RENNONOR.App.WPF.Hotkeys
             if (control == null) return;
 
             control.Background = ((RENNONOREntry)entry).BgroundColor.ToBrush();
-            control.BorderThickness = new Thickness(0);
+            control.BorderThickness = new System.Windows.Thickness(0);
             control.CaretBrush = Color.White.ToBrush();
 
             // Handlers are attached only once per renderer, and _entry stays the first element
