@@ -176,6 +176,30 @@ namespace RENNONOR.Tests
             Assert.Equal("AirPearl right earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.Partner.FirmwareImage));
         }
 
+        // Issue 22 item 1: the update opened from the earbuds' home: their restart into the new firmware is
+        // no device lost; the update screen stays, showing the update complete.
+        [Fact]
+        public async Task EarbudsRestartAfterAnUpdateFromTheHomeIsNoDeviceLost()
+        {
+            using var server = StartServer();
+            var earbuds = SimulatedAirDevice.AirPearl();
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            var update = Screen<AirPearlUpdate>();
+            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
+            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
+
+            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
+
+            await Until(() => update.IsVisibleFirmwareComplete && !earbuds.IsPlugged, 60);
+            // What the app does when it hears the earbuds go.
+            await Task.Delay(500);
+            Assert.Same(update, ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext);
+            Assert.NotEqual(Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.DEVICE_LOST,
+                Screen<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus);
+        }
+
         [Fact]
         public async Task FirmwareUpdateWithoutAnImageOnTheServerShowsTheError()
         {

@@ -177,6 +177,23 @@ namespace RENNONOR.Tests
             Assert.Equal(GAME_PRESET_MODE.FPS, s.Device<SimulatedS700v2>().State.GamePresetMode);
         }
 
+        // Issue 22 item 1 (mobile item 3): the headset unplugged on its home: the landing page shows
+        // and the connect status is DEVICE_LOST.
+        [Fact]
+        public async Task UnpluggedOnItsHomeTheLandingShowsTheDeviceLost()
+        {
+            using var s = await LoadS700v2("s700v2-p");
+            Assert.IsType<HomeS700v2PMobileViewModel>(Top());
+
+            s.Device<SimulatedS700v2>().Unplug();
+
+            await Shows<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>();
+            Assert.Equal(Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.DEVICE_LOST,
+                RENNONORLocator.Instance.Resolve<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus);
+            // The landing's explanation before the Bluetooth permission prompt.
+            Answer();
+        }
+
         // Editing the custom preset: the sliders preview it, Save stores it on the headset.
         [Fact]
         public async Task S700v2CustomPresetEditedAndSavedIsStoredOnTheHeadset()

@@ -199,12 +199,11 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
                 {
                     Logger.I("Our product has disconnected.");
 
-                    // On the landing screen the failure is passed to that view model; the cast
-                    // assumes this instance is the landing view model whenever that screen is
-                    // current.
+                    // On the landing screen the failure is passed to that view model; a home still
+                    // listening while the landing shows leaves it to the landing.
                     if (currentView == typeof(LandingViewModel.LandingViewModel).Name)
                     {
-                        (this as LandingViewModel.LandingViewModel).OnProductLoadFailed(product, null, duringUpdate);
+                        (this as LandingViewModel.LandingViewModel)?.OnProductLoadFailed(product, null, duringUpdate);
                     }
                     else
                     {

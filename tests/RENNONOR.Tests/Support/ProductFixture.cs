@@ -188,10 +188,12 @@ namespace RENNONOR.Tests.Support
 
             public TDevice Device<TDevice>() where TDevice : SimulatedDevice => Devices.OfType<TDevice>().First();
 
-            // Unloads the product, pulls its headsets out and stops it hearing later tests' workflows.
+            // Unloads the product, pulls its headsets out (unheard by the test's screens) and stops it
+            // hearing later tests' workflows.
             public void Dispose()
             {
                 Product.Unload();
+                Product.ProductUnavailable = null;
                 foreach (var device in Devices)
                     device.Unplug();
                 Product.UnregisterWorkflowEventHandlers();
