@@ -730,6 +730,40 @@ namespace RENNONOR.Tests
             await Task.Delay(500);
         }
 
+        // Issue 22 item 8: the dot pages bind the homes' read-only title and commands one way; two-way, Forms
+        // looked for their setters and logged "property not found". The S700v2 P game volume row shows its
+        // title, the Halo game/mic EQ preset controls hold the home's commands, and nothing is logged.
+        [Fact]
+        public async Task DotPageControlsBindTheHomesReadOnlyTitleAndCommands()
+        {
+            var missed = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var listener = new Xamarin.Forms.Internals.DelegateLogListener((_, m) => { if (m.Contains("property not found")) missed.Enqueue(m); });
+            Xamarin.Forms.Internals.Log.Listeners.Add(listener);
+            try
+            {
+                using (var s = await _fixture.Load<S700v2PProduct>("s700v2-p"))
+                {
+                    var home = Home<HomeS700v2PMobileViewModel>(s.Product);
+                    Assert.Equal(Presentation.Mobile.Localization.Localized.MasterVolume, OnMain(() => Descendants((Element)home.Pages[0].PageContent)
+                        .OfType<Presentation.Mobile.TB.View.Controls.GameVolumenLevelControl>().SelectMany(Descendants).OfType<Label>().Single().Text));
+                }
+                using (var s = await Halo<HaloXRXProduct>("halox-rx"))
+                {
+                    var home = (HomeHaloMobileViewModel)Top();
+                    var controls = OnMain(() => home.Pages.SelectMany(page => Descendants((Element)page.PageContent)).ToList());
+                    var game = controls.OfType<Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests.GameEqualizerPresetsControl>().Single();
+                    var mic = controls.OfType<Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests.MicEqualizerPresetsControl>().Single();
+                    Assert.Equal(new[] { home.AdvanceGameClickedCommand, home.OnBassBoostSliderChanged, home.AddMicPresetClickedCommand },
+                        new[] { game.AdvanceButtonClickedCommand, game.OnBassBoostValueChanged, mic.CreatePresetClickedCommand });
+                }
+                Assert.Empty(missed);
+            }
+            finally
+            {
+                Xamarin.Forms.Internals.Log.Listeners.Remove(listener);
+            }
+        }
+
         // The sliders of the home's dot pages.
         static System.Collections.Generic.IEnumerable<FlatSliderOptionalSwitchControl> Sliders(BaseHomeViewModel home) =>
             home.Pages.SelectMany(page => Descendants((Element)page.PageContent)).OfType<FlatSliderOptionalSwitchControl>();

@@ -56,7 +56,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls
    BindableProperty.Create(nameof(Value), typeof(float), typeof(GameVolumenLevelControl), -1f, BindingMode.TwoWay, null, ValueChangedHandler);
 
         public static readonly BindableProperty TitleProperty =
-                                                BindableProperty.Create(nameof(Title), typeof(string), typeof(GameVolumenLevelControl), null, BindingMode.TwoWay);
+                                                BindableProperty.Create(nameof(Title), typeof(string), typeof(GameVolumenLevelControl), null, BindingMode.OneWay);
 
         public static readonly BindableProperty GradientStopsProperty =
                                                 BindableProperty.Create(nameof(GradientStops), typeof(GradientStopCollection), typeof(GameVolumenLevelControl), null, BindingMode.TwoWay);

@@ -60,7 +60,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(AdvanceButtonClickedCommandProperty, value);
         }
         public static readonly BindableProperty AdvanceButtonClickedCommandProperty =
-                BindableProperty.Create(nameof(AdvanceButtonClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(AdvanceButtonClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public ICommand BasicButtonClickedCommand
@@ -69,7 +69,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(BasicButtonClickedCommandProperty, value);
         }
         public static readonly BindableProperty BasicButtonClickedCommandProperty =
-                BindableProperty.Create(nameof(BasicButtonClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(BasicButtonClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public ObservableCollection<Option<GAME_OPTION_PRESET>> PresetModeList
@@ -87,7 +87,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(PresetClickedCommandProperty, value);
         }
         public static readonly BindableProperty PresetClickedCommandProperty =
-                BindableProperty.Create(nameof(PresetClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(PresetClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public ICommand PresetEditedClickedCommand
@@ -96,7 +96,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(PresetEditedClickedCommandProperty, value);
         }
         public static readonly BindableProperty PresetEditedClickedCommandProperty =
-                BindableProperty.Create(nameof(PresetEditedClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(PresetEditedClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public ICommand PresetDeletedClickedCommand
@@ -105,7 +105,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(PresetDeletedClickedCommandProperty, value);
         }
         public static readonly BindableProperty PresetDeletedClickedCommandProperty =
-                BindableProperty.Create(nameof(PresetDeletedClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(PresetDeletedClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public ICommand CreatePresetClickedCommand
@@ -114,7 +114,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(CreatePresetClickedCommandProperty, value);
         }
         public static readonly BindableProperty CreatePresetClickedCommandProperty =
-                BindableProperty.Create(nameof(CreatePresetClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(CreatePresetClickedCommand), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(OnTrebleBoostValueChangedProperty, value);
         }
         public static readonly BindableProperty OnTrebleBoostValueChangedProperty =
-                BindableProperty.Create(nameof(OnTrebleBoostValueChanged), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(OnTrebleBoostValueChanged), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public double BassBoostValue
@@ -152,7 +152,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(OnBassBoostValueChangedProperty, value);
         }
         public static readonly BindableProperty OnBassBoostValueChangedProperty =
-                BindableProperty.Create(nameof(OnBassBoostValueChanged), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(OnBassBoostValueChanged), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public double InGameDialogBoostValue
@@ -169,7 +169,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
             set => SetValue(OnInGameDialogSliderChangedProperty, value);
         }
         public static readonly BindableProperty OnInGameDialogSliderChangedProperty =
-                BindableProperty.Create(nameof(OnInGameDialogSliderChanged), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.TwoWay);
+                BindableProperty.Create(nameof(OnInGameDialogSliderChanged), typeof(ICommand), typeof(GameEqualizerPresetsControl), null, BindingMode.OneWay);
 
 
         public bool IsSlidersEnabled

@@ -77,7 +77,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
 		}
 
 		public static readonly BindableProperty AdvanceButtonClickedCommandProperty = BindableProperty.Create(propertyName: nameof(AdvanceButtonClickedCommand), returnType: typeof(ICommand),
-			declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+			declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
 		public ICommand AdvanceButtonClickedCommand
 		{
@@ -86,7 +86,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
 		}
 
 		public static readonly BindableProperty BasicButtonClickedCommandProperty = BindableProperty.Create(propertyName: nameof(BasicButtonClickedCommand), returnType: typeof(ICommand),
-			declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+			declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
 		public ICommand BasicButtonClickedCommand
 		{
@@ -104,7 +104,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
 		}
 
 		public static readonly BindableProperty PresetClickedCommandProperty = BindableProperty.Create(propertyName: nameof(PresetClickedCommand), returnType: typeof(ICommand),
-		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
 		public ICommand PresetClickedCommand
 		{
@@ -113,7 +113,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
 		}
 
 		public static readonly BindableProperty PresetEditedClickedCommandProperty = BindableProperty.Create(propertyName: nameof(PresetEditedClickedCommand), returnType: typeof(ICommand),
-		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
 		public ICommand PresetEditedClickedCommand
 		{
@@ -122,7 +122,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
 		}
 
 		public static readonly BindableProperty PresetDeletedClickedCommandProperty = BindableProperty.Create(propertyName: nameof(PresetDeletedClickedCommand), returnType: typeof(ICommand),
-		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
 		public ICommand PresetDeletedClickedCommand
 		{
@@ -131,7 +131,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests
 		}
 
 		public static readonly BindableProperty CreatePresetClickedCommandProperty = BindableProperty.Create(propertyName: nameof(CreatePresetClickedCommand), returnType: typeof(ICommand),
-		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+		    declaringType: typeof(MicEqualizerPresetsControl), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
 		public ICommand CreatePresetClickedCommand
 		{
