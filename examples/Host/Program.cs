@@ -14,7 +14,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using Autofac;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -88,6 +90,12 @@ namespace RENNONOR.Host
             foreach (var name in devices.Where(name => !SimulatedDevices.IsKnown(name)))
                 Console.Error.WriteLine($"unknown device: {name}");
             ((IODeviceManager)DependencyService.Get<IIODeviceManager>()).Attach(devices.Where(SimulatedDevices.IsKnown).ToArray());
+            // Before the app exists: it registers its workflow manager and builds the locator itself (in its
+            // constructor or its OnStart), and its discovery may start a load before the host gets a turn on the
+            // main thread. A decorator on the locator's builder (reached as ProductFixture reaches it) joins the
+            // host's handler to each workflow manager the locator hands out, whichever the app registered.
+            var locator = (ContainerBuilder)typeof(RENNONORLocator).GetField("_containerBuilder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RENNONORLocator.Instance);
+            locator.RegisterDecorator<IWorkflowManager>((context, parameters, manager) => { manager.Started += PrintLoadOf; return manager; });
 
             Application app = null;
             try
@@ -116,8 +124,6 @@ namespace RENNONOR.Host
             if (host.IsPhone)
                 VersionTracking.Track();
             FormsHost.LoadApplication(app);
-            // The app has built its locator by now (in its constructor or its OnStart).
-            FormsHost.MainThread.Invoke(() => RENNONORLocator.Instance.Resolve<IWorkflowManager>().Started += PrintLoadOf);
             if (!host.IsPhone)
                 FormsHost.MainThread.Invoke(() => AppCenter.Start(host.AppCenterSecret, typeof(Analytics), typeof(Crashes)));
             HostLifecycle.Launch();
