@@ -186,7 +186,6 @@ namespace RENNONOR.Host
             return host != null;
         }
 
-        // An app class by its assembly-qualified name, for the apps whose class is not in their project yet.
         // A load workflow has started: the app has set its Loaded handler on the product by now. The host's
         // goes first, so that the load is printed even when the app's handler fails.
         static void PrintLoadOf(object sender, WorkflowStartedEventArgs e)
