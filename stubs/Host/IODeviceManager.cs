@@ -102,6 +102,17 @@ namespace RENNONOR.Host.Platform
                 _attached.Add(device);
         }
 
+        // A headset that dropped off the bus and came back by itself (a unit reset by the updater): 009's watcher
+        // reports the removal (DETACHED) but drops an arrival while discovery is off, so it is found again by
+        // discovery, now or the next time it runs (DETACHED -> DISCONNECTED).
+        public void Rediscover(SimulatedDevice device)
+        {
+            device.Unplug();
+            lock (_lock)
+                _reported.Remove(device);
+            ReportAttached();
+        }
+
         void Register(List<Dictionary<string, object>> configurations, List<Dictionary<string, object>> registered, bool unsupported)
         {
             lock (_lock)

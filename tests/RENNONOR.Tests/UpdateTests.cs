@@ -12,6 +12,7 @@ using RENNONOR.Core.Platform;
 using RENNONOR.Core.Products;
 using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
+using RENNONOR.Core.Products.Halo.Workflows.Update;
 using RENNONOR.Core.Products.Workflows;
 using RENNONOR.Core.Products.Workflows.AppVersion.InputOutputs;
 using RENNONOR.Core.Products.Workflows.AppVersion.Update;
@@ -151,9 +152,10 @@ namespace RENNONOR.Tests
         }
 
         // Issue 19 item 3: an updater that reports the dongle's bootloader did not come up (the unit is left in
-        // recovery mode) brings up the recovery mode dialog, the transmitter's, not the general error.
+        // recovery mode) brings up the recovery mode dialog, the transmitter's, not the general error, whose Try
+        // again runs the update again, once, to its end.
         [Fact]
-        public async Task FirmwareUpdateOfAUnitLeftInRecoveryModeShowsTheRecoveryDialog()
+        public async Task FirmwareUpdateOfAUnitLeftInRecoveryModeShowsTheRecoveryDialogWhoseTryAgainUpdatesIt()
         {
             using var server = StartServer();
             using var transmitter = await _fixture.Load<HaloXTXProduct>("halox-tx", "halox-rx");
@@ -169,6 +171,48 @@ namespace RENNONOR.Tests
             update.OnAppearing();
 
             Assert.True(await shown.Task.WaitAsync(ProductFixture.Timeout));
+            // Its Try again: the dongle, back on the bus, is found, connected and loaded again.
+            await TryAgainUpdatesOnce(transmitter, dialog, () => recovery.TryAgainClickedCommand.Execute(null));
+        }
+
+        // Issue 19 item 3: the general failure's Try again (the updater failed flashing the dongle): the units the
+        // updater unloaded are loaded again and the update runs once more, to its end.
+        [Fact]
+        public async Task FirmwareUpdateFailureTryAgainUpdatesOnce()
+        {
+            using var server = StartServer();
+            using var transmitter = await _fixture.Load<HaloXTXProduct>("halox-tx", "halox-rx");
+            using var receiver = await _fixture.Load<HaloXRXProduct>(new string[0]);
+            var dialog = new Dialogs { PressUpdate = true };
+            var alert = new CustomAlertDialogManager();
+            var shown = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            alert.PropertyChanged += (s, e) => { if (alert.IsAlertDialogVisible) shown.TrySetResult(true); };
+            var update = new FirmwareUpdateHaloXViewModel { CustomBeforeFWUpdateDialog = dialog, CustomAlertDialog = alert, CustomRecoveryModeDialog = dialog };
+            await update.Start(transmitter.Product);
+            SimulatedDesktopUpdater.NextFailure = DesktopUpdaterStatus.MouseFirmwareUpdateFailed;
+            var unloaded = _fixture.Outcomes<UnloadProductWorkflow>(2);
+
+            update.OnAppearing();
+
+            Assert.True(await shown.Task.WaitAsync(ProductFixture.Timeout));
+            Assert.Equal(Localized.FWUpdateGeneralError, alert.BodyTxt);
+            // While the user reads it, the updater's unloads of both units end.
+            await unloaded;
+            update.CustomAlertDialog = dialog;
+            await TryAgainUpdatesOnce(transmitter, dialog, () => alert.OkClickedCommand.Execute(null));
+        }
+
+        // Presses Try again: the update runs once more, to its end (the completion dialog, the dongle on 1.3.0).
+        async Task TryAgainUpdatesOnce(Loaded<HaloXTXProduct> transmitter, Dialogs dialog, Action tryAgain)
+        {
+            var updates = 0;
+            EventHandler<WorkflowStartedEventArgs> started = (s, e) => updates += e.Workflow is UpdateHaloWorkflow ? 1 : 0;
+            _fixture.Workflows.Started += started;
+            OnMain(tryAgain);
+            Assert.Equal(Localized.FirmwareUpdateCompleted, await dialog.Shown.Task.WaitAsync(TimeSpan.FromSeconds(60)));
+            _fixture.Workflows.Started -= started;
+            Assert.Equal(1, updates);
+            Assert.Equal("1.3.0", transmitter.Device<SimulatedHalo>().FirmwareVersion.ToString());
         }
 
         [Fact]

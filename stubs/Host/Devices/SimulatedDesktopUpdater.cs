@@ -50,7 +50,8 @@ namespace RENNONOR.Host.Platform.Devices
         /// <summary>
         /// A status the next run reports after releasing the products, instead of flashing (a test's
         /// own call; e.g. MouseBootloaderLaunchFailed, as the native updater reports a transmitter whose
-        /// bootloader did not come up, left in recovery mode). Cleared once reported.
+        /// bootloader did not come up, left in recovery mode: that unit also leaves the bus and is found
+        /// again by discovery). Cleared once reported.
         /// </summary>
         public static DesktopUpdaterStatus? NextFailure { get; set; }
 
@@ -113,6 +114,14 @@ namespace RENNONOR.Host.Platform.Devices
                 if (NextFailure is DesktopUpdaterStatus failure)
                 {
                     NextFailure = null;
+                    if (failure == DesktopUpdaterStatus.MouseBootloaderLaunchFailed || failure == DesktopUpdaterStatus.ReceiverBootloaderLaunchFailed)
+                    {
+                        // The unit was reset to launch its bootloader: it left the bus and comes back (in its
+                        // application mode here: the simulation has no bootloader identity).
+                        var unit = FindDevice(failure == DesktopUpdaterStatus.MouseBootloaderLaunchFailed ? _txProduct : _rxProduct);
+                        if (unit != null)
+                            ((IODeviceManager)Xamarin.Forms.DependencyService.Get<IIODeviceManager>()).Rediscover(unit);
+                    }
                     Fail(failure);
                     return;
                 }

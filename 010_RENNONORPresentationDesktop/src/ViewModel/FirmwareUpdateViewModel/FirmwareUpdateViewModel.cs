@@ -122,7 +122,6 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
                     Product.BeginFirmwareUpdate();
                     HideAlertDialog();
                     HideRecoveryModeDialog();
-                    StartFWUpdate();
                     return;
                 }
             }
@@ -203,10 +202,11 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
             {
                 // An unloaded product is reloaded with UnloadDuringUpdating set, so
                 // OnProductLoaded resumes the update on the next Loaded callback instead of
-                // resigning the screen.
+                // resigning the screen. The load waits behind the unload: clearing the queue
+                // would drop the running unload.
                 Product.Unload(discoveryCallback: false, true);
                 Product.UnloadDuringUpdating = true;
-                Product.Load(updateFW: false, activateUpdate: true, startDiscovery: true);
+                Product.Load(updateFW: false, activateUpdate: true, startDiscovery: false);
             }
         }
 
@@ -537,9 +537,9 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
                 }
             }
             
-            // A newly discovered endpoint is connected at once, and discovery stops so that only
-            // this endpoint is pursued.
-            if (previousState == CONNECTION_STATE.DISCONNECTED && newState == CONNECTION_STATE.DISCOVERING)
+            // A newly discovered endpoint (its device found on the bus) is connected at once, and
+            // discovery stops so that only this endpoint is pursued.
+            if (previousState == CONNECTION_STATE.DETACHED && newState == CONNECTION_STATE.DISCONNECTED)
             {
                 Product.StopDiscovery();
                 endpoint.Connect();
@@ -555,8 +555,8 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
             }
             else if (newState == CONNECTION_STATE.CONNECTED && !Product.IsUpdating)
             {
+                // The retry load resumes the update in OnProductLoaded.
                 Product.Load(updateFW: false, activateUpdate: true, startDiscovery: true);
-                StartFWUpdate();
             }
         }
         
