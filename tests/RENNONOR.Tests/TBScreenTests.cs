@@ -231,8 +231,12 @@ namespace RENNONOR.Tests
             await Shows<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>();
             Assert.Equal(Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.DEVICE_LOST,
                 RENNONORLocator.Instance.Resolve<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus);
-            // The landing's explanation before the Bluetooth permission prompt.
-            Answer();
+            // The landing's explanation before the Bluetooth permission prompt, unless it was granted before.
+            if (!DependencyService.Get<Core.Services.DevicePermissions.IPermissionsManagerService>().ArePermissionsAccepted())
+            {
+                await Until(() => OnMain(() => PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Any()));
+                Answer();
+            }
         }
 
         // Editing the custom preset: the sliders preview it, Save stores it on the headset.
