@@ -126,6 +126,27 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)Math.Round(before * 100), tx.State.MicMonitorLevel);
         }
 
+        // Issue 21 item 4: with the transmitter's channel closed, a message that can't be sent (no endpoint)
+        // fails its apply at once, not after the task's 10 s timeout (five times over), so the workflow queue
+        // moves on; once the channel is open again, the next apply reaches the headset.
+        [Fact]
+        public async Task ApplyWithoutEndpointFailsAtOnceAndTheNextApplyRuns()
+        {
+            using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
+            var tx = halo.Device<SimulatedHalo>();
+            tx.Disconnect();
+
+            var outcome = _fixture.Outcomes<ApplySettingWorkflow>();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            halo.Product.MicMonitorLevel = 0.8f;
+            Assert.Equal(Error.CODE.NOT_CONNECTED, (await outcome).Single()?.Code);
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), $"failed after {watch.Elapsed}");
+
+            tx.Connect();
+            await Apply(() => halo.Product.MicMonitorLevel = 0.6f);
+            Assert.Equal(60, tx.State.MicMonitorLevel);
+        }
+
         // Makes the change and waits until the apply workflows it starts (a save starts two) have succeeded.
         async Task Apply(Action change, int workflows = 1)
         {

@@ -16,8 +16,9 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
         }
 
         /// <summary>
-        /// Returns the endpoint's error when the message could not be queued (then no callback
-        /// follows), or null.
+        /// Returns the error when the message could not be queued, or null. Such a message fails
+        /// the running task at once (no callback follows, so it would otherwise wait out its
+        /// timeout); a task that sends several fails once.
         /// </summary>
         protected Error SendMessage(OutgoingIOMessage msg)
         {
@@ -39,6 +40,7 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
             {
                 var noEndpointError = new Error(GetType().Name, Error.CODE.NOT_CONNECTED, "No endpoint to send the message to.");
                 Logger.E(string.Format("msg: {0}, error: {1}", msg, noEndpointError));
+                if (State == STATE.RUNNING) OnFailed(noEndpointError);
                 return noEndpointError;
             }
 
@@ -49,6 +51,7 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
             if (error != null)
             {
                 Logger.E(string.Format("msg: {0}, error: {1}", msg, error));
+                if (State == STATE.RUNNING) OnFailed(error);
             }
             return error;
         }

@@ -27,11 +27,8 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
             OutgoingIOMessage message = DIAGMessageForSetting(setting);
             if (message != null)
             {
-                Error error = SendMessage(message);
-                if (error != null)
-                {
-                    this.OnFailed(error);
-                }
+                // A message that can't be sent fails the task in SendMessage.
+                SendMessage(message);
                 return;
             }
 
