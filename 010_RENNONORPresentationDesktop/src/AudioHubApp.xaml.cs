@@ -51,6 +51,7 @@ namespace RENNONOR.Presentation.Desktop
 
         private IFilesystemManager FilesystemManager { get; set; }
         private INativeLogger NativeLogger { get; set; }
+        private ILifecycleEventPropagator LifecycleEventPropagator { get; set; }
 
         public AudioHubApp(Mutex singleInstance)
         {
@@ -83,6 +84,13 @@ namespace RENNONOR.Presentation.Desktop
             _initializer.RegisterServices();
             RENNONORLocator.Instance.Build();
             _initializer.RegisterMappings();
+
+            // On Windows the window's activation and deactivation (minimized, hidden in the tray,
+            // another window in front) and the end of the app come through the host's lifecycle
+            // propagator (005's App).
+            LifecycleEventPropagator = DependencyService.Get<ILifecycleEventPropagator>();
+            LifecycleEventPropagator.VisibilityChanged += OnVisibilityChanged;
+            LifecycleEventPropagator.WillTerminate += OnEnded;
         }
 
         protected override async void OnStart()
@@ -125,6 +133,32 @@ namespace RENNONOR.Presentation.Desktop
 
             GlobalState.Instance.IsAppInForeground = true;
             RENNONORLocator.Instance.Resolve<IProductManager>().StartDiscovery();
+        }
+
+        /// <summary>
+        /// Deactivated, the app sleeps; activated again after that, it resumes. The app starts in
+        /// the foreground, so the activation at launch resumes nothing.
+        /// </summary>
+        private void OnVisibilityChanged(VISIBILITY visibility)
+        {
+            if (visibility == VISIBILITY.INVISIBLE)
+            {
+                OnSleep();
+            }
+            else if (!GlobalState.Instance.IsAppInForeground)
+            {
+                OnResume();
+            }
+        }
+
+        /// <summary>
+        /// The settings are stored as they change, so only the log is left to save: the next start
+        /// keeps it in the backup log file, which crash reports attach.
+        /// </summary>
+        public void OnEnded()
+        {
+            Logger.I("AudioHubApp.OnEnded()");
+            Logger.SaveBufferLog();
         }
     }
 }

@@ -253,6 +253,47 @@ namespace RENNONOR.Tests
             }
         }
 
+        // Issue 23 item 2 (J5): the desktop app hears its window through the host's lifecycle propagator (005's
+        // App): minimized from the title bar, its discovery stops; restored, it searches again; at the end of the
+        // app its log is saved. (The fixture's TB app stops hearing the propagator meanwhile.)
+        [Fact]
+        public void DesktopAppStopsDiscoveryWhileMinimizedAndSavesItsLogAtTheEnd()
+        {
+            var app = Xamarin.Forms.Application.Current;
+            var native = Core.GlobalState.Instance.NativePlatform;
+            var resign = Xamarin.Forms.DependencyService.Get<Core.Services.Resign.IViewModelResignedService>();
+            var propagator = Xamarin.Forms.DependencyService.Get<Core.Platform.ILifecycleEventPropagator>();
+            var (visibilityChanged, willTerminate) = (propagator.VisibilityChanged, propagator.WillTerminate);
+            (propagator.VisibilityChanged, propagator.WillTerminate) = (null, null);
+            var products = Core.Locator.RENNONORLocator.Instance.Resolve<Core.Products.ProductManager.IProductManager>();
+            try
+            {
+                OnMain(() => new AudioHubApp(null));
+                // The landing page waiting for a headset.
+                products.StartDiscovery();
+                Assert.True(_fixture.Devices.IsDiscovering);
+
+                OnMain(() => new LandingViewModel().MinimizeButtonClickedCommand.Execute(null));
+                Assert.False(_fixture.Devices.IsDiscovering);
+                // What 005's window does when it is shown again (its tray's Open, its state back to Normal).
+                ((PlatformUtilities)Xamarin.Forms.DependencyService.Get<Presentation.Desktop.Services.PlatformUtilities.IPlatformUtilities>()).RestoreWindowAction();
+                Assert.True(_fixture.Devices.IsDiscovering);
+
+                HostLifecycle.Terminate();
+                Xamarin.Forms.DependencyService.Get<Core.Platform.IFilesystemManager>().ReadUTF8LocalFile("rennonor.log", out var log);
+                Assert.Contains($"\"{Core.Logger.BUFFER_KEY}\"", log);
+            }
+            finally
+            {
+                products.StopDiscovery();
+                // What AudioHubApp's constructor set goes back to the fixture's TB app.
+                (propagator.VisibilityChanged, propagator.WillTerminate) = (visibilityChanged, willTerminate);
+                Xamarin.Forms.DependencyService.RegisterSingleton(resign);
+                Core.GlobalState.Instance.NativePlatform = native;
+                OnMain(() => Xamarin.Forms.Application.Current = app);
+            }
+        }
+
         // What AudioHubApp gives the desktop pages, in the app shown here: its resources (AudioHubApp.xaml)
         // and the screen names the navigation logs.
         internal static Xamarin.Forms.ResourceDictionary DesktopResources()
