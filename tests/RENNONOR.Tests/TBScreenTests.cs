@@ -605,7 +605,7 @@ namespace RENNONOR.Tests
         [Fact]
         public async Task HaloPGameChatMixReachesTheHeadset()
         {
-            using var s = await _fixture.Load<HaloPRXProduct>("halop-tx", "halop-rx");
+            using var s = await _fixture.Load<HaloPRXProduct>("halop-rx");
             var home = Home<Presentation.Mobile.TB.ViewModel.HomeViewModel.Halo.HaloP.HomeHaloPMobileViewModel>(s.Product);
             await Task.Delay(500);
             var mix = OnMain(() => Descendants(Sliders(home).Single(c => c.Text == Core.Localization.Localized.GameAndChatMix)).OfType<Slider>().Single());
