@@ -166,8 +166,8 @@ namespace RENNONOR.Tests
             try
             {
                 OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_MIC"));
-                // Leaving the game path's unsaved curve asks first.
-                OnMain(() => ((CustomAlertDialogManager)equalizer.CustomEqualizerAlertDialog).OkClickedCommand.Execute(null));
+                // Leaving the game path's unsaved curve (a mock in NBAND mode) asks first.
+                OnMain(() => (equalizer.CustomEqualizerAlertDialog as CustomAlertDialogManager)?.OkClickedCommand.Execute(null));
                 Assert.Equal(product.ActiveMicAdvancedEQ.AllBands, Curve(equalizer));
                 OnMain(() => equalizer.AudioPathClickedCommand.Execute("AUDIO_PATH_BLUETOOTH"));
                 Assert.Equal(product.ActiveBluetoothAdvancedEQ.AllBands, Curve(equalizer));
