@@ -60,6 +60,8 @@ namespace RENNONOR.Tests.Support
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.Services.Dialog.ICustomAlertDialog, Presentation.Desktop.Services.Dialog.CustomAlertDialogManager>();
             // DesktopDialogTests: the landing view model, a new one for each landing page as DesktopInitializer has it.
             RENNONORLocator.Instance.RegisterWithoutSingleInstance<Presentation.Desktop.ViewModel.LandingViewModel.LandingViewModel>();
+            // The host's window actions ask the navigation for its top view model: its last mapping, the Atlas home.
+            RENNONORLocator.Instance.RegisterWithLifeTimeScope<Presentation.Desktop.ViewModel.HomeViewModel.Atlas.HomeAtlasViewModel>();
             // UpdateTests: the desktop update screens' internet check and installer, as DesktopInitializer has them.
             RENNONORLocator.Instance.Register<Core.Services.InstallExternal.IInstallerExternal, Presentation.Desktop.Services.InstallInternal.InstallExternalManager>();
             // The app has one product manager, which found the loaded product; here it is the last Load's (the
