@@ -77,6 +77,33 @@ namespace RENNONOR.Tests
             await Until(() => home.EqualizerName == Presentation.Mobile.ViewModel.Utilities.Utilities.LocalizedName(AUDIO_PRESET_MODE.BASS_BOOST));
         }
 
+        // Issue 22 item 6: Bass then Vocal picked at once on the equalizer screen. The earbuds answer slowly
+        // (700 ms), so Bass's apply outlasts the 1 s throttle window and Vocal's waits behind it; the home shows
+        // again once Bass's has ended. Once both have ended, the home shows Vocal, as the earbuds hold.
+        [Fact]
+        public async Task HomeShowsTheLastOfTwoQuickPresetPicks()
+        {
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            var equalizer = Screen<EqualizerViewModel>();
+            await equalizer.Start(air.Product);
+            home.OnDisappearing();
+            foreach (var unit in air.Devices)
+                unit.ResponseDelay = 700;
+            var first = _fixture.Outcomes<Core.Products.Air.Workflows.ApplySettingWorkflow>();
+            var both = _fixture.Outcomes<Core.Products.Air.Workflows.ApplySettingWorkflow>(2);
+
+            foreach (var mode in new[] { AUDIO_PRESET_MODE.BASS_BOOST, AUDIO_PRESET_MODE.VOCAL_BOOST })
+                equalizer.PresetClickedCommand.Execute(equalizer.PresetModeList.Single(o => !o.IsTitle && o.Type == mode));
+
+            Assert.Null((await first).Single());
+            home.OnAppearing();
+            Assert.All(await both, Assert.Null);
+            Assert.Equal(AUDIO_PRESET_MODE.VOCAL_BOOST, air.Device<SimulatedAirDevice>().State.AudioPreset);
+            Assert.Equal(Presentation.Mobile.ViewModel.Utilities.Utilities.LocalizedName(AUDIO_PRESET_MODE.VOCAL_BOOST), home.EqualizerName);
+        }
+
         [Fact]
         public async Task SavedCustomEQIsCountedForTheRatingPrompt()
         {

@@ -712,13 +712,22 @@ namespace RENNONOR.Core.Products
 
         /// <summary>
         /// Called with the setting read back after an apply workflow has verified it: the type is
-        /// no longer pending and the value becomes the last known good one.
+        /// no longer pending (see CheckRemovePendingSetting) and the value becomes the last known
+        /// good one. While a newer setting of the type is still to be applied (queued here, or its
+        /// apply waiting in the workflow queue), the product keeps that newer value.
         /// </summary>
         protected virtual void OnSettingApplicationSucceeded(ProductSetting setting)
         {
             Logger.D(String.Format("Setting application succeeded: {0}", setting));
 
             CheckRemovePendingSetting(setting);
+
+            Type settingType = setting.GetType();
+            if (QueuedSettingsContainsType(settingType) || WorkflowManager.WorkflowQueue.Any(w => w.Input is ApplySettingWorkflowInput input && input.Product == this && input.Setting?.GetType() == settingType))
+            {
+                LastKnownGoodSettings[settingType] = setting;
+                return;
+            }
 
             OnSettingUpdated(setting);
         }
