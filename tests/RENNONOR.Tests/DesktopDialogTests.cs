@@ -195,7 +195,6 @@ namespace RENNONOR.Tests
             {
                 // Loaded ahead of the landing page, whose discovery would plug the headset in before Load listens.
                 using var halo = await _fixture.Load<HaloXTXProduct>("halox-tx");
-                new DesktopInitializer { CSNavigationService = navigation }.RegisterMappings();
                 OnMain(async () => await navigation.SetNewNavigationPageAsync<LandingViewModel>());
                 // The home pushed over the landing page, as the landing's resign does (a plain page for its screen).
                 var home = new HomeHaloXViewModel();

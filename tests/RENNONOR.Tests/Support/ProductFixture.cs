@@ -75,6 +75,8 @@ namespace RENNONOR.Tests.Support
                 var initializer = new Presentation.Mobile.TB.Services.Initializer.MobileTBInitializer();
                 initializer.RegisterServices();
                 initializer.RegisterMappings();
+                // The desktop screens' pages for their view models, as DesktopInitializer maps them.
+                new Presentation.Desktop.Services.Initializer.DesktopInitializer().RegisterMappings();
             });
             // On the headless screen (pages appear as they are shown), not started: no landing page.
             FormsHost.LoadApplication(Application.Current, start: false);
