@@ -277,6 +277,26 @@ namespace RENNONOR.Tests
             Assert.Null(earbuds.FirmwareImage);
         }
 
+        // Issue 26: an update opened from the earbuds' home that fails has ended: the product is no longer
+        // marked as going away during it (left set, its next unplug would be ignored).
+        [Fact]
+        public async Task FailedUpdateFromTheHomeLeavesNoUnloadDuringUpdating()
+        {
+            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_CHATTY, ("ACT-RX_1.1.0.img", new byte[100]));
+            var earbuds = SimulatedAirDevice.AirPearl();
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            var update = Screen<AirPearlUpdate>();
+            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
+            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
+
+            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
+
+            await Until(() => update.IsVisibleErrorInstructions);
+            Assert.False(air.Product.UnloadDuringUpdating);
+        }
+
         [Fact]
         public async Task FirmwareUpdateWaitsWhileAnEarbudBatteryIsLow()
         {

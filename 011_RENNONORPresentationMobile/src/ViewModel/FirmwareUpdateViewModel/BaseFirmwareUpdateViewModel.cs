@@ -293,6 +293,7 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel
             Logger.D($"FW Update state: FWUpdateFailedState()");
 
             AnalyticsLogging.FirmwareUpdateEvent(GlobalState.Instance.PlatformInfo, Product, _fwVersionBeforeUpdate, FW_UPDATE_STATUS.FAIL);
+            Product.UnloadDuringUpdating = false;
 
             IsVisibleErrorInstructions = true;
             IsVisibleUpdatingFirmware = false;
@@ -332,6 +333,7 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel
             Logger.D($"FW Update state: FWUpdateInternetErrorState()");
 
             AnalyticsLogging.FirmwareUpdateEvent(GlobalState.Instance.PlatformInfo, Product, _fwVersionBeforeUpdate, FW_UPDATE_STATUS.NETWORK_FAILURE);
+            Product.UnloadDuringUpdating = false;
 
             IsVisibleCloseButton = false;
             IsVisibleUpdatingFirmware = false;
@@ -370,7 +372,8 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel
 
         private void UpdateFailed(Product product, Error error)
         {
-            // Set before any branch so later unload handling knows the product dropped mid-update.
+            // Set before any branch so later unload handling knows the product dropped mid-update;
+            // the failed and internet error states clear it, as the update has ended there.
             Product.UnloadDuringUpdating = true;
 
             // If error == CONNECTION_STATE_FAILED
