@@ -228,6 +228,26 @@ namespace RENNONOR.Tests
 
             s.Device<SimulatedS700v2>().Unplug();
 
+            await LandingShowsTheDeviceLost();
+        }
+
+        // Issue 26: the same after a settings screen (the button screen, from the home's row) was opened
+        // and left with Back.
+        [Fact]
+        public async Task UnpluggedAfterASettingsScreenWasLeftTheLandingShowsTheDeviceLost()
+        {
+            using var s = await LoadS700v2("s700v2-p");
+            var home = (HomeS700v2ViewModel)Top();
+            dynamic mode = Tap(home.ModeClickedCommand);
+            Assert.Same(home, Tap(mode.BackClickedCommand));
+
+            s.Device<SimulatedS700v2>().Unplug();
+
+            await LandingShowsTheDeviceLost();
+        }
+
+        async Task LandingShowsTheDeviceLost()
+        {
             await Shows<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>();
             Assert.Equal(Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.DEVICE_LOST,
                 RENNONORLocator.Instance.Resolve<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus);

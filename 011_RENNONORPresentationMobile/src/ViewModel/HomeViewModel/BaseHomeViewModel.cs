@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using RENNONOR.Core.Products;
 using RENNONOR.Presentation.Mobile.ViewModel.CarouselViewModel;
 using Xamarin.Forms.Internals;
 
@@ -11,20 +10,6 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.HomeViewModel
         {
             
         }
-
-        /// <summary>
-        /// The home's product going away (unplugged) is its unload: the landing page with the device
-        /// lost, unless it goes away for its firmware update's restart (UnloadDuringUpdating).
-        /// </summary>
-        protected override void OnProductUnavailable(Product product)
-        {
-            base.OnProductUnavailable(product);
-            if (product == Product)
-            {
-                OnProductUnloaded(product, product.UnloadDuringUpdating);
-            }
-        }
-
         private ObservableCollection<CarouselPageMobileViewModel> pages;
         public ObservableCollection<CarouselPageMobileViewModel> Pages
         {
