@@ -574,6 +574,31 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)pick.Type, s.Device<SimulatedHalo>().State.AutoShutoffTime);
         }
 
+        // Issue 27: two auto shut-off picks, the second as soon as the headset has the first (it answers slowly, so
+        // the second is queued while the first's read-back is to come); Back once that read-back has landed, before
+        // the second's: the home shows the second, as the headset holds.
+        [Fact]
+        public async Task HaloHomeShowsTheLastOfTwoQuickAutoShutOffPicks()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            var off = Assert.IsType<AutoShutOffHaloMobileViewModel>(Tap(home.AutoShutOffClickedCommand));
+            var headset = s.Device<SimulatedHalo>();
+            headset.ResponseDelay = 300;
+            var picks = off.PresetModeList.Where(o => !o.IsTitle && !o.IsSelected).Take(2).ToList();
+            var first = _fixture.Outcomes<HaloApply>();
+            var both = _fixture.Outcomes<HaloApply>(2);
+
+            Tap(off.PresetClickedCommand, picks[0]);
+            await Until(() => headset.State.AutoShutoffTime == (byte)picks[0].Type);
+            Tap(off.PresetClickedCommand, picks[1]);
+            Assert.Null((await first).Single());
+            Tap(off.BackClickedCommand);
+            Assert.All(await both, Assert.Null);
+            Assert.Equal((byte)picks[1].Type, headset.State.AutoShutoffTime);
+            Assert.Equal(Core.ViewModel.Utilities.Utilities.LocalizedName(picks[1].Type), OnMain(() => home.AutoShutOffValue));
+        }
+
         // The wheel and the button have a function per transmitter mode; the console tab writes the
         // console one.
         [Fact]

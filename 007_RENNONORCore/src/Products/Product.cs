@@ -722,14 +722,29 @@ namespace RENNONOR.Core.Products
 
             CheckRemovePendingSetting(setting);
 
-            Type settingType = setting.GetType();
-            if (QueuedSettingsContainsType(settingType) || WorkflowManager.WorkflowQueue.Any(w => w.Input is ApplySettingWorkflowInput input && input.Product == this && input.Setting?.GetType() == settingType))
+            if (KeepsNewerSetting(setting))
             {
-                LastKnownGoodSettings[settingType] = setting;
                 return;
             }
 
             OnSettingUpdated(setting);
+        }
+
+        /// <summary>
+        /// True while a newer setting of the read-back's type is still to be applied (queued here,
+        /// or its apply waiting in the workflow queue): the read-back is then kept only as the last
+        /// known good value, and the product keeps the newer one.
+        /// </summary>
+        protected bool KeepsNewerSetting(ProductSetting setting)
+        {
+            Type settingType = setting.GetType();
+            if (QueuedSettingsContainsType(settingType) || WorkflowManager.WorkflowQueue.Any(w => w.Input is ApplySettingWorkflowInput input && input.Product == this && input.Setting?.GetType() == settingType))
+            {
+                LastKnownGoodSettings[settingType] = setting;
+                return true;
+            }
+
+            return false;
         }
 
         /// <summary>

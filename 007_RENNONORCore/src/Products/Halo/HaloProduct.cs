@@ -1037,6 +1037,7 @@ namespace RENNONOR.Core.Products.Halo
         {
             Logger.D($"setting: {setting}");
             CheckRemovePendingSetting(setting);
+            if (KeepsNewerSetting(setting)) return;
             switch (setting)
             {
                 case GameBasicEQSetting s:
