@@ -33,6 +33,7 @@ namespace RENNONOR.Host.Platform.Devices
             { "synbuds", () => SimulatedAirDevice.SynBuds() },
             { "airchatty", () => SimulatedAirDevice.AirChatty() },
             { "elite800-rx", () => new SimulatedElite800() },
+            { "halox-tx-xbox", () => new SimulatedHaloXbox() },
         };
 
         public static IReadOnlyList<string> Names
