@@ -142,6 +142,42 @@ namespace RENNONOR.Tests
             Assert.Equal(IConnectStatusService.AppConnectStatus.NotConnected, RENNONORLocator.Instance.Resolve<IConnectStatusService>().ConnectedStatus);
         }
 
+        // Issue 28: a Halo X transmitter switched to its Xbox mode shows the landing's Xbox-mode panel (switch to
+        // PC mode) once its console endpoint connects; unplugged, the panel hides.
+        [Fact]
+        public async Task XboxModeTransmitterShowsTheLandingsXboxPanelUntilUnplugged()
+        {
+            var desktop = DesktopResources();
+            var registry = DependencyService.Get<IProductRegistry>();
+            var xbox = new SimulatedHaloXbox();
+            _fixture.Devices.Attach(xbox);
+            var products = new Core.Products.ProductManager.ProductManager();
+            Presentation.Desktop.View.Landing.LandingPage page = null;
+            var load = _fixture.Outcomes<LoadWorkflow>();
+            try
+            {
+                // The desktop's products (005's registry), which its landing discovers as it appears.
+                DependencyService.RegisterSingleton<IProductRegistry>(new App.WPF.Platform.ProductRegistry());
+                OnMain(() => ((IPageController)(page = new Presentation.Desktop.View.Landing.LandingPage { BindingContext = new RecordedLanding(null, products) })).SendAppearing());
+                var panel = DiagnosticsTests.Controls<Presentation.Desktop.View.Controls.SwitchToPCModeControl.SwitchToPCModeControl>(page).Single();
+                await Until(() => panel.IsVisible);
+
+                xbox.Unplug();
+                await Until(() => !panel.IsVisible);
+                // The landing's load of the dongle ends (it fails: no PC endpoint) before the next test's.
+                Assert.NotNull(Assert.Single(await load));
+            }
+            finally
+            {
+                OnMain(() => ((IPageController)page)?.SendDisappearing());
+                products.StopDiscovery();
+                DependencyService.RegisterSingleton(registry);
+                foreach (var product in products.AllProducts)
+                    product.UnregisterWorkflowEventHandlers();
+                OnMain(() => Application.Current.Resources.MergedDictionaries.Remove(desktop));
+            }
+        }
+
         // Issue 18 item 5 (J10): in the Debug run mode the landing's fake load hands a mock Halo to the Halo home,
         // whose audio settings tab shows the mock's active mic and Bluetooth curves.
         [Theory]
@@ -595,10 +631,15 @@ namespace RENNONOR.Tests
         static float?[] Curve(EqualizerHaloViewModel e) =>
             new float?[] { e.F31_5Band, e.F63Band, e.F125Band, e.F250Band, e.F500Band, e.F1Band, e.F2Band, e.F4Band, e.F8Band, e.F16Band };
 
-        // The landing page with the app's resign (its navigation to the product's home) recorded instead of performed.
+        // The landing page with the app's resign (its navigation to the product's home) recorded instead of performed,
+        // and with its own product manager where a test gives one.
         sealed class RecordedLanding : LandingViewModel
         {
-            public RecordedLanding(IViewModelResignedService resigned) => ViewModelResignedService = resigned;
+            public RecordedLanding(IViewModelResignedService resigned, Core.Products.ProductManager.IProductManager products = null)
+            {
+                ViewModelResignedService = resigned;
+                ProductManager = products ?? ProductManager;
+            }
         }
 
         // The home screen with the app's navigation recorded instead of performed.

@@ -54,8 +54,9 @@ namespace RENNONOR.Core.Products.Halo.HaloX
         {
             // Every endpoint except the console one gets the generic handlers, assigned with =
             // rather than +=, so those delegates are replaced. The console endpoint gets its own
-            // connection handler, added with -= then +=, so calling this again does not wire it
-            // twice.
+            // connection handler (which hands each change on to the generic one first, so the
+            // console product alone is available), added with -= then +=, so calling this again
+            // does not wire it twice.
             foreach (ProductEndpoint endpoint in Endpoints)
                 if (!(endpoint is HaloXTX_XBOX_ApplicationEndpoint))
                 {
@@ -73,6 +74,7 @@ namespace RENNONOR.Core.Products.Halo.HaloX
         protected virtual void XboxApplicationEndpoint_ConnectionStateChanged(ProductEndpoint endpoint, CONNECTION_STATE previousState, CONNECTION_STATE newState)
         {
             Logger.I($"endpoint: {endpoint}, previousState: {previousState}, newState: {newState}");
+            OnEndpointConnectionStateChanged(endpoint, previousState, newState);
             // Only the move from disconnected to connected counts as the console product
             // appearing. Pending workflows are cleared and discovery is stopped. Every other
             // transition, including a repeated connected, reports false.
