@@ -275,25 +275,8 @@ namespace RENNONOR.Tests
             await Until(() => update.IsVisibleErrorInstructions);
             Assert.False(air.Product.IsUpdating);
             Assert.Null(earbuds.FirmwareImage);
-        }
-
-        // Issue 26: an update opened from the earbuds' home that fails has ended: the product is no longer
-        // marked as going away during it (left set, its next unplug would be ignored).
-        [Fact]
-        public async Task FailedUpdateFromTheHomeLeavesNoUnloadDuringUpdating()
-        {
-            using var server = AirTests.FirmwareServer.Serve(USB_PID.AIR_CHATTY, ("ACT-RX_1.1.0.img", new byte[100]));
-            var earbuds = SimulatedAirDevice.AirPearl();
-            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
-            var home = Screen<HomeViewModel>();
-            await home.Start(air.Product);
-            var update = Screen<AirPearlUpdate>();
-            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
-            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
-
-            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
-
-            await Until(() => update.IsVisibleErrorInstructions);
+            // Issue 26: the update has ended, so the product is no longer marked as going away during it
+            // (left set, its next unplug would be ignored).
             Assert.False(air.Product.UnloadDuringUpdating);
         }
 
@@ -303,13 +286,20 @@ namespace RENNONOR.Tests
             var earbuds = SimulatedAirDevice.AirPearl();
             earbuds.State.RightBatteryPercent = 50;
             using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
-            var update = new AirPearlUpdate();
-            await update.Start(air.Product);
+            var home = Screen<HomeViewModel>();
+            await home.Start(air.Product);
+            var update = Screen<AirPearlUpdate>();
+            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
+            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
 
-            update.UpdateFWClickedCommand.Execute(null);
+            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
 
             Assert.False(air.Product.IsUpdating);
             Assert.False(update.IsVisibleUpdatingFirmware);
+            // The battery dialog's OK leaves the update screen for the home.
+            await Until(() => { var shown = false; FormsHost.MainThread.Invoke(() => shown = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any()); return shown; });
+            FormsHost.MainThread.Invoke(() => ((Presentation.Mobile.ViewModel.Dialogs.AlertSwitchDialogViewModel)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last().BindingContext).OkButtonClickedCommand.Execute(null));
+            await Until(() => ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext == home);
         }
 
         [Fact]
