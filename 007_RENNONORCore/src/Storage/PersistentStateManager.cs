@@ -1089,14 +1089,18 @@ namespace RENNONOR.Core.Storage
             return _viperPersistentState.StoreViperGameCustomEQs(list);
         }
 
+        /// <summary>
+        /// The Viper lists (game and stream custom EQs, LED colours) read as empty when nothing is
+        /// stored or no Viper store is registered.
+        /// </summary>
         public List<CustomEQ> GetViperGameCustomEQs()
         {
             if (_viperPersistentState == null)
             {
-                return null;
+                return new List<CustomEQ>();
             }
 
-            return _viperPersistentState.GetViperGameCustomEQs();
+            return _viperPersistentState.GetViperGameCustomEQs() ?? new List<CustomEQ>();
         }
 
         public bool? StoreViperStreamCustomEQs(List<CustomEQ> list)
@@ -1113,10 +1117,10 @@ namespace RENNONOR.Core.Storage
         {
             if (_viperPersistentState == null)
             {
-                return null;
+                return new List<CustomEQ>();
             }
 
-            return _viperPersistentState.GetViperStreamCustomEQs();
+            return _viperPersistentState.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
         }
 
         /// <summary>
@@ -1137,10 +1141,10 @@ namespace RENNONOR.Core.Storage
         {
             if (_viperPersistentState == null)
             {
-                return null;
+                return new List<LEDColor>();
             }
 
-            return _viperPersistentState.GetViperLedColors();
+            return _viperPersistentState.GetViperLedColors() ?? new List<LEDColor>();
         }
 
         public bool? StoreSuccessViperPConnections(int connections)

@@ -269,7 +269,7 @@ namespace RENNONOR.Core.Products.Viper
                             // Otherwise it is saved and gets a fresh key, so a preset that is
                             // committed with NameKey 0 ends up with a non-zero key before it is
                             // applied.
-                            var savedPresets = _persistentStateManager.GetViperGameCustomEQs() ?? new List<CustomEQ>();
+                            var savedPresets = _persistentStateManager.GetViperGameCustomEQs();
                             CustomEQ existingEQ = savedPresets.Find(eq => (eq.NameKey == value.CustomEQ.NameKey));
                             if (existingEQ == null)
                             {
@@ -374,7 +374,7 @@ namespace RENNONOR.Core.Products.Viper
                     {
                         if (value.Mode == AUDIO_PRESET_MODE.CUSTOM_EQ)
                         {
-                            var savedPresets = _persistentStateManager.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
+                            var savedPresets = _persistentStateManager.GetViperStreamCustomEQs();
                             CustomEQ existingEQ = savedPresets.Find(eq => (eq.NameKey == value.CustomEQ.NameKey));
                             if (existingEQ == null)
                             {
@@ -436,7 +436,7 @@ namespace RENNONOR.Core.Products.Viper
                     byte nameKey = _ledColorSetting.Color.NameKey;
                     if (nameKey > 0)
                     {
-                        List<LEDColor> existingColors = _persistentStateManager.GetViperLedColors() ?? new List<LEDColor>();
+                        List<LEDColor> existingColors = _persistentStateManager.GetViperLedColors();
                         LEDColor existingColor = GetLEDColor(existingColors, nameKey);
                         if (existingColor != null)
                         {
@@ -466,7 +466,7 @@ namespace RENNONOR.Core.Products.Viper
                         // AttachNameKeyToLEDColor gives a new named colour a key and stores it at
                         // once. It returns null for a non-default colour that has no key and no
                         // name, and in that case nothing is applied.
-                        var currentColors = _persistentStateManager.GetViperLedColors() ?? new List<LEDColor>();
+                        var currentColors = _persistentStateManager.GetViperLedColors();
                         LEDColor existingColor = AttachNameKeyToLEDColor(currentColors, value);
                         if (existingColor != null)
                         {
@@ -494,7 +494,7 @@ namespace RENNONOR.Core.Products.Viper
         {
             get
             {
-                List<LEDColor> allColors = _persistentStateManager.GetViperLedColors() ?? new List<LEDColor>();
+                List<LEDColor> allColors = _persistentStateManager.GetViperLedColors();
                 // The default colour is inserted at the front only when the saved list has no
                 // DEFAULT-type entry. The list is returned but not stored again.
                 if (allColors.Find(ledColor => (ledColor.Type == LED_COLOR_TYPE.DEFAULT)) == null)
@@ -843,7 +843,7 @@ namespace RENNONOR.Core.Products.Viper
         {
             Logger.D($"Removing LED color: {color}");
 
-            List<LEDColor> currentLedColors = _persistentStateManager.GetViperLedColors() ?? new List<LEDColor>();
+            List<LEDColor> currentLedColors = _persistentStateManager.GetViperLedColors();
             // DeleteLEDColor only edits the list it is given, so storing that list here is what
             // persists the deletion.
             if (DeleteLEDColor(currentLedColors, color))
@@ -967,26 +967,26 @@ namespace RENNONOR.Core.Products.Viper
 
         protected CustomEQ SavedGameCustomEQ(byte nameKey)
         {
-            var persistentEQs = _persistentStateManager.GetViperGameCustomEQs() ?? new List<CustomEQ>();
+            var persistentEQs = _persistentStateManager.GetViperGameCustomEQs();
 
             return GetSavedCustomEQ(persistentEQs, nameKey);
         }
 
         protected List<CustomEQ> AllSavedGameCustomEQs()
         {
-            var persistentEQs = _persistentStateManager.GetViperGameCustomEQs() ?? new List<CustomEQ>();
+            var persistentEQs = _persistentStateManager.GetViperGameCustomEQs();
             return GetAllSavedCustomEQs(persistentEQs);
         }
 
         public bool IsGameCustomEQNameValid(string name)
         {
-            var currentEqs = _persistentStateManager.GetViperGameCustomEQs() ?? new List<CustomEQ>();
+            var currentEqs = _persistentStateManager.GetViperGameCustomEQs();
             return IsCustomEQNameValid(currentEqs, name);
         }
 
         protected CustomEQ SaveNewGameCustomEQ(CustomEQ newEq)
         {
-            var currentEqs = _persistentStateManager.GetViperGameCustomEQs() ?? new List<CustomEQ>();
+            var currentEqs = _persistentStateManager.GetViperGameCustomEQs();
             CustomEQ existingEq = AttachNameKeyToCustomEQ(currentEqs, newEq);
             if (existingEq == null)
             {
@@ -1004,7 +1004,7 @@ namespace RENNONOR.Core.Products.Viper
             // no longer resolve the deleted EQ and would report the default.
             AudioPreset currentGamePreset = GamePreset;
 
-            var currentCustomEQs = _persistentStateManager.GetViperGameCustomEQs() ?? new List<CustomEQ>();
+            var currentCustomEQs = _persistentStateManager.GetViperGameCustomEQs();
             if (DeleteCustomEQ(currentCustomEQs, eq))
             {
                 _persistentStateManager.StoreViperGameCustomEQs(currentCustomEQs);
@@ -1025,26 +1025,26 @@ namespace RENNONOR.Core.Products.Viper
 
         protected CustomEQ SavedStreamCustomEQ(byte nameKey)
         {
-            var persistentEQs = _persistentStateManager.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
+            var persistentEQs = _persistentStateManager.GetViperStreamCustomEQs();
 
             return GetSavedCustomEQ(persistentEQs, nameKey);
         }
 
         protected List<CustomEQ> AllSavedStreamCustomEQs()
         {
-            var persistentEQs = _persistentStateManager.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
+            var persistentEQs = _persistentStateManager.GetViperStreamCustomEQs();
             return GetAllSavedCustomEQs(persistentEQs);
         }
 
         public bool IsStreamCustomEQNameValid(string name)
         {
-            var currentEqs = _persistentStateManager.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
+            var currentEqs = _persistentStateManager.GetViperStreamCustomEQs();
             return IsCustomEQNameValid(currentEqs, name);
         }
 
         protected CustomEQ SaveNewStreamCustomEQ(CustomEQ newEq)
         {
-            var currentEqs = _persistentStateManager.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
+            var currentEqs = _persistentStateManager.GetViperStreamCustomEQs();
             CustomEQ existingEq = AttachNameKeyToCustomEQ(currentEqs, newEq);
             if (existingEq == null)
             {
@@ -1060,7 +1060,7 @@ namespace RENNONOR.Core.Products.Viper
         {
             AudioPreset currentStreamPreset = StreamPreset;
 
-            var currentCustomEQs = _persistentStateManager.GetViperStreamCustomEQs() ?? new List<CustomEQ>();
+            var currentCustomEQs = _persistentStateManager.GetViperStreamCustomEQs();
             if (DeleteCustomEQ(currentCustomEQs, eq))
             {
                 _persistentStateManager.StoreViperStreamCustomEQs(currentCustomEQs);
@@ -1094,7 +1094,7 @@ namespace RENNONOR.Core.Products.Viper
         {
             List<LEDColor> customColors = new List<LEDColor>();
 
-            var allColors = _persistentStateManager.GetViperLedColors() ?? new List<LEDColor>();
+            var allColors = _persistentStateManager.GetViperLedColors();
             foreach (LEDColor c in allColors)
             {
                 if (!string.IsNullOrEmpty(c.Name))
@@ -1110,7 +1110,7 @@ namespace RENNONOR.Core.Products.Viper
         {
             if (string.IsNullOrEmpty(name)) { return false; }
 
-            var currentColors = _persistentStateManager.GetViperLedColors() ?? new List<LEDColor>();
+            var currentColors = _persistentStateManager.GetViperLedColors();
             foreach (LEDColor color in currentColors)
             {
                 if (color.Name == name)
