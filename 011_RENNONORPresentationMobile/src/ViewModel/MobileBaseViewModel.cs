@@ -187,6 +187,20 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
             }
         }
 
+        /// <summary>
+        /// The loaded product going away (unplugged) while a mobile screen listens is its unload:
+        /// the landing page with the device lost, unless it goes away for its firmware update's
+        /// restart (UnloadDuringUpdating). A product that was never loaded is not handed on.
+        /// </summary>
+        protected override void OnProductUnavailable(Product product)
+        {
+            base.OnProductUnavailable(product);
+            if (product.IsLoaded)
+            {
+                OnProductUnloaded(product, product.UnloadDuringUpdating);
+            }
+        }
+
         protected override void OnProductUnloaded(Product product, bool duringUpdate)
         {
             Logger.I($"product: {product}, duringUpdate: {duringUpdate}");

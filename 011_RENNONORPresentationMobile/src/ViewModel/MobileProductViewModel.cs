@@ -134,20 +134,6 @@ namespace RENNONOR.Presentation.Mobile.ViewModel
             base.Resign(results);
         }
 
-        /// <summary>
-        /// The product going away (unplugged) while one of its screens (a home or a settings screen)
-        /// listens is its unload: the landing page with the device lost, unless it goes away for its
-        /// firmware update's restart (UnloadDuringUpdating).
-        /// </summary>
-        protected override void OnProductUnavailable(Product product)
-        {
-            base.OnProductUnavailable(product);
-            if (product == Product)
-            {
-                OnProductUnloaded(product, product.UnloadDuringUpdating);
-            }
-        }
-
         public string ProductCodeNameTm
         {
             get
