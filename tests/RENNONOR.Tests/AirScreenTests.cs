@@ -244,6 +244,8 @@ namespace RENNONOR.Tests
             using var server = StartServer();
             var earbuds = SimulatedAirDevice.AirPearl();
             using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            // A fresh start's status, not the one an earlier test's unplug left.
+            Screen<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus = Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.Unknown;
             var home = Screen<HomeViewModel>();
             await home.Start(air.Product);
             var update = Screen<AirPearlUpdate>();
