@@ -246,6 +246,20 @@ namespace RENNONOR.Tests
             await LandingShowsTheDeviceLost();
         }
 
+        // Issue 31: the same while a screen that is not a product screen (the Halo's new game preset editor) shows.
+        [Fact]
+        public async Task UnpluggedOnAHaloPresetEditorTheLandingShowsTheDeviceLost()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            Tap(home.AddGamePresetClickedCommand);
+            await Shows<CustomGamePresetHaloMobileViewModel>();
+
+            s.Device<SimulatedHalo>().Unplug();
+
+            await LandingShowsTheDeviceLost();
+        }
+
         async Task LandingShowsTheDeviceLost()
         {
             await Shows<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>();
