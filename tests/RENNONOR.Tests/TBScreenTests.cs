@@ -129,7 +129,9 @@ namespace RENNONOR.Tests
             {
                 Tap(new Command(async () => await RENNONORLocator.Instance.Resolve<Presentation.Mobile.Services.Navigation.IMobileNavigationService>()
                     .SetNewNavigationPageAsync<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>()));
-                Answer();
+                // The landing (one for the app) explains the prompt once; an earlier test may have answered it.
+                if (OnMain(() => PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Any()))
+                    Answer();
                 var landing = await DiagnosticsTests.Shown<Presentation.Mobile.View.Landing.LandingPage>();
                 var openSettings = Descendants(landing).OfType<Button>().Single(b => b.Text == Presentation.Mobile.Localization.Localized.OpenSettings);
 
