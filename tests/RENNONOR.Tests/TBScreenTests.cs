@@ -129,7 +129,9 @@ namespace RENNONOR.Tests
             {
                 Tap(new Command(async () => await RENNONORLocator.Instance.Resolve<Presentation.Mobile.Services.Navigation.IMobileNavigationService>()
                     .SetNewNavigationPageAsync<Presentation.Mobile.ViewModel.LandingViewModel.LandingViewModel>()));
-                Answer();
+                // The landing (one for the app) explains the prompt once; an earlier test may have answered it.
+                if (OnMain(() => PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Any()))
+                    Answer();
                 var landing = await DiagnosticsTests.Shown<Presentation.Mobile.View.Landing.LandingPage>();
                 var openSettings = Descendants(landing).OfType<Button>().Single(b => b.Text == Presentation.Mobile.Localization.Localized.OpenSettings);
 
@@ -242,6 +244,20 @@ namespace RENNONOR.Tests
             Assert.Same(home, Tap(mode.BackClickedCommand));
 
             s.Device<SimulatedS700v2>().Unplug();
+
+            await LandingShowsTheDeviceLost();
+        }
+
+        // Issue 31: the same while a screen that is not a product screen (the Halo's new game preset editor) shows.
+        [Fact]
+        public async Task UnpluggedOnAHaloPresetEditorTheLandingShowsTheDeviceLost()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            Tap(home.AddGamePresetClickedCommand);
+            await Shows<CustomGamePresetHaloMobileViewModel>();
+
+            s.Device<SimulatedHalo>().Unplug();
 
             await LandingShowsTheDeviceLost();
         }
