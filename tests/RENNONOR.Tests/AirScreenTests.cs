@@ -246,13 +246,7 @@ namespace RENNONOR.Tests
             using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
             // A fresh start's status, not the one an earlier test's unplug left.
             Screen<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus = Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.Unknown;
-            var home = Screen<HomeViewModel>();
-            await home.Start(air.Product);
-            var update = Screen<AirPearlUpdate>();
-            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
-            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
-
-            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
+            var (_, update) = await UpdateFromTheHome(air.Product);
 
             await Until(() => update.IsVisibleFirmwareComplete && !earbuds.IsPlugged, 60);
             // What the app does when it hears the earbuds go.
@@ -260,6 +254,19 @@ namespace RENNONOR.Tests
             Assert.Same(update, ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext);
             Assert.NotEqual(Core.Services.ConnectStatus.IConnectStatusService.AppConnectStatus.DEVICE_LOST,
                 Screen<Core.Services.ConnectStatus.IConnectStatusService>().ConnectedStatus);
+        }
+
+        // The earbuds' home, its firmware row to the update screen, and that screen's Update pressed.
+        async Task<(HomeViewModel home, AirPearlUpdate update)> UpdateFromTheHome(AirPearlProduct product)
+        {
+            var home = Screen<HomeViewModel>();
+            await home.Start(product);
+            var update = Screen<AirPearlUpdate>();
+            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
+            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
+
+            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
+            return (home, update);
         }
 
         [Fact]
@@ -288,13 +295,7 @@ namespace RENNONOR.Tests
             var earbuds = SimulatedAirDevice.AirPearl();
             earbuds.State.RightBatteryPercent = 50;
             using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
-            var home = Screen<HomeViewModel>();
-            await home.Start(air.Product);
-            var update = Screen<AirPearlUpdate>();
-            FormsHost.MainThread.Invoke(() => home.FirmwareVersionUpdateClickedCommand.Execute(null));
-            await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext == update);
-
-            FormsHost.MainThread.Invoke(() => update.UpdateFWClickedCommand.Execute(null));
+            var (home, update) = await UpdateFromTheHome(air.Product);
 
             Assert.False(air.Product.IsUpdating);
             Assert.False(update.IsVisibleUpdatingFirmware);
