@@ -173,7 +173,17 @@ namespace RENNONOR.Core
 			{
 				if (data != null)
 				{
-					Dictionary<String, Object> rootDict = JsonConvert.DeserializeObject<Dictionary<String, Object>>(data);
+					Dictionary<String, Object> rootDict;
+					try
+					{
+						// Lines appended after the JSON object are ignored.
+						rootDict = JsonConvert.DeserializeObject<Dictionary<String, Object>>(data, new JsonSerializerSettings { CheckAdditionalContent = false });
+					}
+					catch (JsonException)
+					{
+						Logger.I($"Logger Root could not be read");
+						return;
+					}
 					if(rootDict == null)
 					{
 						Logger.I($"Logger Root is null");
