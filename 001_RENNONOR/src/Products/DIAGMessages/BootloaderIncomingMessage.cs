@@ -37,14 +37,14 @@ namespace RENNONOR.Products.DIAGMessages
         }
 
         /// <summary>
-        /// Decides validity from the outgoing buffer only. The incoming bytes are not examined.
+        /// Decides validity from the incoming buffer.
         /// </summary>
         public override RESPONSE_MESSAGE_STATUS ResponseStatus(OutgoingDIAGMessage outgoingMsg, byte[] incomingBuf, ProductEndpoint endpoint)
         {
-            if(outgoingMsg.Buffer(endpoint).Length > 1)
+            if(incomingBuf.Length > 1)
             {
                 // OR with 0x80 means both 0x03 and 0x83 in byte 1 count as valid.
-                if (((outgoingMsg.Buffer(endpoint)[1] | 0x80) == 0x83))
+                if (((incomingBuf[1] | 0x80) == 0x83))
                     return RESPONSE_MESSAGE_STATUS.VALID;
                 else
                     return RESPONSE_MESSAGE_STATUS.BAD_STATUS;
