@@ -63,26 +63,21 @@ namespace RENNONOR.Products.Endpoints
 
             if (outgoingMsgPending)
             {
+                OutgoingDIAGMessage msg = null;
                 lock (LOCK_MessageDispatchQueue)
                 {
                     if (MessageDispatchQueue.Count > 0)
                     {
                         // CurrentTime is in seconds, hence the times 1000. Max(0, ...) clamps
-                        // clock skew to 0. For example, a reply 0.042 s ago gives 42 ms.
-                        int msSinceLastReceive = (int)System.Math.Max(0, System.Math.Round((Utilities.Utilities.CurrentTime(System.DateTime.Now) - LastReceivedMessageTime) * 1000));
-                        // A value of 0 means no reply since the last reset, so the first message
-                        // goes out at once. Otherwise it waits out the gap, for example 42 ms
-                        // against a 100 ms delay.
-                        if (msSinceLastReceive == 0 || msSinceLastReceive >= IOMessageFollowonDelay)
+                        // clock skew to 0 and Min(...) caps it at int.MaxValue. For example, a
+                        // reply 0.042 s ago gives 42 ms.
+                        int msSinceLastReceive = (int)System.Math.Min(int.MaxValue, System.Math.Max(0, System.Math.Round((Utilities.Utilities.CurrentTime(System.DateTime.Now) - LastReceivedMessageTime) * 1000)));
+                        // With no reply since the last reset the elapsed time is very large, so the
+                        // first message goes out at once. Otherwise it waits out the gap, for
+                        // example 42 ms against a 100 ms delay.
+                        if (msSinceLastReceive >= IOMessageFollowonDelay)
                         {
-                            OutgoingDIAGMessage msg = MessageDispatchQueue.Dequeue();
-                            // The message is dequeued before dispatch. If dispatch fails, it is
-                            // reported through OnFailed and is not requeued.
-                            Error err = DispatchMessage(msg);
-                            if (err != null)
-                            {
-                                msg.OnFailed(this, err);
-                            }
+                            msg = MessageDispatchQueue.Dequeue();
                         }
                         else
                         {
@@ -96,6 +91,17 @@ namespace RENNONOR.Products.Endpoints
                     else
                     {
                         Logger.T("this.MessageDispatchQueue.Count == 0");
+                    }
+                }
+
+                if (msg != null)
+                {
+                    // The message is dequeued before dispatch. If dispatch fails, it is
+                    // reported through OnFailed and is not requeued.
+                    Error err = DispatchMessage(msg);
+                    if (err != null)
+                    {
+                        msg.OnFailed(this, err);
                     }
                 }
             }
@@ -119,10 +125,10 @@ namespace RENNONOR.Products.Endpoints
             }
             else
             {
-                WriteMessageBuffer(msg);
-
                 lock (LOCK_PendingDispatchedMessage)
                 {
+                    WriteMessageBuffer(msg);
+
                     PendingDispatchedMessage = msg;
                     PendingDispatchedMessageSendTime = Utilities.Utilities.CurrentTime(System.DateTime.Now);
 
