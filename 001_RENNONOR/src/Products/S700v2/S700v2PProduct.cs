@@ -29,8 +29,8 @@ namespace RENNONOR.Products.S700v2
             get
             {
                 // Read before the first MasterVolumeSetting has arrived through OnSettingUpdated,
-                // the field is still null and this getter throws.
-                return _masterVolumeSetting.Level;
+                // the field is still null and this getter returns zero.
+                return _masterVolumeSetting != null ? _masterVolumeSetting.Level : 0f;
             }
         }
 
