@@ -347,9 +347,9 @@ namespace RENNONOR.Products.S700v2
                 if (value != null)
                 {
                     // Only the band levels are compared, so a preset that differs only in name or
-                    // mode is not stored. This line reads _customPresetSetting directly, so the
-                    // getter must have run at least once before it.
-                    if (_customPresetSetting.CustomEQ.High != value.CustomEQ.High || _customPresetSetting.CustomEQ.Mid != value.CustomEQ.Mid || _customPresetSetting.CustomEQ.Low != value.CustomEQ.Low)
+                    // mode is not stored. When no custom preset exists yet, the value is always
+                    // stored.
+                    if (_customPresetSetting == null || _customPresetSetting.CustomEQ.High != value.CustomEQ.High || _customPresetSetting.CustomEQ.Mid != value.CustomEQ.Mid || _customPresetSetting.CustomEQ.Low != value.CustomEQ.Low)
                     {
                         _customPresetSetting = value;
                         // The stored custom EQ is always renamed "Custom", overwriting any name
@@ -500,10 +500,19 @@ namespace RENNONOR.Products.S700v2
             }
             else
             {
-                // Clearing the field makes the ActiveGamePreset setter below skip its work,
-                // because it requires a non-null current setting, so the stashed preset is not
-                // sent back to the device here.
-                _gamePresetSetting = null;
+                // The stashed preset is sent back to the device directly, since the
+                // ActiveGamePreset setter below skips a value whose mode has not changed.
+                GamePreset stashed = _stashedActiveGamePreset;
+                if (stashed.Mode == GAME_PRESET_MODE.CUSTOM)
+                {
+                    _gamePresetSetting = new GamePresetSetting(stashed.CustomEQ);
+                }
+                else
+                {
+                    _gamePresetSetting = new GamePresetSetting(stashed.Mode);
+                }
+                _gamePresetSetting.Subtype = GamePresetSetting.SUBTYPE.ACTIVATE;
+                this.ApplySetting(_gamePresetSetting);
                 this.ActiveGamePreset = _stashedActiveGamePreset;
             }
             _stashedActiveGamePreset = null;
