@@ -49,7 +49,7 @@ namespace RENNONOR.Products.Viper {
 			set {
 				// Applies only on a change, so setting the current mode sends nothing to the
 				// device.
-				if (value != _surroundPresetModeSetting.Mode) {
+				if (_surroundPresetModeSetting == null || value != _surroundPresetModeSetting.Mode) {
 					_surroundPresetModeSetting = new SurroundPresetModeSetting(value);
 					ApplySetting(_surroundPresetModeSetting);
 				}
