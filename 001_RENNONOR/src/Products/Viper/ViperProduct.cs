@@ -422,11 +422,12 @@ namespace RENNONOR.Products.Viper
             {
                 if (value != null)
                 {
-                    // A colour equal to the cached one is skipped. A different colour is given a
-                    // key and stored first, and is applied only when storing returns a colour.
+                    // A colour equal to the cached one is skipped. A different colour is matched to
+                    // a stored colour by a non-zero NameKey, or else given a key and stored first,
+                    // and is applied only when a colour results.
                     if (_ledColorSetting == null || _ledColorSetting.Color == null || !value.Equals(_ledColorSetting.Color))
                     {
-                        LEDColor savedColor = SaveNewLEDColor(value);
+                        LEDColor savedColor = (value.NameKey > 0 ? SavedLEDColor(value.NameKey) : null) ?? SaveNewLEDColor(value);
                         if (savedColor != null)
                         {
                             _ledColorSetting = new LEDColorSetting(savedColor);
@@ -807,10 +808,10 @@ namespace RENNONOR.Products.Viper
             {
                 return false;
             }
-            // This returns true only when a stored EQ already has this name. An empty or null name
+            // This returns true only when no stored EQ already has this name. An empty or null name
             // gives false.
             CustomEQ match = persistentEQs.Find(eq => eq.Name == name);
-            return match != null;
+            return match == null;
         }
 
         protected CustomEQ SaveNewCustomEQ(List<CustomEQ> persistentEQs, CustomEQ newEq)
