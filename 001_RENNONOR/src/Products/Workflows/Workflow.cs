@@ -243,6 +243,9 @@ namespace RENNONOR.Products.Workflows
 		{
 			Logger.D("OnTaskFinished(): " + task.GetType().Name);
             
+			if (task != CurrentTask)
+				return;
+            
 			// The timer is stopped before the next task starts, so a late tick cannot fail the new
 			// task.
 			StopTaskTimeoutTimer();
@@ -331,8 +334,10 @@ namespace RENNONOR.Products.Workflows
 				{
 					Logger.D($"Timeout: {CurrentTask}");
 					
+					var timedOutTask = CurrentTask;
+					CurrentTask = null;
 					Error error = new Error(GetType().Name, Error.CODE.TIMEOUT, "Workflow timed out");
-					OnFailed(CurrentTask, error);
+					OnFailed(timedOutTask, error);
 				}
 
 				// Timer clean
