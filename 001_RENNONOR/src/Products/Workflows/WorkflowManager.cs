@@ -149,7 +149,10 @@ namespace RENNONOR.Products.Workflows
                     }
                     // Must be cleared before CheckQueue, otherwise CheckQueue sees a running
                     // workflow and never dequeues the next one.
-                    ExecutingWorkflow = null;
+                    if (ExecutingWorkflow == workflow)
+                    {
+                        ExecutingWorkflow = null;
+                    }
                     CheckQueue();
                 }
             }
@@ -169,7 +172,10 @@ namespace RENNONOR.Products.Workflows
                         var args = new EventArgs.WorkflowCanceledEventArgs(workflow);
                         CanceledEventHandler(this, args);
                     }
-                    ExecutingWorkflow = null;
+                    if (ExecutingWorkflow == workflow)
+                    {
+                        ExecutingWorkflow = null;
+                    }
                     CheckQueue();
                 }
             }
@@ -181,14 +187,17 @@ namespace RENNONOR.Products.Workflows
             {
                 lock (LOCK_ExecutingWorkflow)
                 {
-                    Logger.W($"OnWorkflowFailed(): {workflow.GetType().Name}, failedTask: {failedTask.GetType().Name}, error: {error}");
+                    Logger.W($"OnWorkflowFailed(): {workflow.GetType().Name}, failedTask: {failedTask?.GetType().Name}, error: {error}");
                     // NOTE lock()ing in all user callbacks will lead to race conditions
                     if (FailedEventHandler != null)
                     {
                         var args = new EventArgs.WorkflowFailedEventArgs(workflow, failedTask, error);
                         FailedEventHandler(this, args);
                     }
-                    ExecutingWorkflow = null;
+                    if (ExecutingWorkflow == workflow)
+                    {
+                        ExecutingWorkflow = null;
+                    }
                     CheckQueue();
                 }
             }
@@ -217,7 +226,12 @@ namespace RENNONOR.Products.Workflows
 
                             ExecutingWorkflow = WorkflowQueue.Dequeue();
                             Logger.D($"Starting workflow: {ExecutingWorkflow.GetType().Name}");
-                            ExecutingWorkflow.Start(this);
+                            var starting = ExecutingWorkflow;
+                            if (!starting.Start(this) && ExecutingWorkflow == starting)
+                            {
+                                ExecutingWorkflow = null;
+                                CheckQueue();
+                            }
                         }
                         else
                         {
