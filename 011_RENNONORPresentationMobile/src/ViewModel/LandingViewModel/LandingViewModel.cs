@@ -150,10 +150,10 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.LandingViewModel
                     "Error BaseViewModel().Resign() - " + resignException.Message);
                 Logger.SubmitCondensedLog();
                 Product = null;
-                // Blocks the calling thread until the permission check finishes, because Resign is
-                // synchronous. The check can open a dialog or start discovery, and both complete
-                // before Resign returns.
-                CheckPermissions(true).GetAwaiter().GetResult();
+                // Resign is synchronous, so the permission check is queued on the main thread
+                // instead of awaited. The check can open a dialog or start discovery, and both can
+                // complete after Resign returns.
+                Device.BeginInvokeOnMainThread(async () => { await CheckPermissions(true); });
             }
         }
 
