@@ -65,6 +65,9 @@ namespace RENNONOR.Android.DependencyService
 
                 foreach (var device in adapter.BondedDevices)
                 {
+                    if (device.Name == null)
+                        continue;
+
                     // Matches name substrings, covering the spellings with and without a space.
                     if (device.Name.Contains("SelriMex Elite 800") ||
                         device.Name.Contains("SelriMex Elite 800"))
