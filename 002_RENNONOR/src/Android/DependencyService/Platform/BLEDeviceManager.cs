@@ -107,9 +107,10 @@ namespace RENNONOR.Android.DependencyService.Platform
         /* "Get me the device (BLEDevice) for the given context and connect to it."
          */
         {
-            // Holding LOCK_BLEDevices here and then calling OnDiscoveredDevice or SyncDevices
-            // takes LOCK_DiscoveredDevices second, which matches the lock order. The locks are
-            // reentrant, so taking LOCK_BLEDevices again inside is fine.
+            // LOCK_DiscoveredDevices is taken first here, then LOCK_BLEDevices, which matches the
+            // lock order. The locks are reentrant, so taking them again inside OnDiscoveredDevice
+            // or SyncDevices is fine.
+            lock (LOCK_DiscoveredDevices)
             lock (LOCK_BLEDevices)
             {
                 IIODevice device = null;
@@ -334,6 +335,11 @@ namespace RENNONOR.Android.DependencyService.Platform
                         // The receiver is registered again on every start and is never
                         // unregistered.
                         Application.Context.RegisterReceiver(this, new IntentFilter(BluetoothAdapter.ActionStateChanged));
+                        if (Scanner == null)
+                        {
+                            Logger.W("BluetoothLeScanner is null; waiting for Bluetooth to turn on.");
+                            return;
+                        }
 
                         Logger.I("Starting LE scan...");
                         // Clearing here means devices seen before the restart must advertise again
