@@ -137,13 +137,15 @@ namespace RENNONOR.Android.DependencyService.Platform
                         }
                         else
                         {
-                            // Timeout here only logs; no error event is raised and the state stays
+                            // Timeout reports an error and tears down the socket; the state stays
                             // DISCONNECTED.
                             Logger.W("RFCOMM connection failed.");
+
+                            OnConnectionTimeout();
                         }
                     });
                 }
-                catch (IOException)
+                catch (Java.IO.IOException)
                 {
                     Logger.W("RFCOMM connection failed.");
                 }
@@ -294,7 +296,12 @@ namespace RENNONOR.Android.DependencyService.Platform
 
             Logger.D("Starting socket read thread...");
 
-            // A new reader thread is created on every entry to DATA_CONNECTION.
+            // A new reader thread is created on entry to DATA_CONNECTION unless one is still running.
+            if (null != ReadThread && ReadThread.IsAlive)
+            {
+                return;
+            }
+
             ReadThread = new Thread(ReadSocket);
             
             ReadThread.Start();
@@ -321,11 +328,20 @@ namespace RENNONOR.Android.DependencyService.Platform
             if (null != RFCOMMSocket)
             {
                 // Taking the socket's lock waits for any read in progress to finish before
-                // dropping the reference.
+                // closing the socket.
                 lock (RFCOMMSocket)
                 {
-                    RFCOMMSocket = null;
+                    RFCOMMSocket.Close();
                 }
+
+                if (null != ReadThread && ReadThread.IsAlive)
+                {
+                    ReadThread.Join();
+                }
+
+                RFCOMMSocket.Dispose();
+                RFCOMMSocket = null;
+                ReadThread = null;
             }
         }
 
@@ -402,7 +418,7 @@ namespace RENNONOR.Android.DependencyService.Platform
                 // socket mid-read.
                 lock (RFCOMMSocket)
                 {
-                    if (RFCOMMSocket.InputStream.IsDataAvailable())
+                    if (RFCOMMSocket.IsConnected && RFCOMMSocket.InputStream.IsDataAvailable())
                     {
                         try
                         {
@@ -414,8 +430,8 @@ namespace RENNONOR.Android.DependencyService.Platform
 
                             if (read > 0)
                             {                             
-                                // The full fixed-size buffer is sent regardless of the count read,
-                                // so trailing bytes beyond read are zero.
+                                // Only the bytes actually read are sent.
+                                Array.Resize(ref buffer, read);
                                 BufferReceived?.Invoke(this, new BufferReceivedEventArgs(buffer));
                             }
                         }
