@@ -188,9 +188,9 @@ namespace RENNONOR.Android.DependencyService.Platform
                                 foreach (BluetoothDevice discoveredBTDevice in BluetoothAdapter.BondedDevices)
                                 {
                                     // Classic devices match by exact name, unlike the substring
-                                    // test used for LE. A bonded device with a null name throws
-                                    // here.
-                                    if (discoveredBTDevice.Name.Equals(name))
+                                    // test used for LE. A bonded device with a null name is
+                                    // skipped.
+                                    if (discoveredBTDevice.Name != null && discoveredBTDevice.Name.Equals(name))
                                     {
                                         Logger.I("Attaching BluetoothDevice (Classic) named: '" + discoveredBTDevice.Name + "' to BTCDevice with context name: '" + name + "'");
                                         device.BluetoothDevice = discoveredBTDevice;
