@@ -73,8 +73,8 @@ namespace RENNONOR.Android
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] global::Android.Content.PM.Permission[] grantResults)
         {
             Logger.D("OnRequestPermissionsResult()");
-            // Code 101 belongs to the shared PermissionManager; other codes go to the base, which
-            // includes Essentials.
+            // Code 101 belongs to the shared PermissionManager; other codes go to Essentials and
+            // the base.
             if (requestCode == 101)
             {
                 Logger.D("PERMISSION_REQUEST_CODE");
@@ -83,6 +83,7 @@ namespace RENNONOR.Android
             else
             {
                 Logger.D("-> OnRequestPermissionsResult");
+                Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
                 base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
             }
         }
