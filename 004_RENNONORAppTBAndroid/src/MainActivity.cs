@@ -182,10 +182,9 @@ namespace RENNONOR.App.TB.Android
         public async override void OnBackPressed()
         {
             // Rg.Plugins.Popup calls the passed callback only when no popup is open; when it
-            // returns true a popup is showing, so the back press closes the top popup instead of
+            // returns true a popup is showing, and the plugin itself closes the top popup instead of
             // leaving the activity.
-            if (Popup.SendBackPressed(() => { base.OnBackPressed(); }))
-                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
+            Popup.SendBackPressed(() => { base.OnBackPressed(); });
         }
     }
 }
