@@ -19,7 +19,7 @@ namespace RENNONOR.App.TB.Android.ScreenOrientations
 			set
 			{
 				// Skips the assignment when already landscape, so the activity is not asked again.
-				if (Xamarin.Essentials.Platform.CurrentActivity.RequestedOrientation == ScreenOrientation.Landscape)
+				if (!value || Xamarin.Essentials.Platform.CurrentActivity.RequestedOrientation == ScreenOrientation.Landscape)
 					return;
 
 				Xamarin.Essentials.Platform.CurrentActivity.RequestedOrientation = ScreenOrientation.Landscape;
@@ -35,7 +35,7 @@ namespace RENNONOR.App.TB.Android.ScreenOrientations
 			set
 			{
 				// Skips the assignment when already portrait, so the activity is not asked again.
-				if (Xamarin.Essentials.Platform.CurrentActivity.RequestedOrientation == ScreenOrientation.Portrait)
+				if (!value || Xamarin.Essentials.Platform.CurrentActivity.RequestedOrientation == ScreenOrientation.Portrait)
 					return;
 
 				Xamarin.Essentials.Platform.CurrentActivity.RequestedOrientation = ScreenOrientation.Portrait;
