@@ -48,7 +48,7 @@ namespace RENNONOR.App.WPF.Audio
         /// Seconds plus the millisecond part: 2 s 350 ms gives 2.35.
         /// </summary>
         public float CurrentRecordingTime => _stopWatchRecord == null ? 0 :
-            _stopWatchRecord.Elapsed.Seconds + ((float)_stopWatchRecord.Elapsed.Milliseconds / ONE_SECOND_IN_MILLISECONDS);
+            (int)_stopWatchRecord.Elapsed.TotalSeconds + ((float)_stopWatchRecord.Elapsed.Milliseconds / ONE_SECOND_IN_MILLISECONDS);
 
         /// <summary>
         /// In minutes: 90 s into playback gives 1.5.
