@@ -65,8 +65,8 @@ namespace RENNONOR.App.WPF.Hotkeys
 
 			// Without modifiers the id is the negated virtual key, which keeps it apart from the
 			// positive ids of combinations. For example, key A (65) with modifiers summing to 2
-			// gives 65 * 2 * 222 = 28860.
-			return mod != 0 ? virtualKey * mod * MULTIPLIER : virtualKey * -1;
+			// gives 2 * 256 + 65 = 577.
+			return mod != 0 ? (mod << 8) | virtualKey : virtualKey * -1;
 		}
 
 		#region IDispose
