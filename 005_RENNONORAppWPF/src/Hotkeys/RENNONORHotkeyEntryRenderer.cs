@@ -169,8 +169,8 @@ namespace RENNONOR.App.WPF.Hotkeys
         {
             if (string.IsNullOrEmpty(keyString)) return false;
 
-            // keyString must be a Key enum name; Enum.Parse throws on any other text.
-            var key = (Key)Enum.Parse(typeof(Key), keyString);
+            // keyString is a Key enum name or a KeyConverter display name such as "Backspace".
+            if (!Enum.TryParse(keyString, out Key key)) key = (Key)kc.ConvertFromString(keyString);
 
             if ((key >= Key.NumPad0 && key <= Key.Scroll) || (key >= Key.PageUp && key <= Key.Home) || (key >= Key.Print && key <= Key.Delete)) return true;
 
