@@ -40,8 +40,8 @@ namespace RENNONOR.App.WPF.Platform
 
         public void RestoreWindowAction()
         {
-            // Resumes only on tab index 3 and when the product has an NX camera; NXEnabled is not
-            // checked here, unlike in PauseAudioSample.
+            // Resumes only on tab index 3 and when the product has an NX camera; demo audio also
+            // requires NXEnabled, as in PauseAudioSample.
             if (AudioHubApp.CurrentTab == 3)
             {
                 DesktopBaseViewModel topVM = RENNONORLocator.Instance.Resolve<ICSNavigationService>().GetTopViewModel();
@@ -53,7 +53,10 @@ namespace RENNONOR.App.WPF.Platform
                         {
                             if (p.NXCamera != null)
                             {
-                                p.EnableNXDemoAudio(true);
+                                if ((topVM as HomeAtlasViewModel).NXEnabled)
+                                {
+                                    p.EnableNXDemoAudio(true);
+                                }
                                 // Only the head orientation stream comes back; the camera preview
                                 // stream switched off by DisableHeadtracking stays off.
                                 EnableHeadtracking();
@@ -76,7 +79,7 @@ namespace RENNONOR.App.WPF.Platform
             {
                 if (!isVisible)
                 {
-                    w.Resources.Add(typeof(ToolTip), newStyle);
+                    w.Resources[typeof(ToolTip)] = newStyle;
                 }
                 else 
                 {
