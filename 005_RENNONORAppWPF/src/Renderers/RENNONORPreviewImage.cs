@@ -62,7 +62,7 @@ namespace RENNONOR.App.WPF.Renderers
                 return;
             }
 
-            // Handlers are attached only once; Disappearing detaches them.
+            // Handlers are attached once per appearance; Disappearing detaches them.
             _eventIsRegistered = true;
             _parent = Control.Parent as FormsPanel;
 
@@ -81,6 +81,7 @@ namespace RENNONOR.App.WPF.Renderers
             _parent.MouseDown -= Control_MouseDown;
             _parent.MouseUp -= Control_MouseUp;
             Application.Current.MainWindow.MouseMove -= MainWindow_MouseMove;
+            _eventIsRegistered = false;
         }
 
         private void MainWindow_MouseMove(object sender, MouseEventArgs e)
