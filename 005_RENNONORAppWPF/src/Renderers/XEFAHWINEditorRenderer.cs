@@ -17,12 +17,12 @@ namespace RENNONOR.App.WPF.Renderers
         }
         
         /// <summary>
-        /// The element must be a RENNONOREditor. Any other Editor yields null here, and reading
-        /// BgroundColor then throws.
+        /// The element must be a RENNONOREditor. Any other Editor yields null here, and then
+        /// nothing is applied.
         /// </summary>
         protected void UpdateValues(FormsTextBox control, RENNONOREditor editor)
         {
-            if (control == null)
+            if (control == null || editor == null)
             {
                 return;
             }
