@@ -213,17 +213,14 @@ namespace RENNONOR.App.WPF.TBWin32Audio
                 // Waits until no other caller's task occupies the slot.
                 while (this.Task != null)
                 {
-                    Thread.Sleep(25);
+                    Monitor.Wait(this.LOCK_Task, 25);
                 }
-            }
 
             #endregion Wait to get exclusive use of the TaskManager
 
             #region Hand off the task to the worker thread
 
             // Hand off the task to the worker thread
-            lock (this.LOCK_Task)
-            {
                 // The worker picks this up on its next poll.
                 this.Task = new ThreadTask(id, inVid, inPid, inValue);
             }
