@@ -63,7 +63,7 @@ namespace Com.Velrovio.Ota.Cmd_const {
 
     // Metadata.xml XPath field reference: path="/api/package[@name='com.velrovio.ota.cmd_const']/class[@name='MMI_Commands_279']/field[@name='APP_MMI_DSP_ANC_LAST']"
     [Register ("APP_MMI_DSP_ANC_LAST")]
-    public const sbyte AppMmiDspAncLast = unchecked ((sbyte) unchecked (96));
+    public const sbyte AppMmiDspAncLast = unchecked ((sbyte) unchecked (90));
 
     // Metadata.xml XPath field reference: path="/api/package[@name='com.velrovio.ota.cmd_const']/class[@name='MMI_Commands_279']/field[@name='APP_MMI_DSP_ANC_NEXT']"
     [Register ("APP_MMI_DSP_ANC_NEXT")]
@@ -466,7 +466,7 @@ namespace Com.Velrovio.Ota.Cmd_const {
 
     // Metadata.xml XPath field reference: path="/api/package[@name='com.velrovio.ota.cmd_const']/class[@name='OTA_Commands']/field[@name='CMD_CALC_LOAD_REGION_CRC32']"
     [Register ("CMD_CALC_LOAD_REGION_CRC32")]
-    public const sbyte CmdCalcLoadRegionCrc32 = unchecked ((sbyte) unchecked (61));
+    public const sbyte CmdCalcLoadRegionCrc32 = unchecked ((sbyte) unchecked (65));
 
     // Metadata.xml XPath field reference: path="/api/package[@name='com.velrovio.ota.cmd_const']/class[@name='OTA_Commands']/field[@name='CMD_DELETE_AP_PAIRED_INFO']"
     [Register ("CMD_DELETE_AP_PAIRED_INFO")]
