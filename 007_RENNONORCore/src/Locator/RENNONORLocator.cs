@@ -1,4 +1,5 @@
 using Autofac;
+using Autofac.Core;
 using System;
 
 namespace RENNONOR.Core.Locator
@@ -42,9 +43,11 @@ namespace RENNONOR.Core.Locator
 
         public object Resolve(Type type, object param)
         {
-            // The argument is offered typed as object, so it only matches a constructor parameter
-            // declared as object.
-            return _container.Resolve(type, new TypedParameter(typeof(object), param));
+            // The argument is offered to any constructor parameter whose type it is assignable to;
+            // a null argument only matches a parameter declared as object.
+            return _container.Resolve(type, new ResolvedParameter(
+                (pi, ctx) => param == null ? pi.ParameterType == typeof(object) : pi.ParameterType.IsInstanceOfType(param),
+                (pi, ctx) => param));
         }
 
         public T Resolve<T>()
