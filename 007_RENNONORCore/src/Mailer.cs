@@ -53,7 +53,7 @@ namespace RENNONOR.Core
             // Add attachments to mail message
             foreach (string attachmentPath in attachmentPaths)
             {
-                // Each Attachment opens its file; the message and client are not disposed here.
+                // Each Attachment opens its file; disposing the message after sending closes them.
                 Attachment attachment = new Attachment(attachmentPath);
                 mailMessage.Attachments.Add(attachment);
             }
@@ -69,6 +69,11 @@ namespace RENNONOR.Core
                 Logger.E($"Send() caught exception: {error}");
 
                 return error;
+            }
+            finally
+            {
+                mailMessage.Dispose();
+                smtpClient.Dispose();
             }
             Logger.D("Done sending mail.");
 
