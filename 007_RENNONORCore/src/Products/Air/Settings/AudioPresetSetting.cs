@@ -41,9 +41,8 @@ namespace RENNONOR.Core.Products.Air.Settings
 
         public override int GetHashCode()
         {
-            // The base hash does not track the preset, so two equal settings can hash differently
-            // and may be missed as dictionary keys.
-            return base.GetHashCode();
+            // The hash follows the wrapped preset, matching Equals.
+            return AudioPreset != null ? AudioPreset.GetHashCode() : 0;
         }
 
         public override String ToString()
