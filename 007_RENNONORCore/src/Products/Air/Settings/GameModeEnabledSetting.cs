@@ -89,8 +89,12 @@ namespace RENNONOR.Core.Products.Air.Settings
         /// <returns><True if the <paramref name="lhs" /> is equal to the <paramref name="rhs"/>.</returns>
         public static bool operator ==(GameModeEnabledSetting lhs, GameModeEnabledSetting rhs)
         {
-            // The operator calls Equals on lhs, so a null left operand throws instead of
-            // comparing; a null right operand goes to the base comparison.
+            // A null left operand equals only a null right operand; otherwise the operator calls
+            // Equals on lhs, and a null right operand goes to the base comparison.
+            if (ReferenceEquals(lhs, null))
+            {
+                return ReferenceEquals(rhs, null);
+            }
             return lhs.Equals(rhs);
         }
 
@@ -104,7 +108,7 @@ namespace RENNONOR.Core.Products.Air.Settings
         {
             // Defined as the exact negation of ==, so the two operators can never both be true for
             // the same pair.
-            return !(lhs.Equals(rhs));
+            return !(lhs == rhs);
         }
 
         /// <summary>
