@@ -64,6 +64,7 @@ namespace RENNONOR.Core.Products.Air.Workflows.Tasks
                             var error = new Error(GetType().Name, Error.CODE.AIR_PEARL_MISSING_GATT_SERVICE, strErr);
                             Logger.W($"error: {error}");
                             OnFailed(error, true);
+                            return;
                         }
                         else
                         {
@@ -83,9 +84,9 @@ namespace RENNONOR.Core.Products.Air.Workflows.Tasks
                 {
                     var error = new Error(GetType().Name, Error.CODE.INVALID_VALUE, "Invalid version.");
                     OnFailed(error, true);
+                    return;
                 }
-                // This runs even after an OnFailed call in the branches above, so both a failure
-                // and a finish are reported for the same response.
+                // This runs only when no failure was reported in the branches above.
                 OnFinished();
             }
             else
