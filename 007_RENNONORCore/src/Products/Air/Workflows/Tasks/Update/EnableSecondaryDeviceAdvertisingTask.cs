@@ -64,9 +64,9 @@ namespace RENNONOR.Core.Products.Air.Workflows.Tasks.Update
 
         void Device_ConnectionStateChanged(ProductEndpoint endpoint, CONNECTION_STATE previousState, CONNECTION_STATE newState)
         {
-            // Only a drop from CONNECTED to UNCONNECTABLE counts as a failure. Any other
+            // Only a drop from CONNECTED to any other state counts as a failure. Any other
             // transition is ignored.
-            if (newState == CONNECTION_STATE.UNCONNECTABLE && previousState == CONNECTION_STATE.CONNECTED) // Unexpected disconnect...
+            if (newState != CONNECTION_STATE.CONNECTED && previousState == CONNECTION_STATE.CONNECTED) // Unexpected disconnect...
             {
                 UnregisterEventHandlers();
                 Error err = new Error(GetType().Name, Error.CODE.UNEXPECTED_DISCONNECT, "Product unexpected disconnect");
