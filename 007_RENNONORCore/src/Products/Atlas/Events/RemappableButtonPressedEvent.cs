@@ -10,13 +10,13 @@ namespace RENNONOR.Core.Products.Atlas.Events
     {
         public override bool Equals(object another)
         {
-            // Returns true for any argument, null and other types included.
-            return true;
+            // Returns true for any non-null argument, other types included.
+            return another != null;
         }
 
         public override int GetHashCode()
         {
-            // A constant hash keeps GetHashCode in step with Equals always returning true.
+            // A constant hash keeps GetHashCode in step with Equals returning true for any non-null argument.
             return 0;
         }
 
@@ -27,12 +27,12 @@ namespace RENNONOR.Core.Products.Atlas.Events
 
         public static bool operator ==(RemappableButtonPressedEvent lhs, RemappableButtonPressedEvent rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(RemappableButtonPressedEvent lhs, RemappableButtonPressedEvent rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
