@@ -63,9 +63,8 @@ namespace RENNONOR.Core.Products.Atlas
 
         public override int GetHashCode()
         {
-            // Sum of the bands truncated to int, plus the object's base hash. Because the base
-            // hash is per instance, two equal equalizers can hash differently.
-            return (int)(Band_31_5M + Band_63M + Band_125M + Band_250M + Band_500M + Band_1K + Band_2K + Band_4K + Band_8K + Band_16K) + base.GetHashCode();
+            // Sum of the bands truncated to int, so equalizers with the same band gains hash alike.
+            return (int)(Band_31_5M + Band_63M + Band_125M + Band_250M + Band_500M + Band_1K + Band_2K + Band_4K + Band_8K + Band_16K);
         }
 
         public override string ToString()
