@@ -60,10 +60,10 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(AutoShutoffTimeSetting lhs, AutoShutoffTimeSetting rhs)
         {
-            // A null left side makes both == and != return false, so null == null is false.
+            // A null left side equals only another null.
             if (lhs is null)
             {
-                return false;
+                return rhs is null;
             }
             return lhs.Equals(rhs);
         }
@@ -72,7 +72,7 @@ namespace RENNONOR.Core.Products.Atlas.Settings
         {
             if (lhs is null)
             {
-                return false;
+                return !(rhs is null);
             }
             return !lhs.Equals(rhs);
         }
