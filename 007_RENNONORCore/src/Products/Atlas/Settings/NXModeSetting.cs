@@ -41,12 +41,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(NXModeSetting lhs, NXModeSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(NXModeSetting lhs, NXModeSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
