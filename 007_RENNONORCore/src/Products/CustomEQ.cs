@@ -63,6 +63,10 @@ namespace RENNONOR.Core.Products
 
         public override int GetHashCode()
         {
+            if (NameKey != 0x00)
+            {
+                return NameKey;
+            }
             // The sum is truncated before scaling. For example, 1.5 + 2.0 + 0.4 = 3.9, which
             // becomes 3 and then 300.
             return (int)(High + Mid + Low) * 100;
