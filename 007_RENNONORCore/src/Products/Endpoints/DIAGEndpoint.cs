@@ -53,17 +53,17 @@ namespace RENNONOR.Core.Products.Endpoints
                 {
                     // Nothing happens below 64 bytes; the method waits for later updates to bring
                     // more data.
-                    if (IncomingAccumBuffer.Count >= 64)
+                    while (IncomingAccumBuffer.Count >= 64)
                     {
                         // Only the first 64 bytes form the message. For example, with 70 bytes
                         // buffered, bytes 0 to 63 are passed on.
                         var incomingBuf = IncomingAccumBuffer.GetRange(0, 64).ToArray();
 
-                        OnIncomingMessageBufferReceived(incomingBuf, channel);
+                        // The buffer is replaced by the bytes after the message, so in that 70-byte
+                        // case the 6 extra bytes are kept for the next message.
+                        IncomingAccumBuffer = IncomingAccumBuffer.GetRange(64, IncomingAccumBuffer.Count - 64);
 
-                        // The whole buffer is replaced, so in that 70-byte case the 6 extra bytes
-                        // are dropped and are not kept for the next message.
-                        IncomingAccumBuffer = new List<byte>();
+                        OnIncomingMessageBufferReceived(incomingBuf, channel);
 
                         CheckDispatchMessage();
                     }
