@@ -586,6 +586,7 @@ namespace RENNONOR.Core.Products.Endpoints
 
             if (sendReady)
             {
+                OutgoingIOMessage msg = null;
                 lock (LOCK_MessageDispatchQueue)
                 {
                     // If there's a pending message to send...
@@ -604,17 +605,7 @@ namespace RENNONOR.Core.Products.Endpoints
                         if (elapsedSinceLastMS == 0 || elapsedSinceLastMS >= IOMessageFollowonDelay)
                         {
                             // Dequeue the next message...
-                            OutgoingIOMessage msg = MessageDispatchQueue.Dequeue();
-
-                            // Attempt to dispatch it...
-                            Error error = DispatchMessage(msg);
-
-                            if (error != null)
-                            {
-                                // If there was an error dispatching, notify the
-                                // client that we failed to send...
-                                OnPendingDispatchedMessageFailed(error);
-                            }
+                            msg = MessageDispatchQueue.Dequeue();
                         }
                         else
                         {
@@ -626,6 +617,28 @@ namespace RENNONOR.Core.Products.Endpoints
                             // When the timer fires, the elapsed time is measured again instead of
                             // assuming the delay has passed.
                             StartFollowonMessageDelayTimer(msDelayRemaining);
+                        }
+                    }
+                }
+
+                // Dispatched after the queue lock is released, so this path never takes the
+                // pending-message lock while holding the queue lock.
+                if (msg != null)
+                {
+                    // Attempt to dispatch it...
+                    Error error = DispatchMessage(msg);
+
+                    if (error != null)
+                    {
+                        // If there was an error dispatching, notify the
+                        // client that we failed to send...
+                        if (PendingDispatchedMessage == msg)
+                        {
+                            OnPendingDispatchedMessageFailed(error);
+                        }
+                        else
+                        {
+                            msg.OnFailed(this, error);
                         }
                     }
                 }
@@ -674,6 +687,7 @@ namespace RENNONOR.Core.Products.Endpoints
                 else
                 {
                     Logger.D("Message is outgoing only.");
+                    StartFollowonMessageDelayTimer(IOMessageOutgoingOnlyDelay);
                 }
 
                 // OnSent fires after the bytes are written and the timeout is armed.
@@ -899,7 +913,7 @@ namespace RENNONOR.Core.Products.Endpoints
 
         /// <summary>
         /// This runs on a timer thread. It holds the pending-message lock while failing the message
-        /// and re-checking the queue.
+        /// and re-checks the queue after releasing it.
         /// </summary>
         private void OnOutgoingMessageTimeout(object source, ElapsedEventArgs args)
         {
@@ -914,9 +928,9 @@ namespace RENNONOR.Core.Products.Endpoints
                 // elapsed time and sends the next queued message without the follow-on delay.
                 PendingDispatchedMessageSendTime = 0;
                 LastReceivedMessageTime = 0;
-
-                CheckDispatchMessage();
             }
+
+            CheckDispatchMessage();
         }
 
         private void StartFollowonMessageDelayTimer(int delayRemainingMS)
@@ -957,6 +971,14 @@ namespace RENNONOR.Core.Products.Endpoints
         private void OnFollowonMessageDelayTimer(object source, ElapsedEventArgs args)
         {
             Logger.D();
+
+            lock (LOCK_PendingDispatchedMessage)
+            {
+                if (PendingDispatchedMessage != null && PendingDispatchedMessage.IsOutgoingOnly)
+                {
+                    PendingDispatchedMessage = null;
+                }
+            }
 
             CheckDispatchMessage();
         }
