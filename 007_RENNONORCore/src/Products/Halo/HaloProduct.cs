@@ -57,8 +57,8 @@ namespace RENNONOR.Core.Products.Halo
 
             //NBands
             _nBandPollingUtility = new NBandPollingUtility();
-            // The polling utility reports to the listener that is set at construction time, which
-            // is usually null here.
+            // The polling utility starts with the current listener; later assignments are passed
+            // on by the AdvancedEQSettingsListener setter.
             _nBandPollingUtility.AdvancedEQSettingsListener = AdvancedEQSettingsListener;
         }
 
@@ -399,6 +399,11 @@ namespace RENNONOR.Core.Products.Halo
             {
                 case AUDIO_PATH.GAME:
                     {
+                        if (ActiveGameAdvancedEQ == null)
+                        {
+                            _stashedPreviewSessionGameEqualizer = null;
+                            break;
+                        }
                         _stashedPreviewSessionGameEqualizer = ActiveGameAdvancedEQ.MakeCopy();
                         _stashedPreviewSessionGameEqualizer.Name = ActiveGameAdvancedEQ.Name;
                         _stashedPreviewSessionGameEqualizer.Index = ActiveGameAdvancedEQ.Index;
@@ -406,6 +411,11 @@ namespace RENNONOR.Core.Products.Halo
                     }
                 case AUDIO_PATH.MIC:
                     {
+                        if (ActiveMicAdvancedEQ == null)
+                        {
+                            _stashedPreviewSessionMicEqualizer = null;
+                            break;
+                        }
                         _stashedPreviewSessionMicEqualizer = ActiveMicAdvancedEQ.MakeCopy();
                         _stashedPreviewSessionMicEqualizer.Name = ActiveMicAdvancedEQ.Name;
                         _stashedPreviewSessionMicEqualizer.Index = ActiveMicAdvancedEQ.Index;
@@ -413,6 +423,11 @@ namespace RENNONOR.Core.Products.Halo
                     }
                 case AUDIO_PATH.BLUETOOTH:
                     {
+                        if (ActiveBluetoothAdvancedEQ == null)
+                        {
+                            _stashedPreviewSessionBluetoothEqualizer = null;
+                            break;
+                        }
                         _stashedPreviewSessionBluetoothEqualizer = ActiveBluetoothAdvancedEQ.MakeCopy();
                         _stashedPreviewSessionBluetoothEqualizer.Name = ActiveBluetoothAdvancedEQ.Name;
                         _stashedPreviewSessionBluetoothEqualizer.Index = ActiveBluetoothAdvancedEQ.Index;
@@ -2127,7 +2142,16 @@ namespace RENNONOR.Core.Products.Halo
         #region Device Product Settings Listeners
 
         public IHaloSettingsListener SettingsListener { get; set; }
-        public IHaloAdvancedEQSettingsListener AdvancedEQSettingsListener { get; set; }
+        public IHaloAdvancedEQSettingsListener AdvancedEQSettingsListener
+        {
+            get => _advancedEQSettingsListener;
+            set
+            {
+                _advancedEQSettingsListener = value;
+                _nBandPollingUtility.AdvancedEQSettingsListener = value;
+            }
+        }
+        private IHaloAdvancedEQSettingsListener _advancedEQSettingsListener;
         public IReconnectingSettingsListener ReconnectingSettingsListener { get; set; }
         public IHaloAutoShutOffSettingListener AutoShutOffSettingListener { get; set; }
         public IHaloSHHPresetSettingListener SHHPresetSettingListener { get; set; }
