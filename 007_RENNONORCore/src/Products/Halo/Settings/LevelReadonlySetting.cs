@@ -28,13 +28,13 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Only a GameVolumeSetting argument is compared by level; any other argument, including
+		/// A setting of the same runtime type is compared by level; any other argument, including
 		/// another subclass, goes to the base comparison.
 		/// </summary>
 		public override bool Equals(object another)
 		{
-			var setting = another as GameVolumeSetting;
-			if ((object)setting != null)
+			var setting = another as LevelReadonlySetting;
+			if ((object)setting != null && setting.GetType() == GetType())
 				return SerializedLevel == setting.SerializedLevel;
 			return base.Equals(another);
 		}
