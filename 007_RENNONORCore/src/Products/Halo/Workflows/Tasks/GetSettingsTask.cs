@@ -53,9 +53,8 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks
             // KEY_APPLIED_SETTING may be absent or null, and then a plain full read follows.
             ProductSetting = (ProductSetting) FirstInputMatchingKey(CommonKeys.KEY_APPLIED_SETTING);
 
-            // The cast assumes KEY_LOADING is always supplied as a bool; a missing key would fail
-            // here.
-            _isAppLoading = (bool) FirstInputMatchingKey(CommonKeys.KEY_LOADING);
+            // KEY_LOADING may be absent, and then the app is treated as not loading.
+            _isAppLoading = FirstInputMatchingKey(CommonKeys.KEY_LOADING) is bool loading && loading;
 
             if (ProductSetting != null)
             {
