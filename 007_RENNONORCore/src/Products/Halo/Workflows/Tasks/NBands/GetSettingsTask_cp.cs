@@ -254,7 +254,7 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.NBands
                         nbandSetting = new GameNBandEQSetting();
                         break;
 
-                    case Constants.AUDIO_PATH.CHAT:
+                    case Constants.AUDIO_PATH.MIC:
                         nbandSetting = new MicNBandEQSetting();
                         break;
 
@@ -299,10 +299,10 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.NBands
                             {
                                 nbandSetting.EQOrigin = NBandEQSetting.EQ_ORIGIN.READBACK_SAVE;
 
-                                GetActiveNBandEQValuesIncomingMessage getMessage = (GetActiveNBandEQValuesIncomingMessage)receivedMsg;
+                                GetNBandEQPresetIncomingMessage getMessage = (GetNBandEQPresetIncomingMessage)receivedMsg;
                                 AdvancedEQ savedEQ = NBandEQSetting.Equalizer(getMessage);
 
-                                SaveNBandEQPresetOutgoingMessage sentGetMessage = (SaveNBandEQPresetOutgoingMessage)sentMsg;
+                                GetNBandEQPresetOutgoingMessage sentGetMessage = (GetNBandEQPresetOutgoingMessage)sentMsg;
                                 // The slot comes from the index carried by the sent message, so
                                 // the read-back EQ replaces exactly the slot that was saved.
                                 nbandSetting.Saved[sentGetMessage.Index] = savedEQ;
@@ -315,10 +315,10 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.NBands
                             {
                                 nbandSetting.EQOrigin = NBandEQSetting.EQ_ORIGIN.READBACK_DELETE;
 
-                                GetActiveNBandEQValuesIncomingMessage getMessage = (GetActiveNBandEQValuesIncomingMessage)receivedMsg;
+                                GetNBandEQPresetIncomingMessage getMessage = (GetNBandEQPresetIncomingMessage)receivedMsg;
                                 AdvancedEQ deletedEQ = NBandEQSetting.Equalizer(getMessage);
 
-                                SaveNBandEQPresetOutgoingMessage sentGetMessage = (SaveNBandEQPresetOutgoingMessage)sentMsg;
+                                GetNBandEQPresetOutgoingMessage sentGetMessage = (GetNBandEQPresetOutgoingMessage)sentMsg;
                                 // A deleted slot is read back the same way as a saved one. The
                                 // device's reply becomes the new content of that slot.
                                 nbandSetting.Saved[sentGetMessage.Index] = deletedEQ;
