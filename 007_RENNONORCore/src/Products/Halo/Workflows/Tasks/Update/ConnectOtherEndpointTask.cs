@@ -52,7 +52,7 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.Update
                     OtherHaloProduct = otherProduct;
                     OtherHaloProduct.LatestFirmwareVersion = HaloProduct.LatestFirmwareVersion;
                     // A disconnected endpoint is connected directly; discovery is used only when
-                    // none of the endpoints is disconnected.
+                    // none of the endpoints is disconnected or connected.
                     ProductEndpoint endpoint = GetDisconnectedEndpoint(OtherHaloProduct.Endpoints);
                     if (endpoint != null)
                     {
@@ -66,7 +66,7 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.Update
                     {
                         foreach (var ep in OtherHaloProduct.Endpoints)
                         {
-                            if (ep.ConnectionState == CONNECTION_STATE.DISCONNECTED)
+                            if (ep.ConnectionState != CONNECTION_STATE.CONNECTED && !OtherHaloProduct.IsConnected)
                             {
                                 ep.ConnectionStateChanged = OnEndpointConnectionStateChanged;
                                 ep.ErrorOccurred = OnEndpointError;
