@@ -31,6 +31,11 @@ namespace RENNONOR.Core.Products.Halo.Workflows.Tasks.Update
             string txDirectoryPath = (string)FirstInputMatchingKey("txFWDirectory");
             string rxDirectoryPath = (string)FirstInputMatchingKey("rxFWDirectory");
 
+            if (!IsDirectoryExists(rxDirectoryPath) || !IsDirectoryExists(txDirectoryPath))
+            {
+                return;
+            }
+
             // The name says RX but the same method writes both the RX and the TX index.
             AddRXIniFile(rxDirectoryPath, INI_FILE_NAME, rxFWUpdateFiles);
             AddRXIniFile(txDirectoryPath, INI_FILE_NAME, txFWUpdateFiles);
