@@ -48,8 +48,8 @@ namespace RENNONOR.Core.Products.S700v2
 
         public override int GetHashCode ()
         {
-            // Hash comes from the object reference, so equal presets may hash differently.
-            return base.GetHashCode ();
+            // Hash comes from the Mode only, so equal presets always hash the same.
+            return this.Mode.GetHashCode ();
         }
 
         public override string ToString ()
