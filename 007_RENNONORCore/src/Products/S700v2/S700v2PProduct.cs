@@ -35,9 +35,9 @@ namespace RENNONOR.Core.Products.S700v2
         #region Public Members
         
         /// <summary>
-        /// Reads the last MasterVolumeSetting, so it needs one to have been received.
+        /// Reads the last MasterVolumeSetting, or 0 if none has been received yet.
         /// </summary>
-        public override float GameLevel => _masterVolumeSetting.Level;
+        public override float GameLevel => _masterVolumeSetting?.Level ?? 0;
 
         // override
         public override USB_PID ProductIdentifier => PIDForFirmwareVersion(FirmwareVersion);
