@@ -163,16 +163,16 @@ namespace RENNONOR.Core.Products.S700v2.Settings {
         #region Equals and Comparators
 
         public static bool operator ==( GamePresetSetting lhs, GamePresetSetting rhs ) {
-            // A null lhs makes both == and != return false.
+            // A null lhs equals only a null rhs.
             if( (object)lhs == null ) {
-                return false;
+                return (object)rhs == null;
             }
             return lhs.Equals( rhs );
         }
 
         public static bool operator !=( GamePresetSetting lhs, GamePresetSetting rhs ) {
             if( (object)lhs == null ) {
-                return false;
+                return (object)rhs != null;
             }
             return !lhs.Equals( rhs );
         }
