@@ -64,13 +64,13 @@ namespace RENNONOR.Core.Products.Settings
 
         public static bool operator ==(MicMonitorLevelSetting lhs, MicMonitorLevelSetting rhs)
         {
-            // A null left operand throws, because Equals is called on lhs.
-            return lhs.Equals(rhs);
+            // Null operands are handled by the static object.Equals before Equals is called on lhs.
+            return Equals(lhs, rhs);
         }
 
         public static bool operator !=(MicMonitorLevelSetting lhs, MicMonitorLevelSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !Equals(lhs, rhs);
         }
 
         #region IAnalyticSetting
