@@ -6,8 +6,8 @@ using RENNONOR.Core.Products.Settings;
 namespace RENNONOR.Core.Products.Viper.Settings
 {
     /// <summary>
-    /// Equality compares the Color references only, so two settings holding equal colours in
-    /// separate objects are not equal.
+    /// Equality compares the Color key and channel values, so two settings holding equal colours in
+    /// separate objects are equal.
     /// </summary>
     public class LEDColorSetting : ProductSetting, IAnalyticSetting
     {
@@ -40,7 +40,10 @@ namespace RENNONOR.Core.Products.Viper.Settings
         {
             if (another is LEDColorSetting)
             {
-                return (object)Color == (object)((LEDColorSetting)another).Color;
+                LEDColor other = ((LEDColorSetting)another).Color;
+                if ((object)Color == null || (object)other == null)
+                    return (object)Color == (object)other;
+                return Color.NameKey == other.NameKey && Color.R == other.R && Color.G == other.G && Color.B == other.B;
             }
             else return base.Equals(another);
         }
