@@ -274,8 +274,9 @@ namespace RENNONOR.Core.Products.Viper
                             if (existingEQ == null)
                             {
                                 // SaveNewGameCustomEQ returns null for an EQ without a name. In
-                                // that case the AudioPreset is built from null.
+                                // that case nothing is cached or applied.
                                 existingEQ = SaveNewGameCustomEQ(value.CustomEQ);
+                                if (existingEQ == null) { return; }
                             }
                             _gamePresetSetting = new GamePresetSetting(new AudioPreset(existingEQ));
                         }
@@ -379,6 +380,7 @@ namespace RENNONOR.Core.Products.Viper
                             if (existingEQ == null)
                             {
                                 existingEQ = SaveNewStreamCustomEQ(value.CustomEQ);
+                                if (existingEQ == null) { return; }
                             }
                             _streamPresetSetting = new StreamPresetSetting(new AudioPreset(existingEQ));
                         }
