@@ -46,6 +46,10 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
                 else if (endpoint.ConnectionState == CONNECTION_STATE.CONNECTING)
                 {
                     Logger.W ("Endpoint is already CONNECTING...");
+                    endpoint.ConnectionStateChanged -= OnEndpointConnectionStateChanged;
+                    endpoint.ErrorOccurred -= OnEndpointError;
+                    endpoint.ConnectionStateChanged += OnEndpointConnectionStateChanged;
+                    endpoint.ErrorOccurred += OnEndpointError;
                     // nothing to do -- wait for Connected notification
                     return;
                 }
