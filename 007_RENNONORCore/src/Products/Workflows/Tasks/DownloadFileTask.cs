@@ -28,7 +28,16 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
                     TimeoutWebClient c = (TimeoutWebClient)s;
 
                     if (e.Error == null)
-                        _OnDownloadComplete (e.Result);
+                    {
+                        try
+                        {
+                            _OnDownloadComplete (e.Result);
+                        }
+                        catch (Exception ex)
+                        {
+                            OnDownloadFailed (ex);
+                        }
+                    }
                     else
                         OnDownloadFailed (e.Error);
 
