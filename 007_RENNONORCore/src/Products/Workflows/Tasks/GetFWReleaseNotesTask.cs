@@ -117,6 +117,7 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
         {
             // Removes single-digit priority flags, e.g. "Fixes.{2} Adds." becomes "Fixes. Adds.".
             // Multi-digit flags like "{12}" are left in place.
+            if (releaseTextNote == null) return null;
             var cleanString = Regex.Replace(releaseTextNote, @"\{\d\}", "");
             cleanString = cleanString.Trim();
             
