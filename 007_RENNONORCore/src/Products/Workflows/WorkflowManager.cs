@@ -163,7 +163,8 @@ namespace RENNONOR.Core.Products.Workflows
 
                     Finished?.Invoke(this, e);
 
-                    RunningWorkflow = null;
+                    if (RunningWorkflow == workflow)
+                        RunningWorkflow = null;
                     CheckQueue();
                 }
             }
@@ -180,7 +181,8 @@ namespace RENNONOR.Core.Products.Workflows
 
                     Canceled?.Invoke(this, e);
 
-                    RunningWorkflow = null;
+                    if (RunningWorkflow == workflow)
+                        RunningWorkflow = null;
                     CheckQueue();
                 }
             }
@@ -215,7 +217,8 @@ namespace RENNONOR.Core.Products.Workflows
 
                     Failed?.Invoke(this, e);
 
-                    RunningWorkflow = null;
+                    if (RunningWorkflow == workflow)
+                        RunningWorkflow = null;
                     CheckQueue();
                 }
             }
@@ -248,9 +251,14 @@ namespace RENNONOR.Core.Products.Workflows
 
                             RunningWorkflow = WorkflowQueue.Dequeue();
                             Logger.D("Starting workflow: " + RunningWorkflow.GetType().Name);
-                            // A Start that returns false leaves RunningWorkflow set and sends no
-                            // terminal callback, so later workflows wait in the queue.
-                            RunningWorkflow.Start(this);
+                            // A Start that returns false sends no terminal callback, so the
+                            // workflow is dropped here and the next one is tried.
+                            Workflow started = RunningWorkflow;
+                            if (!started.Start(this) && RunningWorkflow == started)
+                            {
+                                RunningWorkflow = null;
+                                CheckQueue();
+                            }
                         }
                         else
                         {
