@@ -74,9 +74,9 @@ namespace RENNONOR.Core.Storage
         /// </summary>
         private void CleanupLegacyPersistentState()
         {
-            // Analytics runs first and has no store null guard of its own. Every per-headset step
-            // below first checks that its own store was resolved.
-            IAnalyticsLegacyValidations();
+            // Analytics runs first and is skipped when no analytics store was resolved. Every
+            // per-headset step below first checks that its own store was resolved.
+            if (_analyticsPersistentState != null) IAnalyticsLegacyValidations();
             IViperLegacyValidations();
             IS700V1LegacyValidations();
             IS700V2LegacyValidations();
@@ -393,7 +393,7 @@ namespace RENNONOR.Core.Storage
         #region IAnalyticsState.cs
         /// <summary>
         /// The analytics forwarders below mostly call the store without a null check. Only
-        /// GetLogLevel, GetRunMode and StoreDiagnosticsEnabled use the null-conditional operator
+        /// GetLastUsedHeadset, GetLogLevel, GetRunMode and StoreDiagnosticsEnabled use the null-conditional operator
         /// and yield null when the analytics store is absent.
         /// </summary>
         public bool? StoreLastUsedHeadset(string headset)
@@ -403,7 +403,7 @@ namespace RENNONOR.Core.Storage
 
         public string GetLastUsedHeadset()
         {
-            return _analyticsPersistentState.GetLastUsedHeadset();
+            return _analyticsPersistentState?.GetLastUsedHeadset();
         }
 
         public bool? StoreLogLevel(LoggerLevel logLevel)
