@@ -123,14 +123,14 @@ namespace RENNONOR.Core.ViewModel
              *  So far the only instance we get resigned with a
              *  null product is when we are unplugged during flash.
              */
-            if (results != null && results.Product == null)
+            if (results?.Product == null)
             {
-                // This throws only when results exist but carry no product; the throw skips
+                // This throws when there are no results or they carry no product; the throw skips
                 // OnViewModelResigned.
                 throw new HardwareConnectionException("Device unplugged exeption.");
             }
 
-            // A null results object gets past the check above and fails here on results.Product.
+            // Results and their product are both non-null here.
             OnViewModelResigned(results.Product);
         }
 
