@@ -97,11 +97,12 @@ namespace RENNONOR.App.Platform.Android.DependencyService
                         var resolvable = (ResolvableApiException)ex;
                         resolvable.StartResolutionForResult(Xamarin.Essentials.Platform.CurrentActivity, PERMISSION_TURN_ON_LOCATION);
                     }
-                    catch { }
+                    catch { tcs.TrySetResult(false); }
                 }
+                else
+                    tcs.TrySetResult(false);
             }
-            // With any other status code or a failed resolution, nothing completes tcs and this
-            // await does not return.
+            // With any other status code or a failed resolution, tcs completes with false.
             return await tcs.Task;
         }
 
@@ -140,6 +141,7 @@ namespace RENNONOR.App.Platform.Android.DependencyService
             intent.SetData(uri);
             // Starting an activity from the application context needs the new-task flag on many
             // Android versions.
+            intent.AddFlags(ActivityFlags.NewTask);
             context.StartActivity(intent);
         }
 
@@ -147,6 +149,7 @@ namespace RENNONOR.App.Platform.Android.DependencyService
         {
             Context context = global::Android.App.Application.Context;
             Intent intent = new Intent(global::Android.Provider.Settings.ActionBluetoothSettings);
+            intent.AddFlags(ActivityFlags.NewTask);
             context.StartActivity(intent);
         }
 
