@@ -23,9 +23,12 @@ namespace RENNONOR.App.Platform.Android.DependencyService
             {
                 Logger.E(ex.ToString());
             }
-            // When the app is installed the method returns without starting the launch intent.
+            // When the app is installed the method starts the launch intent and returns.
             if (intent != null)
+            {
+                Xamarin.Essentials.Platform.CurrentActivity.StartActivity(intent);
                 return;
+            }
 
             // Store fallback; storeURL must be a parsable URI that some installed activity can
             // view.
