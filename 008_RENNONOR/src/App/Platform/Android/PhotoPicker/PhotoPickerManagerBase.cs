@@ -25,8 +25,8 @@ namespace RENNONOR.App.Platform.Android.PhotoPicker
             intent.SetAction(Intent.ActionGetContent);
             ((Activity)Xamarin.Essentials.Platform.CurrentActivity).StartActivityForResult(Intent.CreateChooser(intent, _pickerText), PICKERIMAGE_ID);
 
-            // The returned task belongs to a source created here, not to the one passed in.
-            taskCompletionSource = new TaskCompletionSource<Stream>();
+            // The returned task belongs to the source passed in, or to one created here if none was given.
+            taskCompletionSource = taskCompletionSource ?? new TaskCompletionSource<Stream>();
             return taskCompletionSource.Task;
         }
     }
