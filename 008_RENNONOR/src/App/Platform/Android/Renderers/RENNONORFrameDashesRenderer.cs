@@ -13,8 +13,10 @@ namespace RENNONOR.App.Platform.Android.Renderers
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Frame> e)
 		{
 			base.OnElementChanged(e);
+			if (e.NewElement == null)
+				return;
 			// The cast throws if this renderer is used for a Frame that is not a
-			// FrameDashesRenderer, and NewElement is null when the element is detached.
+			// FrameDashesRenderer; NewElement is null when the element is detached, handled above.
 			var stroakedFrame = (FrameDashesRenderer)e.NewElement;
 			var border = new GradientDrawable();
 			// Stroke is 4 pixels wide, drawn as 25-pixel dashes with 10-pixel gaps.
