@@ -21,13 +21,14 @@ namespace RENNONOR.Platform.Android.DependencyService
 				{
 					var pm = (PowerManager)Xamarin.Essentials.Platform.CurrentActivity.GetSystemService(global::Android.Content.Context.PowerService);
 					wakeLock = pm.NewWakeLock(WakeLockFlags.Full, "My Lock");
+					wakeLock.SetReferenceCounted(false);
 				}
 
 				if (awake)
 				{
 					DeviceDisplay.KeepScreenOn = true;
-					// Each true call acquires again; the lock is reference counted by default, so
-					// repeated true calls need matching releases.
+					// Each true call acquires again; the lock is not reference counted, so a
+					// single release frees it after repeated true calls.
 					wakeLock?.Acquire();
 				}
 				else
