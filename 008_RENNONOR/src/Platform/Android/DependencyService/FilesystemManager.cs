@@ -93,8 +93,8 @@ namespace RENNONOR.Platform.Android.DependencyService
                     using (FileStream file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
                     {
                         file.Seek(0, SeekOrigin.End);
-                        // A null data throws inside the try and is only logged, returning null as
-                        // if it succeeded.
+                        // A null data throws inside the try and is logged and returned as an
+                        // EXCEPTION error.
                         file.Write(RENNONOR.Core.Utilities.Utilities.ByteArray(data), 0, data.Count);
                         file.Close();
                     }
@@ -102,9 +102,8 @@ namespace RENNONOR.Platform.Android.DependencyService
                 catch (Exception exc)
                 {
                     Logger.E("AppendBinaryLocalFile(name, data): " + exc.Message);
-                    // Failures return null just like success, so callers cannot tell that the
-                    // append did not happen.
-                    return null;
+                    // Failures return an error so callers can tell that the append did not happen.
+                    return new Error(GetType().Name, Error.CODE.EXCEPTION, $"Failed to append to FileStream for name: {name}, Exception: {exc.ToString()}");
                 }
             }
             else
