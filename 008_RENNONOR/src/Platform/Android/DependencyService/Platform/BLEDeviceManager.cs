@@ -536,7 +536,7 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
             {
                 lock(LOCK_IsScanning) 
                 {
-                    if (IsDiscovering && !IsDiscovering) {
+                    if (IsDiscovering && !IsScanning) {
                         StartScan ();
                     }
                 }
@@ -553,6 +553,7 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                 Logger.I ();
 
                 StopScan ();
+                IsScanning = false;
 
                 foreach (BLEDevice device in BLEDevices) {
                     if (device.ConnectionState == CONNECTION_STATE.CONNECTING
