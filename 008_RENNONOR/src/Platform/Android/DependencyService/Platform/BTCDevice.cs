@@ -29,8 +29,8 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
         /// </summary>
         private const int CONNECT_TIMEOUT = 5000;
         /// <summary>
-        /// Each read allocates a buffer of this size, and the full buffer is handed to listeners
-        /// whatever the byte count read.
+        /// Each read allocates a buffer of this size, and only the bytes actually read are handed
+        /// to listeners.
         /// </summary>
         private const int READ_CHUNK_SIZE = 65;
 
@@ -156,7 +156,7 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                         }
                     });
                 }
-                catch (IOException)
+                catch (Java.IO.IOException)
                 {
                     Logger.W("RFCOMM connection failed.");
                 }
@@ -310,8 +310,11 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
 
             // Start a socket read thread.
             Logger.D("Starting socket read thread...");
-            ReadThread = new Thread(ReadSocket);
-            ReadThread.Start();
+            if (ReadThread == null || !ReadThread.IsAlive)
+            {
+                ReadThread = new Thread(ReadSocket);
+                ReadThread.Start();
+            }
         }
 
         private void OnConnectionTimeout()
@@ -376,6 +379,11 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                         RFCOMMSocket = null;
                         ReadThread = null;
                     }
+                    if (RFCOMMSocket != null)
+                    {
+                        RFCOMMSocket.Close();
+                        RFCOMMSocket.Dispose();
+                    }
                     ResetState();
                     ConnectionState = CONNECTION_STATE.DISCONNECTED;
                 }
@@ -411,15 +419,22 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
         {
             do
             {
-                lock (RFCOMMSocket)
+                var socket = RFCOMMSocket;
+                if (socket == null)
                 {
-                    if(RFCOMMSocket.InputStream.IsDataAvailable()){
+                    break;
+                }
+                lock (socket)
+                {
+                    if(socket.InputStream.IsDataAvailable()){
                         try
                         {
                             var buf = new byte[READ_CHUNK_SIZE];
 
-                            if (RFCOMMSocket.InputStream.Read(buf) > 0)
+                            var count = socket.InputStream.Read(buf);
+                            if (count > 0)
                             {
+                                Array.Resize(ref buf, count);
                                 this.BufferReceived?.Invoke(this, new BufferReceivedEventArgs(buf, 0));
                             }
                         }
@@ -438,7 +453,7 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
 
                 Thread.Sleep(10);
 
-            } while ((RFCOMMSocket != null) && RFCOMMSocket.IsConnected);
+            } while (RFCOMMSocket?.IsConnected == true);
 
             Logger.D("Exited RFCOMM read loop.");
         }
