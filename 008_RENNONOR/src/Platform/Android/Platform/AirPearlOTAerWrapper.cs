@@ -47,8 +47,8 @@ namespace RENNONOR.Platform.Android.Platform
 			// Reset on every call so one failure report is allowed per update attempt.
 			OTAeFailed = false;
 
-			// A second call while an update is running only logs; the flag clears only in
-			// OnComplete or OnFailed.
+			// A second call while an update is running only logs; the flag clears in
+			// OnComplete, OnFailed or Stop.
 			if (!IsOtaStarted)
 			{
 				IsOtaStarted = true;
@@ -100,6 +100,7 @@ namespace RENNONOR.Platform.Android.Platform
 			// second time.
 			OTAer.Dispose();
 			OTAer = null;
+			IsOtaStarted = false;
 		}
 
 		public void UnregisterIODeviceEventHandlers()
@@ -110,9 +111,8 @@ namespace RENNONOR.Platform.Android.Platform
 		public void OnRequestConnectionPriorityBalanced()
 		{
 			Logger.D();
-			// Both devices are dereferenced, so in the single-device mode a null left device
-			// throws here.
-			LeftDevice.RequestConnectionPriorityBalanced();
+			// The left device may be null in the single-device mode, so it is skipped then.
+			LeftDevice?.RequestConnectionPriorityBalanced();
 			RightDevice.RequestConnectionPriorityBalanced();
 
 		}
@@ -120,14 +120,14 @@ namespace RENNONOR.Platform.Android.Platform
 		public void OnRequestConnectionPriorityHigh()
 		{
 			Logger.D();
-			LeftDevice.RequestConnectionPriorityHigh();
+			LeftDevice?.RequestConnectionPriorityHigh();
 			RightDevice.RequestConnectionPriorityHigh();
 		}
 
 		public void OnRequestConnectionPriorityLowPower()
 		{
 			Logger.D();
-			LeftDevice.RequestConnectionPriorityLowPower();
+			LeftDevice?.RequestConnectionPriorityLowPower();
 			RightDevice.RequestConnectionPriorityLowPower();
 		}
 
