@@ -427,9 +427,9 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform
                     Logger.D("Stopping Internal scan cause there is already one in place");
                     StartGIPWatcher();
                     // HidDeviceWatcher is only set when a HID config has been registered;
-                    // otherwise this dereference throws.
-                    var watcherStatus = HidDeviceWatcher.Status;
-                    Logger.D($"DeviceWatcherStatus: {HidDeviceWatcher.Status}");
+                    // otherwise the status is null and the HID watcher is left alone.
+                    var watcherStatus = HidDeviceWatcher?.Status;
+                    Logger.D($"DeviceWatcherStatus: {watcherStatus}");
                     // A watcher that has finished enumerating is stopped and started again, so
                     // attach events for devices already present fire again for the other endpoint.
                     if (isForOtherEndpoint && watcherStatus == DeviceWatcherStatus.EnumerationCompleted)
@@ -496,7 +496,7 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform
                                         SyncUnsupportedAttachedStateToIODevice(device, IsDeviceAttached(device));
                                     }
                                 }
-                                var watcherStatus = HidDeviceWatcher.Status;
+                                var watcherStatus = HidDeviceWatcher?.Status;
                                 Logger.D($"DeviceWatcherStatus: {watcherStatus}");
                                 // The watcher is started only from states in which Start is
                                 // allowed. Calling it while it is already started would throw.
@@ -841,9 +841,20 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform
             Logger.I("");
             if (deviceInformationUpdate != null)
             {
-                // Unlike the attach path, a parse failure here is not caught.
-                int VId = Convert.ToInt32(GetVendorIdFromDeviceinfo(deviceInformationUpdate.Id), 16);
-                int PId = Convert.ToInt32(GetProductIdFromDeviceInfo(deviceInformationUpdate.Id), 16);
+                // As in the attach path, a parse failure here is logged and the device is ignored.
+                int VId;
+                int PId;
+                try
+                {
+                    VId = Convert.ToInt32(GetVendorIdFromDeviceinfo(deviceInformationUpdate.Id), 16);
+                    PId = Convert.ToInt32(GetProductIdFromDeviceInfo(deviceInformationUpdate.Id), 16);
+                }
+                catch (Exception e)
+                {
+                    Logger.E(e.Message);
+                    Logger.W("deviceInformationUpdate.Id string in unexpected format -- can't get VID & PID. Ignoring device.");
+                    return;
+                }
                 Logger.D($"vid: 0x{ VId.ToString("X")}, pid: 0x{PId.ToString("X")}");
                 SyncAtachedStateToIODevice((UInt16)VId, (UInt16)PId, false);
                 
