@@ -1155,8 +1155,8 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
         public bool StartFirmwareUpdate(string pid, string binaryFile, string folderPath, Action<int, FirmwareUpdateState, FirmwareUpdateResult, int> updateStatus, Action<int, string> logCallback)
         {
             // Set before the native call so that Dispose and GetFirmwareVersion treat the device
-            // as busy from the first callback on. Only the status callback clears it, never this
-            // method, whatever the native call returns.
+            // as busy from the first callback on. The status callback clears it; this method
+            // clears it only when the native call returns false or throws.
             this._isUpdatingFirmware = true;
             this._fwUpdateCallbackAction = updateStatus;
             this._fwUpdateLogCallbackAction = logCallback;
@@ -1169,7 +1169,19 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
             // from DevicePid with PidIntToString, so that round trip has to give back the same
             // number. The delegate fields are passed rather than method groups, so the pointers
             // the library keeps are backed by the referenced instances.
-            return this._startFwUpdate(PidConverter.PidStringToInt(pid), binaryFile, folderPath, this._firmwareUpdateCallback, this._firmwareUpdateLogCallback);
+            var started = false;
+            try
+            {
+                started = this._startFwUpdate(PidConverter.PidStringToInt(pid), binaryFile, folderPath, this._firmwareUpdateCallback, this._firmwareUpdateLogCallback);
+                return started;
+            }
+            finally
+            {
+                if (!started)
+                {
+                    this._isUpdatingFirmware = false;
+                }
+            }
         }
 
         private void FirmwareUpdateLoggerCallback(int pid, string log)
