@@ -710,9 +710,9 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
         /// </summary>
         public bool StartFirmwareUpdate(string pid, string binaryFile, string folderPath, Action<int, FirmwareUpdateState, FirmwareUpdateResult, int> updateStatus, Action<int, string> logcallBack)
         {
-            // The task from WaitAsync is not awaited here, so this call goes ahead whether or not
-            // the semaphore was free.
-            _semaphore.WaitAsync();
+            // The methods are synchronous, so the semaphore is taken with a blocking Wait, as in
+            // Dispose.
+            _semaphore.Wait();
             try
             {
                 return _firmwareCommunication.StartFirmwareUpdate(pid, binaryFile, folderPath, updateStatus, logcallBack);
@@ -725,7 +725,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
 
         public bool StartFirmwareUpdate(string binaryFile, string folderPath, Action<int, FirmwareUpdateState, FirmwareUpdateResult, int> updateStatus, Action<int, string> logcallBack)
         {
-            _semaphore.WaitAsync();
+            _semaphore.Wait();
             try
             {
                 return _firmwareCommunication.StartFirmwareUpdate(binaryFile, folderPath, updateStatus, logcallBack);
@@ -738,7 +738,7 @@ namespace RENNONOR.Platform.WinRT.DesktopUpdateGlue
 
         public bool StartFirmwareUpdate(string folderPath, Action<int, FirmwareUpdateState, FirmwareUpdateResult, int> updateStatus, Action<int, string> logcallBack)
         {
-            _semaphore.WaitAsync();
+            _semaphore.Wait();
             try
             {
                 return _firmwareCommunication.StartFirmwareUpdate(folderPath, updateStatus, logcallBack);
