@@ -88,8 +88,7 @@ namespace RENNONOR.Presentation.Desktop.Services.Initializer
             // A new landing view model for each landing page shown: its Init* actions keep the
             // dialogs of the first page they are given.
             Locator.RegisterWithoutSingleInstance<LandingViewModel>();
-            // One instance for the app's lifetime: GetTopViewModel resolves the shown view model
-            // again by its type.
+            // One instance for the app's lifetime.
             Locator.RegisterWithLifeTimeScope<HomeHaloXViewModel>();
             Locator.RegisterWithLifeTimeScope<HomeHaloPViewModel>();
             // A fresh screen state for each update.

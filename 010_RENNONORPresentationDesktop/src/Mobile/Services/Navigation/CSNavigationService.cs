@@ -111,11 +111,11 @@ namespace RENNONOR.Presentation.Desktop.Mobile.Services.Navigation
 
                 return page.BindingContext as TVM;
             }
-            catch (InvalidNavigationException e)
+            catch (InvalidNavigationException e) when (typeof(TVM) != typeof(LandingViewModel))
             {
                 Logger.E("SetNewNavigationPageAsync() caught exception: " + e.Message);
                 // Falls back to Landing; the "as TVM" gives null when TVM is not LandingViewModel.
-                // If Landing itself fails the same way, this recurses without end.
+                // If Landing itself fails the same way, the exception reaches the caller.
                 return await SetNewNavigationPageAsync<LandingViewModel>() as TVM;
             }
             catch (NullReferenceException e)
@@ -164,14 +164,12 @@ namespace RENNONOR.Presentation.Desktop.Mobile.Services.Navigation
 
         public DesktopBaseViewModel GetTopViewModel()
         {
-            // Map.Last() relies on the dictionary's enumeration order, which is not the navigation
-            // order.
-            if (Map.Any())
+            // The top view model is the binding context of the last page on the navigation stack;
+            // null while the app has no main page yet.
+            var topPage = Application.Current?.MainPage?.Navigation.NavigationStack?.LastOrDefault();
+            if (topPage != null)
             {
-                var targetNode = Map
-                    .Last();
-
-                var vm = RENNONORLocator.Instance.Resolve(targetNode.Key) as DesktopBaseViewModel;
+                var vm = topPage.BindingContext as DesktopBaseViewModel;
                 return vm;
             }
 
