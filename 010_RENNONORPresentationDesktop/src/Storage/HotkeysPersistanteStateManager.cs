@@ -20,13 +20,18 @@ namespace RENNONOR.Presentation.Desktop.Storage
             // before this class is created, or later calls fail on a null field.
             _hotkeysPeristanteStateManger = DependencyService.Get<IHotkeysPersistenteState>();
             // Copies DesktopDevice while this object's own property still has its default value;
-            // setting DesktopDevice here later does not reach the wrapped instance.
+            // setting DesktopDevice here later is passed on to the wrapped instance by the setter.
             _hotkeysPeristanteStateManger.DesktopDevice = this.DesktopDevice;
         }
+        private DesktopDevice _desktopDevice;
         public DesktopDevice DesktopDevice
         {
-            get;
-            set;
+            get { return _desktopDevice; }
+            set
+            {
+                _desktopDevice = value;
+                _hotkeysPeristanteStateManger.DesktopDevice = value;
+            }
         }
         /// <summary>
         /// Each hotkey is a key name paired with its modifier list; the Store methods return the
