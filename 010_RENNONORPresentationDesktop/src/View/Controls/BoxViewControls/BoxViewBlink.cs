@@ -62,10 +62,10 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.BoxViewControls
 			// Runs on the UI thread; awaiting the delay there does not block it.
 			Device.BeginInvokeOnMainThread(async () =>
 			{
-				_boxViewBlink.StartBlinking();
+				this.StartBlinking();
 				await Task.Delay(SECS_TO_BLINK);
-				_boxViewBlink.StopBlinking();
-				SetBackgroundColor(_boxViewBlink);
+				this.StopBlinking();
+				SetBackgroundColor(this);
 			});
 		}
 
@@ -85,10 +85,10 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.BoxViewControls
 
 		private void StopBlinking()
 		{
-			_boxViewBlink.AbortAnimation(BLINK_ANIMATION);
-			_boxViewBlink.CancelAnimations();
+			this.AbortAnimation(BLINK_ANIMATION);
+			this.CancelAnimations();
 			// Aborting can leave opacity mid-fade; reset so the box shows fully.
-			_boxViewBlink.Opacity = 1;
+			this.Opacity = 1;
 		}
 	}
 }
