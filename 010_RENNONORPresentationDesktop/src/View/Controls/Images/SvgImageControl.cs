@@ -107,6 +107,9 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.Images
             //--- if source is not null then load image from svg 
             using (var stream = GetType().GetTypeInfo().Assembly.GetManifestResourceStream(_svgPath + Source))
             {
+                if(stream == null)
+                    return;
+
                 var svgDocument = Svg.SvgDocument.Open<Svg.SvgDocument>(stream);
 
                 if(svgDocument == null)
