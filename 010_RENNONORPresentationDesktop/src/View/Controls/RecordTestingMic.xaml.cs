@@ -204,7 +204,7 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
                  // time.
                  _recordedTime = (DateTime.Now.Subtract(_startTime)).TotalMilliseconds;
                  _reminingPausedTime = _recordedTime;
-                 imgRecording.AbortAnimation(BLINK_ANIMATION);
+                 this.AbortAnimation(BLINK_ANIMATION);
                  // The green background keeps the recorded width; the active bar returns to zero
                  // so playback can fill it from the left.
                  RecordingBg.WidthRequest = RecordingActiveAnimation.WidthRequest;
