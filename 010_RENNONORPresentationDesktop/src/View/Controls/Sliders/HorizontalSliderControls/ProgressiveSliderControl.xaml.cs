@@ -72,8 +72,8 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.Sliders.HorizontalSliderCo
         private static void OnValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var control = (ProgressiveSliderControl)bindable;
-            // Dots are redrawn only here and in the constructor. Changing DualSlider or MaxValue
-            // alone does not repaint until Value changes.
+            // Dots are redrawn here, in the constructor and when DualSlider changes. Changing
+            // MaxValue alone does not repaint until Value changes.
             control.DrawAllDots(control.MaxValue);
 
             // With no command bound, no timer is created; the dots are still redrawn.
@@ -139,7 +139,13 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.Sliders.HorizontalSliderCo
 
         #endregion PROPS
 
-        public static readonly BindableProperty DualSliderProperty = BindableProperty.Create(propertyName: nameof(DualSlider), returnType: typeof(bool), declaringType: typeof(ProgressiveSliderControl), defaultValue: false, defaultBindingMode: BindingMode.TwoWay);
+        public static readonly BindableProperty DualSliderProperty = BindableProperty.Create(propertyName: nameof(DualSlider), returnType: typeof(bool), declaringType: typeof(ProgressiveSliderControl), defaultValue: false, defaultBindingMode: BindingMode.TwoWay, propertyChanged: OnDualSliderChanged);
+
+        private static void OnDualSliderChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var control = (ProgressiveSliderControl)bindable;
+            control.DrawAllDots(control.MaxValue);
+        }
 
         public bool DualSlider
         {
