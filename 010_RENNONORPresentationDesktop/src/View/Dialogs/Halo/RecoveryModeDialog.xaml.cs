@@ -100,7 +100,6 @@ namespace RENNONOR.Presentation.Desktop.View.Dialogs.Halo
             }
             set
             {
-                IsVisible = value;
                 SetValue(IsTransmitterProperty, value);
             }
         }
