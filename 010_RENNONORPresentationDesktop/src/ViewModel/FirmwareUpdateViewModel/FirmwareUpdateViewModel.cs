@@ -487,9 +487,9 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
         {
             return (arg) =>
             {
-                // These four codes are the ones shown in the recovery dialog (wrong type and newer
-                // version only through the fallback); retry there waits for rediscovery. Other
-                // errors retry the update directly.
+                // The two recovery codes are shown in the recovery dialog and the wrong type and
+                // newer version codes in the alert dialog; retry for these four waits for
+                // rediscovery. Other errors retry the update directly.
                 switch (error.Code)
                 {
                     case Core.Error.CODE.FW_RECOVERY_MODE_NEW:
@@ -498,6 +498,8 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.FirmwareUpdateViewModel
                     case Core.Error.CODE.FW_NEWER_VERSION_NEEDED:
                         CustomRecoveryModeDialog.Close();
                         CustomRecoveryModeDialog.ShowAction?.Invoke(false);
+                        CustomAlertDialog?.Close();
+                        CustomAlertDialog?.ShowAction?.Invoke(false);
                         Product.Endpoints.ForEach(endpoint =>
                         {
                             endpoint.ConnectionStateChanged = null;
