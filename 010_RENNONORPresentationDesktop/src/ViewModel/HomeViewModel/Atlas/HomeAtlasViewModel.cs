@@ -1175,13 +1175,25 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
 		}
 
         /// <summary>
-        /// Both head sizes are parsed from text, converted to the product unit and clamped to the
-        /// product's min and max before saving.
+        /// Each head size whose text differs from the product's value as shown in the picked unit
+        /// is parsed from text, converted to the product unit and clamped to the product's min and
+        /// max before saving.
         /// </summary>
         private void SaveSettingsOnClose()
         {
-            this.AtlasProduct.NXHeadCircumference = this.ValidRangeValue(this.ConvertMetricValue(this.HeadCircumference), this.AtlasProduct.NXHeadCircumferenceMin, this.AtlasProduct.NXHeadCircumferenceMax);
-            this.AtlasProduct.NXHeadInterAuralArc = this.ValidRangeValue(this.ConvertMetricValue(this.HeadInterAuralArc), this.AtlasProduct.NXHeadInterAuralArcMin, this.AtlasProduct.NXHeadInterAuralArcMax);
+            if (this.HeadCircumference != this.ShownHeadSize(this.AtlasProduct.NXHeadCircumference))
+            {
+                this.AtlasProduct.NXHeadCircumference = this.ValidRangeValue(this.ConvertMetricValue(this.HeadCircumference), this.AtlasProduct.NXHeadCircumferenceMin, this.AtlasProduct.NXHeadCircumferenceMax);
+            }
+            if (this.HeadInterAuralArc != this.ShownHeadSize(this.AtlasProduct.NXHeadInterAuralArc))
+            {
+                this.AtlasProduct.NXHeadInterAuralArc = this.ValidRangeValue(this.ConvertMetricValue(this.HeadInterAuralArc), this.AtlasProduct.NXHeadInterAuralArcMin, this.AtlasProduct.NXHeadInterAuralArcMax);
+            }
+        }
+
+        private String ShownHeadSize(float value)
+        {
+            return MetricTypeButton == MetricType.inch ? ConvertShownValue(value.ToString(), MetricType.inch) : value.ToString();
         }
 
         private float ConvertMetricValue(String value)
@@ -2080,6 +2092,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Atlas
 
             if (!_validatable.Validate(newHotkey))
             {
+                this.UnregisterMacro(newHotkey.Item1, newHotkey.Item2);
                 HotkeyErrorMessage = _validatable.Errors[0];
 
                 return false;
