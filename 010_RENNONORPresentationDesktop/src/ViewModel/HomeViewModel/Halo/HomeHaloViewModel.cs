@@ -185,6 +185,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo
             });
         }
 
+        object _settingDialogProduct;
         public DialogSettingsViewModel SettingDialogVM { get; set; }
 
         /// <summary>
@@ -195,8 +196,11 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HomeViewModel.Halo
         {
             await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() =>
             {
-                if (SettingDialogVM == null)
+                if (SettingDialogVM == null || !ReferenceEquals(_settingDialogProduct, Product))
+                {
                     SettingDialogVM = new DialogSettingsViewModel(Product);
+                    _settingDialogProduct = Product;
+                }
 
                 SetSettingsDialogBindingContext?.Invoke();
                 SettingDialogVM.SetInitialSettingsDialogValues();
