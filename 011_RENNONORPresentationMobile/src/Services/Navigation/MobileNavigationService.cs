@@ -162,17 +162,20 @@ namespace RENNONOR.Presentation.Mobile.Services.Navigation
                 Logger.E("SetNewNavigationPageAsync() caught exception: " + invalidNavigationException.Message);
                 // Every failure falls back to the landing screen. The result is cast with 'as', so
                 // the caller gets null unless TVM is LandingViewModel. If the landing page itself
-                // keeps failing, this recurses without end.
+                // fails, the exception is rethrown.
+                if (typeof(TVM) == typeof(ViewModel.LandingViewModel.LandingViewModel)) throw;
                 return await SetNewNavigationPageAsync<ViewModel.LandingViewModel.LandingViewModel>() as TVM;
             }
             catch(NullReferenceException n)
             {
                 Logger.Error("SetNewNavigationPageAsync() caught exception " + n.Message);
+                if (typeof(TVM) == typeof(ViewModel.LandingViewModel.LandingViewModel)) throw;
                 return await SetNewNavigationPageAsync<ViewModel.LandingViewModel.LandingViewModel>() as TVM;
             }
             catch (Exception ex)
             {
                 Logger.Error("SetNewNavigationPageAsync() caught exception " + ex.Message);
+                if (typeof(TVM) == typeof(ViewModel.LandingViewModel.LandingViewModel)) throw;
                 return await SetNewNavigationPageAsync<ViewModel.LandingViewModel.LandingViewModel>() as TVM;
             }
         }
