@@ -251,10 +251,8 @@ namespace RENNONOR.Presentation.Mobile.View.Controls.BatteryStatus
             try
             {
 
-                // Only text that parses as a whole number gets past this line. Any other text
-                // throws and ends in the catch below, leaving the label and bar unchanged.
                 // Negative values return before anything is touched.
-                if (int.Parse(newValue.ToString()) < 0)
+                if ((double) newValue < 0)
                 {
                     return;
                 }
@@ -278,7 +276,7 @@ namespace RENNONOR.Presentation.Mobile.View.Controls.BatteryStatus
                     control.PercentageLbl.Text = $"{percentage}%";
                     control.progressBar.Percentage = (float)factor;
 
-                    // Whole-number bands are 0 to 20 red, 21 to 70 yellow and 71 to 100 green.
+                    // Bands are 0 to 20 red, above 20 to 70 yellow and above 70 to 100 green.
                     // Values above 100 still set the label and fill (150 gives 1.5) but match no
                     // band, so the gradient keeps its previous colours.
                     if (percentage >= 0 && percentage <= 20) // red
@@ -288,14 +286,14 @@ namespace RENNONOR.Presentation.Mobile.View.Controls.BatteryStatus
                         control.progressBar.GradientEndColor = control.SecondaryRedColor;
                     }
 
-                    if (percentage >= 21 && percentage <= 70) // yellow
+                    if (percentage > 20 && percentage <= 70) // yellow
                     {                        
                         control.progressBar.GradientStartColor = control.PrimaryYellowColor;
                         control.progressBar.GradientMiddleColor = control.MiddleYellowColor;
                         control.progressBar.GradientEndColor = control.SecondaryYellowColor;
                     }
 
-                    if (percentage >= 71 && percentage <= 100) // green
+                    if (percentage > 70 && percentage <= 100) // green
                     {
                         control.progressBar.GradientStartColor = control.PrimaryGreenColor;
                         control.progressBar.GradientMiddleColor = control.MiddleGreenColor;
