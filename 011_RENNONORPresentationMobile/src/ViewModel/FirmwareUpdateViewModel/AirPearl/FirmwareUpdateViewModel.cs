@@ -90,7 +90,7 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel.AirPear
 
             // A true result means the warning dialog is already shown, so the update does not
             // start.
-            if (CheckBaterryLevels(AirPearlProduct.BatteryLevels))
+            if (AirPearlProduct.BatteryLevels != null && CheckBaterryLevels(AirPearlProduct.BatteryLevels))
                 return;
 
             base.StartUpdateFWCommand();
