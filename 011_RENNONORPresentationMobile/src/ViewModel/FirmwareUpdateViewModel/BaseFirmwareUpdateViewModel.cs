@@ -699,6 +699,11 @@ namespace RENNONOR.Presentation.Mobile.ViewModel.FirmwareUpdateViewModel
             // Must come before Product is cleared, because it reads Product.
             OnDisappearing();
 
+            if (LoadingTimer != null)
+            {
+                StopLoadingTimer();
+            }
+
             Product.Endpoints.ForEach(endPoint => endPoint.Disconnect());
             Product.Unload(false, false);
             // Any later call here that reads Product, such as CancelCommand, will throw.
