@@ -14,6 +14,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
         private const double DEFAULT_VALUE = 0.5;
         public static System.Timers.Timer DispatcherTimer;
         private const int ON_SLIDER_CHANGED_INTERVAL = 300;
+        private System.Timers.Timer _valueChangedTimer;
 
         public Color DotSelectedColor = Color.Default;
         public Color DotUnselectedColor = Color.Default;
@@ -64,7 +65,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
 
             // Stopping the current timer before creating a new one restarts the 300 ms wait, so a
             // stream of changes only fires the command once the value stays still for that long.
-            DispatcherTimer?.Stop();
+            control._valueChangedTimer?.Stop();
 
             InitDispatcherTimer(() =>
             {
@@ -73,7 +74,8 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
                 control.OnSliderValueChanged.Execute((float)control.Value);
             });
 
-            DispatcherTimer?.Start();
+            control._valueChangedTimer = DispatcherTimer;
+            control._valueChangedTimer?.Start();
         }
 
         private void DrawAllDots()
@@ -132,8 +134,8 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
         }
 
         /// <summary>
-        /// The timer is static, so all instances share it; a change on one slider restarts the wait
-        /// for every other slider.
+        /// The static field holds the most recently created timer; each slider keeps its own timer,
+        /// so a change on one slider only restarts its own wait.
         /// </summary>
         private static void InitDispatcherTimer(Action action)
         {
@@ -150,7 +152,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
             DispatcherTimer.Elapsed += (sender, e) =>
             {
                 // Stopping first makes the timer fire at most once per restart.
-                DispatcherTimer?.Stop();
+                (sender as System.Timers.Timer)?.Stop();
                 action?.Invoke();
             };
         }
