@@ -187,6 +187,8 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
         private static System.Timers.Timer DispatcherTimer =
             new Timer();
 
+        private static ElapsedEventHandler _pendingElapsed;
+
         /// <summary>
         /// Runs the action once after the given interval in milliseconds, on a thread-pool thread
         /// rather than the UI thread, so the action must marshal any UI work itself.
@@ -197,15 +199,17 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
             // Interval must be greater than zero; zero or a negative value throws when it is
             // assigned.
             DispatcherTimer.Interval = interval;
-            // Each call adds another Elapsed handler and none is removed, so after several calls
-            // one tick invokes every action registered so far, not only the latest.
-            DispatcherTimer.Elapsed += (sender, e) =>
+            // Each call replaces the previous Elapsed handler, so one tick invokes only the latest
+            // action.
+            DispatcherTimer.Elapsed -= _pendingElapsed;
+            _pendingElapsed = (sender, e) =>
             {
                 // Stopping before invoking keeps the timer from firing again while the action
                 // runs.
                 DispatcherTimer?.Stop();
                 action?.Invoke();
             };
+            DispatcherTimer.Elapsed += _pendingElapsed;
             DispatcherTimer?.Start();
         }
     }
