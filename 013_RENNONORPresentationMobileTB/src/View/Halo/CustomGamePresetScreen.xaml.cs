@@ -52,21 +52,21 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo
             if(_haloGameVM != null)
             {
                 if (_haloGameVM?.ISTXPairing ?? false)
-                    return false;
+                    return true;
                 else
                     return _haloGameVM?.BackCommand(true) ?? false;
             }
             else if(_haloMicVM != null)
             {
                 if (_haloMicVM?.ISTXPairing ?? false)
-                    return false;
+                    return true;
                 else
                     return _haloMicVM?.BackCommand(true) ?? false;
             }
             else if (_haloBluetoothVM != null)
             {
                 if (_haloBluetoothVM?.ISTXPairing ?? false)
-                    return false;
+                    return true;
                 else
                     return _haloBluetoothVM?.BackCommand(true) ?? false;
             }
