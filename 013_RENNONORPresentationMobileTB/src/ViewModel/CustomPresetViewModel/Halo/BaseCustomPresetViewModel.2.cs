@@ -740,12 +740,13 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo
         }
 
         /// <summary>
-        /// Updates with no Index are ignored, so the sliders are not overwritten by them; eq itself
-        /// must not be null. The isUnsaved flag is not used. The mic and Bluetooth handlers below
-        /// follow the same rule.
+        /// Updates for another path than AudioPath, or with no Index, are ignored, so the sliders
+        /// are not overwritten by them; eq itself must not be null. The isUnsaved flag is not used.
+        /// The mic and Bluetooth handlers below follow the same rule.
         /// </summary>
         public void OnActiveGameAdvancedEQChanged(AdvancedEQ eq, bool isUnsaved)
         {
+            if (AudioPath != AUDIO_PATH.GAME) return;
             if (eq.Index is null) return;
             OnActiveAdvancedEQChanged(eq);
         }
@@ -757,6 +758,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo
 
         public void OnActiveMicAdvancedEQChanged(AdvancedEQ eq, bool isUnsaved)
         {
+            if (AudioPath != AUDIO_PATH.VOICE) return;
             if (eq.Index is null) return;
             OnActiveAdvancedEQChanged(eq);
         }
@@ -767,6 +769,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.CustomPresetViewModel.Halo
 
         public void OnActiveBluetoothAdvancedEQChanged(AdvancedEQ eq, bool isUnsaved)
         {
+            if (AudioPath != AUDIO_PATH.BT_CHAT) return;
             if (eq.Index is null) return;
             OnActiveAdvancedEQChanged(eq);
         }
