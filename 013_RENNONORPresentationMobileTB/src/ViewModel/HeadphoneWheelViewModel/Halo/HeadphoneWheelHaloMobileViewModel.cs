@@ -197,14 +197,15 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HeadphoneWheelViewModel.Halo
         }
         /// <summary>
         /// The order matters. The old entry is found and cleared through the old PresetMode, then
-        /// PresetMode changes, and the new entry is found and marked. Both lookups assume the value
-        /// is in the list, or they throw.
+        /// PresetMode changes, and the new entry is found and marked. An old entry missing from the
+        /// list is skipped; the new lookup assumes the value is in the list, or it throws.
         /// </summary>
         public void OnPresetModeChanged(Option<REMAPPABLE_ENCODER_FUNCTION> optionMode)
         {
             if (optionMode.Type == this.PresetMode) { return; }
             OnPresetModeChanged(optionMode.Type);
-            this.GetSelectedMode().IsSelected = false;
+            Option<REMAPPABLE_ENCODER_FUNCTION> oldOption = this.GetSelectedMode();
+            if (oldOption != null) { oldOption.IsSelected = false; }
 
             PresetMode = optionMode.Type;
             OptionMode = optionMode;
