@@ -49,8 +49,12 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.HomeViewModel.S700v2.Quick7M
         public override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Throws if the product was not of type QuikMPPRXProduct, because OnAppearing returned
+            // Skipped if the product was not of type QuikMPPRXProduct, because OnAppearing returned
             // before setting the listener.
+            if (Quik7MPPProduct == null)
+            {
+                return;
+            }
             Quik7MPPProduct.MPPSettingsListener = null;
         }
 
