@@ -287,8 +287,8 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo
 
         /// <summary>
         /// Selecting the current function does nothing. The old option is cleared before PresetMode
-        /// changes, because GetSelectedMode looks up by PresetMode. That lookup throws if the old
-        /// function is missing from the list. The derived hook then persists the new choice for the
+        /// changes, because GetSelectedMode looks up by PresetMode. If the old function is missing
+        /// from the list, nothing is cleared. The derived hook then persists the new choice for the
         /// active DualMode.
         /// </summary>
         public void OnPresetModeChanged(Option<REMAPPABLE_BUTTON_FUNCTION> optionMode)
@@ -299,7 +299,9 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.ModeViewModel.Halo
             // Resolves to the enum overload, which only logs.
             OnPresetModeChanged(optionMode.Type);
 
-            GetSelectedMode().IsSelected = false;
+            var previousOption = GetSelectedMode();
+            if (previousOption != null)
+                previousOption.IsSelected = false;
             PresetMode = optionMode.Type;
             OptionMode = optionMode;
 
