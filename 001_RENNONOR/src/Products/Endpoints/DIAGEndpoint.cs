@@ -168,8 +168,8 @@ namespace RENNONOR.Products.Endpoints
         }
 
         /// <summary>
-        /// Handles one 64-byte frame per call. Bytes beyond the first 64 are discarded along with
-        /// the buffer.
+        /// Handles each complete 64-byte frame in turn. Bytes beyond them are kept for the next
+        /// frame.
         /// </summary>
         protected override void CheckIncomingAccumBuffer()
         {
@@ -180,7 +180,7 @@ namespace RENNONOR.Products.Endpoints
                 if (IncomingAccumBuffer != null)
                 {
                     // Partial frames keep accumulating until at least 64 bytes are present.
-                    if (IncomingAccumBuffer.Count >= 64)
+                    while (IncomingAccumBuffer.Count >= 64)
                     {
                         Logger.T($"ReadAccumBuffer.Count: {IncomingAccumBuffer.Count}");
 
@@ -189,7 +189,7 @@ namespace RENNONOR.Products.Endpoints
                         // The receive time is set even for unmatched frames, so a straggler still
                         // pushes back the next dispatch.
                         LastReceivedMessageTime = Utilities.Utilities.CurrentTime(System.DateTime.Now);
-                        IncomingAccumBuffer = new System.Collections.Generic.List<byte>();
+                        IncomingAccumBuffer = IncomingAccumBuffer.GetRange(64, IncomingAccumBuffer.Count - 64);
 
                         lock (LOCK_PendingDispatchedMessage)
                         {
