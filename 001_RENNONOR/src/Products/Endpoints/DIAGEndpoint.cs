@@ -132,8 +132,8 @@ namespace RENNONOR.Products.Endpoints
                     PendingDispatchedMessage = msg;
                     PendingDispatchedMessageSendTime = Utilities.Utilities.CurrentTime(System.DateTime.Now);
 
-                    // Outgoing-only messages start no timer. They stay pending until a reply, a
-                    // reset, or a disconnect clears them.
+                    // Outgoing-only messages start no response timer. They stay pending until the
+                    // outgoing-only delay has passed, a reset, or a disconnect clears them.
                     if (!msg.IsOutgoingOnly)
                     {
                         int timeoutMS = msg.ResponseTimeout;
@@ -149,6 +149,7 @@ namespace RENNONOR.Products.Endpoints
                     else
                     {
                         Logger.D("Message is outgoing only.");
+                        StartFollowonMessageDelayTimer(IOMessageOutgoingOnlyDelay);
                     }
 
                     // OnSent runs while LOCK_PendingDispatchedMessage is held.
