@@ -413,6 +413,14 @@ namespace RENNONOR.Products.Endpoints
         {
             Logger.D();
 
+            lock (LOCK_PendingDispatchedMessage)
+            {
+                if (PendingDispatchedMessage != null && PendingDispatchedMessage.IsOutgoingOnly)
+                {
+                    PendingDispatchedMessage = null;
+                }
+            }
+
             CheckDispatchMessage();
         }
 
