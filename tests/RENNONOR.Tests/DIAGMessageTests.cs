@@ -1,9 +1,12 @@
+using System.Collections.Generic;
 using System.Linq;
+using RENNONOR.Core.Platform.EventArgs;
 using RENNONOR.Core.Products.Halo.Endpoints.HaloP;
 using RENNONOR.Core.Products.IOMessages;
 using RENNONOR.Core.Products.IOMessages.DIAG;
 using Xunit;
 using AtlasSetSHHEnabledOutgoingMessage = RENNONOR.Core.Products.Atlas.IOMessages.DIAG.SetSHHEnabledOutgoingMessage;
+using RemappableButtonPressedEventMessage = RENNONOR.Core.Products.Atlas.IOMessages.DIAG.RemappableButtonPressedEventMessage;
 
 namespace RENNONOR.Tests
 {
@@ -35,6 +38,26 @@ namespace RENNONOR.Tests
             var sent = new SetSHHEnabledOutgoingMessage(true);
 
             Assert.Equal(expected, new SetSHHEnabledIncomingMessage().ResponseStatus(sent, incoming, Endpoint));
+        }
+
+        class ReadingEndpoint : HaloPTXApplicationEndpoint
+        {
+            // What the device hands over in one read.
+            public void Read(byte[] data) => OnDeviceBufferReceived(null, new BufferReceivedEventArgs(data, 0));
+        }
+
+        [Fact]
+        public void ReadHoldingTwoFramesDeliversBoth()
+        {
+            var endpoint = new ReadingEndpoint();
+            endpoint.RegisterEventMessages(new List<EventIOMessage> { new RemappableButtonPressedEventMessage() });
+            var buttons = new List<byte>();
+            endpoint.EventMessageReceived += (e, msg) => buttons.Add(msg.Buffer[3]);
+
+            // Two button-pressed events (0xE1) in one 128-byte read.
+            endpoint.Read(Frame(0xE1, 0x06, 0x04, 0x01).Concat(Frame(0xE1, 0x06, 0x04, 0x02)).ToArray());
+
+            Assert.Equal(new byte[] { 0x01, 0x02 }, buttons);
         }
     }
 }
