@@ -63,6 +63,14 @@ namespace RENNONOR.Tests
             protected override WorkflowOutput FinalOutput() => new SumOutput { Result = (int)_addOne.Output["result"] };
         }
 
+        // A graph of the root task alone: Start refuses it.
+        class EmptyWorkflow : Workflow
+        {
+            public EmptyWorkflow() : base(new SumInput()) { }
+
+            protected override WorkflowOutput FinalOutput() => new SumOutput();
+        }
+
         [Fact]
         public async Task WorkflowManagerRunsTaskTreeAndReportsFinalOutput()
         {
@@ -79,6 +87,22 @@ namespace RENNONOR.Tests
             Assert.Equal(41, ((SumOutput)finished.Output).Result);
             Assert.Equal(Workflow.STATE.FINISHED, workflow.State);
             Assert.Equal(1f, workflow.Progress);
+        }
+
+        [Fact]
+        public async Task WorkflowQueuedAfterOneThatCannotStartStillRuns()
+        {
+            var manager = new WorkflowManager();
+            var done = new TaskCompletionSource<WorkflowFinishedEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
+            manager.Finished += (s, e) => done.TrySetResult(e);
+            var workflow = new SumWorkflow(new SumInput { Seed = 1 });
+
+            Assert.True(manager.Run(new EmptyWorkflow()));
+            Assert.True(manager.Run(workflow));
+            var finished = await done.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+            Assert.Same(workflow, finished.Workflow);
+            Assert.Equal(3, ((SumOutput)finished.Output).Result);
         }
     }
 }
