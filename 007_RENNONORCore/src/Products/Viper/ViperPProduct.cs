@@ -26,7 +26,7 @@ namespace RENNONOR.Core.Products.Viper
             {
                 // Setting the current mode again does nothing, so no write reaches the hardware
                 // and nothing is re-applied.
-                if (value != _surroundPresetModeSetting.Mode)
+                if (_surroundPresetModeSetting == null || value != _surroundPresetModeSetting.Mode)
                 {
                     // A new setting object is created rather than changing the existing one, and
                     // it is stored before being applied so the getter reports the new mode at
