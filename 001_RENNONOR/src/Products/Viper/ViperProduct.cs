@@ -253,6 +253,7 @@ namespace RENNONOR.Products.Viper
                                  * It may also just be in the middle of a creation transaction.
                                  */
                                 savedEQ = SaveNewGameCustomEQ(value.CustomEQ);
+                                if (savedEQ == null) { return; }
                             }
 
                             // The preset is rebuilt around the stored EQ instance, so the applied
@@ -351,6 +352,7 @@ namespace RENNONOR.Products.Viper
                                  * It may also just be in the middle of a creation transaction.
                                  */
                                 savedEQ = SaveNewStreamCustomEQ(value.CustomEQ);
+                                if (savedEQ == null) { return; }
                             }
 
                             _streamPresetSetting = new StreamPresetSetting(new AudioPreset(savedEQ));
