@@ -162,6 +162,23 @@ namespace RENNONOR.Tests
         }
 
         /// <summary>
+        /// A custom game EQ without a name (key 0) given to the property is neither stored nor
+        /// applied: the product goes on reporting the preset it had.
+        /// </summary>
+        [Fact]
+        public async Task AnUnnamedCustomGamePresetIsNotApplied()
+        {
+            var amp = SimulatedViper.ViperX();
+            amp.State.Game.SelectMode(AUDIO_PRESET_MODE.MOVIE);
+            var viper = await Load<ViperXProduct>(amp);
+
+            viper.GamePreset = new AudioPreset(new CustomEQ(1f, 0.5f, 0.25f, null, 0));
+
+            Assert.Equal(AUDIO_PRESET_MODE.MOVIE, viper.GamePreset.Mode);
+            Assert.Empty(RENNONORLocator.Instance.Resolve<IPersistentState>().GetViperGameCustomEQs());
+        }
+
+        /// <summary>
         /// The amp refuses a level beyond its range on every attempt: the apply workflow fails and
         /// the product snaps back to the value it last read.
         /// </summary>
