@@ -141,11 +141,11 @@ namespace RENNONOR.Core.Products.Atlas.Settings
         }
 
         /// <summary>
-        /// Sums the dB bands, truncates the sum to an int, then adds the base hash.
+        /// Sums the dB bands and truncates the sum to an int, so settings with the same bands hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return (int)(Serialized_31_5M + Serialized_63M + Serialized_125M + Serialized_250M + Serialized_500M + Serialized_1K + Serialized_2K + Serialized_4K + Serialized_8K + Serialized_16K) + base.GetHashCode();
+            return (int)(Serialized_31_5M + Serialized_63M + Serialized_125M + Serialized_250M + Serialized_500M + Serialized_1K + Serialized_2K + Serialized_4K + Serialized_8K + Serialized_16K);
         }
 
         public override string ToString()
