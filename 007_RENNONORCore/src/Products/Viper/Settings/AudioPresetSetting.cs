@@ -137,13 +137,11 @@ namespace RENNONOR.Core.Products.Viper.Settings
         }
 
         /// <summary>
-        /// The hash comes from the base while Equals compares presets, so equal settings can have
-        /// different hashes. HashSet and Dictionary lookups therefore can't be relied on to find an
-        /// equal setting.
+        /// The hash follows the preset's mode, so settings that Equals matches hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return AudioPreset != null ? (int)AudioPreset.Mode : 0;
         }
 
         public override string ToString()
