@@ -236,6 +236,9 @@ namespace RENNONOR.Core.Products.Viper
         /// <returns>A hash code for this instance that is suitable for use in hashing algorithms and data structures such as a hash table.</returns>
         public override int GetHashCode()
         {
+            // A non-zero key is what Equals compares, so it is the hash too.
+            if (NameKey != 0)
+                return NameKey;
             // The sum is truncated to an int before the multiply, so only the integer part counts.
             // For example, R 0.4, G 0.5, B 0.3 sum to 1.2, truncate to 1, and give 100. Channels
             // in 0..1 give only 0, 100, 200 or 300.
