@@ -100,13 +100,13 @@ namespace RENNONOR.Core.Products.Air.Settings
 
 		public static bool operator ==(BatteryLevelsSetting lhs, BatteryLevelsSetting rhs)
 		{
-			// Calls Equals on lhs, so a null left operand throws.
-			return lhs.Equals(rhs);
+			// Null operands are handled before Equals is called on lhs.
+			return object.Equals(lhs, rhs);
 		}
 
 		public static bool operator !=(BatteryLevelsSetting lhs, BatteryLevelsSetting rhs)
 		{
-			return !lhs.Equals(rhs);
+			return !object.Equals(lhs, rhs);
 		}
 
         #region IAnalyticSetting
