@@ -72,13 +72,13 @@ namespace RENNONOR.Core.Products.Air.Settings
 
 		public static bool operator ==(ButtonFunctionsSetting lhs, ButtonFunctionsSetting rhs)
 		{
-			// Calls Equals on lhs, so a null left operand throws.
-			return lhs.Equals(rhs);
+			// Null operands are handled before Equals is called on lhs.
+			return object.Equals(lhs, rhs);
 		}
 
 		public static bool operator !=(ButtonFunctionsSetting lhs, ButtonFunctionsSetting rhs)
 		{
-			return !lhs.Equals(rhs);
+			return !object.Equals(lhs, rhs);
 		}
 
 		#region IAnalyticSetting
