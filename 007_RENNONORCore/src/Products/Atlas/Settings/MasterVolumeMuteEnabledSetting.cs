@@ -40,16 +40,16 @@ namespace RENNONOR.Core.Products.Atlas.Settings
         }
 
         /// <summary>
-        /// Throws NullReferenceException when the left side is null.
+        /// Null operands are handled before Equals is called on the left side.
         /// </summary>
         public static bool operator ==(MasterVolumeMuteEnabledSetting lhs, MasterVolumeMuteEnabledSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(MasterVolumeMuteEnabledSetting lhs, MasterVolumeMuteEnabledSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
