@@ -64,12 +64,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(MicMonitoringLevelSetting lhs, MicMonitoringLevelSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(MicMonitoringLevelSetting lhs, MicMonitoringLevelSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
