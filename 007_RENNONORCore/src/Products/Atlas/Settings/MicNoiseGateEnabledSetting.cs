@@ -33,12 +33,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(MicNoiseGateEnabledSetting lhs, MicNoiseGateEnabledSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(MicNoiseGateEnabledSetting lhs, MicNoiseGateEnabledSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
