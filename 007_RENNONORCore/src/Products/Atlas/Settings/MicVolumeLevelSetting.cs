@@ -66,12 +66,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(MicVolumeLevelSetting lhs, MicVolumeLevelSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(MicVolumeLevelSetting lhs, MicVolumeLevelSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
