@@ -47,12 +47,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(NXAvailableCamerasSetting lhs, NXAvailableCamerasSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(NXAvailableCamerasSetting lhs, NXAvailableCamerasSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
