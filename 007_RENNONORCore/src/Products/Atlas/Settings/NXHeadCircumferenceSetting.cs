@@ -70,12 +70,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(NXHeadCircumferenceSetting lhs, NXHeadCircumferenceSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(NXHeadCircumferenceSetting lhs, NXHeadCircumferenceSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
