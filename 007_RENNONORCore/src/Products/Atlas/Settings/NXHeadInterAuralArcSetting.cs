@@ -68,12 +68,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(NXHeadInterAuralArcSetting lhs, NXHeadInterAuralArcSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(NXHeadInterAuralArcSetting lhs, NXHeadInterAuralArcSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
