@@ -41,12 +41,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(NXSelectedCameraSetting lhs, NXSelectedCameraSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(NXSelectedCameraSetting lhs, NXSelectedCameraSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
