@@ -39,16 +39,16 @@ namespace RENNONOR.Core.Products.Atlas.Settings
         }
 
         /// <summary>
-        /// Both operators forward to Equals on the left operand.
+        /// Both operators go through object.Equals, so null operands are handled.
         /// </summary>
         public static bool operator ==(SHHEnabledSetting lhs, SHHEnabledSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(SHHEnabledSetting lhs, SHHEnabledSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
