@@ -65,12 +65,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(SHHLevelSetting lhs, SHHLevelSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(SHHLevelSetting lhs, SHHLevelSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
