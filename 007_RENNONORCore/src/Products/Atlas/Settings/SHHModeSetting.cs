@@ -40,12 +40,12 @@ namespace RENNONOR.Core.Products.Atlas.Settings
 
         public static bool operator ==(SHHModeSetting lhs, SHHModeSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(SHHModeSetting lhs, SHHModeSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
     }
 }
