@@ -66,11 +66,11 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Calls Equals on the left operand, so the left side must not be null.
+		/// Null operands are handled before Equals is called on the left operand.
 		/// </summary>
-		public static bool operator ==(GameBasicEQSetting lhs, GameBasicEQSetting rhs) => lhs.Equals(rhs);
+		public static bool operator ==(GameBasicEQSetting lhs, GameBasicEQSetting rhs) => object.Equals(lhs, rhs);
 
-		public static bool operator !=(GameBasicEQSetting lhs, GameBasicEQSetting rhs) => !lhs.Equals(rhs);
+		public static bool operator !=(GameBasicEQSetting lhs, GameBasicEQSetting rhs) => !object.Equals(lhs, rhs);
 
 		public string AnalyticLogValue => EQ.ToString();
 
