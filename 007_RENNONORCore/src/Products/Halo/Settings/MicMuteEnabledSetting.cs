@@ -46,11 +46,11 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Calls Equals on the left operand, so the left side must not be null.
+		/// Null operands are handled before Equals is called on the left operand.
 		/// </summary>
-		public static bool operator ==(MicMuteEnabledSetting lhs, MicMuteEnabledSetting rhs) => lhs.Equals(rhs);
+		public static bool operator ==(MicMuteEnabledSetting lhs, MicMuteEnabledSetting rhs) => object.Equals(lhs, rhs);
 
-		public static bool operator !=(MicMuteEnabledSetting lhs, MicMuteEnabledSetting rhs) => !lhs.Equals(rhs);
+		public static bool operator !=(MicMuteEnabledSetting lhs, MicMuteEnabledSetting rhs) => !object.Equals(lhs, rhs);
 
 		public string AnalyticLogValue => Enabled.ToString();
 
