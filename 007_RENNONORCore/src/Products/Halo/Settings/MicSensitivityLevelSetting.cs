@@ -46,16 +46,16 @@ namespace RENNONOR.Core.Products.Halo.Settings
         }
 
         /// <summary>
-        /// Calls Equals on lhs, so a null left operand throws.
+        /// Null operands are handled before Equals is called on lhs.
         /// </summary>
         public static bool operator ==(MicSensitivityLevelSetting lhs, MicSensitivityLevelSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(MicSensitivityLevelSetting lhs, MicSensitivityLevelSetting rhs)
         {
-            return !(lhs.Equals(rhs));
+            return !(object.Equals(lhs, rhs));
         }
         #endregion
     }
