@@ -43,11 +43,11 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Calls Equals on the left operand, so the left side must not be null.
+		/// Null operands are handled before Equals is called on the left operand.
 		/// </summary>
-		public static bool operator ==(PCModeRemappableEncoderFunctionSetting lhs, PCModeRemappableEncoderFunctionSetting rhs) => lhs.Equals(rhs);
+		public static bool operator ==(PCModeRemappableEncoderFunctionSetting lhs, PCModeRemappableEncoderFunctionSetting rhs) => object.Equals(lhs, rhs);
 
-		public static bool operator !=(PCModeRemappableEncoderFunctionSetting lhs, PCModeRemappableEncoderFunctionSetting rhs) => !lhs.Equals(rhs);
+		public static bool operator !=(PCModeRemappableEncoderFunctionSetting lhs, PCModeRemappableEncoderFunctionSetting rhs) => !object.Equals(lhs, rhs);
 
 		/// <summary>
 		/// Logs the enum member name.
