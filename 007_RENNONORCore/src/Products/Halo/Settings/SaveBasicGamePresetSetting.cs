@@ -48,10 +48,10 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		}
 
 		/// <summary>
-		/// Calls Equals on the left operand, so the left side must not be null.
+		/// Null operands are handled before Equals is called on the left operand.
 		/// </summary>
-		public static bool operator ==(SaveBasicGamePresetSetting lhs, SaveBasicGamePresetSetting rhs) => lhs.Equals(rhs);
+		public static bool operator ==(SaveBasicGamePresetSetting lhs, SaveBasicGamePresetSetting rhs) => object.Equals(lhs, rhs);
 
-		public static bool operator !=(SaveBasicGamePresetSetting lhs, SaveBasicGamePresetSetting rhs) => !lhs.Equals(rhs);
+		public static bool operator !=(SaveBasicGamePresetSetting lhs, SaveBasicGamePresetSetting rhs) => !object.Equals(lhs, rhs);
 	}
 }
