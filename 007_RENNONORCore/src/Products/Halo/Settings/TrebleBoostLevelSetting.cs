@@ -79,9 +79,9 @@ namespace RENNONOR.Core.Products.Halo.Settings
 					  + string.Format("AudioPath: {0}", AudioPath);
 		}
 
-		public static bool operator ==(TrebleBoostLevelSetting lhs, TrebleBoostLevelSetting rhs) => lhs.Equals(rhs);
+		public static bool operator ==(TrebleBoostLevelSetting lhs, TrebleBoostLevelSetting rhs) => object.Equals(lhs, rhs);
 
-		public static bool operator !=(TrebleBoostLevelSetting lhs, TrebleBoostLevelSetting rhs) => !lhs.Equals(rhs);
+		public static bool operator !=(TrebleBoostLevelSetting lhs, TrebleBoostLevelSetting rhs) => !object.Equals(lhs, rhs);
 
 		/// <summary>
 		/// Treble boost levels are not broadcast to analytics.
