@@ -39,13 +39,13 @@ namespace RENNONOR.Core.Products.S700v1.Settings
 
         public static bool operator ==(ActiveVoiceCancellationEnabledSetting lhs, ActiveVoiceCancellationEnabledSetting rhs)
         {
-            // A null left operand throws, because Equals is called on lhs.
-            return lhs.Equals(rhs);
+            // Null operands are handled before Equals is called on lhs.
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(ActiveVoiceCancellationEnabledSetting lhs, ActiveVoiceCancellationEnabledSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
 
         #region IAnalyticSetting
