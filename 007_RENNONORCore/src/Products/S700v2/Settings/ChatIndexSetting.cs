@@ -64,12 +64,12 @@ namespace RENNONOR.Core.Products.S700v2.Settings {
         #region Equals and Comparators
 
         public static bool operator ==(ChatIndexSetting lhs, ChatIndexSetting rhs) {
-            // A null lhs throws here.
-            return lhs.Equals(rhs);
+            // Null operands are handled here before Equals is called on lhs.
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(ChatIndexSetting lhs, ChatIndexSetting rhs) {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
 
         #endregion
