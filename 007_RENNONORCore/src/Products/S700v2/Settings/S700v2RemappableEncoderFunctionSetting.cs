@@ -35,14 +35,14 @@ namespace RENNONOR.Core.Products.S700v2.Settings {
         #region Equals and Comparators
 
         /// <summary>
-        /// A null lhs throws here.
+        /// Null operands are handled here before Equals is called on lhs.
         /// </summary>
         public static bool operator ==( S700v2RemappableEncoderFunctionSetting lhs, S700v2RemappableEncoderFunctionSetting rhs ) {
-            return lhs.Equals( rhs );
+            return object.Equals( lhs, rhs );
         }
 
         public static bool operator !=( S700v2RemappableEncoderFunctionSetting lhs, S700v2RemappableEncoderFunctionSetting rhs ) {
-            return !lhs.Equals( rhs );
+            return !object.Equals( lhs, rhs );
         }
 
         #endregion
