@@ -104,16 +104,16 @@ namespace RENNONOR.Core.Products.Settings
         }
 
         /// <summary>
-        /// Both operators call Equals on lhs, so a null left operand throws.
+        /// Both operators handle null operands before calling Equals on lhs.
         /// </summary>
         public static bool operator ==(AttenuationLevelSetting lhs, AttenuationLevelSetting rhs)
         {
-            return lhs.Equals(rhs);
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(AttenuationLevelSetting lhs, AttenuationLevelSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
 
         #region IAnalyticSetting
