@@ -59,13 +59,13 @@ namespace RENNONOR.Core.Products.Settings
 
         public static bool operator ==(GameChatMixSetting lhs, GameChatMixSetting rhs)
         {
-            // A null left operand throws, because Equals is called on lhs.
-            return lhs.Equals(rhs);
+            // Null operands are handled before Equals is called on lhs.
+            return object.Equals(lhs, rhs);
         }
 
         public static bool operator !=(GameChatMixSetting lhs, GameChatMixSetting rhs)
         {
-            return !lhs.Equals(rhs);
+            return !object.Equals(lhs, rhs);
         }
 
         #region IAnalyticSetting
