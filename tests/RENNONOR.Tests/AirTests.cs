@@ -61,6 +61,13 @@ namespace RENNONOR.Tests
             Assert.True(product.GameModeEnabled);
         }
 
+        // Its null check (GameModeEnabledSetting's ==) must not throw before the earbuds report the mode.
+        [Fact]
+        public void GameModeReadsFalseUntilTheEarbudsReportIt()
+        {
+            Assert.False(new AirPearlProduct().GameModeEnabled);
+        }
+
         [Fact]
         public async Task EachSettingIsAppliedToTheEarbudsAndReadBack()
         {
