@@ -66,6 +66,11 @@ namespace RENNONOR
                 Logger.E($"Error ending email: {err}");
                 return err;
             }
+            finally
+            {
+                mail.Dispose();
+                smtp.Dispose();
+            }
             Logger.D($"Done sending mail.");
             // A null result means the message was sent.
             return null;
