@@ -155,6 +155,23 @@ namespace RENNONOR.Tests
             Assert.Equal(right, earbuds.Partner.FirmwareImage);
         }
 
+        // An empty download (no quoted base64 to decode) fails the update; it does not throw on the
+        // download's callback thread.
+        [Fact]
+        public async Task FirmwareUpdateWithAnEmptyDownloadFails()
+        {
+            using var server = FirmwareServer.Serve(USB_PID.AIR_PEARL_TB, new byte[0]);
+            var earbuds = SimulatedAirDevice.AirPearl();
+            using var air = await _fixture.Load<AirPearlProduct>(earbuds, earbuds.Partner);
+            var failed = new TaskCompletionSource<Error>(TaskCreationOptions.RunContinuationsAsynchronously);
+            air.Product.UpdateFailed = (p, error) => failed.TrySetResult(error);
+
+            air.Product.BeginFirmwareUpdate();
+
+            Assert.NotNull(await failed.Task.WaitAsync(TimeSpan.FromSeconds(60)));
+            Assert.Null(earbuds.FirmwareImage);
+        }
+
         [Fact]
         public async Task AirChattyLoadsItsVersionAndBattery()
         {
@@ -224,10 +241,18 @@ namespace RENNONOR.Tests
                     }
                     zip = stream.ToArray();
                 }
+                return Serve(product, Encoding.UTF8.GetBytes("\"" + Convert.ToBase64String(zip) + "\""));
+            }
+
+            /// <summary>
+            /// Answers the product's firmware request with this body as it is.
+            /// </summary>
+            public static FirmwareServer Serve(USB_PID product, byte[] body)
+            {
                 var server = new FirmwareServer();
                 server._listener.Prefixes.Add(RENNONOR.Core.Network.Constants.BASE_API_ENDPOINT_URI.ToString());
                 server._listener.Start();
-                server.Answer($"{(ushort)product}.vtbhex", Encoding.UTF8.GetBytes("\"" + Convert.ToBase64String(zip) + "\""));
+                server.Answer($"{(ushort)product}.vtbhex", body);
                 return server;
             }
 
