@@ -90,12 +90,8 @@ namespace RENNONOR.Android
         public async override void OnBackPressed()
         {
             // The callback runs the default back action only when no popup is open; otherwise the
-            // top popup is closed.
-            if (Popup.SendBackPressed(() => { base.OnBackPressed(); }))
-            {
-                // Do something if there are some pages in the `PopupStack`
-                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
-            }
+            // plugin itself closes the top popup.
+            Popup.SendBackPressed(() => { base.OnBackPressed(); });
         }
     }
 }
