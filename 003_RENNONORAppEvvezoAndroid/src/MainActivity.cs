@@ -152,10 +152,9 @@ namespace RENNONOR.App.Evvezo.Android
 
 		public override async void OnBackPressed()
 		{
-			// SendBackPressed returns true when a popup is open; it is then closed, otherwise
-			// base.OnBackPressed runs.
-			if (Rg.Plugins.Popup.Popup.SendBackPressed(base.OnBackPressed))
-				await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
+			// SendBackPressed returns true when a popup is open; the plugin then closes it itself,
+			// otherwise base.OnBackPressed runs.
+			Rg.Plugins.Popup.Popup.SendBackPressed(base.OnBackPressed);
 		}
 	}
 	
