@@ -116,6 +116,7 @@ namespace RENNONOR.App.Evvezo.Android
 				return;
 			}
 
+			Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
 			base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
 		}
 
