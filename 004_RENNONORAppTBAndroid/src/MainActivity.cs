@@ -130,14 +130,17 @@ namespace RENNONOR.App.TB.Android
         // Requesting permissions
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // Only request code 101 goes to the shared permission handler; any other code keeps
-            // the default Forms handling.
+            // Only request code 101 goes to the shared permission handler; any other code goes to
+            // Essentials and the default Forms handling.
             if (requestCode == 101)
             {
                 PermissionBase.OnResult(grantResults);
             }
             else
+            {
+                Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
                 base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            }
         }
 
 
