@@ -141,8 +141,8 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                                 foreach (BluetoothDevice device in BluetoothAdapter.BondedDevices)
                                 {
                                     // The match must be exact and case-sensitive; the first paired
-                                    // device with that name wins.
-                                    if (device.Name.Equals(name))
+                                    // device with that name wins. A device with a null name is skipped.
+                                    if (device.Name != null && device.Name.Equals(name))
                                     {
                                         Logger.I("Attaching BluetoothDevice (Classic) named: '" + device.Name + "' to BTCDevice with context name: '" + name + "'");
                                         btcDevice.BluetoothDevice = device;
