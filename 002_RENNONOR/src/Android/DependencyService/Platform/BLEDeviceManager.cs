@@ -303,9 +303,9 @@ namespace RENNONOR.Android.DependencyService.Platform
             {
                 string bondedClassicName = potentialCounterpart.Name;
 
-                // If a bonded device has a null name, Contains throws. An empty name matches every
-                // LE name.
-                if (discoveredBLEName.Contains(bondedClassicName))
+                // A bonded device with a null name is skipped. An empty name matches every LE
+                // name.
+                if (bondedClassicName != null && discoveredBLEName.Contains(bondedClassicName))
                 {
                     Logger.T("Classic name '" + bondedClassicName + "' matches LE name: '" + discoveredBLEName + "'");
                     return true;
