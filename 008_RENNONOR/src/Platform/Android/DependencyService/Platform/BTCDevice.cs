@@ -150,9 +150,10 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                         }
                         else
                         {
-                            // On timeout the state stays DISCONNECTED and no error event is
-                            // raised.
+                            // On timeout an error is raised and the socket torn down; the state
+                            // stays DISCONNECTED.
                             Logger.W("RFCOMM connection failed.");
+                            OnConnectionTimeout();
                         }
                     });
                 }
