@@ -427,7 +427,7 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                 }
                 lock (socket)
                 {
-                    if(socket.InputStream.IsDataAvailable()){
+                    if(socket.IsConnected && socket.InputStream.IsDataAvailable()){
                         try
                         {
                             var buf = new byte[READ_CHUNK_SIZE];
