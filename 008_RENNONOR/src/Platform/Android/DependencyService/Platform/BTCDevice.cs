@@ -329,8 +329,8 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
         }
 
         /// <summary>
-        /// This only drops the socket reference, under its lock; it does not close or dispose the
-        /// socket.
+        /// Closes the socket under its lock, waits for the read thread to exit, then disposes the
+        /// socket and drops both references.
         /// </summary>
         private void ResetState()
         {
@@ -340,8 +340,15 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
             {
                 lock (RFCOMMSocket)
                 {
-                    RFCOMMSocket = null;
+                    RFCOMMSocket.Close();
                 }
+                if (ReadThread != null && ReadThread.IsAlive)
+                {
+                    ReadThread.Join();
+                }
+                RFCOMMSocket.Dispose();
+                RFCOMMSocket = null;
+                ReadThread = null;
             }
         }
 
@@ -379,11 +386,6 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
                         RFCOMMSocket.Dispose();
                         RFCOMMSocket = null;
                         ReadThread = null;
-                    }
-                    if (RFCOMMSocket != null)
-                    {
-                        RFCOMMSocket.Close();
-                        RFCOMMSocket.Dispose();
                     }
                     ResetState();
                     ConnectionState = CONNECTION_STATE.DISCONNECTED;
