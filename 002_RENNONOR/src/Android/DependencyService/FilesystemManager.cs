@@ -80,8 +80,7 @@ namespace RENNONOR.Android.DependencyService
 		}
 
 		/// <summary>
-		/// Creates the file if it is absent. Exceptions are logged rather than returned as an
-		/// Error.
+		/// Creates the file if it is absent. Exceptions are logged and returned as an Error.
 		/// </summary>
 		public override Error AppendBinaryLocalFile(string name, List<byte> data)
 		{
@@ -98,7 +97,7 @@ namespace RENNONOR.Android.DependencyService
 					}
 				} catch (Exception e) {
 					Logger.E ("AppendBinaryLocalFile(name, data): " + e.Message);
-					return null;
+					return new Error(GetType().Name, Error.CODE.UNKNOWN, string.Format("Failed to append to FileStream for name: {0}, Exception: {1}", name, e.ToString()));
 				}
 			} else {
 				return new Error(GetType().ToString(), Error.CODE.READ_ERROR, string.Format("Failed to open FileStream for path: {0}", path));
