@@ -2,7 +2,7 @@
 // no window here: the host keeps the state the window is in and logs each action; minimizing and hiding
 // the window deactivate the app and restoring it activates it again, as WPF reports to 005's App. As 005
 // does, minimizing and hiding also quiet the Atlas home's demo audio and head tracking, and restoring on the
-// head tracking tab turns them back on.
+// head tracking tab turns them back on (the demo audio only while NX is enabled).
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products.Atlas;
 using RENNONOR.Presentation.Desktop;
@@ -55,7 +55,8 @@ namespace RENNONOR.Host.Platform
                 }
                 else if (AudioHubApp.CurrentTab == 3 && product.NXCamera != null)
                 {
-                    product.EnableNXDemoAudio(true);
+                    if (atlas.NXEnabled)
+                        product.EnableNXDemoAudio(true);
                     product.EnableNXHeadOrientationStream(true);
                 }
             }
