@@ -56,7 +56,7 @@ namespace RENNONOR.App.WPF.Hotkeys
 
         private void UpdateValues(FormsTextBox control, HotkeyEntryControl entry)
         {
-            if (control == null) return;
+            if (control == null || entry == null) return;
 
             control.Background = ((RENNONOREntry)entry).BgroundColor.ToBrush();
             control.BorderThickness = new System.Windows.Thickness(0);
