@@ -316,6 +316,7 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HotkeysViewModel.Halo
 			_notRepeatedHotkeysRule.ListValues = CreateHotkeysForValidation(selectedHotkey);
 			if (!_validatable.Validate(newHotkeyTuple))
 			{
+				UnregisterMacro(newHotkeyTuple.Item1, newHotkeyTuple.Item2);
 				// Only the first validation error is shown.
 				HotkeyErrorMessage = _validatable.Errors[0];
 				return false;
