@@ -387,6 +387,29 @@ namespace RENNONOR.Tests
             Assert.Same(halo.Product, call.Arguments[0]);
         }
 
+        // The home lives as long as the app: started again over another Halo X, its settings dialog shows that one.
+        [Fact]
+        public async Task SettingsDialogOfTheHomeStartedAgainShowsTheNewHeadset()
+        {
+            var home = new HomeHaloXViewModel();
+            using (var first = await _fixture.Load<HaloXTXProduct>("halox-tx"))
+            {
+                await home.Start(first.Product);
+                OnMain(() => home.SettingsClickedCommand.Execute(null));
+                OnMain(home.OnDisappearing);
+            }
+            var tx = SimulatedHalo.HaloXTX();
+            tx.FirmwareVersion = new Core.Products.Version { Major = 1, Minor = 2, Release = 20 };
+            using var second = await _fixture.Load<HaloXTXProduct>(tx);
+            await home.Start(second.Product);
+            try
+            {
+                OnMain(() => home.SettingsClickedCommand.Execute(null));
+                Assert.Equal("1.2.20", home.SettingDialogVM.TxVersion);
+            }
+            finally { Leave(home); }
+        }
+
         // J32: the audio path buttons switch the tab's presets and curve to the mic path.
         [Fact]
         public async Task AudioPathButtonSwitchesToTheMicPresets()
