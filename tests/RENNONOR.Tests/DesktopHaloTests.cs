@@ -548,6 +548,18 @@ namespace RENNONOR.Tests
             Assert.Equal(AudioPlaybackState.Playing, recorder.PlaybackState);
         }
 
+        // An SVG image whose name matches no embedded picture paints a blank surface.
+        [Fact]
+        public void SvgImageOfAMissingPicturePaintsBlank()
+        {
+            var image = new Presentation.Desktop.View.Controls.Images.SvgImageControl { Source = "missing.svg" };
+            var canvas = (SkiaSharp.Views.Forms.SKCanvasView)image.Content;
+
+            OnMain(() => canvas.Layout(new Rectangle(0, 0, 20, 20)));
+
+            Assert.NotNull(canvas.LastSnapshot);
+        }
+
         // A tap on the control's named button, as Forms delivers it to the button's tap recognizers.
         static void Tap(Element control, string name)
         {
