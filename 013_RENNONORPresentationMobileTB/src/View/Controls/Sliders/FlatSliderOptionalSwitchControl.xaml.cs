@@ -10,11 +10,12 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
         private const double MIDDLE_POINT_VALUE = 0.5;
 
         /// <summary>
-        /// Static, so one timer is shared by every instance of this control: a change on any
-        /// control stops a report still pending from another.
+        /// Static; holds the timer most recently created by any instance of this control. Each
+        /// control keeps its own pending timer, so a change on one does not stop another's report.
         /// </summary>
         public static System.Timers.Timer DispatcherTimer;
         private const int ON_SLIDER_CHANGED_INTERVAL = 300;
+        private System.Timers.Timer _valueChangedTimer;
 
 
         /// <summary>
@@ -349,7 +350,7 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
                 return;
             // Each change stops the pending timer and starts a fresh 300 ms one, so a quick run of
             // changes reaches the command as the latest value after the pause.
-            DispatcherTimer?.Stop();
+            control._valueChangedTimer?.Stop();
 
             InitDispatcherTimer(() =>
             {
@@ -358,7 +359,8 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
                 // change happened, and is passed as a float.
                 control.OnSliderValueChanged.Execute((float)control.Value);
             });
-            DispatcherTimer?.Start();
+            control._valueChangedTimer = DispatcherTimer;
+            control._valueChangedTimer?.Start();
         }
 
         private static void OnIsControlEnablesChanged(BindableObject bindable, object oldValue, object newValue)
@@ -513,7 +515,8 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
             if (DispatcherTimer != null)
                 DispatcherTimer.Elapsed -= (s, e) => action();
             DispatcherTimer = new System.Timers.Timer(ON_SLIDER_CHANGED_INTERVAL);
-            DispatcherTimer.Elapsed += (s, e) => action();
+            // Stopping first makes each control's timer fire once per restart.
+            DispatcherTimer.Elapsed += (s, e) => { ((System.Timers.Timer)s).Stop(); action(); };
         }
 
 
