@@ -118,7 +118,7 @@ namespace RENNONOR.Presentation.Desktop.Mobile.Services.Navigation
                 // If Landing itself fails the same way, the exception reaches the caller.
                 return await SetNewNavigationPageAsync<LandingViewModel>() as TVM;
             }
-            catch (NullReferenceException e)
+            catch (NullReferenceException e) when (typeof(TVM) != typeof(LandingViewModel))
             {
                 Logger.Error("SetNewNavigationPageAsync() caught exception " + e.Message);
                 return await SetNewNavigationPageAsync<LandingViewModel>() as TVM;
