@@ -109,7 +109,9 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.Mode.S700v2
 
             OnPresetModeChanged(option.Type);
 
-            GetSelectedMode().IsSelected = false;
+            var previousOption = GetSelectedMode();
+            if (previousOption != null)
+                previousOption.IsSelected = false;
             PresetMode = option.Type;
             OptionMode = option;
             var newOption = GetSelectedMode();
