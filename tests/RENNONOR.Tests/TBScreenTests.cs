@@ -649,6 +649,21 @@ namespace RENNONOR.Tests
             Assert.Equal(pick.Type, s.Device<SimulatedHalo>().State.RemappedConsoleModeEncoderFunction);
         }
 
+        // A stored console function that the tab does not offer: a pick still reaches the headset.
+        [Fact]
+        public async Task HaloWheelPickReachesTheHeadsetWhenTheStoredFunctionIsNotListed()
+        {
+            var device = (SimulatedHalo)SimulatedDevices.Create("halox-rx");
+            device.State.RemappedConsoleModeEncoderFunction = REMAPPABLE_ENCODER_FUNCTION.MIC_MONITOR_LEVEL;
+            using var s = await Halo<HaloXRXProduct>(device);
+            var wheel = Assert.IsType<HeadphoneWheelHaloXMobileViewModel>(Tap(((HomeHaloMobileViewModel)Top()).WheelClickedCommand));
+            Tap(wheel.ConsoleClickedCommand);
+
+            var pick = wheel.PresetModeList.Last();
+            await Reaches<HaloApply>(() => Tap(wheel.PresetClickedCommand, pick));
+            Assert.Equal(pick.Type, device.State.RemappedConsoleModeEncoderFunction);
+        }
+
         [Fact]
         public async Task HaloButtonPCTabPickReachesTheHeadset()
         {
