@@ -747,6 +747,24 @@ namespace RENNONOR.Tests
             Assert.True(OnMain(listed));
         }
 
+        // The game editor keeps its bands when the headset reports another path's active EQ.
+        [Fact]
+        public async Task HaloGamePresetEditorKeepsItsBandsWhenTheMicEQChanges()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
+            Tap(home.AddGamePresetClickedCommand);
+            var editor = await Shows<CustomGamePresetHaloMobileViewModel>();
+
+            FormsHost.MainThread.Invoke(() =>
+            {
+                editor.S1kHzBand = 6f;
+                editor.OnActiveMicAdvancedEQChanged(new Core.Products.Halo.AdvancedEQ(0, 0, 0, 0, 0, -4f, 0, 0, 0, 0, "Mic", AUDIO_PATH.MIC, 0), false);
+            });
+            Assert.Equal(6f, OnMain(() => editor.S1kHzBand));
+        }
+
         // Issue 21 item 2: on a new preset, a band slider moved lights Reset, whose press brings the
         // starting curve back on the headset.
         [Fact]
