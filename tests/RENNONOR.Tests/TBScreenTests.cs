@@ -845,6 +845,19 @@ namespace RENNONOR.Tests
             await Task.Delay(500);
         }
 
+        // Two dot page sliders moved within 300 ms of each other: each reaches the headset.
+        [Fact]
+        public async Task HaloTwoDotSlidersMovedTogetherBothReachTheHeadset()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (BaseHomeViewModel)Top();
+            var h = s.Device<SimulatedHalo>().State;
+            Move(home, nameof(HomeHaloMobileViewModel.OnMicSensitivitySliderChanged), 0.3f, nameof(Localized.MicSensitivity));
+            Move(home, nameof(HomeHaloMobileViewModel.OnNoiseGateSliderChanged), 0.6f, nameof(Localized.NoiseGate));
+            await Until(() => h.MicSensitivityLevel == 29 && h.MicNoiseGateThreshold == 60);
+            await Task.Delay(500);
+        }
+
         // Issue 22 item 8: the dot pages bind the homes' read-only title and commands one way; two-way, Forms
         // looked for their setters and logged "property not found". The S700v2 P game volume row shows its
         // title, the Halo game/mic EQ preset controls hold the home's commands, and nothing is logged.
