@@ -595,14 +595,13 @@ namespace RENNONOR.Core.Products.Endpoints
                         // As per OpenEVSE protocol recommendations, wait a certain
                         // amount of time inbetween messages...
                         // (https://openevse.com/2016/08/28/openevse-wifi-prerelease/)
-                        int elapsedSinceLastMS = Math.Max(0, (int)Math.Round((Core.Utilities.Utilities.CurrentTime(DateTime.Now) - LastReceivedMessageTime) * 1000));
+                        int elapsedSinceLastMS = (int)Math.Min(int.MaxValue, Math.Max(0, Math.Round((Core.Utilities.Utilities.CurrentTime(DateTime.Now) - LastReceivedMessageTime) * 1000)));
                         // With a delay of 100ms and 40ms elapsed, the next message waits 60ms
-                        // more. Elapsed is 0 only when no time has passed or the clock reads
-                        // earlier than the last receive, because Math.Max clamps negatives to 0.
-                        // In both cases the message is sent at once. After a reset,
+                        // more. Math.Max clamps a clock that reads earlier than the last receive
+                        // to 0 and Math.Min caps the value at int.MaxValue. After a reset,
                         // LastReceivedMessageTime is 0, so the elapsed time is very large and the
                         // send is immediate.
-                        if (elapsedSinceLastMS == 0 || elapsedSinceLastMS >= IOMessageFollowonDelay)
+                        if (elapsedSinceLastMS >= IOMessageFollowonDelay)
                         {
                             // Dequeue the next message...
                             msg = MessageDispatchQueue.Dequeue();
