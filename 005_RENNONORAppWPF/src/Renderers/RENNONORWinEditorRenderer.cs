@@ -2,11 +2,11 @@ using System.Windows.Controls;
 using Xamarin.Forms.Platform.WPF;
 using RENNONOR.Presentation.Desktop.View.Renderes;
 
-[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONOREditor), typeof(RENNONOR.App.WPF.Renderers.XEFAHWINEditorRenderer))]
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RENNONOR.Presentation.Desktop.View.Renderes.RENNONOREditor), typeof(RENNONOR.App.WPF.Renderers.RENNONORWinEditorRenderer))]
 
 namespace RENNONOR.App.WPF.Renderers
 {
-    public class XEFAHWINEditorRenderer : EditorRenderer
+    public class RENNONORWinEditorRenderer : EditorRenderer
     {
         protected override void OnElementChanged(Xamarin.Forms.Platform.WPF.ElementChangedEventArgs<Xamarin.Forms.Editor> e)
         {
