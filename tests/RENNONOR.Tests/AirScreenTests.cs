@@ -1,4 +1,4 @@
-// Issue 10: the AirPearl/SYN Buds screens (011, shared by the Evvezo and TB apps) and the TB app's
+// The AirPearl/SYN Buds screens (011, shared by the Evvezo and TB apps) and the TB app's
 // AirChatty screens, each job through its view model, resolved from the TB app's locator, on a product
 // loaded over simulated earbuds.
 using System;
@@ -48,7 +48,7 @@ namespace RENNONOR.Tests
             await Until(() => home.LeftBateryPercentage == 40 && home.RightBateryPercentage == 30);
         }
 
-        // Issue 22 item 4: the home's left/right battery bars follow the earbuds' levels (the bar's
+        // The home's left/right battery bars follow the earbuds' levels (the bar's
         // two-way fill wrote its 0..1 factor back into the level, and the level's own write-back cut
         // the page's binding).
         [Fact]
@@ -98,7 +98,7 @@ namespace RENNONOR.Tests
             await Until(() => home.EqualizerName == Presentation.Mobile.ViewModel.Utilities.Utilities.LocalizedName(AUDIO_PRESET_MODE.BASS_BOOST));
         }
 
-        // Issue 22 item 6: Bass then Vocal picked at once on the equalizer screen. The earbuds answer slowly
+        // Bass then Vocal picked at once on the equalizer screen. The earbuds answer slowly
         // (700 ms), so Bass's apply outlasts the 1 s throttle window and Vocal's waits behind it; the home shows
         // again once Bass's has ended. Once both have ended, the home shows Vocal, as the earbuds hold.
         [Fact]
@@ -223,7 +223,7 @@ namespace RENNONOR.Tests
             Assert.Equal("AirPearl left earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.FirmwareImage));
             Assert.Equal("AirPearl right earbud firmware 1.3.0\n", Encoding.ASCII.GetString(earbuds.Partner.FirmwareImage));
 
-            // Issue 22 item 5: after Done, the earbuds found and loaded again (as the landing does) run the
+            // After Done, the earbuds found and loaded again (as the landing does) run the
             // images' version, and their home shows it.
             update.DoneClickedCommand.Execute(null);
             air.Product.StartDiscovery();
@@ -236,7 +236,7 @@ namespace RENNONOR.Tests
             Assert.Equal("1.3.0", home.FirmwareVersion);
         }
 
-        // Issue 22 item 1: the update opened from the earbuds' home: their restart into the new firmware is
+        // The update opened from the earbuds' home: their restart into the new firmware is
         // no device lost; the update screen stays, showing the update complete.
         [Fact]
         public async Task EarbudsRestartAfterAnUpdateFromTheHomeIsNoDeviceLost()
@@ -284,7 +284,7 @@ namespace RENNONOR.Tests
             await Until(() => update.IsVisibleErrorInstructions);
             Assert.False(air.Product.IsUpdating);
             Assert.Null(earbuds.FirmwareImage);
-            // Issue 26: the update has ended, so the product is no longer marked as going away during it
+            // The update has ended, so the product is no longer marked as going away during it
             // (left set, its next unplug would be ignored).
             Assert.False(air.Product.UnloadDuringUpdating);
         }

@@ -23,7 +23,7 @@ using Version = RENNONOR.Core.Products.Version;
 namespace RENNONOR.Tests
 {
     /// <summary>
-    /// Issue 10: AirPearl through the real product over a simulated pair of earbuds (the left one
+    /// AirPearl through the real product over a simulated pair of earbuds (the left one
     /// primary) on the simulated BLE scan.
     /// </summary>
     [Collection(ProductCollection.Name)]

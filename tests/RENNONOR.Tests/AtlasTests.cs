@@ -161,7 +161,7 @@ namespace RENNONOR.Tests
             Assert.Equal(!shh, product.SHHEnabled);
         }
 
-        // Issue 20 item 2: the dashboard's noise gate threshold slider reads back its pick, held for the
+        // The dashboard's noise gate threshold slider reads back its pick, held for the
         // headset between -140 (0) and -30 (1).
         [Fact]
         public async Task NoiseGateThresholdPickOnTheAtlasHomeReadsBack()
@@ -221,7 +221,7 @@ namespace RENNONOR.Tests
             Assert.Equal((AUTO_SHUTOFF_TIME)pick.Type, product.AutoShutoffTime);
         }
 
-        // Issue 20 item 4: each row of the dashboard's NX, SHH and chat boost mode pickers and the Longbow auto shut-off
+        // Each row of the dashboard's NX, SHH and chat boost mode pickers and the Longbow auto shut-off
         // picker shows its label, and its pick holds the mode's byte (the modes' 0 to 2, ONE_HOUR 2 and DISABLED 1).
         [Fact]
         public async Task ModePickersOnTheAtlasHomeNameEachRowAndPickItsByte()
@@ -248,7 +248,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // Issue 20 item 1: the settings dialog's head size shows in inches in inch mode, and what is typed there is
+        // The settings dialog's head size shows in inches in inch mode, and what is typed there is
         // stored in the product's cm.
         [Fact]
         public async Task HeadSizeTypedInInchesOnTheAtlasHomeIsStoredInCentimetres()
@@ -264,7 +264,7 @@ namespace RENNONOR.Tests
             Assert.Equal(55.9f, product.NXHeadCircumference, 3);
         }
 
-        // Issue 20 item 3: the settings dialog's Restore on a fake-loaded product reports its mock settings
+        // The settings dialog's Restore on a fake-loaded product reports its mock settings
         // (levels drawn below 1) at once, as its apply skips the device, instead of failing "not connected".
         [Fact]
         public async Task RestoreOnAFakeLoadedAtlasHomeBringsItsMockSettingsBack()

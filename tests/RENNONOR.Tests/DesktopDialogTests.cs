@@ -27,7 +27,7 @@ using static RENNONOR.Tests.Support.ProductFixture;
 
 namespace RENNONOR.Tests
 {
-    // Issues 7 and 12: the desktop dialogs as the desktop view models open them from the locator, over a
+    // The desktop dialogs as the desktop view models open them from the locator, over a
     // Halo X loaded on its simulated headset.
     [Collection(ProductCollection.Name)]
     public class DesktopDialogTests
@@ -41,7 +41,7 @@ namespace RENNONOR.Tests
             Core.GlobalState.Instance.BuildInfo ??= Xamarin.Forms.DependencyService.Get<Core.Platform.IBuildInfo>();
         }
 
-        // J30: Restore in the Halo settings dialog brings the headset back to its factory settings, and
+        // Restore in the Halo settings dialog brings the headset back to its factory settings, and
         // the product reports them.
         [Fact]
         public async Task SettingsDialogRestoreResetsTheHeadset()
@@ -62,7 +62,7 @@ namespace RENNONOR.Tests
             Assert.Equal(defaults.ANCEnabled, halo.Product.ANCEnabled);
         }
 
-        // J29: the settings dialog's links open the privacy policy, the FAQs and the support page of the
+        // The settings dialog's links open the privacy policy, the FAQs and the support page of the
         // headset's model (Halo X here) in the browser.
         [Fact]
         public async Task SettingsDialogLinksOpenTheModelsPages()
@@ -90,7 +90,7 @@ namespace RENNONOR.Tests
                 WebBrowser = new Presentation.Desktop.Services.WebBrowser.WebBrowserManager();
         }
 
-        // J36 through the alert dialog: Save as new asks for a name in the dialog; OK saves the curve on
+        // Through the alert dialog: Save as new asks for a name in the dialog; OK saves the curve on
         // the headset under that name and the dialog turns into the confirmation.
         [Fact]
         public async Task SaveAsNewPresetDialogSavesTheTypedName()
@@ -124,7 +124,7 @@ namespace RENNONOR.Tests
             Assert.Equal(new[] { true, false, true }, shown);
         }
 
-        // J7: the landing page's pairing guide button shows the guide; its close button hides it.
+        // The landing page's pairing guide button shows the guide; its close button hides it.
         [Fact]
         public void PairingGuideButtonShowsTheGuide()
         {
@@ -141,7 +141,7 @@ namespace RENNONOR.Tests
             Assert.Equal(new[] { true, false }, shown.Distinct());
         }
 
-        // J12, J56: five taps on the landing page's version open the diagnostics dialog; picking the
+        // Five taps on the landing page's version open the diagnostics dialog; picking the
         // Debug run mode there sets it app-wide and offers the fake-load buttons on the landing page.
         [Fact]
         public void EasterEggOpensDiagnosticsWhoseRunModeReachesTheLanding()
@@ -167,7 +167,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // Issue 19 item 4 (J55, J56): the diagnostics dialog's run mode and log level pickers (their items
+        // The diagnostics dialog's run mode and log level pickers (their items
         // as the landing page binds them) list each mode and level once, not their alias names again.
         [Fact]
         public void DiagnosticsPickersListEachRunModeAndLogLevelOnce()
@@ -181,7 +181,7 @@ namespace RENNONOR.Tests
             Assert.Equal(new[] { "Trace", "Debug", "Info", "Warn", "Error", "Critical", "Off" }, diagnostics.LogLevels);
         }
 
-        // Issue 18 item 4 (J7, J12): the headset unplugged, the Halo home goes back to the landing (GoRoot on
+        // The headset unplugged, the Halo home goes back to the landing (GoRoot on
         // Windows builds a new landing page); the pairing guide and the easter-egg diagnostics open on that page.
         [Fact]
         public async Task LandingShownAgainAfterUnpluggingOpensItsDialogs()
@@ -220,7 +220,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // J58: in the NOTIGERED run mode the Halo home's diagnostics dialog offers Reset TX, which resets
+        // In the NOTIGERED run mode the Halo home's diagnostics dialog offers Reset TX, which resets
         // the transmitter.
         [Fact]
         public async Task DiagnosticsResetTXResetsTheTransmitter()
@@ -252,7 +252,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // Issue 23 item 2 (J5): the desktop app hears its window through the host's lifecycle propagator (005's
+        // The desktop app hears its window through the host's lifecycle propagator (005's
         // App): minimized from the title bar, its discovery stops; restored, it searches again; at the end of the
         // app its log is saved. (The fixture's TB app stops hearing the propagator meanwhile.)
         [Fact]

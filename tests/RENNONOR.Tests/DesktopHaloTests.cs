@@ -45,7 +45,7 @@ using static RENNONOR.Tests.DesktopDialogTests;
 
 namespace RENNONOR.Tests
 {
-    // Issue 7: the desktop Halo home's tabs (dashboard, customize, audio settings) over a loaded Halo X
+    // The desktop Halo home's tabs (dashboard, customize, audio settings) over a loaded Halo X
     // and its simulated headset: what the user does on a tab reaches the headset.
     [Collection(ProductCollection.Name)]
     public class DesktopHaloTests
@@ -54,7 +54,6 @@ namespace RENNONOR.Tests
 
         public DesktopHaloTests(ProductFixture fixture) => _fixture = fixture;
 
-        // J23 (boost sliders), J24.
         [Fact]
         public async Task DashboardSliderAndSwitchReachTheHeadset()
         {
@@ -69,7 +68,6 @@ namespace RENNONOR.Tests
             Assert.Equal(halo.Product.ANCEnabled, state.ANCEnabled);
         }
 
-        // J42.
         [Fact]
         public async Task CustomizeDropDownPickReachesTheHeadset()
         {
@@ -84,7 +82,6 @@ namespace RENNONOR.Tests
             Assert.Equal((REMAPPABLE_BUTTON_FUNCTION)pick.Type, halo.Device<SimulatedHalo>().State.RemappedPCModeButtonFunction);
         }
 
-        // J33.
         [Fact]
         public async Task EqualizerPresetPickMakesTheSavedPresetActive()
         {
@@ -104,7 +101,7 @@ namespace RENNONOR.Tests
             Assert.True(presets.IsEQModeDeletable);
         }
 
-        // J13: a tab's tap shows that tab (app-wide CurrentTab, the tab's view model refreshed) and tells
+        // A tab's tap shows that tab (app-wide CurrentTab, the tab's view model refreshed) and tells
         // the global hotkeys whether the hotkeys tab is open.
         [Fact]
         public async Task TabTapShowsTheTab()
@@ -125,7 +122,7 @@ namespace RENNONOR.Tests
             finally { Leave(home); }
         }
 
-        // J19: pulling the headset out takes the home screen back to the landing page (navigation root).
+        // Pulling the headset out takes the home screen back to the landing page (navigation root).
         [Fact]
         public async Task UnpluggingTheHeadsetGoesBackToTheLanding()
         {
@@ -142,7 +139,7 @@ namespace RENNONOR.Tests
             Assert.Equal(IConnectStatusService.AppConnectStatus.NotConnected, RENNONORLocator.Instance.Resolve<IConnectStatusService>().ConnectedStatus);
         }
 
-        // Issue 28: a Halo X transmitter switched to its Xbox mode shows the landing's Xbox-mode panel (switch to
+        // A Halo X transmitter switched to its Xbox mode shows the landing's Xbox-mode panel (switch to
         // PC mode) once its console endpoint connects; unplugged, the panel hides.
         [Fact]
         public async Task XboxModeTransmitterShowsTheLandingsXboxPanelUntilUnplugged()
@@ -178,7 +175,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // Issue 18 item 5 (J10): in the Debug run mode the landing's fake load hands a mock Halo to the Halo home,
+        // In the Debug run mode the landing's fake load hands a mock Halo to the Halo home,
         // whose audio settings tab shows the mock's active mic and Bluetooth curves.
         [Theory]
         [InlineData("HaloX")]
@@ -216,7 +213,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // J20, J21: the header shows the headset's battery, its PC mode and firmware; the dashboard mirrors
+        // The header shows the headset's battery, its PC mode and firmware; the dashboard mirrors
         // the Halo X's chat boost and game/chat mix as the headset reports them.
         [Fact]
         public async Task HeaderAndDashboardShowWhatTheHeadsetReports()
@@ -240,7 +237,7 @@ namespace RENNONOR.Tests
             Assert.NotEqual(0f, home.DashboardHaloVM.GameAndChatMixLevel);
         }
 
-        // J20 on a Halo P (issue 18 item 6, issue 21 item 3) with no firmware server (the fixture's): the running
+        // The header and dashboard on a Halo P with no firmware server (the fixture's): the running
         // version is kept, so the chat boost and game/chat mix are read, shown and written.
         [Fact]
         public async Task HaloPChatMixWithoutFirmwareServer()
@@ -261,7 +258,7 @@ namespace RENNONOR.Tests
             Assert.Equal(70, tx.State.GameChatMixLevel);
         }
 
-        // J22: the header's volume button mutes the Windows master volume (the headset's playback).
+        // The header's volume button mutes the Windows master volume (the headset's playback).
         [Fact]
         public async Task VolumeButtonMutesTheMasterVolume()
         {
@@ -276,7 +273,7 @@ namespace RENNONOR.Tests
             Assert.True(halo.Device<SimulatedHalo>().Audio.PlaybackMuted);
         }
 
-        // J17 (issue 18 item 3): the home footer's Twitch icon (the home's TwitchClickedCommand, as the
+        // The home footer's Twitch icon (the home's TwitchClickedCommand, as the
         // screen binds it) opens the Twitch page in the browser.
         [Fact]
         public async Task FooterTwitchIconOpensTheTwitchPage()
@@ -291,7 +288,7 @@ namespace RENNONOR.Tests
             Assert.Equal("www.twitch.tv", FormsHost.OpenedUris.Skip(opened).Single().Host);
         }
 
-        // J22 (issue 18 item 2): dragging the header's volume slider sets the Windows master volume.
+        // Dragging the header's volume slider sets the Windows master volume.
         [Fact]
         public async Task VolumeSliderSetsTheMasterVolume()
         {
@@ -314,7 +311,7 @@ namespace RENNONOR.Tests
             Assert.Equal(0.3f, halo.Device<SimulatedHalo>().Audio.PlaybackVolume);
         }
 
-        // J23, J25, J26: the dashboard's game preset and advanced mode, superhuman hearing preset and switch, mic preset,
+        // The dashboard's game preset and advanced mode, superhuman hearing preset and switch, mic preset,
         // mic mute and noise gate threshold reach the headset.
         [Fact]
         public async Task DashboardPresetsAndMicReachTheHeadset()
@@ -343,7 +340,7 @@ namespace RENNONOR.Tests
             Assert.Equal(EQ_MODE.NBAND, state.GameEQMode);
         }
 
-        // J40, J41, J43: the customize tab's auto shut-off, tones slider and console-mode wheel reach the headset.
+        // The customize tab's auto shut-off, tones slider and console-mode wheel reach the headset.
         [Fact]
         public async Task CustomizeShutOffTonesAndConsoleWheelReachTheHeadset()
         {
@@ -367,7 +364,7 @@ namespace RENNONOR.Tests
             Assert.Equal((REMAPPABLE_ENCODER_FUNCTION)wheel.Type, state.RemappedConsoleModeEncoderFunction);
         }
 
-        // J28: the settings dialog's Update button opens the Halo X firmware update screen for the product.
+        // The settings dialog's Update button opens the Halo X firmware update screen for the product.
         [Fact]
         public async Task SettingsUpdateOpensTheFirmwareUpdate()
         {
@@ -410,7 +407,7 @@ namespace RENNONOR.Tests
             finally { Leave(home); }
         }
 
-        // J32: the audio path buttons switch the tab's presets and curve to the mic path.
+        // The audio path buttons switch the tab's presets and curve to the mic path.
         [Fact]
         public async Task AudioPathButtonSwitchesToTheMicPresets()
         {
@@ -426,7 +423,7 @@ namespace RENNONOR.Tests
             Assert.Equal(AUDIO_PATH.MIC, ((EqualizerHaloPresetsAction)equalizer.IEqualizerPresetsAction).AudioPath);
         }
 
-        // Issue 19 item 1 (J32): on a factory headset (basic game EQ, nothing edited) the path switch asks
+        // On a factory headset (basic game EQ, nothing edited) the path switch asks
         // nothing and shows the mic path.
         [Fact]
         public async Task FactoryBasicPathSwitchesWithoutAsking()
@@ -443,8 +440,8 @@ namespace RENNONOR.Tests
             Assert.Equal(AUDIO_PATH.MIC, equalizer.AudioPath);
         }
 
-        // J34, J35: moving a band previews it on the headset; Reset aborts the preview: the saved curve again, and
-        // (issue 19 item 2) on a factory headset in BASIC mode the basic preset's curve again.
+        // Moving a band previews it on the headset; Reset aborts the preview: the saved curve again, and
+        // on a factory headset in BASIC mode the basic preset's curve again.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -465,7 +462,7 @@ namespace RENNONOR.Tests
             Assert.Equal(before, tx.State.Game.ActiveValues);
         }
 
-        // J36: Save writes the edited curve over the active saved preset on the headset.
+        // Save writes the edited curve over the active saved preset on the headset.
         [Fact]
         public async Task SaveWritesTheEditOverTheSavedPreset()
         {
@@ -484,7 +481,7 @@ namespace RENNONOR.Tests
             Assert.Equal(tx.State.Game.ActiveValues[5], tx.State.Game.SavedPresets[2].Values[5]);
         }
 
-        // J37: Delete asks first; Yes removes the saved preset from the headset.
+        // Delete asks first; Yes removes the saved preset from the headset.
         [Fact]
         public async Task DeleteAsksAndRemovesTheSavedPreset()
         {
@@ -503,7 +500,7 @@ namespace RENNONOR.Tests
             finally { await Close(home, halo); }
         }
 
-        // J38: leaving the game path with an unsaved edit (of a saved preset, or of a basic one) asks first;
+        // Leaving the game path with an unsaved edit (of a saved preset, or of a basic one) asks first;
         // Yes switches to the mic path.
         [Theory]
         [InlineData(false)]
@@ -527,7 +524,7 @@ namespace RENNONOR.Tests
             Assert.Equal(AUDIO_PATH.MIC, equalizer.AudioPath);
         }
 
-        // J39: the tab's mic test records the headset's microphone into the tab's temporary file, stops, and
+        // The tab's mic test records the headset's microphone into the tab's temporary file, stops, and
         // plays the recording back (the control's buttons over the host's recorder).
         [Fact]
         public async Task MicTestRecordsAndPlaysBack()

@@ -14,7 +14,7 @@ using Version = RENNONOR.Core.Products.Version;
 
 namespace RENNONOR.Tests
 {
-    // Issue 6: the Halo products of the desktop app over simulated Halo transmitters (each relays to its
+    // The Halo products of the desktop app over simulated Halo transmitters (each relays to its
     // wireless headset, whose settings the test reads back).
     [Collection(ProductCollection.Name)]
     public class HaloTests
@@ -126,7 +126,7 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)Math.Round(before * 100), tx.State.MicMonitorLevel);
         }
 
-        // Issue 21 item 4: with the transmitter's channel closed, a message that can't be sent (no endpoint)
+        // With the transmitter's channel closed, a message that can't be sent (no endpoint)
         // fails its apply at once, not after the task's 10 s timeout (five times over), so the workflow queue
         // moves on; once the channel is open again, the next apply reaches the headset.
         [Fact]

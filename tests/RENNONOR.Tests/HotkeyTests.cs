@@ -17,7 +17,7 @@ using Xunit;
 
 namespace RENNONOR.Tests
 {
-    // Issue 7 (J44, J45): the desktop Halo hotkeys tab over a loaded Halo X and the host's global hotkeys.
+    // The desktop Halo hotkeys tab over a loaded Halo X and the host's global hotkeys.
     // Each test takes its own key: the host keeps what is registered for the whole run, as Windows would.
     [Collection(ProductCollection.Name)]
     public class HotkeyTests

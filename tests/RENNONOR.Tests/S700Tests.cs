@@ -17,7 +17,7 @@ using static RENNONOR.Core.Products.S700v2.IOMessages.DIAG.Constants;
 
 namespace RENNONOR.Tests
 {
-    // Issue 8: the S700v1, S700v2 and Quick7 products of the TB app over simulated headsets.
+    // The S700v1, S700v2 and Quick7 products of the TB app over simulated headsets.
     [Collection(ProductCollection.Name)]
     public class S700Tests
     {

@@ -1,4 +1,4 @@
-// Issue 9: the TB app's screens over simulated headsets, as the app joins them: the landing page
+// The TB app's screens over simulated headsets, as the app joins them: the landing page
 // resigns to the product's home (TB ViewModelResignedManager), a tap on a home dot page navigates
 // (MobileTBInitializer's mappings and registrations) and the screen's command reaches the headset.
 using System;
@@ -113,7 +113,7 @@ namespace RENNONOR.Tests
             Assert.All(await outcomes, Assert.Null);
         }
 
-        // Issue 22 item 7 (mobile item 1): on the phone, the Bluetooth permission denied for good, the landing's
+        // On the phone, the Bluetooth permission denied for good, the landing's
         // Open settings; back in the foreground still denied, the error stays; granted there, the landing's
         // discovery starts, finds the headset (switched on) and loads it: its home shows.
         [Fact]
@@ -180,7 +180,7 @@ namespace RENNONOR.Tests
         }
 
         // The switches and sliders of the dot pages (bound two-way to the home view model); a row named
-        // by its title goes through the dot page's control (issue 21 item 1).
+        // by its title goes through the dot page's control.
         [Theory]
         [InlineData(nameof(HomeS700v1ViewModel.IsChatBoostEnabled), true)]
         [InlineData(nameof(HomeS700v1ViewModel.IsSHHEnabled), true)]
@@ -220,7 +220,7 @@ namespace RENNONOR.Tests
             Assert.Equal(GAME_PRESET_MODE.FPS, s.Device<SimulatedS700v2>().State.GamePresetMode);
         }
 
-        // Issue 22 item 1 (mobile item 3): the headset unplugged on its home: the landing page shows
+        // The headset unplugged on its home: the landing page shows
         // and the connect status is DEVICE_LOST.
         [Fact]
         public async Task UnpluggedOnItsHomeTheLandingShowsTheDeviceLost()
@@ -233,7 +233,7 @@ namespace RENNONOR.Tests
             await LandingShowsTheDeviceLost();
         }
 
-        // Issue 26: the same after a settings screen (the button screen, from the home's row) was opened
+        // The same after a settings screen (the button screen, from the home's row) was opened
         // and left with Back.
         [Fact]
         public async Task UnpluggedAfterASettingsScreenWasLeftTheLandingShowsTheDeviceLost()
@@ -248,7 +248,7 @@ namespace RENNONOR.Tests
             await LandingShowsTheDeviceLost();
         }
 
-        // Issue 31: the same while a screen that is not a product screen (the Halo's new game preset editor) shows.
+        // The same while a screen that is not a product screen (the Halo's new game preset editor) shows.
         [Fact]
         public async Task UnpluggedOnAHaloPresetEditorTheLandingShowsTheDeviceLost()
         {
@@ -339,7 +339,7 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)MPP_REMAPPABLE_BUTTON_FUNCTION.DPAD_TO_AD, s.Device<SimulatedS700v2>().State.ButtonFunctions[2]);
         }
 
-        // Issue 22 item 3: the home and the wheel and button screens name each listed function that has a localized string.
+        // The home and the wheel and button screens name each listed function that has a localized string.
         [Fact]
         public async Task S700v2PAndQuick7MPPFunctionsAreNamed()
         {
@@ -610,7 +610,7 @@ namespace RENNONOR.Tests
             Assert.Equal((byte)pick.Type, s.Device<SimulatedHalo>().State.AutoShutoffTime);
         }
 
-        // Issue 27: two auto shut-off picks, the second as soon as the headset has the first (it answers slowly, so
+        // Two auto shut-off picks, the second as soon as the headset has the first (it answers slowly, so
         // the second is queued while the first's read-back is to come); Back once that read-back has landed, before
         // the second's: the home shows the second, as the headset holds.
         [Fact]
@@ -676,7 +676,7 @@ namespace RENNONOR.Tests
             Assert.Equal(pick.Type, s.Device<SimulatedHalo>().State.RemappedPCModeButtonFunction);
         }
 
-        // Issue 21 item 3 (item 54): the Halo P's Dot1 game/chat mix row binds the home's command, which
+        // The Halo P's Dot1 game/chat mix row binds the home's command, which
         // reaches the headset with no firmware server: the row's slider moved.
         [Fact]
         public async Task HaloPGameChatMixReachesTheHeadset()
@@ -765,7 +765,7 @@ namespace RENNONOR.Tests
             Assert.Equal(6f, OnMain(() => editor.S1kHzBand));
         }
 
-        // Issue 21 item 2: on a new preset, a band slider moved lights Reset, whose press brings the
+        // On a new preset, a band slider moved lights Reset, whose press brings the
         // starting curve back on the headset.
         [Fact]
         public async Task HaloNewAdvancedPresetResetRestoresTheStartingCurve()
@@ -805,7 +805,7 @@ namespace RENNONOR.Tests
 
         // The switches of dots 1, 2 and 4 (bound two-way) and their sliders moved (a slider reports
         // its value through its command once it has rested 300 ms); a row named by its title goes
-        // through the dot page's control (issue 21 item 1; the mic sensitivity track ends at 0.95).
+        // through the dot page's control (the mic sensitivity track ends at 0.95).
         [Theory]
         [InlineData(nameof(HomeHaloMobileViewModel.IsSHHEnabled), true, nameof(Localized.SuperhumanHearing))]
         [InlineData(nameof(HomeHaloMobileViewModel.IsANCEnabled), true, nameof(Localized.ActiveNoiseCancellation))]
@@ -858,7 +858,7 @@ namespace RENNONOR.Tests
             await Task.Delay(500);
         }
 
-        // Issue 22 item 8: the dot pages bind the homes' read-only title and commands one way; two-way, Forms
+        // The dot pages bind the homes' read-only title and commands one way; two-way, Forms
         // looked for their setters and logged "property not found". The S700v2 P game volume row shows its
         // title, the Halo game/mic EQ preset controls hold the home's commands, and nothing is logged.
         [Fact]
@@ -950,8 +950,8 @@ namespace RENNONOR.Tests
         static void Set(object viewModel, string property, object value) =>
             FormsHost.MainThread.Invoke(() => viewModel.GetType().GetProperty(property).SetValue(viewModel, value));
 
-        // With a row (its title's key), that row of the home's dot pages moved as a user does (issue 21
-        // item 1): its switch tapped (a bool) or its slider dragged to that fraction of its track (the
+        // With a row (its title's key), that row of the home's dot pages moved as a user does:
+        // its switch tapped (a bool) or its slider dragged to that fraction of its track (the
         // switch turned on first: the slider takes no drag while it is off).
         static void Move(BaseHomeViewModel home, string property, object value, string row)
         {

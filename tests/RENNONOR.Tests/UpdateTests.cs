@@ -38,7 +38,7 @@ using Server = RENNONOR.FirmwareServer.FirmwareServer;
 
 namespace RENNONOR.Tests
 {
-    // Issues 7 and 12: firmware and software updates against the firmware server stand-in, which serves
+    // Firmware and software updates against the firmware server stand-in, which serves
     // Halo firmware 1.3.0 (the simulated Halos run 1.2.14) and the desktop installer.
     [Collection(ProductCollection.Name)]
     public class UpdateTests
@@ -131,7 +131,7 @@ namespace RENNONOR.Tests
             }
         }
 
-        // Issue 19 item 3: with only the dongle plugged (the headset pulled out), Update shows the
+        // With only the dongle plugged (the headset pulled out), Update shows the
         // receiver-not-plugged message.
         [Fact]
         public async Task FirmwareUpdateWithoutTheReceiverShowsItsMessage()
@@ -151,7 +151,7 @@ namespace RENNONOR.Tests
             Assert.Equal(Localized.FWUpdateRXNotPlugError, dialog.BodyTxt);
         }
 
-        // Issue 19 item 3: an updater that reports the dongle's bootloader did not come up (the unit is left in
+        // An updater that reports the dongle's bootloader did not come up (the unit is left in
         // recovery mode) brings up the recovery mode dialog, the transmitter's, not the general error, whose Try
         // again runs the update again, once, to its end.
         [Fact]
@@ -175,7 +175,7 @@ namespace RENNONOR.Tests
             await TryAgainUpdatesOnce(transmitter, dialog, () => recovery.TryAgainClickedCommand.Execute(null));
         }
 
-        // Issue 19 item 3: the general failure's Try again (the updater failed flashing the dongle): the units the
+        // The general failure's Try again (the updater failed flashing the dongle): the units the
         // updater unloaded are loaded again and the update runs once more, to its end.
         [Fact]
         public async Task FirmwareUpdateFailureTryAgainUpdatesOnce()
@@ -252,7 +252,7 @@ namespace RENNONOR.Tests
             Assert.Equal(installed, InstallExternal.Installed.Count);
         }
 
-        // Issue 18 item 1, J11: the server has a newer app version (2.0.0; the app runs 1.0.0) of high priority:
+        // The server has a newer app version (2.0.0; the app runs 1.0.0) of high priority:
         // once the landing page has loaded the Halo, its software alert offers it with its release notes (Later
         // too), and Update opens the software update screen (whose download reaches the installer: above).
         [Fact]
@@ -269,7 +269,7 @@ namespace RENNONOR.Tests
             Assert.Equal(typeof(SoftwareUpdateViewModel), opened.GetGenericArguments().Single());
         });
 
-        // Issue 18 item 1, J16: Later on the landing's software alert goes on to the home screen with the priority
+        // Later on the landing's software alert goes on to the home screen with the priority
         // and the notes, where the new version's icon shows and opens the software prompt with the notes.
         [Fact]
         public Task LaterOnTheLandingsAlertGoesHomeWhoseIconOffersTheUpdate() => OnTheLanding(StartServer, async landing =>
@@ -289,7 +289,7 @@ namespace RENNONOR.Tests
             Assert.Equal("-Firmware updates for Halo X and Halo P", prompt.TextAreaTxt.Single().ReleaseTextRow);
         });
 
-        // Issue 18 item 1: with the server down the landing goes on to the home screen, with no software offer.
+        // With the server down the landing goes on to the home screen, with no software offer.
         [Fact]
         public Task WithTheServerDownTheLandingGoesHomeWithNoSoftwareOffer() => OnTheLanding(() => null, async landing =>
         {
