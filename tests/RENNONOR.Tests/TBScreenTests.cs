@@ -872,13 +872,13 @@ namespace RENNONOR.Tests
                 using (var s = await _fixture.Load<S700v2PProduct>("s700v2-p"))
                 {
                     var home = Home<HomeS700v2PMobileViewModel>(s.Product);
-                    Assert.Equal(Presentation.Mobile.Localization.Localized.MasterVolume, OnMain(() => Descendants((Element)home.Pages[0].PageContent)
+                    Assert.Equal(Presentation.Mobile.Localization.Localized.MasterVolume, OnMain(() => Descendants(home.Pages[0].PageContent)
                         .OfType<Presentation.Mobile.TB.View.Controls.GameVolumenLevelControl>().SelectMany(Descendants).OfType<Label>().Single().Text));
                 }
                 using (var s = await Halo<HaloXRXProduct>("halox-rx"))
                 {
                     var home = (HomeHaloMobileViewModel)Top();
-                    var controls = OnMain(() => home.Pages.SelectMany(page => Descendants((Element)page.PageContent)).ToList());
+                    var controls = OnMain(() => home.Pages.SelectMany(page => Descendants(page.PageContent)).ToList());
                     var game = controls.OfType<Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests.GameEqualizerPresetsControl>().Single();
                     var mic = controls.OfType<Presentation.Mobile.TB.View.Halo.Controls.EqualizerPrests.MicEqualizerPresetsControl>().Single();
                     Assert.Equal(new[] { home.AdvanceGameClickedCommand, home.OnBassBoostSliderChanged, home.AddMicPresetClickedCommand },
@@ -894,7 +894,7 @@ namespace RENNONOR.Tests
 
         // The sliders of the home's dot pages.
         static System.Collections.Generic.IEnumerable<FlatSliderOptionalSwitchControl> Sliders(BaseHomeViewModel home) =>
-            home.Pages.SelectMany(page => Descendants((Element)page.PageContent)).OfType<FlatSliderOptionalSwitchControl>();
+            home.Pages.SelectMany(page => Descendants(page.PageContent)).OfType<FlatSliderOptionalSwitchControl>();
 
         static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));

@@ -41,8 +41,8 @@ namespace RENNONOR.Core.Products.Viper.Settings
             if (another is LEDColorSetting)
             {
                 LEDColor other = ((LEDColorSetting)another).Color;
-                if ((object)Color == null || (object)other == null)
-                    return (object)Color == (object)other;
+                if (Color == null || other == null)
+                    return Color == other;
                 return Color.NameKey == other.NameKey && Color.R == other.R && Color.G == other.G && Color.B == other.B;
             }
             else return base.Equals(another);

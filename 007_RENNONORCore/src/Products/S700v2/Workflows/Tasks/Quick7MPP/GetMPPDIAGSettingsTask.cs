@@ -39,7 +39,7 @@ namespace RENNONOR.Core.Products.S700v2.Workflows.Tasks.Quick7MPP
                     state = (IOMessages.DIAG.Constants.TX_STATE)(byte)(m.TXState - 1);
             }
             else
-                state = (IOMessages.DIAG.Constants.TX_STATE)(byte)m.TXState;
+                state = (IOMessages.DIAG.Constants.TX_STATE)m.TXState;
 
             // The base set may already hold an equal setting; HashSet.Add then keeps the existing
             // one.
