@@ -164,18 +164,18 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
             // Ratio of canvas pixels to layout units, used to turn CustomCornerRadius into pixels.
             // Width 200 on a 400-pixel canvas gives 2, so radius 5 becomes 10 pixels.
             float coord = (float)this.Width;
-            float num = this.CanvasSize.Width / coord;
-            float num2 = Percentage;
-            float num3 = CustomCornerRadius * num;
+            float scale = this.CanvasSize.Width / coord;
+            float percentage = Percentage;
+            float cornerRadius = CustomCornerRadius * scale;
             int height = e.Info.Height;
             // Fill width in pixels is the canvas width times Percentage, so Percentage acts as a
             // fraction: 0.25 on 400 pixels gives 100. Exactly 100 is taken as full width.
-            int num4 = ((num2 == 100f) ? info.Width : ((int)System.Math.Floor((double)((float)info.Width * num2))));
+            int fillWidth = ((percentage == 100f) ? info.Width : ((int)System.Math.Floor((double)((float)info.Width * percentage))));
             // Clears to transparent so the area outside the rounded corners shows whatever lies
             // behind the control.
             canvas.Clear();
-            SKRoundRect rect = new SKRoundRect(new SKRect(0f, 0f, info.Width, height), num3, num3);
-            SKRoundRect skroundRect = new SKRoundRect(new SKRect(0f, 0f, (float)num4, (float)height), num3, num3);
+            SKRoundRect rect = new SKRoundRect(new SKRect(0f, 0f, info.Width, height), cornerRadius, cornerRadius);
+            SKRoundRect skroundRect = new SKRoundRect(new SKRect(0f, 0f, (float)fillWidth, (float)height), cornerRadius, cornerRadius);
             SKPaint paint;
             if (GradientMiddleBgColor.IsDefault)
             {
@@ -213,7 +213,7 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
             };
             using (SKPaint skpaint2 = skpaint)
             {
-                float right = (float)num4;
+                float right = (float)fillWidth;
                 float bottom = (float)info.Height;
                 // The fill gradient runs across the filled width only. Its end colour always sits
                 // at the fill's right edge, not at the track's.
