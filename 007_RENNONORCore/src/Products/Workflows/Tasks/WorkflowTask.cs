@@ -81,7 +81,6 @@ namespace RENNONOR.Core.Products.Workflows.Tasks {
 					inputs.Add(StaticInput);
 				}
 				foreach (KeyValuePair<WorkflowTask, Dictionary<string, object>> child in ChildInputs) {
-					var childTask = child.Key;
 					var childOutput = child.Value;
 					inputs.Add(childOutput);
 				}

@@ -73,7 +73,6 @@ namespace RENNONOR.Presentation.Desktop.ViewModel.HotkeysViewModel.Halo
 
 		public virtual void OnAppearing()
 		{
-			var appearing = HaloProduct;
 		}
 
 		public virtual void OnDisappearing()

@@ -13,8 +13,6 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
         {
             Logger.D();
             
-            var input = this.Input;
-
             // The cast throws if the "product" input holds something other than a
             // Wolverine.Product. A missing input yields null, handled below.
             Product product = (Product)this.FirstInputMatchingKey("product");

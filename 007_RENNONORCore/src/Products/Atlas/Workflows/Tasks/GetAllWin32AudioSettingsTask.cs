@@ -19,7 +19,6 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
         protected override void StartExecution()
         {
             Logger.D();
-            object input = Input;
             var product = (Product)FirstInputMatchingKey("product");
 
             if (product != null)

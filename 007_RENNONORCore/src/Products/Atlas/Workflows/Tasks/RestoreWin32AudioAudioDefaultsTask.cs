@@ -25,7 +25,6 @@ namespace RENNONOR.Core.Products.Atlas.Workflows.Tasks
                     // throws before any audio call.
                     _ = (ProductSetting)FirstInputMatchingKey("setting");
                     var win32Audio = DependencyService.Get<IWin32AudioManager>();
-                    double stamp = Core.Utilities.Utilities.CurrentTime(System.DateTime.Now);
                     try
                     {
                         // The steps run in order, and an exception stops the remaining ones, so
