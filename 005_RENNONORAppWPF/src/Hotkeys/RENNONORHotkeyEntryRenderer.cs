@@ -58,7 +58,7 @@ namespace RENNONOR.App.WPF.Hotkeys
         {
             if (control == null || entry == null) return;
 
-            control.Background = ((RENNONOREntry)entry).BgroundColor.ToBrush();
+            control.Background = entry.BgroundColor.ToBrush();
             control.BorderThickness = new System.Windows.Thickness(0);
             control.CaretBrush = Color.White.ToBrush();
 

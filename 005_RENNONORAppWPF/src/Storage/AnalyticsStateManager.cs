@@ -118,7 +118,7 @@ namespace RENNONOR.App.WPF.Storage
         {
             var value = Storage.Default.DiagnosticsEnabled;
             // "1" reads as true, any other non-empty text as false, and empty as null.
-            return string.IsNullOrEmpty(value) ? (bool?) null : value == "1";
+            return string.IsNullOrEmpty(value) ? null : value == "1";
         }
 
         public void CleanPersistantStateVersion()
