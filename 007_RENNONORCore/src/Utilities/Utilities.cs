@@ -142,8 +142,8 @@ namespace RENNONOR.Core.Utilities
             {
                 // Each byte becomes two uppercase digits and a space, so {0x0A, 0xFF} gives "0A FF
                 // ", with a trailing space.
-                result.Append(hexAlphabet[(int)(b >> 4)]);
-                result.Append(hexAlphabet[(int)(b & 0xF)]);
+                result.Append(hexAlphabet[b >> 4]);
+                result.Append(hexAlphabet[b & 0xF]);
                 result.Append(" ");
             }
 

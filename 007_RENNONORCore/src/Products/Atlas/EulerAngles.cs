@@ -59,7 +59,7 @@ namespace RENNONOR.Core.Products.Atlas
         {
             // Weighted sum truncated to int; for example heading 1.5, pitch 0.2, roll 0.03 gives
             // 15 + 20 + 30 = 65.
-            return (int)(Heading * (double)10 + Pitch * (double)100 + Roll * (double)1000);
+            return (int)(Heading * 10 + Pitch * 100 + Roll * 1000);
         }
 
         public override string ToString()

@@ -127,7 +127,7 @@ namespace RENNONOR.Core.Products.Halo
                 Logger.E($"Band index out of range: {index}");
                 return null;
             }
-            return AllBands[(int)index];
+            return AllBands[index];
         }
         public Tuple<byte, float>? FirstValidBand()
         {

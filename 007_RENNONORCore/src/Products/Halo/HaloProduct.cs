@@ -559,7 +559,7 @@ namespace RENNONOR.Core.Products.Halo
             {
                 var newIndex = NBandNextAvailableStoreIndex(eq.Path);
                 Logger.D($"Adding new index {newIndex} for AudioPath {eq.Path}");
-                newSetting.Active.Index = newIndex is null ? (byte?)null : (byte)newIndex;
+                newSetting.Active.Index = newIndex is null ? null : (byte)newIndex;
             }
             else
             {
@@ -628,7 +628,7 @@ namespace RENNONOR.Core.Products.Halo
             _gameNBandEQPresetsSetting.Active = newSetting.Active;
             // Overwrites the saved slot at the active preset's index, so Active.Index must be
             // non-null here; the save and select paths assign it before ApplySetting.
-            _gameNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value] = newSetting.Active;
+            _gameNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value] = newSetting.Active;
             BeginAdvancedEQPreview(AUDIO_PATH.GAME);
             
             if (broadcast)
@@ -644,7 +644,7 @@ namespace RENNONOR.Core.Products.Halo
         private void ApplySetMicNBandSetting(NBandEQSetting newSetting, bool broadcast)
         {
             _micNBandEQPresetsSetting.Active = newSetting.Active;
-            _micNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value] = newSetting.Active;
+            _micNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value] = newSetting.Active;
             BeginAdvancedEQPreview(AUDIO_PATH.MIC);
             
             if (broadcast)
@@ -660,7 +660,7 @@ namespace RENNONOR.Core.Products.Halo
         private void ApplySetBTNBandSetting(NBandEQSetting newSetting, bool broadcast)
         {
             _bluetoothNBandEQPresetsSetting.Active = newSetting.Active;
-            _bluetoothNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value] = newSetting.Active;
+            _bluetoothNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value] = newSetting.Active;
             BeginAdvancedEQPreview(AUDIO_PATH.BLUETOOTH);
             
             if (broadcast)
@@ -891,8 +891,8 @@ namespace RENNONOR.Core.Products.Halo
                                     // Only the name and index are cleared here, whereas the branch
                                     // for a non-active preset clears the whole slot with
                                     // ClearAdvancedPreset.
-                                    _gameNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].Name  = null;
-                                    _gameNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].Index = null;
+                                    _gameNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].Name  = null;
+                                    _gameNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].Index = null;
                                     _gameNBandEQPresetsSetting.Active.Name    = null;
                                     _gameNBandEQPresetsSetting.Active.Index   = null;
                                     BeginAdvancedEQPreview(AUDIO_PATH.GAME);
@@ -902,14 +902,14 @@ namespace RENNONOR.Core.Products.Halo
                                 }
                                 else
                                 {
-                                    _gameNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].ClearAdvancedPreset();
+                                    _gameNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].ClearAdvancedPreset();
                                     AdvancedEQSettingsListener?.OnAllSavedGameAdvancedEQsChanged(_gameNBandEQPresetsSetting.Saved);
                                 }
                                 break;
                             case AUDIO_PATH.MIC:
                                 if (NBandEQSetting.ArePresetsEquals(newSetting.Active, _micNBandEQPresetsSetting.Active))
                                 {
-                                    _micNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].ClearAdvancedPreset();
+                                    _micNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].ClearAdvancedPreset();
                                     AdvancedEQSettingsListener?.OnAllSavedMicAdvancedEQsChanged(_micNBandEQPresetsSetting.Saved);
 
                                     BeginAdvancedEQPreview(AUDIO_PATH.MIC);
@@ -920,14 +920,14 @@ namespace RENNONOR.Core.Products.Halo
                                 }
                                 else
                                 {
-                                    _micNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].ClearAdvancedPreset();
+                                    _micNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].ClearAdvancedPreset();
                                     AdvancedEQSettingsListener?.OnAllSavedMicAdvancedEQsChanged(_micNBandEQPresetsSetting.Saved);
                                 }
                                 break;
                             case AUDIO_PATH.BLUETOOTH:
                                 if (NBandEQSetting.ArePresetsEquals(newSetting.Active, _bluetoothNBandEQPresetsSetting.Active))
                                 {
-                                    _bluetoothNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].ClearAdvancedPreset();
+                                    _bluetoothNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].ClearAdvancedPreset();
                                     AdvancedEQSettingsListener?.OnAllSavedBluetoothAdvancedEQsChanged(_bluetoothNBandEQPresetsSetting.Saved);
 
                                     BeginAdvancedEQPreview(AUDIO_PATH.BLUETOOTH);
@@ -935,7 +935,7 @@ namespace RENNONOR.Core.Products.Halo
                                 }
                                 else
                                 {
-                                    _bluetoothNBandEQPresetsSetting.Saved[(int)newSetting.Active.Index.Value].ClearAdvancedPreset();
+                                    _bluetoothNBandEQPresetsSetting.Saved[newSetting.Active.Index.Value].ClearAdvancedPreset();
                                     AdvancedEQSettingsListener?.OnAllSavedBluetoothAdvancedEQsChanged(_bluetoothNBandEQPresetsSetting.Saved);
                                 }
                                 break;

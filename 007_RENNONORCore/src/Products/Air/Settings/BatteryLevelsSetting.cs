@@ -17,7 +17,7 @@ namespace RENNONOR.Core.Products.Air.Settings
         public static float VoltageToPercentage(ushort millivolts)
         {
             // Below 3.0 V the result is 0, and from 4.1 V up it is 1.
-            float voltageInt = (float)millivolts / 1000.0f;
+            float voltageInt = millivolts / 1000.0f;
 
             // First segment: a line through 3.0 V → 0 and 3.65 V → 0.1, so 3.3 V gives about
             // 0.046.
@@ -63,7 +63,7 @@ namespace RENNONOR.Core.Products.Air.Settings
 		public BatteryLevelsSetting(byte serializedLeftLevel, byte serializedRightLevel)
 		{
 			// Serialized bytes are percentages; 50 becomes 0.5.
-			this.Levels = new BatteryLevels((float)serializedLeftLevel / (float)MaxPercent, (float)serializedRightLevel / (float)MaxPercent);
+			this.Levels = new BatteryLevels((float)serializedLeftLevel / MaxPercent, (float)serializedRightLevel / MaxPercent);
 		}
 
 		public BatteryLevelsSetting(float normalizedLeftLevel, float normalizedRightLevel)

@@ -39,7 +39,7 @@ namespace RENNONOR.Core.Products.Atlas.Settings
         {
             // With MaxPercent at 5, a raw 3 gives 0.6 and a raw 5 gives 1.0; the value is not
             // clamped, so raw values above 5 exceed 1.
-            Info = new BatteryInfo((float)serializedPercent / MaxPercent, false);
+            Info = new BatteryInfo(serializedPercent / MaxPercent, false);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		/// <summary>
 		/// The hash is the minute count itself, so 15 minutes hashes to 15.
 		/// </summary>
-		public override int GetHashCode() => (int)Time;
+		public override int GetHashCode() => Time;
 
 		public override string ToString()
 		{

@@ -46,7 +46,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 			return base.Equals(another);
 		}
 
-		public override int GetHashCode() => (int)SerializedLevel;
+		public override int GetHashCode() => SerializedLevel;
 
 		public override string ToString()
 		{

@@ -31,7 +31,7 @@ namespace RENNONOR.Core.Products.Halo.Settings
 		/// <summary>
 		/// The hash uses only the byte level.
 		/// </summary>
-		public override int GetHashCode() => (int)SerializedLevel;
+		public override int GetHashCode() => SerializedLevel;
 
 		public override string ToString()
 		{

@@ -33,7 +33,7 @@ namespace RENNONOR.Core.Products.S700v2.Quick7MXP
                 }
 
                 // The application endpoint comes first, then the bootloader.
-                return new List<ProductEndpoint> {ApplicationEndpoint, (ProductEndpoint)BootloaderEndpoint};
+                return new List<ProductEndpoint> {ApplicationEndpoint, BootloaderEndpoint};
             }
         }
 

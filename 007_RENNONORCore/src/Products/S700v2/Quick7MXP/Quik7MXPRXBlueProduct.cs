@@ -28,7 +28,7 @@ namespace RENNONOR.Core.Products.S700v2.Quick7MXP
                     return new List<ProductEndpoint>();
                 }
 
-                return new List<ProductEndpoint> { ApplicationEndpoint, (ProductEndpoint)BootloaderEndpoint };
+                return new List<ProductEndpoint> { ApplicationEndpoint, BootloaderEndpoint };
             }
         }
 

@@ -124,7 +124,7 @@ namespace RENNONOR.Core.Products.S700v2.Settings {
         private static float NormalizedFloatFromSerializedEQBand( byte eqBandByte, byte maxEQBand ) {
             float normalizedBand;
             if( eqBandByte <= maxEQBand ) {
-                normalizedBand = 0.5f + (float)eqBandByte / (float)maxEQBand * 0.5f;
+                normalizedBand = 0.5f + (float)eqBandByte / maxEQBand * 0.5f;
             }
             else {
                 float sliderVal = byte.MaxValue - eqBandByte + 1;

@@ -16,7 +16,7 @@ namespace RENNONOR.Core.Products.S700v2.Settings
         public byte SerializedLevel { get; private set; }
 
         // This is stored in normalized float format that represents the current level as a value between 0.0f and 1.0f
-        public float Level { get { return (float)SerializedLevel / (float)MaxLevel; } private set { SerializedLevel = Convert.ToByte(value*MaxLevel); } }
+        public float Level { get { return (float)SerializedLevel / MaxLevel; } private set { SerializedLevel = Convert.ToByte(value*MaxLevel); } }
 
         /// <param name="normalizedLevel">A floating-point number between 0.0f and 1.0f</param>
         public SHHLevelSetting(float normalizedLevel)

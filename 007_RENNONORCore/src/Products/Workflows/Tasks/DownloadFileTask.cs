@@ -20,7 +20,7 @@ namespace RENNONOR.Core.Products.Workflows.Tasks
                 webClient.DownloadProgressChanged += delegate (object s, DownloadProgressChangedEventArgs e)
                 {
                     // ProgressPercentage is 0 to 100, reported as 0.0 to 1.0; 50 becomes 0.5.
-                    OnProgress ((float)e.ProgressPercentage / 100f);
+                    OnProgress (e.ProgressPercentage / 100f);
                 };
 
                 webClient.DownloadDataCompleted += delegate (object s, DownloadDataCompletedEventArgs e)

@@ -47,8 +47,8 @@ namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.CS
             byte[] packet = new byte[3];
             // Byte 0 combines the set flag and the command group with OR, so the two masks must
             // not overlap. For example 0x80 | 0x01 gives 0x81 for setting the EQ preset.
-            packet[0x00] |= (byte)SetCMD_Mask;
-            packet[0x00] |= (byte)CommandGroup_Mask;
+            packet[0x00] |= SetCMD_Mask;
+            packet[0x00] |= CommandGroup_Mask;
             packet[0x01] = CommandID;
             packet[0x02] = PayloadLength;
             // The buffer is sized from the real payload length, but the copy loop below uses

@@ -23,7 +23,7 @@ namespace RENNONOR.Core.Products.Air.IOMessages.Audiowise.OTA
                 // The two bytes are little-endian: low byte first. For example payload 0x10, 0x0E
                 // gives 0x0E10, which is 3600 millivolts.
                 ushort masked = (ushort)(high << 8 | low);
-                return (ushort)(masked);
+                return masked;
             }
         }
 

@@ -33,9 +33,9 @@ namespace RENNONOR.Core.Products.Air.Workflows.Tasks.Update
 
             // Determine which endpoint needs to be connected...
             if (Product.Endpoint1.ConnectionState == CONNECTION_STATE.CONNECTED)
-                OtherEndpoint = (AirPearlEndpoint)Product.Endpoint2;
+                OtherEndpoint = Product.Endpoint2;
             else
-                OtherEndpoint = (AirPearlEndpoint)Product.Endpoint1;
+                OtherEndpoint = Product.Endpoint1;
 
             // When the endpoint is UNCONNECTABLE it is not seen yet, so discovery runs. The
             // handler then connects it once it moves to DISCONNECTED.
