@@ -170,12 +170,12 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
             int height = e.Info.Height;
             // Fill width in pixels is the canvas width times Percentage, so Percentage acts as a
             // fraction: 0.25 on 400 pixels gives 100. Exactly 100 is taken as full width.
-            int fillWidth = ((percentage == 100f) ? info.Width : ((int)System.Math.Floor((double)((float)info.Width * percentage))));
+            int fillWidth = ((percentage == 100f) ? info.Width : ((int)System.Math.Floor((double)(info.Width * percentage))));
             // Clears to transparent so the area outside the rounded corners shows whatever lies
             // behind the control.
             canvas.Clear();
             SKRoundRect rect = new SKRoundRect(new SKRect(0f, 0f, info.Width, height), cornerRadius, cornerRadius);
-            SKRoundRect skroundRect = new SKRoundRect(new SKRect(0f, 0f, (float)fillWidth, (float)height), cornerRadius, cornerRadius);
+            SKRoundRect skroundRect = new SKRoundRect(new SKRect(0f, 0f, fillWidth, height), cornerRadius, cornerRadius);
             SKPaint paint;
             if (GradientMiddleBgColor.IsDefault)
             {
@@ -189,7 +189,7 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
             {
                 // The background gradient spans the whole track horizontally, with the middle
                 // colour at the halfway point.
-                SKRect skrect = new SKRect(0f, 0f, (float)info.Width, (float)info.Height);
+                SKRect skrect = new SKRect(0f, 0f, info.Width, info.Height);
                 paint = new SKPaint
                 {
                     Shader = SKShader.CreateLinearGradient(new SKPoint(skrect.Left, skrect.Top), new SKPoint(skrect.Right, skrect.Top), new SKColor[]
@@ -213,8 +213,8 @@ namespace RENNONOR.Presentation.Desktop.View.Controls
             };
             using (SKPaint skpaint2 = skpaint)
             {
-                float right = (float)fillWidth;
-                float bottom = (float)info.Height;
+                float right = fillWidth;
+                float bottom = info.Height;
                 // The fill gradient runs across the filled width only. Its end colour always sits
                 // at the fill's right edge, not at the track's.
                 SKRect skrect2 = new SKRect(0f, 0f, right, bottom);

@@ -16,16 +16,16 @@ namespace RENNONOR.Presentation.Desktop.View.Dialogs
     /// <summary>
     /// When nothing is bound, the dialog starts in centimetres.
     /// </summary>
-    public static readonly BindableProperty MetricTypeButtonProperty = BindableProperty.Create(nameof (MetricTypeButton), typeof (MetricType), typeof (AlertSettingsDialog), (object) MetricType.cm, defaultBindingMode: BindingMode.OneWay);
+    public static readonly BindableProperty MetricTypeButtonProperty = BindableProperty.Create(nameof (MetricTypeButton), typeof (MetricType), typeof (AlertSettingsDialog), MetricType.cm, defaultBindingMode: BindingMode.OneWay);
     public static readonly BindableProperty CurrentVersionProperty = BindableProperty.Create(nameof (CurrentVersion), typeof (string), typeof (AlertSettingsDialog), defaultBindingMode: BindingMode.OneWay);
     public static readonly BindableProperty NewVersionProperty = BindableProperty.Create(nameof (NewVersion), typeof (string), typeof (AlertSettingsDialog), defaultBindingMode: BindingMode.OneWay);
     public static readonly BindableProperty VersionDetailsProperty = BindableProperty.Create(nameof (VersionDetails), typeof (string), typeof (AlertSettingsDialog), defaultBindingMode: BindingMode.OneWay);
-    public static readonly BindableProperty HasNewVersionProperty = BindableProperty.Create(nameof (HasNewVersion), typeof (bool), typeof (AlertSettingsDialog), (object) false, BindingMode.OneWay);
+    public static readonly BindableProperty HasNewVersionProperty = BindableProperty.Create(nameof (HasNewVersion), typeof (bool), typeof (AlertSettingsDialog), false, BindingMode.OneWay);
     /// <summary>
     /// This is TwoWay so that flipping the tooltips switch inside the dialog writes back to the
     /// bound source. A OneWay binding would only ever show the source's value.
     /// </summary>
-    public static readonly BindableProperty ToolTipsEnabledProperty = BindableProperty.Create(nameof (ToolTipsEnabled), typeof (bool), typeof (AlertSettingsDialog), (object) false, BindingMode.TwoWay);
+    public static readonly BindableProperty ToolTipsEnabledProperty = BindableProperty.Create(nameof (ToolTipsEnabled), typeof (bool), typeof (AlertSettingsDialog), false, BindingMode.TwoWay);
     /// <summary>
     /// The head measurements are strings and TwoWay so that edited text flows back to the source as
     /// typed. Parsing and range checks against the min and max belong to the source, not this view.

@@ -427,7 +427,7 @@ namespace RENNONOR.Presentation.Desktop.View.Controls.HotkeyControls
                 Padding = Device.RuntimePlatform == "WPF" ? new Thickness(0, 2, 0, 0) : new Thickness(0, -1, 0, 0),
                 HeightRequest = 16,
                 MinimumWidthRequest = 16,
-                CornerRadius = (float)(Device.RuntimePlatform == "WPF" ? 2 : 4),
+                CornerRadius = Device.RuntimePlatform == "WPF" ? 2 : 4,
                 HasShadow = false,
                 VerticalOptions = LayoutOptions.Center,
                 HorizontalOptions = LayoutOptions.Start,
