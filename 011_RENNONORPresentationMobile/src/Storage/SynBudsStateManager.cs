@@ -18,7 +18,7 @@ namespace RENNONOR.Presentation.Mobile.Storage
         public int? GetSuccessSynBudsConnections()
         {
             string value = Preferences.Get("SUCCESS_SYN_BUDS_CONNECTIONS", string.Empty);
-            return string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value);
+            return string.IsNullOrEmpty(value) ? null : int.Parse(value);
         }
 
         public bool? StoreUnSuccessSynBudsConnections(int unsuccess)
@@ -30,7 +30,7 @@ namespace RENNONOR.Presentation.Mobile.Storage
         public int? GetUnSuccessSynBudsConnections()
         {
             string value = Preferences.Get("UNSUCCESS_SYN_BUDS_CONNECTIONS", string.Empty);
-            return string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value);
+            return string.IsNullOrEmpty(value) ? null : int.Parse(value);
         }
     }
 }

@@ -148,7 +148,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Rate
                 return false;
             }
 
-            var dateFeedback = (DateTime?) _persistentState.GetDateTimeUserSentImproveFeedback();
+            var dateFeedback = _persistentState.GetDateTimeUserSentImproveFeedback();
             if (dateFeedback == null)
             {
                 return false;

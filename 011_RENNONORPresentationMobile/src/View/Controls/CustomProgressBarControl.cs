@@ -100,7 +100,7 @@ namespace RENNONOR.Presentation.Mobile.View.Controls
             _fill.CornerRadius = CustomCornerRadius;
 
             _track.Background = GradientMiddleBgColor.IsDefault
-                ? (Brush)new SolidColorBrush(BarBackgroundColor)
+                ? new SolidColorBrush(BarBackgroundColor)
                 : Gradient(GradientStartBgColor, GradientMiddleBgColor, GradientEndBgColor);
             _fill.Background = GradientMiddleColor.IsDefault
                 ? Gradient(GradientStartColor, GradientEndColor)
