@@ -34,7 +34,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             string value = Preferences.Get("SUCCESS_AIR_CHATTY_CONNECTIONS", string.Empty);
             // An empty stored string also reads as null; non-numeric text makes int.Parse throw
             // FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessAirChattyConnections(int connections)
@@ -50,7 +50,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_AIR_CHATTY_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_AIR_CHATTY_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
     }
 }

@@ -30,7 +30,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string strValue = Preferences.Get("DontShowE800AlertDialogAgain", string.Empty);
             // Any non-empty value other than "0" reads back as true; empty reads as null.
-            return (!string.IsNullOrEmpty(strValue) ? strValue != "0" : (bool?)null);
+            return (!string.IsNullOrEmpty(strValue) ? strValue != "0" : null);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_HALO_X_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessHaloXConnections(int unsuccess)
@@ -48,7 +48,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_HALO_X_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_HALO_X_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
 
@@ -71,7 +71,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_HALO_P_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessHaloPConnections(int unsuccess)
@@ -87,7 +87,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_HALO_P_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_HALO_P_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
     }
 }

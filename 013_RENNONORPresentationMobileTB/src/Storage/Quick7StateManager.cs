@@ -27,7 +27,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_QUICK7_MXP_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessQuick7MXPConnections(int connections)
@@ -43,7 +43,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_QUICK7_MXP_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_QUICK7_MXP_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
 
@@ -65,7 +65,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_QUICK7_MPP_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessQuick7MPPConnections(int unsuccess)
@@ -81,7 +81,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_QUICK7_MPP_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_QUICK7_MPP_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_S700V1_P_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_S700V1_X_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessS700V1PConnections(int unsuccess)
@@ -70,7 +70,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_S700V1_P_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_S700V1_P_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessS700V1XConnections(int unsuccess)
@@ -86,7 +86,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_S700V1_X_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_S700V1_X_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
     }
 }

@@ -31,7 +31,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             // The default here is null rather than empty, so only a missing value skips
             // deserialization; malformed JSON throws from Json.NET.
-            string? customEQNames = Preferences.Get("S700v2GameCustomEQNames", (string?)null);
+            string? customEQNames = Preferences.Get("S700v2GameCustomEQNames", null);
 
             return ((customEQNames != null) ? customEQNames.DeserializeKeyNames() : null);
         }
@@ -77,7 +77,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
                 return (null);
             string value = Preferences.Get("SUCCESS_S700V2_P_CONNECTIONS", string.Empty);
             // Empty text reads as null; non-numeric text makes int.Parse throw FormatException.
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreSuccessS700V2XConnections(int connections)
@@ -93,7 +93,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("SUCCESS_S700V2_X_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("SUCCESS_S700V2_X_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessS700V2PConnections(int unsuccess)
@@ -109,7 +109,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_S700V2_P_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_S700V2_P_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
 
         public bool? StoreUnSuccessS700V2XConnections(int unsuccess)
@@ -125,7 +125,7 @@ namespace RENNONOR.Presentation.Mobile.TB.Storage
             if (!Preferences.ContainsKey("UNSUCCESS_S700V2_X_CONNECTIONS"))
                 return (null);
             string value = Preferences.Get("UNSUCCESS_S700V2_X_CONNECTIONS", string.Empty);
-            return (string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value));
+            return (string.IsNullOrEmpty(value) ? null : int.Parse(value));
         }
     }
 }

@@ -51,27 +51,27 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Halo
                 {
                     new CarouselPageMobileViewModel
                     {
-                        PageContent = (ContentView)new View.Halo.Dots.Dot1Screen(_haloVM),
+                        PageContent = new View.Halo.Dots.Dot1Screen(_haloVM),
                         IsSelected = true
                     },
                     new CarouselPageMobileViewModel
                     {
-                        PageContent = (ContentView)new View.Halo.Dots.Dot2Screen(_haloVM),
+                        PageContent = new View.Halo.Dots.Dot2Screen(_haloVM),
                         IsSelected = false
                     },
                     new CarouselPageMobileViewModel
                     {
-                        PageContent = (ContentView)new View.Halo.Dots.Dot3Screen(_haloVM),
+                        PageContent = new View.Halo.Dots.Dot3Screen(_haloVM),
                         IsSelected = false
                     },
                     new CarouselPageMobileViewModel
                     {
-                        PageContent = (ContentView)new View.Halo.Dots.Dot4Screen(_haloVM),
+                        PageContent = new View.Halo.Dots.Dot4Screen(_haloVM),
                         IsSelected = false
                     },
                     new CarouselPageMobileViewModel
                     {
-                        PageContent = (ContentView)new View.Halo.Dots.Dot5Screen(_haloVM),
+                        PageContent = new View.Halo.Dots.Dot5Screen(_haloVM),
                         IsSelected = false
                     },
                 };

@@ -34,25 +34,25 @@ namespace RENNONOR.Presentation.Mobile.TB.View.Controls.Sliders
         public string LeftText
         {
             get => (string)GetValue(LeftTextProperty);
-            set => SetValue(LeftTextProperty, (object)value);
+            set => SetValue(LeftTextProperty, value);
         }
 
         public string RightText
         {
             get => (string)GetValue(RightTextProperty);
-            set => SetValue(RightTextProperty, (object)value);
+            set => SetValue(RightTextProperty, value);
         }
 
         public System.Windows.Input.ICommand OnSliderValueChanged
         {
             get => (System.Windows.Input.ICommand)GetValue(OnSliderValueChangedProperty);
-            set => SetValue(OnSliderValueChangedProperty, (object)value);
+            set => SetValue(OnSliderValueChangedProperty, value);
         }
 
         public double Value
         {
             get => (double)GetValue(ValueProperty);
-            set => SetValue(ValueProperty, (object)value);
+            set => SetValue(ValueProperty, value);
         }
 
         private static void OnValueChanged(BindableObject bindable, object oldValue, object newValue)

@@ -165,7 +165,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.AutoShutOffViewModel.Halo {
 
         public void OnAutoShutoffTimeChanged(byte time) {
             var currentSelection = PresetModeList.FirstOrDefault(preset => preset.IsSelected);
-            if (time != (int) PresetMode || currentSelection?.Id != (int) time) {
+            if (time != (int) PresetMode || currentSelection?.Id != time) {
                 Logger.D($" {time}");
                 var currentMode = PresetModeList.FirstOrDefault(preset =>
                     (int) preset.Type == time);

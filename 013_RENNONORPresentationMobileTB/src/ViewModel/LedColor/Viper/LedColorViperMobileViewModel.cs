@@ -130,7 +130,7 @@ namespace RENNONOR.Presentation.Mobile.TB.ViewModel.LedColor.Viper
             Device.BeginInvokeOnMainThread(async () =>
                 {
                     ViperProduct.StartLEDColorCreationTransaction(); 
-                    await MobileNavigation.NavigateToAsync<CustomColorPresetViperMobileViewModel, Core.Products.Product>((Core.Products.Product)ViperProduct);
+                    await MobileNavigation.NavigateToAsync<CustomColorPresetViperMobileViewModel, Core.Products.Product>(ViperProduct);
                 });
         }
 
