@@ -299,7 +299,7 @@ namespace RENNONOR.Host.Platform.Devices
             {
                 unit.Post(() => unit.Notify(new byte[]
                 {
-                    (byte)((byte)AW.NOTIFY_MASK.YES | (byte)AW.COMMAND_GROUND_MASK.DEVICE),
+                    (byte)AW.NOTIFY_MASK.YES | (byte)AW.COMMAND_GROUND_MASK.DEVICE,
                     (byte)AW.DEVICE_COMMAND_ID.BATTERY_LEVEL,
                     2, leftPercent, rightPercent
                 }, (int)AW_CHANNEL.CS));
@@ -482,7 +482,7 @@ namespace RENNONOR.Host.Platform.Devices
             reply[OTA.INCOMING_MESSAGE_DATA_START_INDEX] = request[OTA_REQUEST_COMMAND_ID_INDEX];
             reply[OTA.INCOMING_MESSAGE_STATUS_INDEX] = status;
             Array.Copy(data, 0, reply, OTA.INCOMING_MESSAGE_PAYLOAD_START_INDEX, data.Length);
-            reply[2] = (byte)reply.Skip(3).Sum(b => (int)b);
+            reply[2] = (byte)reply.Skip(3).Sum(b => b);
             return reply;
         }
 
