@@ -71,6 +71,25 @@ namespace RENNONOR.Tests
             protected override WorkflowOutput FinalOutput() => new SumOutput();
         }
 
+        // A task that finishes only when the test lets it.
+        class HoldTask : WorkflowTask
+        {
+            protected override void StartExecution() { }
+
+            public void Release() => OnFinished();
+        }
+
+        class HoldWorkflow : Workflow
+        {
+            public readonly HoldTask Hold = new HoldTask();
+
+            public HoldWorkflow() : base(new SumInput()) { }
+
+            protected override void CreateGraph() => RootTask.AddChild(Hold);
+
+            protected override WorkflowOutput FinalOutput() => new SumOutput();
+        }
+
         [Fact]
         public async Task WorkflowManagerRunsTaskTreeAndReportsFinalOutput()
         {
@@ -103,6 +122,27 @@ namespace RENNONOR.Tests
 
             Assert.Same(workflow, finished.Workflow);
             Assert.Equal(3, ((SumOutput)finished.Output).Result);
+        }
+
+        [Fact]
+        public async Task WorkflowCanceledWhileQueuedNeverRuns()
+        {
+            var manager = new WorkflowManager();
+            var finished = new System.Collections.Concurrent.ConcurrentQueue<Workflow>();
+            var last = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var holding = new HoldWorkflow();
+            var canceled = new SumWorkflow(new SumInput { Seed = 1 });
+            var next = new SumWorkflow(new SumInput { Seed = 2 });
+            manager.Finished += (s, e) => { finished.Enqueue(e.Workflow); if (e.Workflow == next) last.TrySetResult(true); };
+
+            Assert.True(manager.Run(holding));
+            Assert.True(manager.Run(canceled));
+            Assert.True(manager.Cancel(canceled));
+            Assert.True(manager.Run(next));
+            holding.Hold.Release();
+            await last.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+            Assert.Equal(new Workflow[] { holding, next }, finished);
         }
     }
 }

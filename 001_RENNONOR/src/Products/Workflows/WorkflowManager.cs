@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace RENNONOR.Products.Workflows
 {
@@ -70,6 +71,7 @@ namespace RENNONOR.Products.Workflows
                     if (working == workflow)
                     {
                         working.Cancel();
+                        WorkflowQueue = new Queue<Workflow>(WorkflowQueue.Where(queued => queued != workflow));
                         return true;
                     }
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RENNONOR.Core.Products.Workflows.EventArgs;
 using RENNONOR.Core.Products.Workflows.Tasks;
 using RENNONOR.Core.Products.Workflows.InputOutputs;
@@ -95,6 +96,7 @@ namespace RENNONOR.Core.Products.Workflows
                     if (w == workflow)
                     {
                         w.Cancel();
+                        WorkflowQueue = new Queue<Workflow>(WorkflowQueue.Where(queued => queued != workflow));
                         return true;
                     }
                 }
