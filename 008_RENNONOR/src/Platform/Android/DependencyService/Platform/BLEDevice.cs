@@ -735,6 +735,8 @@ namespace RENNONOR.Platform.Android.DependencyService.Platform
 					// here.
 					if (this.ConnectionState == CONNECTION_STATE.CONNECTING)
 					{
+						ResetState();
+
 						this.ConnectionState = CONNECTION_STATE.DISCONNECTED;
 
 						Error err = new Error(GetType().Name, Error.CODE.FAILED_CONNECT, 
