@@ -92,11 +92,6 @@ namespace RENNONOR.Android.DependencyService
 
                 ActivityCompat.RequestPermissions(activity,
                     permissionsToRequest.ToArray(), PERMISSION_REQUEST_CODE);
-                
-                // This completes the task at once with the previous currentPermissionType (default
-                // on first use), before the user answers. OnResult's later TrySetResult then has
-                // no effect on this tcs.
-                tcs.TrySetResult(currentPermissionType);
             }
             else
             {
