@@ -56,9 +56,14 @@ namespace RENNONOR.Platform.WinRT.DependencyService.Platform {
                 return;
             }
 
-            // If FromIdAsync returns null (for example, access denied), the next line throws
-            // inside an async void method.
+            // FromIdAsync returns null when the device cannot be opened (for example, access
+            // denied or in use); the device goes back to DISCONNECTED so a later Connect tries again.
             _hidDevice = await HidDevice.FromIdAsync(devices[0].Id, FileAccessMode.ReadWrite);
+            if(_hidDevice == null) {
+                ConnectionState = CONNECTION_STATE.DISCONNECTED;
+                OnError(new Error(GetType().Name, Error.CODE.FAILED_OPENING_USB_CONNECTION, "Device could not be opened!"));
+                return;
+            }
             _hidDevice.InputReportReceived += HandleHidDeviceInputReportReceived;
             ConnectionState = CONNECTION_STATE.CONNECTED;
         }
