@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using RENNONOR.Core;
 using RENNONOR.Core.Platform;
+using RENNONOR.Core.Products.Halo;
 using RENNONOR.Core.Products.Halo.HaloP;
 using RENNONOR.Core.Products.Halo.HaloX;
 using RENNONOR.Core.Products.Halo.Workflows;
@@ -145,6 +146,18 @@ namespace RENNONOR.Tests
             tx.Connect();
             await Apply(() => halo.Product.MicMonitorLevel = 0.6f);
             Assert.Equal(60, tx.State.MicMonitorLevel);
+        }
+
+        [Fact]
+        public void CopiedBandsReachTheNamedBandsThatEqualsReads()
+        {
+            var preset = new AdvancedEQ(0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, AUDIO_PATH.GAME, 2);
+            var other = new AdvancedEQ(0.6f, 0.5f, 0.4f, 0.3f, 0.2f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, AUDIO_PATH.GAME, 2);
+
+            preset.CopyAllBands(other);
+
+            Assert.Equal(other, preset);
+            Assert.Equal(0.6f, preset.Band16kHz);
         }
 
         // Makes the change and waits until the apply workflows it starts (a save starts two) have succeeded.

@@ -27,7 +27,7 @@ namespace RENNONOR.Core.Products.Halo
         public float?[]? AllBands
         {
             // Built once, on first read, from the band properties. Later writes to a band property
-            // don't reach this array; SetBandValue and ClearBandValuesExcept write both.
+            // don't reach this array; SetBandValue, ClearBandValuesExcept and CopyAllBands write both.
             get => _allBands ??= new float?[10] { Band31_5Hz, Band63Hz, Band125Hz, Band250Hz, Band500Hz, Band1kHz, Band2kHz, Band4kHz, Band8kHz, Band16kHz };
             set => _allBands = value;
         }
@@ -281,12 +281,22 @@ namespace RENNONOR.Core.Products.Halo
         }
         public void CopyAllBands(AdvancedEQ eq)
         {
-            // Writes only into AllBands. The named band properties, which Equals, GetHashCode and
-            // ToString read, keep their old values.
+            // Writes AllBands and the named band properties, which Equals, GetHashCode and
+            // ToString read.
             for (int i = 0; i < eq.AllBands.Length; i++)
             {
                 AllBands[i] = eq.AllBands[i];
             }
+            Band31_5Hz = AllBands[0];
+            Band63Hz = AllBands[1];
+            Band125Hz = AllBands[2];
+            Band250Hz = AllBands[3];
+            Band500Hz = AllBands[4];
+            Band1kHz = AllBands[5];
+            Band2kHz = AllBands[6];
+            Band4kHz = AllBands[7];
+            Band8kHz = AllBands[8];
+            Band16kHz = AllBands[9];
         }
         public AdvancedEQ MakeCopy()
         {
