@@ -160,6 +160,18 @@ namespace RENNONOR.Tests
             Assert.Equal(0.6f, preset.Band16kHz);
         }
 
+        [Fact]
+        public void FirstDifferentBandReportsABandEmptyHereButSetThere()
+        {
+            var preset = new AdvancedEQ(null, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, AUDIO_PATH.GAME, 0);
+            var other = new AdvancedEQ(0.3f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, 0.2f, AUDIO_PATH.GAME, 0);
+
+            var band = preset.FirstDifferentBand(other);
+
+            Assert.Equal(0, band.Item1);
+            Assert.Equal(0.3f, band.Item2);
+        }
+
         // Makes the change and waits until the apply workflows it starts (a save starts two) have succeeded.
         async Task Apply(Action change, int workflows = 1)
         {

@@ -158,9 +158,9 @@ namespace RENNONOR.Core.Products.Halo
                 // An exact comparison with no tolerance, unlike Equals.
                 if (value != eqValue)
                 {
-                    // Reports this preset's value. If this band is null while the other preset's
-                    // band is set, the cast throws.
-                    return new Tuple<byte, float>((byte)i, (float)value);
+                    // Reports this preset's value, or the other preset's where this band is
+                    // empty.
+                    return new Tuple<byte, float>((byte)i, (float)(value ?? eqValue));
                 }
             }
             return null;
