@@ -73,6 +73,25 @@ namespace RENNONOR.Tests
 
         public TBScreenTests(ProductFixture fixture) => _fixture = fixture;
 
+        // A quick second tap on a home row, before its screen covers the home: the screen is pushed
+        // again as a page of its own (the one shown cannot be pushed twice), and Back leaves each.
+        [Fact]
+        public async Task ViperHomeRowTappedTwiceShowsItsScreenWithoutACrash()
+        {
+            using var s = await Viper<ViperXProduct>("viper-x");
+            var home = (HomeViperViewModel)Top();
+            FormsHost.MainThread.Invoke(() =>
+            {
+                home.GamePresetClickedCommand.Execute(null);
+                home.GamePresetClickedCommand.Execute(null);
+            });
+            var presets = Assert.IsType<GamePresetViperMobileViewModel>(Top());
+            var stack = OnMain(() => Application.Current.MainPage.Navigation.NavigationStack.ToList());
+            Assert.Equal(3, stack.Distinct().Count());
+            Tap(presets.BackClickedCommand);
+            Assert.Same(home, Tap(((GamePresetViperMobileViewModel)Top()).BackClickedCommand));
+        }
+
         // The view model of the page on top, after the main thread has run what was queued.
         static object Top()
         {

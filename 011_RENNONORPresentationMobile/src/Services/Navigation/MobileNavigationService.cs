@@ -19,7 +19,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Navigation
 {
     /// <summary>
     /// Keeps one cached page instance per view type in Pages and reuses it on later navigations,
-    /// unless forceNewPage is set or the whole cache is released.
+    /// unless forceNewPage is set, the cached page is still on a stack, or the whole cache is released.
     /// </summary>
     public class MobileNavigationService : NavigationService,
                                            IMobileNavigationService
@@ -387,11 +387,12 @@ namespace RENNONOR.Presentation.Mobile.Services.Navigation
 
         private object CreateInstance(Type viewType, bool forceNewPage = false)
         {
-            // With forceNewPage set, the old entry is dropped before a new page is added. Without
-            // the removal, Pages.Add would throw on the duplicate key.
+            // With forceNewPage set, or while the cached page is still on a stack (it has a parent
+            // and cannot be pushed again), the old entry is dropped before a new page is added.
+            // Without the removal, Pages.Add would throw on the duplicate key.
             if (Pages.ContainsKey(viewType))
             {
-                if (forceNewPage)
+                if (forceNewPage || ((Page)Pages[viewType]).Parent != null)
                 {
                     Pages.Remove(viewType);
                 }
