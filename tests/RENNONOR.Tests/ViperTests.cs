@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using RENNONOR.Core.Locator;
 using RENNONOR.Core.Products;
@@ -194,6 +195,43 @@ namespace RENNONOR.Tests
             Assert.Null(output);
             Assert.Equal(4, amp.State.TonesLevel);
             Assert.Equal(0.4f, viper.TonesLevel, 3);
+        }
+
+        /// <summary>
+        /// A Viper P amp that, once told to, rejects every firmware version (heartbeat) request at
+        /// once.
+        /// </summary>
+        class HeartbeatRejectingViper : SimulatedViper
+        {
+            public volatile bool RejectHeartbeats;
+
+            public HeartbeatRejectingViper() : base(ViperModel.ViperP, USB_PID.VIPERP_APP, "Simulated Viper P") { }
+
+            protected override DIAGAnswer Answer(DIAGRequest request) =>
+                RejectHeartbeats && request.Command == 0x82 ? DIAGAnswer.Failure() : base.Answer(request);
+        }
+
+        /// <summary>
+        /// After an MCU mode change the amp rejects each heartbeat at once: the wait ends after its
+        /// two seconds, the mode workflow fails and the app stops pinging the amp.
+        /// </summary>
+        [Fact]
+        public async Task ModeChangeFailsAndStopsPingingWhenEveryHeartbeatIsRejected()
+        {
+            var amp = new HeartbeatRejectingViper();
+            var viper = await Load<ViperPProduct>(amp);
+            amp.RejectHeartbeats = true;
+            int Pings() => amp.ReceivedFrames.Count(f => f[0] == 0x82);
+
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            var output = await Apply(viper, () => viper.MCUMode = MCU_MODE.VIPERP_PC);
+            clock.Stop();
+            int pingsAtFailure = Pings();
+            await Task.Delay(1000);
+
+            Assert.Null(output);
+            Assert.True(clock.ElapsedMilliseconds < 6000, $"the mode workflow failed after {clock.ElapsedMilliseconds} ms");
+            Assert.Equal(pingsAtFailure, Pings());
         }
     }
 }

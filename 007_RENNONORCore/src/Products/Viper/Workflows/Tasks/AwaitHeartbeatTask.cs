@@ -11,7 +11,7 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
 {
     /// <summary>
     /// Checks that the device answers again, by sending version requests until one gets a response
-    /// or 2000 ms have passed since the latest send.
+    /// or 2000 ms have passed since the first send.
     /// </summary>
     public class AwaitHeartbeatTask : IOMessageTask
     {
@@ -36,13 +36,10 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
             Logger.D("Ping...");
 
             GetMCUVersionOutgoingMessage msg = new GetMCUVersionOutgoingMessage();
-            // StartTime is reset on every ping, so the 2000 ms limit runs from the latest send and
-            // not from the first one.
-            StartTime = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
             SendMessage(msg);
 
             // CurrentTime is in seconds, so the difference is multiplied by 1000. For example, 0.5
-            // s gives 500 ms and a progress of 500/2000 = 0.25.
+            // s since the first ping gives 500 ms and a progress of 500/2000 = 0.25.
             double elapsedTimeMs = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
 
             double pexcept = elapsedTimeMs / MaxWaitTime;
@@ -52,6 +49,8 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
         protected override void StartExecution()
         {
             Logger.D();
+            // The 2000 ms limit runs from the first ping, not from each later one.
+            StartTime = Core.Utilities.Utilities.CurrentTime(DateTime.Now);
             Ping();
         }
 
@@ -85,8 +84,8 @@ namespace RENNONOR.Core.Products.Viper.Workflows.Tasks
             double elapsedTimeMs = (Core.Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
             double maxWaitTimeMs = MaxWaitTime;
 
-            // This only fails when the send that just failed took longer than MaxWaitTime by
-            // itself. Quicker failures ping again with no upper limit on the number of retries.
+            // Fails once MaxWaitTime has passed since the first ping; until then a failed ping is
+            // sent again.
             if (elapsedTimeMs > maxWaitTimeMs)
             {
                 Logger.E($"*** Heartbeat time exceeded: {elapsedTimeMs}ms/{maxWaitTimeMs}ms ***");
