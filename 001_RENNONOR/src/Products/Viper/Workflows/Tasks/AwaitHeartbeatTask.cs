@@ -41,13 +41,10 @@ namespace RENNONOR.Products.Viper.Workflows.Tasks
                 if (product.IsConnected)
                 {
                     var msg = new GetMCUVersionOutgoingMessage(null, HandleMessageResponseEvent, HandleMessageFailedEvent);
-                    // The clock restarts on every ping, so the elapsed time is measured from the
-                    // latest send and not from the first.
-                    StartTime = Utilities.Utilities.CurrentTime(DateTime.Now);
                     product.SendMessage(msg);
 
-                    // CurrentTime is scaled by 1000 to get milliseconds. Measured straight after
-                    // sending, the progress value is close to zero.
+                    // CurrentTime is scaled by 1000 to get milliseconds, measured from the first
+                    // ping.
                     var currTime = (Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
 
                     var maxTime = (double)MaxWaitTime;
@@ -73,6 +70,8 @@ namespace RENNONOR.Products.Viper.Workflows.Tasks
         {
             Logger.D("");
             
+            // The wait limit runs from the first ping, not from each later one.
+            StartTime = Utilities.Utilities.CurrentTime(DateTime.Now);
             Ping();
         }
 
@@ -103,7 +102,7 @@ namespace RENNONOR.Products.Viper.Workflows.Tasks
 
         /// <summary>
         /// A failed ping is retried until more than MaxWaitTime (2000 ms) has passed since the
-        /// latest send; after that the task fails with the message's error.
+        /// first send; after that the task fails with the message's error.
         /// </summary>
         public void HandleMessageFailedEvent(object sender, MessageFailedEventArgs args)
         {
@@ -114,8 +113,8 @@ namespace RENNONOR.Products.Viper.Workflows.Tasks
             var currTime = (Utilities.Utilities.CurrentTime(DateTime.Now) - StartTime) * 1000;
 
             var maxTime = (double)MaxWaitTime;
-            // StartTime is reset on each ping, so this compares the wait for one ping against the
-            // limit, not the total wait.
+            // StartTime is set at the first ping, so this compares the total wait against the
+            // limit.
             if (currTime > maxTime)
             {
                 Logger.E($"*** Heartbeat time exceeded: {currTime}ms/{maxTime}ms ***");
