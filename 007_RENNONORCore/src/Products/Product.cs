@@ -221,6 +221,11 @@ namespace RENNONOR.Core.Products
         /// </summary>
         private Timer QueuedSettingsTimer { get; set; }
         /// <summary>
+        /// Guards QueuedSettings and QueuedSettingsTimer, which the caller's thread and the timer's
+        /// thread both change. A setting is applied outside it, as applying runs workflows.
+        /// </summary>
+        readonly object LOCK_QueuedSettings = new object();
+        /// <summary>
         /// The types of settings that are being applied to the product.
         /// </summary>
         protected HashSet<Type> PendingSettings { get; set; }
@@ -366,32 +371,36 @@ namespace RENNONOR.Core.Products
                 }
             }
 
-            //Simplest case where there are no pending timeouts or existing settings in the queue.
-            if (QueuedSettingsTimer == null)
+            lock (LOCK_QueuedSettings)
             {
-                // _ApplySetting starts the timer, so the next call within the period is queued
-                // instead of applied.
-                _ApplySetting(setting);
-                return;
-            }
-
-            // If there's already a new setting of this type in the queueu, remove it
-            // since it's now out of date.
-            foreach (ProductSetting queuedSetting in QueuedSettings)
-            {
-                // The item is removed during the foreach, so the loop must break straight away.
-                // Moving the enumerator on after the list has changed throws
-                // InvalidOperationException.
-                if (queuedSetting.GetType() == setting.GetType())
+                // While the timer runs, the setting is queued.
+                if (QueuedSettingsTimer != null)
                 {
-                    QueuedSettings.Remove(queuedSetting);
-                    break;
+                    // If there's already a new setting of this type in the queueu, remove it
+                    // since it's now out of date.
+                    foreach (ProductSetting queuedSetting in QueuedSettings)
+                    {
+                        // The item is removed during the foreach, so the loop must break straight away.
+                        // Moving the enumerator on after the list has changed throws
+                        // InvalidOperationException.
+                        if (queuedSetting.GetType() == setting.GetType())
+                        {
+                            QueuedSettings.Remove(queuedSetting);
+                            break;
+                        }
+                    }
+
+
+                    // Enqueue the new setting.
+                    QueuedSettings.Add(setting);
+                    return;
                 }
             }
 
-
-            // Enqueue the new setting.
-            QueuedSettings.Add(setting);
+            //Simplest case where there are no pending timeouts or existing settings in the queue.
+            // _ApplySetting starts the timer, so the next call within the period is queued
+            // instead of applied.
+            _ApplySetting(setting);
         }
 
         /// <summary>
@@ -436,7 +445,10 @@ namespace RENNONOR.Core.Products
 
             StopPollSettingsTimer();
 
-            QueuedSettings.Clear();
+            lock (LOCK_QueuedSettings)
+            {
+                QueuedSettings.Clear();
+            }
             PendingSettings.Clear();
         }
 
@@ -581,8 +593,16 @@ namespace RENNONOR.Core.Products
         {
             Logger.T("");
 
-            if (QueuedSettings.Count > 0)
+            ProductSetting setting;
+            lock (LOCK_QueuedSettings)
             {
+                if (QueuedSettings.Count == 0)
+                {
+                    Logger.T("QueuedSettings.Count == 0. Nullifying timer.");
+                    QueuedSettingsTimer = null;
+                    return;
+                }
+
                 Logger.T("QueuedSettings.Count > 0");
 
                 // Get the first control update in the list of control
@@ -591,17 +611,13 @@ namespace RENNONOR.Core.Products
                 // will always need to have the controls in the same order
                 // such that when CTRLRGB is requested, RedCtrl is first.
                 // This is in the case that PollControls is disabled.
-                ProductSetting setting = QueuedSettings[0];
+                setting = QueuedSettings[0];
                 // Removed before it is applied, so QueuedSettingsContainsType no longer counts it
                 // when its completion is handled.
                 QueuedSettings.RemoveAt(0);
-                _ApplySetting(setting);
-
-                return;
             }
 
-            Logger.T("QueuedSettings.Count == 0. Nullifying timer.");
-            QueuedSettingsTimer = null;
+            _ApplySetting(setting);
         }
 
         protected void RestartQueuedSettingsTimer()
@@ -651,11 +667,14 @@ namespace RENNONOR.Core.Products
         /// </summary>
         protected bool QueuedSettingsContainsType(Type type)
         {
-            foreach (ProductSetting setting in QueuedSettings)
+            lock (LOCK_QueuedSettings)
             {
-                if (setting.GetType() == type)
+                foreach (ProductSetting setting in QueuedSettings)
                 {
-                    return true;
+                    if (setting.GetType() == type)
+                    {
+                        return true;
+                    }
                 }
             }
 
