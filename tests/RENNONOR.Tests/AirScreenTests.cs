@@ -385,5 +385,64 @@ namespace RENNONOR.Tests
                 await Task.Delay(20);
             }
         }
+
+        // On the phone (its Bluetooth permission granted), the earbuds' restart notice after an
+        // update offers only Later, which leaves for the landing; the firmware prompt shown next
+        // offers its Learn more again.
+        [Fact]
+        public async Task FirmwarePromptAfterTheRestartNoticeOffersItsLearnMore()
+        {
+            using var server = StartServer();
+            using var air = await _fixture.Load<AirPearlProduct>("airpearl");
+            var native = Core.GlobalState.Instance.NativePlatform;
+            var permissions = (PermissionsManager)Xamarin.Forms.DependencyService.Get<Core.Services.DevicePermissions.IPermissionsManagerService>();
+            var granted = permissions.Status;
+            Core.GlobalState.Instance.NativePlatform = NATIVE_PLATFORM.ANDROID;
+            permissions.Status = Core.Services.DevicePermissions.SL_PERMISSION_TYPE.Granted;
+            try
+            {
+                var update = Screen<AirPearlUpdate>();
+                await update.Start(air.Product);
+                FormsHost.MainThread.Invoke(() => update.DoneClickedCommand.Execute(null));
+                await Until(() => DialogButton(Presentation.Mobile.Localization.Localized.Later) != null);
+                Press(Presentation.Mobile.Localization.Localized.Later);
+                await Until(() => DialogButton(Presentation.Mobile.Localization.Localized.Later) == null);
+
+                var home = Screen<HomeViewModel>();
+                await home.Start(air.Product);
+                FormsHost.MainThread.Invoke(home.FWCheckUpdatesPrompt);
+
+                var learnMore = DialogButton(Presentation.Mobile.Localization.Localized.LearnMore);
+                Assert.True(learnMore != null && OnMainRead(() => learnMore.IsVisible));
+                Press(Presentation.Mobile.Localization.Localized.LearnMore);
+                await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext is AirPearlUpdate shown && shown.Product == air.Product);
+            }
+            finally
+            {
+                Core.GlobalState.Instance.NativePlatform = native;
+                permissions.Status = granted;
+            }
+        }
+
+        // The button showing this text on the app's dialog on top, if one is open.
+        static Xamarin.Forms.Button DialogButton(string text) => OnMainRead(() =>
+            Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.OfType<Presentation.Mobile.View.Dialogs.AlertSwitchDialog>().LastOrDefault() is Presentation.Mobile.View.Dialogs.AlertSwitchDialog dialog
+                ? DiagnosticsTests.Controls<Xamarin.Forms.Button>(dialog).FirstOrDefault(b => b.Text == text)
+                : null);
+
+        // That button of the dialog pressed.
+        internal static void Press(string text)
+        {
+            var button = DialogButton(text);
+            Assert.NotNull(button);
+            FormsHost.MainThread.Invoke(() => ((Xamarin.Forms.IButtonController)button).SendClicked());
+        }
+
+        static T OnMainRead<T>(Func<T> read)
+        {
+            T value = default;
+            FormsHost.MainThread.Invoke(() => value = read());
+            return value;
+        }
     }
 }

@@ -52,6 +52,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.ButtonOkLabel = Localized.LearnMore;
             _alertDialog.ButtonCancelLabel = Localized.Dismiss;
             _alertDialog.BodyLabel = body;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -74,6 +75,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.ButtonCancelLabel = cancelText;
             _alertDialog.BodyLabel = body;
             _alertDialog.InputDescriptionLabel = Localized.Comment;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsInputVisible = true;
             _alertDialog.IsEntryVisible = false;
@@ -107,6 +109,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.EntryPlaceholderLabel = entryPlaceholder;
             _alertDialog.IsEntryVisible = true;
             _alertDialog.IsInputVisible = false;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.OkActionTuple = okAction;
@@ -135,6 +138,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.BodyLabel = Localized.FeedbackImproveMessage;
             _alertDialog.ButtonOkLabel = Localized.Yes;
             _alertDialog.ButtonCancelLabel = Localized.NotReally;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -156,6 +160,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.BodyLabel = Localized.RateAudioHubMessage;
             _alertDialog.ButtonOkLabel = Localized.Yes;
             _alertDialog.ButtonCancelLabel = Localized.NoThanks;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -185,6 +190,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.BodyLabel = string.Format(Localized.RatedAppMessage, _contants.AppName);
             _alertDialog.ButtonOkLabel = Localized.Rate;
             _alertDialog.ButtonCancelLabel = Localized.MaybeLater;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -296,6 +302,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.CheckboxLabel = checkboxText;
             _alertDialog.ButtonOkLabel = okText;
             _alertDialog.ButtonCancelLabel = cancelText;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = true;
             _alertDialog.IsInputVisible = false;
