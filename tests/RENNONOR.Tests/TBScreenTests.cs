@@ -969,5 +969,31 @@ namespace RENNONOR.Tests
                     slider.Value = slider.Maximum * to;
             });
         }
+
+        // The Halo game editor's "Saved" dialog answered with Create other, the next save's name
+        // dialog: the back button over it is that dialog's plain close, and the editor stays open.
+        [Fact]
+        public async Task HaloBackOverTheNextPresetNameDialogKeepsTheEditor()
+        {
+            using var s = await Halo<HaloXRXProduct>("halox-rx");
+            var home = (HomeHaloMobileViewModel)Top();
+            await Reaches<HaloApply>(() => Tap(home.AdvanceGameClickedCommand));
+            Tap(home.AddGamePresetClickedCommand);
+            var editor = await Shows<CustomGamePresetHaloMobileViewModel>();
+            var save = (ICommand)editor.GetType().GetProperty("SaveClickedCommand").GetValue(editor);
+            Tap(save);
+            await Reaches<HaloApply>(() => Answer("Raid"), 2);
+            await Until(() => OnMain(() => PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Any()));
+            AirScreenTests.Press(Localized.CreateOther);
+
+            Tap(save);
+            await Until(() => OnMain(() => PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Any()));
+            var nameDialog = OnMain(() => PopupNavigation.Instance.PopupStack.OfType<AlertSwitchDialog>().Last());
+            Assert.Equal(Localized.SavePreset, ((AlertSwitchDialogViewModel)nameDialog.BindingContext).TitleLabel);
+
+            Assert.False(OnMain(() => nameDialog.SendBackButtonPressed()));
+            Assert.Same(editor, Top());
+            AirScreenTests.Press(Localized.Cancel);
+        }
     }
 }

@@ -283,8 +283,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.IsEntryVisible = false;
             _alertDialog.CancelAction = cancelAction;
             _alertDialog.OkAction = okAction;
-            // Passing null clears any back-button behaviour left over from an earlier dialog,
-            // because ClearAlertDialogActions does not reset it.
+            // Passing null leaves the back button with its plain close.
             _alertDialog.BackButtonBehavior = backButtonBehavior;
 
             return true;
@@ -314,8 +313,8 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
         }
 
         /// <summary>
-        /// Resets only the close, OK, cancel and tuple callbacks; body and back-button actions and
-        /// all labels are left for the Build methods to overwrite.
+        /// Resets the close, OK, cancel, tuple, body and back-button callbacks; all labels are left
+        /// for the Build methods to overwrite.
         /// </summary>
         public bool ClearAlertDialogActions()
         {
@@ -326,6 +325,8 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.OkAction = null;
             _alertDialog.CancelAction = null;
             _alertDialog.OkActionTuple = null;
+            _alertDialog.BodyAction = null;
+            _alertDialog.BackButtonBehavior = null;
             return true;
         }
 
