@@ -424,6 +424,28 @@ namespace RENNONOR.Tests
             }
         }
 
+        // The custom EQ's Bass slider dragged to its right end lights the dots right of the middle
+        // marker and leaves those left of it off.
+        [Fact]
+        public void CustomEQSliderDraggedRightLightsTheDotsRightOfTheMiddle()
+        {
+            Xamarin.Forms.Color left = default, right = default, on = default, off = default;
+            ProductFixture.OnMain(() =>
+            {
+                var page = new Presentation.Mobile.View.AirPearl.CustomEQScreen { BindingContext = Screen<Presentation.Mobile.ViewModel.CustomEqViewModel.AirPearl.CustomEQViewModel>() };
+                var bass = DiagnosticsTests.Controls<Presentation.Mobile.View.AirPearl.Controls.ProgressiveSliderControl>(page).First();
+                var slider = DiagnosticsTests.Controls<Xamarin.Forms.Slider>(bass).Single();
+                slider.Value = slider.Maximum;
+                left = ((Xamarin.Forms.BoxView)bass.FindByName("dot1")).Color;
+                right = ((Xamarin.Forms.BoxView)bass.FindByName("dot11")).Color;
+                on = (Xamarin.Forms.Color)Xamarin.Forms.Application.Current.Resources["GrayOn"];
+                off = (Xamarin.Forms.Color)Xamarin.Forms.Application.Current.Resources["GrayOff"];
+            });
+
+            Assert.Equal(on, right);
+            Assert.Equal(off, left);
+        }
+
         // The button showing this text on the app's dialog on top, if one is open.
         static Xamarin.Forms.Button DialogButton(string text) => OnMainRead(() =>
             Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.OfType<Presentation.Mobile.View.Dialogs.AlertSwitchDialog>().LastOrDefault() is Presentation.Mobile.View.Dialogs.AlertSwitchDialog dialog

@@ -21,8 +21,8 @@ namespace RENNONOR.Presentation.Mobile.View.AirPearl.Controls
             defaultValue: 0.0,
             defaultBindingMode: BindingMode.OneWay, propertyChanged: OnValuePropertyChanged);
 
-        private Color _onColor = Color.Default;
-        private Color _offColor = Color.Default;
+        private Color _onColor = (Color)Application.Current.Resources["GrayOn"];
+        private Color _offColor = (Color)Application.Current.Resources["GrayOff"];
 
         public ProgressiveSliderControl()
         {
