@@ -52,6 +52,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.ButtonOkLabel = Localized.LearnMore;
             _alertDialog.ButtonCancelLabel = Localized.Dismiss;
             _alertDialog.BodyLabel = body;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -74,6 +75,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.ButtonCancelLabel = cancelText;
             _alertDialog.BodyLabel = body;
             _alertDialog.InputDescriptionLabel = Localized.Comment;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsInputVisible = true;
             _alertDialog.IsEntryVisible = false;
@@ -107,6 +109,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.EntryPlaceholderLabel = entryPlaceholder;
             _alertDialog.IsEntryVisible = true;
             _alertDialog.IsInputVisible = false;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.OkActionTuple = okAction;
@@ -135,6 +138,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.BodyLabel = Localized.FeedbackImproveMessage;
             _alertDialog.ButtonOkLabel = Localized.Yes;
             _alertDialog.ButtonCancelLabel = Localized.NotReally;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -156,6 +160,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.BodyLabel = Localized.RateAudioHubMessage;
             _alertDialog.ButtonOkLabel = Localized.Yes;
             _alertDialog.ButtonCancelLabel = Localized.NoThanks;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -185,6 +190,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.BodyLabel = string.Format(Localized.RatedAppMessage, _contants.AppName);
             _alertDialog.ButtonOkLabel = Localized.Rate;
             _alertDialog.ButtonCancelLabel = Localized.MaybeLater;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = false;
             _alertDialog.IsInputVisible = false;
@@ -277,8 +283,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.IsEntryVisible = false;
             _alertDialog.CancelAction = cancelAction;
             _alertDialog.OkAction = okAction;
-            // Passing null clears any back-button behaviour left over from an earlier dialog,
-            // because ClearAlertDialogActions does not reset it.
+            // Passing null leaves the back button with its plain close.
             _alertDialog.BackButtonBehavior = backButtonBehavior;
 
             return true;
@@ -296,6 +301,7 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.CheckboxLabel = checkboxText;
             _alertDialog.ButtonOkLabel = okText;
             _alertDialog.ButtonCancelLabel = cancelText;
+            _alertDialog.IsOkButtonVisible = true;
             _alertDialog.IsCancelButtonVisible = true;
             _alertDialog.IsCheckboxVisible = true;
             _alertDialog.IsInputVisible = false;
@@ -307,8 +313,8 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
         }
 
         /// <summary>
-        /// Resets only the close, OK, cancel and tuple callbacks; body and back-button actions and
-        /// all labels are left for the Build methods to overwrite.
+        /// Resets the close, OK, cancel, tuple, body and back-button callbacks; all labels are left
+        /// for the Build methods to overwrite.
         /// </summary>
         public bool ClearAlertDialogActions()
         {
@@ -319,6 +325,8 @@ namespace RENNONOR.Presentation.Mobile.Services.Dialog
             _alertDialog.OkAction = null;
             _alertDialog.CancelAction = null;
             _alertDialog.OkActionTuple = null;
+            _alertDialog.BodyAction = null;
+            _alertDialog.BackButtonBehavior = null;
             return true;
         }
 
