@@ -413,7 +413,7 @@ namespace RENNONOR.Tests
                 FormsHost.MainThread.Invoke(home.FWCheckUpdatesPrompt);
 
                 var learnMore = DialogButton(Presentation.Mobile.Localization.Localized.LearnMore);
-                Assert.True(learnMore != null && OnMainRead(() => learnMore.IsVisible));
+                Assert.True(learnMore != null && TBScreenTests.OnMain(() => learnMore.IsVisible));
                 Press(Presentation.Mobile.Localization.Localized.LearnMore);
                 await Until(() => Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage page && page.CurrentPage.BindingContext is AirPearlUpdate shown && shown.Product == air.Product);
             }
@@ -447,7 +447,7 @@ namespace RENNONOR.Tests
         }
 
         // The button showing this text on the app's dialog on top, if one is open.
-        static Xamarin.Forms.Button DialogButton(string text) => OnMainRead(() =>
+        static Xamarin.Forms.Button DialogButton(string text) => TBScreenTests.OnMain(() =>
             Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.OfType<Presentation.Mobile.View.Dialogs.AlertSwitchDialog>().LastOrDefault() is Presentation.Mobile.View.Dialogs.AlertSwitchDialog dialog
                 ? DiagnosticsTests.Controls<Xamarin.Forms.Button>(dialog).FirstOrDefault(b => b.Text == text)
                 : null);
@@ -458,13 +458,6 @@ namespace RENNONOR.Tests
             var button = DialogButton(text);
             Assert.NotNull(button);
             FormsHost.MainThread.Invoke(() => ((Xamarin.Forms.IButtonController)button).SendClicked());
-        }
-
-        static T OnMainRead<T>(Func<T> read)
-        {
-            T value = default;
-            FormsHost.MainThread.Invoke(() => value = read());
-            return value;
         }
     }
 }

@@ -109,7 +109,7 @@ namespace RENNONOR.Tests
         }
 
         // Read on the main thread once it has run what was queued (the screens' lists change there).
-        static T OnMain<T>(Func<T> read)
+        internal static T OnMain<T>(Func<T> read)
         {
             FormsHost.WaitForIdle();
             T value = default;
